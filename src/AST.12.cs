@@ -1,0 +1,411 @@
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+namespace DyScriptCompiler
+{
+  public static partial class AST
+  {
+    /// <summary>
+    /// Wrapper for a Statement, informing it's source code position.
+    /// </summary>
+    public sealed partial class Statement : IEquatable<Statement>, IStructuralEquatable, IComparable<Statement>, IComparable, IStructuralComparable
+    {
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            Statement statement = this;
+            if (statement == null)
+                return 0;
+            int hash = 0;
+            // Each step adds the constant to the field hash plus a shifted copy of the running
+            // hash, so swapping the Position and Node steps changes the result. With hash at 0 the
+            // first step gives -1640531527 + Position's hash, because (0 << 6) + (0 >> 2) is 0.
+            hash = -1640531527 + (statement.Position.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (statement.Node.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+            return hash;
+        }
+
+        /// <summary>
+        /// Uses the F# generic equality comparer so the hash agrees with the comparer-based Equals.
+        /// </summary>
+        public sealed override int GetHashCode() => this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+
+        public bool Equals(Statement obj, IEqualityComparer comp)
+        {
+            Statement statement = this;
+            if (statement == null)
+                return obj == null;
+            if (obj == null)
+                return false;
+            // Node is compared first, so Position is only examined when the nodes match. Both use
+            // the supplied comparer.
+            return statement.Node.Equals(obj.Node, comp) && statement.Position.Equals(obj.Position, comp);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            // An argument that is null or not a Statement fails the "as" cast and compares
+            // unequal.
+            Statement statement = obj as Statement;
+            return statement != null && this.Equals(statement, comp);
+        }
+
+        public bool Equals(Statement obj)
+        {
+            Statement statement = this;
+            if (statement == null)
+                return obj == null;
+            if (obj == null)
+                return false;
+            // The overload without a comparer compares Position with F# equivalence-relation
+            // equality, so a value always equals itself. That keeps Equals consistent with the
+            // hash produced by the generic equality comparer.
+            return statement.Node.Equals(obj.Node) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<SourcePos>(statement.Position, obj.Position);
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            Statement statement = obj as Statement;
+            return statement != null && this.Equals(statement);
+        }
+    }
+
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
+    public partial class Stat : IEquatable<Stat>, IStructuralEquatable, IComparable<Stat>, IComparable, IStructuralComparable
+    {
+        /// <summary>
+        /// Case number from 0 to 12. It must agree with the base(n) call of each case class, the
+        /// matching Is property and the UnionCase index. Equality, hashing and ordering all branch
+        /// on it first.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly int _tag;
+
+        /// <summary>
+        /// Break and continue carry no data, so one shared instance per case is reused. Every
+        /// BreakStatement is therefore the same reference.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Stat _unique_BreakStatement = new Stat(11);
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Stat _unique_ContinueStatement = new Stat(12);
+
+        /// <summary>
+        /// Keeps the fields, properties and nested case classes from being trimmed, so the
+        /// reflection-based %A printing in ToString can still reach them.
+        /// </summary>
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicNestedTypes | DynamicallyAccessedMemberTypes.NonPublicNestedTypes | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+        [DebuggerNonUserCode]
+        internal Stat(int _tag)
+        {
+            this._tag = _tag;
+        }
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
+        public static Stat NewVarDecl(Modifiers.ScopeModifier item1, FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2, FSharpOption<FSharpList<Expression>> item3) => new Stat.VarDecl(item1, item2, item3);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsVarDecl => this._tag == 0;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
+        public static Stat NewLetDecl(Modifiers.ScopeModifier item1, FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2, FSharpList<Expression> item3) => new Stat.LetDecl(item1, item2, item3);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsLetDecl => this._tag == 1;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
+        public static Stat NewFunDecl(Modifiers.ScopeModifier item1, FunctionDeclaration item2) => new Stat.FunDecl(item1, item2);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsFunDecl => this._tag == 2;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
+        public static Stat NewIfStatement(Expression item1, FSharpList<Statement> item2, FSharpOption<FSharpList<Statement>> item3) => new Stat.IfStatement(item1, item2, item3);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsIfStatement => this._tag == 3;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
+        public static Stat NewIfLetStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, FSharpList<Expression> item2, Expression item3, FSharpList<Statement> item4, FSharpOption<FSharpList<Statement>> item5) => new Stat.IfLetStatement(item1, item2, item3, item4, item5);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsIfLetStatement => this._tag == 4;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
+        public static Stat NewIfVarStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, FSharpList<Expression> item2, Expression item3, FSharpList<Statement> item4, FSharpOption<FSharpList<Statement>> item5) => new Stat.IfVarStatement(item1, item2, item3, item4, item5);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsIfVarStatement => this._tag == 5;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
+        public static Stat NewWhileStatement(Expression item1, FSharpList<Statement> item2) => new Stat.WhileStatement(item1, item2);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsWhileStatement => this._tag == 6;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
+        public static Stat NewForStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, Expression item2, FSharpList<Statement> item3) => new Stat.ForStatement(item1, item2, item3);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsForStatement => this._tag == 7;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
+        public static Stat NewForStepStatement(Tuple<bool, FSharpList<Tuple<string, FSharpOption<TypeReference>>>, FSharpList<Expression>> item1, FSharpOption<Expression> item2, FSharpOption<Expression> item3, FSharpList<Statement> item4) => new Stat.ForStepStatement(item1, item2, item3, item4);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsForStepStatement => this._tag == 8;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
+        public static Stat NewExprStatement(Expr item) => new Stat.ExprStatement(item);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsExprStatement => this._tag == 9;
+
+        [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
+        public static Stat NewReturnStatement(FSharpList<Expression> item) => new Stat.ReturnStatement(item);
+
+        [DebuggerNonUserCode]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public bool IsReturnStatement => this._tag == 10;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        public static Stat BreakStatement
+        {
+            [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
+            [DebuggerNonUserCode]
+            get => _unique_BreakStatement;
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        public bool IsBreakStatement => this._tag == 11;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        public static Stat ContinueStatement
+        {
+            [CompilationMapping(SourceConstructFlags.UnionCase, 12)]
+            [DebuggerNonUserCode]
+            get => _unique_ContinueStatement;
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        public bool IsContinueStatement => this._tag == 12;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [DebuggerNonUserCode]
+        public int Tag => this._tag;
+
+        [SpecialName]
+        [DebuggerNonUserCode]
+        internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Stat, string>>(new PrintfFormat<FSharpFunc<Stat, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+
+        /// <summary>
+        /// Prints the value with F# structured %A formatting, including the case name and its
+        /// fields.
+        /// </summary>
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Stat, string>>(new PrintfFormat<FSharpFunc<Stat, string>, Unit, string, string, Stat>("%+A")).Invoke(this);
+
+        public int CompareTo(Stat obj)
+        {
+            Stat statement = this;
+            if (statement == null)
+            {
+                return obj == null ? 0 : -1;
+            }
+            else if (obj == null)
+            {
+                return 1;
+            }
+            else
+            {
+                int tag = statement._tag;
+                int num = obj._tag;
+                // Different cases are ordered by tag alone, e.g. VarDecl (0) against
+                // ReturnStatement (10) gives -10. Tags stay within 0..12, so the subtraction
+                // cannot overflow. Fields are compared only when both values are the same case.
+                return tag == num ? AST.CompareStatement(statement, obj, null) : tag - num;
+            }
+        }
+
+        /// <summary>
+        /// A non-null argument that is not a Stat throws InvalidCastException. A null argument
+        /// casts to null and sorts this value after it, returning 1.
+        /// </summary>
+        public int CompareTo(object obj) => this.CompareTo((Stat)obj);
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            Stat statement = this;
+            if (statement == null)
+            {
+                // Each cast throws InvalidCastException when obj is not a Stat, before any tag is
+                // read.
+                return (Stat)obj == null ? 0 : -1;
+            }
+            else if ((Stat)obj == null)
+            {
+                return 1;
+            }
+            else
+            {
+                int tag = statement._tag;
+                Stat statement1 = (Stat)obj;
+                int num = statement1._tag;
+                // The caller's comparer is passed down to the field comparison, unlike
+                // CompareTo(Stat), which passes none.
+                return tag == num ? AST.CompareStat(comp, statement, statement1, null) : tag - num;
+            }
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            Stat statement = this;
+            // The comparer is handed to HashStat, which hashes the case-specific fields.
+            return statement == null ? 0 : AST.HashStat(comp, statement, null);
+        }
+
+        public sealed override int GetHashCode() => this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+
+        public bool Equals(Stat obj, IEqualityComparer comp)
+        {
+            Stat statement = this;
+            if (statement == null)
+                return obj == null;
+            if (obj == null)
+                return false;
+            int tag = statement._tag;
+            int num = obj._tag;
+            // Values of different cases are unequal without looking at their fields, so EqualsStat
+            // only ever sees two values of the same case.
+            return tag == num && AST.EqualsStat(statement, obj, comp, null);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            Stat statement = obj as Stat;
+            return statement != null && this.Equals(statement, comp);
+        }
+
+        public bool Equals(Stat obj)
+        {
+            Stat statement = this;
+            if (statement == null)
+                return obj == null;
+            if (obj == null)
+                return false;
+            int tag = statement._tag;
+            int num = obj._tag;
+            // This path compares fields with no comparer, while Equals(Stat, IEqualityComparer)
+            // passes one through.
+            return tag == num && AST.StatementsEqual(statement, obj, null);
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            Stat statement = obj as Stat;
+            return statement != null && this.Equals(statement);
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(VarDeclWrapper))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class VarDecl : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Modifiers.ScopeModifier item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<FSharpList<Expression>> item3;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal VarDecl(Modifiers.ScopeModifier item1, FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2, FSharpOption<FSharpList<Expression>> item3)
+              : base(0)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
+            public Modifiers.ScopeModifier Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
+            public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 0, 2)]
+            public FSharpOption<FSharpList<Expression>> Item3 => this.item3;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(LetDeclWrapper))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public partial class LetDecl : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Modifiers.ScopeModifier item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Expression> item3;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal LetDecl(Modifiers.ScopeModifier item1, FSharpList<Tuple<string, FSharpOption<TypeReference>>> item2, FSharpList<Expression> item3)
+              : base(1)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
+            public Modifiers.ScopeModifier Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
+            public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item2 => this.item2;
+        }
+    }
+  }
+}

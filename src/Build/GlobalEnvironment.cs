@@ -1,0 +1,25 @@
+using Microsoft.FSharp.Collections;
+
+namespace Build;
+
+internal static class GlobalEnvironment
+{
+    /// <summary>
+    /// Shared starting context: empty variable and type maps, no current function, empty file name,
+    /// position and identifier numbering starting at 1.
+    /// </summary>
+    internal static readonly DyScriptCompiler.Environment.Env DefaultEnvironment =
+        new DyScriptCompiler.Environment.Env(
+            MapModule.Empty<string, DyScriptCompiler.Environment.EnvVar>(),
+            MapModule.Empty<string, DyScriptCompiler.Types.DynamicType>(),
+            null,
+            string.Empty,
+            1,
+            1,
+            1);
+
+    /// <summary>
+    /// Mutable shared counter, unsynchronized across threads.
+    /// </summary>
+    internal static int Counter;
+}

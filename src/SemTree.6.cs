@@ -1,0 +1,866 @@
+using System;
+using System.Collections;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace DyScriptCompiler
+{
+   /// <summary>
+   /// Represents the expression trees used in the semantic analysis.
+   /// </summary>
+   public static partial class SemTree
+   {
+      public partial class Expr :
+         IEquatable<Expr>, IStructuralEquatable, IComparable<Expr>, IComparable, IStructuralComparable
+      {
+         /// <summary>
+         /// Orders two expressions first by case tag, then field by field within the case. comp is
+         /// passed to every nested comparison, so the same comparer applies all the way down the
+         /// tree.
+         /// </summary>
+         public int CompareTo(object obj, IComparer comp)
+         {
+            // This cast throws InvalidCastException when obj is some other type. A null obj passes
+            // the cast and is handled below.
+            Expr otherExpr = (Expr)obj;
+            if (!(this is Expr))
+            {
+               if (!((Expr)obj is Expr))
+               {
+                  return 0;
+               }
+               return -1;
+            }
+            // A null other sorts before every expression, so the result is 1.
+            if (!((Expr)obj is Expr))
+            {
+               return 1;
+            }
+            int thisTag = _tag;
+            int otherTag = otherExpr._tag;
+            if (thisTag != otherTag)
+            {
+               // Tags decide the order between different kinds of node, so a String (tag 0) sorts
+               // before an Integer (tag 2) with the result 0 - 2 = -2. Results are not limited to
+               // -1, 0 and 1, so callers must test only the sign.
+               return thisTag - otherTag;
+            }
+            switch (Tag)
+            {
+               case 0:
+                  {
+                     String castedExpressionString = (String)this;
+                     String expression = (String)otherExpr;
+                     // Ordinal comparison orders by UTF-16 code units regardless of culture, and
+                     // puts null before any non-null string.
+                     return string.CompareOrdinal(castedExpressionString.item, expression.item);
+                  }
+               case 1:
+                  {
+                     InterpolatedString castedExpressionString = (InterpolatedString)this;
+                     InterpolatedString otherInterpolated = (InterpolatedString)otherExpr;
+                     // Fields are compared left to right and the first nonzero result wins, so a
+                     // later field is consulted only on a tie. Equals checks the same fields in
+                     // the same order and stops at the first mismatch.
+                     int comparison = string.CompareOrdinal(castedExpressionString.item1, otherInterpolated.item1);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     FSharpList<Expression> item = castedExpressionString.item2;
+                     FSharpList<Expression> other = otherInterpolated.item2;
+                     // F# lists compare element by element, so a list that is a prefix of a longer
+                     // one sorts first. comp is passed down to every element.
+                     return item.CompareTo(other, comp);
+                  }
+               case 2:
+                  {
+                     Integer pExpressionString = (Integer)this;
+                     Integer expression = (Integer)otherExpr;
+                     AST.IntegerLiteralValue item = pExpressionString.item;
+                     AST.IntegerLiteralValue other = expression.item;
+                     return item.CompareTo(other, comp);
+                  }
+               case 3:
+                  {
+                     Boolean pExpressionString = (Boolean)this;
+                     Boolean expression = (Boolean)otherExpr;
+                     bool item = pExpressionString.item;
+                     bool other = expression.item;
+                     // false sorts before true: false against true gives 0 - 1 = -1.
+                     return (item ? 1 : 0) - (other ? 1 : 0);
+                  }
+               case 4:
+                  {
+                     Real pExpressionString = (Real)this;
+                     Real expression = (Real)otherExpr;
+                     AST.RealLiteralValue item = pExpressionString.item;
+                     AST.RealLiteralValue other = expression.item;
+                     return item.CompareTo(other, comp);
+                  }
+               case 5:
+                  {
+                     List pExpressionString = (List)this;
+                     List expression = (List)otherExpr;
+                     FSharpList<Expression> item = pExpressionString.item;
+                     FSharpList<Expression> other = expression.item;
+                     return item.CompareTo(other, comp);
+                  }
+               case 7:
+                  {
+                     BinaryOperation operation = (BinaryOperation)this;
+                     BinaryOperation newOperator = (BinaryOperation)otherExpr;
+                     Expression left = operation.item1;
+                     Expression other = newOperator.item1;
+                     // Nested expressions are compared recursively, so call depth grows with the
+                     // nesting depth of the tree.
+                     int comparison = left.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Operators.BinaryOperator item = operation.item2;
+                     Operators.BinaryOperator otherOperator = newOperator.item2;
+                     comparison = item.CompareTo(otherOperator, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Expression right = operation.item3;
+                     Expression otherRight = newOperator.item3;
+                     return right.CompareTo(otherRight, comp);
+                  }
+               case 8:
+                  {
+                     UnaryPrefixOperation newOperation = (UnaryPrefixOperation)this;
+                     UnaryPrefixOperation otherOperation = (UnaryPrefixOperation)otherExpr;
+                     Operators.UnaryPrefixOperator item = newOperation.item1;
+                     Operators.UnaryPrefixOperator other = otherOperation.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Expression operand = newOperation.item2;
+                     Expression otherOperand = otherOperation.item2;
+                     return operand.CompareTo(otherOperand, comp);
+                  }
+               case 9:
+                  {
+                     UnaryPostfixOperation operation = (UnaryPostfixOperation)this;
+                     UnaryPostfixOperation newOperator = (UnaryPostfixOperation)otherExpr;
+                     Expression operand = operation.item1;
+                     Expression other = newOperator.item1;
+                     int comparison = operand.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Operators.UnaryPostfixOperator item = operation.item2;
+                     Operators.UnaryPostfixOperator otherOperator = newOperator.item2;
+                     return item.CompareTo(otherOperator, comp);
+                  }
+               case 10:
+                  {
+                     IsTypeCheck isTypeCheck = (IsTypeCheck)this;
+                     IsTypeCheck typeExpression = (IsTypeCheck)otherExpr;
+                     Expression checkedExpression = isTypeCheck.item1;
+                     Expression other = typeExpression.item1;
+                     int comparison = checkedExpression.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     // The second and fourth fields go through F#'s generic comparison with the
+                     // same comparer instead of a typed CompareTo.
+                     comparison = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(
+                             comp, isTypeCheck.item2, typeExpression.item2
+                        );
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Types.DynamicType checkedType = isTypeCheck.item3;
+                     Types.DynamicType otherType = typeExpression.item3;
+                     comparison = checkedType.CompareTo(otherType, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(
+                             comp, isTypeCheck.item4, typeExpression.item4
+                        );
+                  }
+               case 11:
+                  {
+                     TypeCast cast = (TypeCast)this;
+                     TypeCast typedCast = (TypeCast)otherExpr;
+                     Expression castExpression = cast.item1;
+                     Expression other = typedCast.item1;
+                     int comparison = castExpression.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Types.DynamicType item = cast.item2;
+                     Types.DynamicType otherType = typedCast.item2;
+                     return item.CompareTo(otherType, comp);
+                  }
+               case 12:
+                  {
+                     Assignment assignment = (Assignment)this;
+                     Assignment otherAssignment = (Assignment)otherExpr;
+                     Expression target = assignment.item1;
+                     Expression other = otherAssignment.item1;
+                     int comparison = target.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     Expression item = assignment.item2;
+                     Expression otherValue = otherAssignment.item2;
+                     return item.CompareTo(otherValue, comp);
+                  }
+               case 13:
+                  {
+                     Var variable = (Var)this;
+                     Var otherVariable = (Var)otherExpr;
+                     Variable item = variable.item;
+                     Variable other = otherVariable.item;
+                     return item.CompareTo(other, comp);
+                  }
+               case 14:
+                  {
+                     FunctionCall pExpressionString = (FunctionCall)this;
+                     FunctionCall expression = (FunctionCall)otherExpr;
+                     Expression item = pExpressionString.item1;
+                     Expression other = expression.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     FSharpList<Expression> arguments = pExpressionString.item2;
+                     FSharpList<Expression> otherArguments = expression.item2;
+                     return arguments.CompareTo(otherArguments, comp);
+                  }
+               case 15:
+                  {
+                     MemberAccess memberExpressionString = (MemberAccess)this;
+                     MemberAccess expression = (MemberAccess)otherExpr;
+                     Expression item = memberExpressionString.item1;
+                     Expression other = expression.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     return string.CompareOrdinal(memberExpressionString.item2, expression.item2);
+                  }
+               case 16:
+                  {
+                     RecordLiteral recordInstantiation = (RecordLiteral)this;
+                     RecordLiteral otherRecord = (RecordLiteral)otherExpr;
+                     Types.RecordTy item = recordInstantiation.item1;
+                     Types.RecordTy other = otherRecord.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     // Fields are matched by position, not by name, so the same fields listed in
+                     // another order are not equal.
+                     FSharpList<Tuple<string, Expression>> fields = recordInstantiation.item2;
+                     FSharpList<Tuple<string, Expression>> otherFields = otherRecord.item2;
+                     return fields.CompareTo(otherFields, comp);
+                  }
+               case 17:
+                  {
+                     MapLiteral mapInstantiation = (MapLiteral)this;
+                     MapLiteral otherMap = (MapLiteral)otherExpr;
+                     // Entries are compared by position. Both entry order and repeated keys count,
+                     // because no key lookup or deduplication happens here.
+                     FSharpList<Tuple<Expression, Expression>> item = mapInstantiation.item;
+                     FSharpList<Tuple<Expression, Expression>> other = otherMap.item;
+                     return item.CompareTo(other, comp);
+                  }
+               case 18:
+                  {
+                     EnumLiteral enumLiteral = (EnumLiteral)this;
+                     EnumLiteral enumInstantiation = (EnumLiteral)otherExpr;
+                     Types.EnumType item = enumLiteral.item1;
+                     Types.EnumType other = enumInstantiation.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     return string.CompareOrdinal(enumLiteral.item2, enumInstantiation.item2);
+                  }
+               case 19:
+                  {
+                     WhenExpression whenExpression = (WhenExpression)this;
+                     WhenExpression otherWhen = (WhenExpression)otherExpr;
+                     Expression item = whenExpression.item1;
+                     Expression other = otherWhen.item1;
+                     int comparison = item.CompareTo(other, comp);
+                     if (comparison < 0)
+                     {
+                        return comparison;
+                     }
+                     if (comparison > 0)
+                     {
+                        return comparison;
+                     }
+                     FSharpList<WhenClause> clauses = whenExpression.item2;
+                     FSharpList<WhenClause> otherClauses = otherWhen.item2;
+                     return clauses.CompareTo(otherClauses, comp);
+                  }
+               default:
+                  // Both nodes have the same tag here, so a tag with no branch of its own compares
+                  // as equal and no fields are looked at.
+                  return 0;
+            }
+         }
+
+         /// <summary>
+         /// Each branch mixes exactly the fields that Equals checks for that tag, so nodes that are
+         /// equal under comp hash alike. Strings use their own hash and every other field uses
+         /// comp.
+         /// </summary>
+         public int GetHashCode(IEqualityComparer comp)
+         {
+            if (!(this is Expr castedExpressionString))
+            {
+               return 0;
+            }
+            int hash = 0;
+            switch (Tag)
+            {
+               case 0:
+                  {
+                     String pExpressionString = (String)castedExpressionString;
+                     hash = 0;
+                     // Each step mixes one field into the running hash as constant + fieldHash +
+                     // (hash << 6) + (hash >> 2). The seed is the case tag, so two cases with
+                     // equal field hashes still tend to hash apart. The sums rely on integer
+                     // overflow wrapping rather than throwing.
+                     hash = -1640531527 +
+                           ((pExpressionString.item == null) ? 0 : pExpressionString.item.GetHashCode()
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 1:
+                  {
+                     InterpolatedString pExpressionString = (InterpolatedString)castedExpressionString;
+                     hash = 1;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     // Strings use string.GetHashCode rather than comp. On .NET that value is
+                     // randomized per process, so these hashes must not be stored or compared
+                     // across runs. A null string hashes as 0, which matches string.Equals
+                     // treating two nulls as equal.
+                     hash = -1640531527 + ((pExpressionString.item1 == null) ? 0 : pExpressionString.item1.GetHashCode()
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 2:
+                  {
+                     Integer pExpressionString = (Integer)castedExpressionString;
+                     hash = 2;
+                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 3:
+                  {
+                     Boolean pExpressionString = (Boolean)castedExpressionString;
+                     hash = 3;
+                     // With the seed 3 and item true: (3 << 6) + (3 >> 2) = 192 + 0, plus 1 gives
+                     // 193. Adding the constant gives -1640531334.
+                     hash = -1640531527 + ((pExpressionString.item ? 1 : 0) + ((hash << 6) + (hash >> 2)));
+                     return hash;
+                  }
+               case 4:
+                  {
+                     Real pExpressionString = (Real)castedExpressionString;
+                     hash = 4;
+                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 5:
+                  {
+                     List pExpressionString = (List)castedExpressionString;
+                     hash = 5;
+                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 7:
+                  {
+                     BinaryOperation pExpressionString = (BinaryOperation)castedExpressionString;
+                     hash = 7;
+                     // Fields are mixed last to first. The mix is not symmetric, so swapping the
+                     // left and right operands usually changes the hash. A reorder here only needs
+                     // to stay consistent with Equals, not with CompareTo.
+                     hash = -1640531527 + pExpressionString.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 8:
+                  {
+                     UnaryPrefixOperation pExpressionString = (UnaryPrefixOperation)castedExpressionString;
+                     hash = 8;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 9:
+                  {
+                     UnaryPostfixOperation pExpressionString = (UnaryPostfixOperation)castedExpressionString;
+                     hash = 9;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 10:
+                  {
+                     IsTypeCheck pExpressionString = (IsTypeCheck)castedExpressionString;
+                     hash = 10;
+                     // The fourth and second fields are hashed through F#'s generic hashing with
+                     // comp. This matches the generic equality used for them in Equals.
+                     hash = -1640531527 +
+                           LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(
+                              comp, pExpressionString.item4
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 +
+                           LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(
+                              comp, pExpressionString.item2
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 11:
+                  {
+                     TypeCast pExpressionString = (TypeCast)castedExpressionString;
+                     hash = 11;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 12:
+                  {
+                     Assignment pExpressionString = (Assignment)castedExpressionString;
+                     hash = 12;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 13:
+                  {
+                     Var pExpressionString = (Var)castedExpressionString;
+                     hash = 13;
+                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 14:
+                  {
+                     FunctionCall pExpressionString = (FunctionCall)castedExpressionString;
+                     hash = 14;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 15:
+                  {
+                     MemberAccess pExpressionString = (MemberAccess)castedExpressionString;
+                     hash = 15;
+                     hash = -1640531527 +
+                           ((pExpressionString.item2 == null) ? 0 : pExpressionString.item2.GetHashCode()
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 16:
+                  {
+                     RecordLiteral pExpressionString = (RecordLiteral)castedExpressionString;
+                     hash = 16;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 17:
+                  {
+                     MapLiteral pExpressionString = (MapLiteral)castedExpressionString;
+                     hash = 17;
+                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 18:
+                  {
+                     EnumLiteral pExpressionString = (EnumLiteral)castedExpressionString;
+                     hash = 18;
+                     hash = -1640531527 +
+                           ((pExpressionString.item2 == null) ? 0 : pExpressionString.item2.GetHashCode()
+                           ) +
+                           ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               case 19:
+                  {
+                     WhenExpression pExpressionString = (WhenExpression)castedExpressionString;
+                     hash = 19;
+                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     return hash;
+                  }
+               default:
+                  // Tags without their own branch hash to the tag alone. This agrees with Equals
+                  // returning true for them, so equal values still hash alike.
+                  return _tag;
+            }
+         }
+
+         /// <summary>
+         /// Sealed so every case shares this hash. It uses F#'s generic equality comparer, which
+         /// applies structural rules to nested F# values.
+         /// </summary>
+         public sealed override int GetHashCode()
+         {
+            return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+         }
+
+         /// <summary>
+         /// Two nodes are equal only when their tags match and every field matches under comp. A
+         /// null obj gives false.
+         /// </summary>
+         public bool Equals(Expr obj, IEqualityComparer comp)
+         {
+            if (this is Expr expr)
+            {
+               if (!(obj is Expr))
+               {
+                  return false;
+               }
+               int thisTag = _tag;
+               int otherTag = obj._tag;
+               if (thisTag != otherTag)
+               {
+                  return false;
+               }
+               switch (Tag)
+               {
+                  case 0:
+                     {
+                        String pExpressionString = (String)expr;
+                        String expression = (String)obj;
+                        // Static string.Equals is ordinal and treats two nulls as equal, so it
+                        // never throws on null fields.
+                        return string.Equals(pExpressionString.item, expression.item);
+                     }
+                  case 1:
+                     {
+                        InterpolatedString pExpressionString = (InterpolatedString)expr;
+                        InterpolatedString otherInterpolated = (InterpolatedString)obj;
+                        if (string.Equals(pExpressionString.item1, otherInterpolated.item1))
+                        {
+                           FSharpList<Expression> item = pExpressionString.item2;
+                           FSharpList<Expression> other = otherInterpolated.item2;
+                           return item.Equals(other, comp);
+                        }
+                        return false;
+                     }
+                  case 2:
+                     {
+                        Integer pExpressionString = (Integer)expr;
+                        Integer expression = (Integer)obj;
+                        AST.IntegerLiteralValue item = pExpressionString.item;
+                        AST.IntegerLiteralValue other = expression.item;
+                        return item.Equals(other, comp);
+                     }
+                  case 3:
+                     {
+                        Boolean pExpressionString = (Boolean)expr;
+                        Boolean expression = (Boolean)obj;
+                        return pExpressionString.item == expression.item;
+                     }
+                  case 4:
+                     {
+                        Real pExpressionString = (Real)expr;
+                        Real expression = (Real)obj;
+                        AST.RealLiteralValue item = pExpressionString.item;
+                        AST.RealLiteralValue other = expression.item;
+                        return item.Equals(other, comp);
+                     }
+                  case 5:
+                     {
+                        List pExpressionString = (List)expr;
+                        List expression = (List)obj;
+                        FSharpList<Expression> item = pExpressionString.item;
+                        FSharpList<Expression> other = expression.item;
+                        return item.Equals(other, comp);
+                     }
+                  case 7:
+                     {
+                        BinaryOperation operation = (BinaryOperation)expr;
+                        BinaryOperation newOperator = (BinaryOperation)obj;
+                        Expression left = operation.item1;
+                        Expression other = newOperator.item1;
+                        if (left.Equals(other, comp))
+                        {
+                           Operators.BinaryOperator item = operation.item2;
+                           Operators.BinaryOperator otherOperator = newOperator.item2;
+                           if (item.Equals(otherOperator, comp))
+                           {
+                              Expression right = operation.item3;
+                              Expression otherRight = newOperator.item3;
+                              return right.Equals(otherRight, comp);
+                           }
+                           return false;
+                        }
+                        return false;
+                     }
+                  case 8:
+                     {
+                        UnaryPrefixOperation newOperation = (UnaryPrefixOperation)expr;
+                        UnaryPrefixOperation otherOperation = (UnaryPrefixOperation)obj;
+                        Operators.UnaryPrefixOperator item = newOperation.item1;
+                        Operators.UnaryPrefixOperator other = otherOperation.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           Expression operand = newOperation.item2;
+                           Expression otherOperand = otherOperation.item2;
+                           return operand.Equals(otherOperand, comp);
+                        }
+                        return false;
+                     }
+                  case 9:
+                     {
+                        UnaryPostfixOperation operation = (UnaryPostfixOperation)expr;
+                        UnaryPostfixOperation newOperator = (UnaryPostfixOperation)obj;
+                        Expression operand = operation.item1;
+                        Expression other = newOperator.item1;
+                        if (operand.Equals(other, comp))
+                        {
+                           Operators.UnaryPostfixOperator item = operation.item2;
+                           Operators.UnaryPostfixOperator otherOperator = newOperator.item2;
+                           return item.Equals(otherOperator, comp);
+                        }
+                        return false;
+                     }
+                  case 10:
+                     {
+                        IsTypeCheck isTypeCheck = (IsTypeCheck)expr;
+                        IsTypeCheck typeExpression = (IsTypeCheck)obj;
+                        Expression checkedExpression = isTypeCheck.item1;
+                        Expression other = typeExpression.item1;
+                        if (checkedExpression.Equals(other, comp))
+                        {
+                           // The second and fourth fields use F# generic equality with comp, the
+                           // same route their hashing and comparison take.
+                           if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(
+                                  comp, isTypeCheck.item2, typeExpression.item2
+                              ))
+                           {
+                              Types.DynamicType item = isTypeCheck.item3;
+                              Types.DynamicType otherType = typeExpression.item3;
+                              if (item.Equals(otherType, comp))
+                              {
+                                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(
+                                       comp, isTypeCheck.item4, typeExpression.item4
+                                    );
+                              }
+                              return false;
+                           }
+                           return false;
+                        }
+                        return false;
+                     }
+                  case 11:
+                     {
+                        TypeCast cast = (TypeCast)expr;
+                        TypeCast typedCast = (TypeCast)obj;
+                        Expression castExpression = cast.item1;
+                        Expression other = typedCast.item1;
+                        if (castExpression.Equals(other, comp))
+                        {
+                           Types.DynamicType item = cast.item2;
+                           Types.DynamicType otherType = typedCast.item2;
+                           return item.Equals(otherType, comp);
+                        }
+                        return false;
+                     }
+                  case 12:
+                     {
+                        Assignment assignment = (Assignment)expr;
+                        Assignment otherAssignment = (Assignment)obj;
+                        Expression target = assignment.item1;
+                        Expression other = otherAssignment.item1;
+                        if (target.Equals(other, comp))
+                        {
+                           Expression item = assignment.item2;
+                           Expression otherValue = otherAssignment.item2;
+                           return item.Equals(otherValue, comp);
+                        }
+                        return false;
+                     }
+                  case 13:
+                     {
+                        Var variable = (Var)expr;
+                        Var otherVariable = (Var)obj;
+                        Variable item = variable.item;
+                        Variable other = otherVariable.item;
+                        return item.Equals(other, comp);
+                     }
+                  case 14:
+                     {
+                        FunctionCall pExpressionString = (FunctionCall)expr;
+                        FunctionCall expression = (FunctionCall)obj;
+                        Expression item = pExpressionString.item1;
+                        Expression other = expression.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           FSharpList<Expression> arguments = pExpressionString.item2;
+                           FSharpList<Expression> otherArguments = expression.item2;
+                           return arguments.Equals(otherArguments, comp);
+                        }
+                        return false;
+                     }
+                  case 15:
+                     {
+                        MemberAccess memberExpressionString = (MemberAccess)expr;
+                        MemberAccess expression = (MemberAccess)obj;
+                        Expression item = memberExpressionString.item1;
+                        Expression other = expression.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           // The member name is compared ordinally and null-safely, the same way
+                           // CompareTo orders it.
+                           return string.Equals(memberExpressionString.item2, expression.item2);
+                        }
+                        return false;
+                     }
+                  case 16:
+                     {
+                        RecordLiteral recordInstantiation = (RecordLiteral)expr;
+                        RecordLiteral otherRecord = (RecordLiteral)obj;
+                        Types.RecordTy item = recordInstantiation.item1;
+                        Types.RecordTy other = otherRecord.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           FSharpList<Tuple<string, Expression>> fields = recordInstantiation.item2;
+                           FSharpList<Tuple<string, Expression>> otherFields = otherRecord.item2;
+                           // Record fields are checked position by position, just as CompareTo
+                           // orders them.
+                           return fields.Equals(otherFields, comp);
+                        }
+                        return false;
+                     }
+                  case 17:
+                     {
+                        MapLiteral mapInstantiation = (MapLiteral)expr;
+                        MapLiteral otherMap = (MapLiteral)obj;
+                        FSharpList<Tuple<Expression, Expression>> item = mapInstantiation.item;
+                        FSharpList<Tuple<Expression, Expression>> other = otherMap.item;
+                        return item.Equals(other, comp);
+                     }
+                  case 18:
+                     {
+                        EnumLiteral enumLiteral = (EnumLiteral)expr;
+                        EnumLiteral enumInstantiation = (EnumLiteral)obj;
+                        Types.EnumType item = enumLiteral.item1;
+                        Types.EnumType other = enumInstantiation.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           return string.Equals(enumLiteral.item2, enumInstantiation.item2);
+                        }
+                        return false;
+                     }
+                  case 19:
+                     {
+                        WhenExpression whenExpression = (WhenExpression)expr;
+                        WhenExpression otherWhen = (WhenExpression)obj;
+                        Expression item = whenExpression.item1;
+                        Expression other = otherWhen.item1;
+                        if (item.Equals(other, comp))
+                        {
+                           FSharpList<WhenClause> clauses = whenExpression.item2;
+                           FSharpList<WhenClause> otherClauses = otherWhen.item2;
+                           return clauses.Equals(otherClauses, comp);
+                        }
+                        return false;
+                     }
+                  default:
+                     // Tags already match here, so any tag without its own branch (6, for
+                     // instance) counts as equal with no field check. CompareTo returns 0 and
+                     // GetHashCode returns the tag for the same values, which keeps the three
+                     // consistent.
+                     return true;
+               }
+            }
+            return obj is null;
+         }
+      }
+   }
+}

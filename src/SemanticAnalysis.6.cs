@@ -1,0 +1,463 @@
+using System;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using static DyScriptCompiler.Environment;
+using static DyScriptCompiler.Types;
+using static DyScriptCompiler.SemantErrors;
+
+namespace DyScriptCompiler;
+
+public static partial class SemanticAnalysis
+{
+    /// <summary>
+    /// Analyses one call argument against the expected parameter list. A lambda passed where a
+    /// function type is expected is rewritten with its parameter bindings filled from that function
+    /// type. Every other argument is analysed as it stands.
+    /// </summary>
+    internal static Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env> CheckCallArgument(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, int idx, AST.Expression expr, Env env, FSharpList<DynamicType> expectedCallParams, bool variadic)
+    {
+        // Arguments past the end of the parameter list are only allowed for a variadic call. They
+        // map onto the last parameter. Example: three params, variadic, idx 5 gives index 2.
+        int index;
+        if (idx < ListModule.Length(expectedCallParams))
+        {
+            index = idx;
+        }
+        else
+        {
+            if (variadic)
+            {
+                // This relies on the list being non-empty. For a variadic call with no parameters
+                // the index becomes -1, and the Item lookup below throws.
+                index = ListModule.Length(expectedCallParams) - 1;
+            }
+            else
+            {
+                throw new Exception("Invalid index");
+            }
+        }
+        int idx_1 = index;
+        DynamicType paramTy = ListModule.Item(idx_1, expectedCallParams);
+        if (paramTy.Tag == DynamicType.Tags.Func)
+        {
+            DynamicType.Func f = (DynamicType.Func)paramTy;
+            FunType ty = f.item;
+            AST.Expr argExpr = expr.expr;
+            if (argExpr.Tag == AST.Expr.Tags.Lambda)
+            {
+                AST.Expr.Lambda lambda = (AST.Expr.Lambda)argExpr;
+                FSharpOption<AST.TypeReference> returnTy = lambda.item2;
+                FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>> parameters = lambda.item1;
+                FSharpList<AST.Statement> body = lambda.item3;
+                // Zip pairs each lambda parameter with the expected parameter type at the same
+                // position, so both lists must be the same length. A lambda with a different
+                // parameter count makes Zip throw.
+                FSharpList<Tuple<Tuple<string, FSharpOption<AST.TypeReference>>, DynamicType>> paramTys = ListModule.Zip(parameters, ty.ParamTypes);
+                // Maps each (binding, expected type) pair back to a binding. The lambda is rebuilt
+                // with the same return annotation, body and position, so only its parameters
+                // change before analysis.
+                FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>> parameters2 = ListModule.Map(new TypedBindingMapper(expr), paramTys);
+                return AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, new AST.Expression(AST.Expr.NewLambda(parameters2, returnTy, body), expr.pos), env, false);
+            }
+            else
+            {
+                return AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr, env, false);
+            }
+        }
+        else
+        {
+            return AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr, env, false);
+        }
+    }
+
+    /// <summary>
+    /// Analyses a named function body. When the return type is declared, the body's return type
+    /// must be assignable to it, or no function is produced. When it is not declared, the inferred
+    /// return type is written into a pending slot on any existing const binding of the same name.
+    /// </summary>
+    internal static Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>> AnalyseFunction(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, string name, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>> parameters, FSharpOption<AST.TypeReference> returnTy, FSharpList<AST.Statement> body, Env env)
+    {
+        // Parameter types are resolved before the body is analysed. The body sees them as
+        // constants, because they are folded into the variable map through ConstVarAdder.
+        FSharpList<Tuple<string, DynamicType>> paramTys = ListModule.Map(new BindingTypeMapper(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env), parameters);
+        // Only the variable map changes. Types, modules, functions, imports, scopes and flags are
+        // carried over from the outer env.
+        Env env2 = new Env(ListModule.Fold(ConstVarAdder.Instance, env.vars, paramTys), env.types, env.modules, env.functions, env.imports, env.scopes, env.flags);
+        if (returnTy != null)
+        {
+            FSharpOption<AST.TypeReference> declared = returnTy;
+            AST.TypeReference v = declared.Value;
+            // The declared type is resolved against the outer type map, not env2. Parameters add
+            // only variables, so both maps hold the same types.
+            DynamicType retTy = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.types);
+            Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, FSharpList<string>> tup = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, body, env2, retTy);
+            FSharpList<SemTree.Function> closures = tup.Item2;
+            FSharpList<string> warnings_1 = tup.Item3;
+            FSharpList<SemTree.Statement> body_1 = tup.Item1;
+            // The return type comes from the analysed statements, not from the declaration.
+            // CheckAssignment below then compares the two.
+            DynamicType returnTy_1 = returnSemantics(body_1);
+            FSharpResult<DynamicType, string> checkResult = CheckAssignment(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, returnTy_1, env.types);
+            if (checkResult.IsError)
+            {
+                string str = checkResult.ErrorValue;
+                DynamicType t = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.types);
+                // On a mismatch the function option is null (None), but closures found in the body
+                // are still returned. The error is appended after the body's own warnings.
+                return new Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>>(null, closures, ListModule.Append(warnings_1, FSharpList<string>.Cons(error_function_returnType(t, returnTy_1, str), FSharpList<string>.Empty)));
+            }
+            else
+            {
+                // A successful check stores the resolved declared type, not the inferred one.
+                DynamicType returnTy_2 = checkResult.ResultValue;
+                SemTree.Function fn = new SemTree.Function(name, paramTys, returnTy_2, body_1, false);
+                return new Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>>(FSharpOption<SemTree.Function>.Some(fn), closures, warnings_1);
+            }
+        }
+        else
+        {
+            // Without a declared return type, the body is analysed with Any as the expected return
+            // type.
+            Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, FSharpList<string>> tup_1 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, body, env2, DynamicType.Any);
+            FSharpList<SemTree.Function> closures_1 = tup_1.Item2;
+            FSharpList<string> warnings_2 = tup_1.Item3;
+            FSharpList<SemTree.Statement> body_2 = tup_1.Item1;
+            DynamicType returnTy_3 = returnSemantics(body_2);
+            SemTree.Function f = new SemTree.Function(name, paramTys, returnTy_3, body_2, false);
+            // The lookup uses env2, so a parameter with the same name as the function shadows the
+            // outer binding.
+            FSharpOption<EnvVar> existing = MapModule.TryFind(name, env2.vars);
+            if (existing != null)
+            {
+                if (existing.Value.Tag == EnvVar.Tags.ConstVar)
+                {
+                    DynamicType t_1 = ((EnvVar.ConstVar)existing.Value).item1;
+                    if (t_1.Tag == DynamicType.Tags.Func)
+                    {
+                        DynamicType.Func f2 = (DynamicType.Func)t_1;
+                        FunType v_1 = f2.item;
+                        DynamicType declaredRet = v_1.RetType;
+                        // Only a pending return type is filled in. A concrete return type on the
+                        // existing binding is left unchanged.
+                        if (declaredRet.Tag == DynamicType.Tags.Pending)
+                        {
+                            DynamicType.Pending pending = (DynamicType.Pending)declaredRet;
+                            // This writes through the shared ref, so every holder of this Func
+                            // type sees the inferred return type from now on.
+                            pending.item.contents = new PendingType(FSharpOption<DynamicType>.Some(returnTy_3));
+                        }
+                    }
+                }
+            }
+            return new Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>>(FSharpOption<SemTree.Function>.Some(f), closures_1, warnings_2);
+        }
+    }
+
+    /// <summary>
+    /// Resolves the expected type reference and checks that the actual type can be assigned to it.
+    /// A pending actual type is first replaced by its resolved value. On success it returns the
+    /// resolved expected type; on failure it returns a message naming both types.
+    /// </summary>
+    internal static FSharpResult<DynamicType, string> CheckAssignment(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, AST.TypeReference tyExpected, DynamicType tyActual, FSharpMap<string, DynamicType> tenv)
+    {
+        DynamicType tyActual_1 = ResolvePendingType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyActual);
+        DynamicType ty = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyExpected, tenv);
+        if (assignable(ty, tyActual_1))
+        {
+            return FSharpResult<DynamicType, string>.NewOk(ty);
+        }
+        else
+        {
+            FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Cannot assign instance of %s to type of %s"));
+            return FSharpResult<DynamicType, string>.NewError(FSharpFunc<string, string>.InvokeFast(format, nameOfType(tyActual_1), nameOfType(ty)));
+        }
+    }
+
+    /// <summary>
+    /// Checks a value against an expected type. An empty map literal takes on the expected table
+    /// type. String literals are checked against enum value sets. An unresolved pending expected
+    /// type is bound to the actual type. Other cases fall back to assignability.
+    /// </summary>
+    internal static FSharpResult<DynamicType, string> CheckValueAgainstType(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, DynamicType tyExpected, DynamicType tyActual, SemTree.Expr valActual, FSharpMap<string, DynamicType> tenv)
+    {
+        DynamicType tyActual_1 = ResolvePendingType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyActual);
+        switch (tyExpected.Tag)
+        {
+            case DynamicType.Tags.Pending:
+                {
+                    FSharpRef<PendingType> pendingRef = ((DynamicType.Pending)tyExpected).item;
+                    FSharpOption<DynamicType> resolved = pendingRef.contents.Resolved;
+                    // A pending type that is already resolved is checked against its resolution.
+                    // The Ok result still returns the pending wrapper, not the resolved type.
+                    if (resolved != null)
+                    {
+                        DynamicType t = resolved.Value;
+                        if (assignable(t, tyActual_1))
+                        {
+                            return FSharpResult<DynamicType, string>.NewOk(tyExpected);
+                        }
+                        else
+                        {
+                            // This error carries an empty message.
+                            return FSharpResult<DynamicType, string>.NewError("");
+                        }
+                    }
+                    else
+                    {
+                        // The first value checked against an unresolved pending type fixes it.
+                        // Later checks then compare against this type.
+                        pendingRef.contents = new PendingType(FSharpOption<DynamicType>.Some(tyActual_1));
+                        return FSharpResult<DynamicType, string>.NewOk(tyActual_1);
+                    }
+                }
+            case DynamicType.Tags.Enum:
+                {
+                    DynamicType.Enum enumTy = (DynamicType.Enum)tyExpected;
+                    EnumType et = enumTy.item;
+                    // Constant enums accept only a string literal, and only one that is a member
+                    // of the constant list. A variable of string type is rejected here, even
+                    // though its type might otherwise be assignable.
+                    if (et.EnumContents is EnumContents.EnumConstants)
+                    {
+                        if (valActual.Tag == SemTree.Expr.Tags.String)
+                        {
+                            SemTree.Expr.String str = (SemTree.Expr.String)valActual;
+                            string s = str.item;
+                            FSharpList<string> vals = getConstantEnumValues(et.EnumContents);
+                            if (ListModule.Exists(new StringEqualsPredicate(s), vals))
+                            {
+                                return FSharpResult<DynamicType, string>.NewOk(tyExpected);
+                            }
+                            else
+                            {
+                                return FSharpResult<DynamicType, string>.NewError("Mismatching types");
+                            }
+                        }
+                        else
+                        {
+                            FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Cannot use '%s' in value-restricted type '%s'"));
+                            // This message uses the unresolved tyActual, so a pending type is
+                            // reported as written rather than by its resolved type.
+                            return FSharpResult<DynamicType, string>.NewError(FSharpFunc<string, string>.InvokeFast(format, nameOfType(tyActual), nameOfType(tyExpected)));
+                        }
+                    }
+                    else if (et.EnumContents is EnumContents.EnumKeyOf)
+                    {
+                        // Key-of enums take their allowed strings from the type they refer to.
+                        // That type is resolved first, both deferred and pending, so the key set
+                        // is current.
+                        DynamicType ty = ResolvePendingType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, resolveDeferredType(tenv, modulesByName, getEnumKeyOf(et.EnumContents)));
+                        if (valActual.Tag == SemTree.Expr.Tags.String)
+                        {
+                            SemTree.Expr.String str_1 = (SemTree.Expr.String)valActual;
+                            string s_1 = str_1.item;
+                            FSharpList<string> vals_1 = getEnumKeyOfTypeValues(ty, et.EnumContents);
+                            if (ListModule.Exists(new StringEqualsMatcher(s_1), vals_1))
+                            {
+                                return FSharpResult<DynamicType, string>.NewOk(tyExpected);
+                            }
+                            else
+                            {
+                                return FSharpResult<DynamicType, string>.NewError("Mismatching types");
+                            }
+                        }
+                        else
+                        {
+                            FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Cannot use '%s' in key-restricted type '%s'"));
+                            return FSharpResult<DynamicType, string>.NewError(FSharpFunc<string, string>.InvokeFast(format, nameOfType(tyActual), nameOfType(tyExpected)));
+                        }
+                    }
+                    // An enum with any other contents goes on to the general assignability check
+                    // below.
+                    break;
+                }
+            case DynamicType.Tags.Table:
+                {
+                    DynamicType.Table tableTy = (DynamicType.Table)tyExpected;
+                    // Only a literally empty map matches this structural equality check. It takes
+                    // on the expected table's key and value types whatever its own inferred type
+                    // is. A non-empty map literal falls through to assignability.
+                    if (valActual.Equals(SemTree.Expr.NewMapLiteral(FSharpList<Tuple<SemTree.Expression, SemTree.Expression>>.Empty), LanguagePrimitives.GenericEqualityComparer))
+                    {
+                        DynamicType ty_1 = tableTy.item2;
+                        DynamicType k = tableTy.item1;
+                        return FSharpResult<DynamicType, string>.NewOk(DynamicType.NewTable(k, ty_1));
+                    }
+                    break;
+                }
+        }
+        DynamicType ty_2 = tyExpected;
+        if (assignable(ty_2, tyActual_1))
+        {
+            return FSharpResult<DynamicType, string>.NewOk(ty_2);
+        }
+        else
+        {
+            return FSharpResult<DynamicType, string>.NewError(error_not_assignable(ty_2, tyActual_1));
+        }
+    }
+
+    /// <summary>
+    /// True exactly when CheckValueAgainstType succeeds. It can still bind an unresolved pending
+    /// expected type as a side effect.
+    /// </summary>
+    internal static bool IsValueValid(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, DynamicType tyExpected, SemTree.Expression expr, FSharpMap<string, DynamicType> tenv)
+    {
+        FSharpResult<DynamicType, string> result = CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyExpected, expr.ty, expr.expr, tenv);
+        if (result.IsOk)
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    internal static DynamicType ResolveTypeReference(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, AST.TypeReference t, FSharpMap<string, DynamicType> tenv)
+    {
+        // A plain type id is looked up in the local type map first, so local names take priority.
+        // Any other reference form, or a name not found there, is resolved through the
+        // deferred-type resolution.
+        switch (t.id.Tag)
+        {
+            case AST.TypeReferenceId.Tags.TypeId:
+            {
+                AST.TypeReferenceId.TypeId typeIdRef = (AST.TypeReferenceId.TypeId)t.id;
+                string typeId = typeIdRef.item;
+                FSharpOption<DynamicType> found = MapModule.TryFind(typeId, tenv);
+                return found == null ? resolveDeferredType(tenv, modulesByName, typeOfAST(t.id)) : found.Value;
+            }
+            default:
+            {
+                return resolveDeferredType(tenv, modulesByName, typeOfAST(t.id));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Unwraps a pending type one level, only if it is resolved. An unresolved pending type, or any
+    /// other type, is returned as it is.
+    /// </summary>
+    internal static DynamicType ResolvePendingType(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, DynamicType t)
+    {
+        if (t.Tag == DynamicType.Tags.Pending)
+        {
+            DynamicType.Pending pending = (DynamicType.Pending)t;
+            FSharpRef<PendingType> pendingRef = pending.item;
+            FSharpOption<DynamicType> resolved = pendingRef.contents.Resolved;
+            if (resolved != null)
+            {
+                return resolved.Value;
+            }
+            else
+            {
+                return t;
+            }
+        }
+        else
+        {
+            return t;
+        }
+    }
+
+    internal static DynamicType FunctionTypeOf(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, SemTree.Function f)
+    {
+        // The resulting function type has no type parameters and is not variadic. Parameter types
+        // are resolved from the function's parameter bindings.
+        return DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, ListModule.Map(new TypeReferenceResolver(modulesByName, introduceDynamicVar, dynamicTypes, warnings), f.parameters), f.returnType, false));
+    }
+
+    internal static FSharpFunc<Tuple<DynamicType, DynamicType>, FSharpOption<DynamicType>> GenericBindingMatcher(string n)
+    {
+        return new GenericTypeMatcher(n);
+    }
+
+    /// <summary>
+    /// Computes a call's return type. Non-generic functions get their return type resolved through
+    /// deferred-type resolution. Generic functions only handle a List of a type parameter, bound
+    /// from the argument types. Any other return type is returned unchanged.
+    /// </summary>
+    internal static DynamicType InstantiateFunctionType(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, FunType f, FSharpList<DynamicType> argTypes, FSharpMap<string, DynamicType> tenv)
+    {
+        if (f.TypeParams.Length == 0)
+        {
+            return resolveDeferredType(tenv, modulesByName, f.RetType);
+        }
+        else
+        {
+            DynamicType retTy = f.RetType;
+            switch (retTy.Tag)
+            {
+                case DynamicType.Tags.Generic:
+                    throw new Exception("Not implemented");
+                case DynamicType.Tags.List:
+                    {
+                        DynamicType.List listTy = (DynamicType.List)retTy;
+                        if (listTy.item.Tag == DynamicType.Tags.Generic)
+                        {
+                            string n_1 = ((DynamicType.Generic)listTy.item).item;
+                            // The parameter types are paired with the argument types by position.
+                            // Zip requires both lists to be the same length.
+                            FSharpList<Tuple<DynamicType, DynamicType>> typeVars = ListModule.Zip(f.ParamTypes, argTypes);
+                            FSharpOption<DynamicType> binding = FindGenericBinding(n_1, typeVars);
+                            if (binding == null)
+                            {
+                                throw new Exception("Not implemented");
+                            }
+                            else
+                            {
+                                DynamicType ty = binding.Value;
+                                return DynamicType.NewList(ty);
+                            }
+                        }
+                        break;
+                    }
+            }
+            return f.RetType;
+        }
+    }
+
+    /// <summary>
+    /// Only a plain variable can be assigned to. A variable binding is found first. Otherwise an
+    /// enum type of the same name becomes an EnumVar. Any other type name, or any other expression
+    /// form, throws instead of returning an error.
+    /// </summary>
+    internal static FSharpResult<EnvVar, string> ResolveLValue(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Env env, AST.Expr lvalue)
+    {
+        if (lvalue.Tag == AST.Expr.Tags.Var)
+        {
+            AST.Expr.Var varExpr = (AST.Expr.Var)lvalue;
+            AST.Variable variable = varExpr.item;
+            FSharpOption<EnvVar> found = MapModule.TryFind(variable.name, env.vars);
+            if (found != null)
+            {
+                return FSharpResult<EnvVar, string>.NewOk(found.Value);
+            }
+            else
+            {
+                FSharpOption<DynamicType> foundType = MapModule.TryFind(variable.name, env.types);
+                if (foundType != null)
+                {
+                    if (foundType.Value.Tag == DynamicType.Tags.Enum)
+                    {
+                        EnumType et = ((DynamicType.Enum)foundType.Value).item;
+                        return FSharpResult<EnvVar, string>.NewOk(EnvVar.NewEnumVar(et, variable.name));
+                    }
+                    else
+                    {
+                        throw new Exception("Not implemented");
+                    }
+                }
+                else
+                {
+                    return FSharpResult<EnvVar, string>.NewError(PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("Variable %s not found")).Invoke(variable.name));
+                }
+            }
+        }
+        else
+        {
+            throw new Exception("invalid lvalue expression");
+        }
+    }
+}

@@ -1,0 +1,558 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using static AST;
+using static Modifiers;
+
+namespace DyScriptCompiler
+{
+    public static partial class Types
+    {
+        public abstract partial class ConstraintType : IEquatable<ConstraintType>, System.Collections.IStructuralEquatable, System.IComparable<ConstraintType>, System.IComparable, System.Collections.IStructuralComparable
+        {
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public bool IsIsImplementing { [System.Diagnostics.DebuggerNonUserCodeAttribute][System.Runtime.CompilerServices.CompilerGenerated] get { return this is ConstraintType.IsImplementing; } }
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public static ConstraintType IsNullable
+            {
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                [System.Runtime.CompilerServices.CompilerGenerated]
+                get
+                { return _unique_IsNullable; }
+            }
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public bool IsIsNullable { [System.Diagnostics.DebuggerNonUserCodeAttribute][System.Runtime.CompilerServices.CompilerGenerated] get { return this is ConstraintType._IsNullable; } }
+
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public int Tag
+            {
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                [System.Runtime.CompilerServices.CompilerGenerated]
+                get
+                { return this is _IsNullable ? 2 : this is IsImplementing ? 1 : 0; }
+            }
+
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            internal System.Object __DebugDisplay()
+            {
+                // F# structured formatting with "%+0.8A" limits printing depth so the debugger
+                // display stays short for deep types.
+                return ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<ConstraintType, string>, Microsoft.FSharp.Core.Unit, string, string, string>("%+0.8A")).Invoke(this);
+            }
+            
+            /// <summary>
+            /// Full "%+A" formatting with no depth limit, so ToString on a deeply nested
+            /// DynamicType can produce long output.
+            /// </summary>
+            public override string ToString() { return ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<ConstraintType, string>, Microsoft.FSharp.Core.Unit, string, string, ConstraintType>("%+A")).Invoke(this); }
+            
+            public int CompareTo(ConstraintType obj) {
+                // The instance is never null inside an instance method, so the else branch only
+                // mirrors the null-ordering rule: null sorts before any value, two nulls are
+                // equal.
+                if (this != null) {
+                    if (obj != null) {
+                        int i = this.Tag;
+                        int j = obj.Tag;
+                        // Equal tags with no payload (IsAny or IsNullable) compare as 0, so every
+                        // instance of those cases is interchangeable in sorted sets and maps.
+                        if (i == j) {
+                            if (this is ConstraintType.IsImplementing) {
+                                var i_ = (ConstraintType.IsImplementing)this;
+                                var j_ = (ConstraintType.IsImplementing)obj;
+                                System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
+                                Types.DynamicType arg00 = i_.item;
+                                Types.DynamicType arg10 = j_.item;
+                                // Uses the F# generic comparer so the nested DynamicType compares
+                                // structurally, the same way F# comparison of these values
+                                // behaves.
+                                return arg00.CompareTo(arg10, comparer);
+                            }
+                            else { return 0; }
+                        }
+                        else { return i - j; }
+                    }
+                    else { return 1; }
+                }
+                else {
+                    if (obj != null) { return -1; }
+                    else { return 0; }
+                }
+            }
+            
+            /// <summary>
+            /// Casts without a type check, so passing an object that is not a ConstraintType throws
+            /// InvalidCastException instead of returning a result.
+            /// </summary>
+            public int CompareTo(System.Object obj) { return this.CompareTo((ConstraintType)obj); }
+            
+            public int CompareTo(System.Object obj, System.Collections.IComparer comp) {
+                // Same hard cast as the non-generic CompareTo; a foreign object type throws rather
+                // than comparing unequal.
+                var objTyped = (ConstraintType)obj;
+                if (this != null) {
+                    if (objTyped != null) {
+                        int i = this.Tag;
+                        int j = objTyped.Tag;
+                        if (i == j) {
+                            if (this is ConstraintType.IsImplementing) {
+                                var i_ = (ConstraintType.IsImplementing)this;
+                                var j_ = (ConstraintType.IsImplementing)objTyped;
+                                Types.DynamicType arg00 = i_.item;
+                                Types.DynamicType arg10 = j_.item;
+                                return arg00.CompareTo(arg10, comp);
+                            }
+                            else { return 0; }
+                        }
+                        else { return i - j; }
+                    }
+                    else { return 1; }
+                }
+                else {
+                    if (objTyped != null) { return -1; }
+                    else { return 0; }
+                }
+            }
+            
+            public int GetHashCode(System.Collections.IEqualityComparer comp) {
+                if (this != null) {
+                    int hashResult = 0;
+                    if (this is ConstraintType.IsImplementing) {
+                        var i_ = (ConstraintType.IsImplementing)this;
+                        hashResult = 1;
+                        // Mixes the single IsImplementing payload into a seed of 1 with the
+                        // shift-and-add combine: seed + (seed << 6) + (seed >> 2) = 1 + 64 + 0 =
+                        // 65, then adds the item hash and the constant. The result must stay
+                        // consistent with Equals(ConstraintType, IEqualityComparer), which
+                        // compares only the item for this case.
+                        hashResult = ((i_.item.GetHashCode(comp) + ((hashResult << 6) + (hashResult >> 2))) + -1640531527);
+                        return hashResult;
+                    }
+                    else { return this.Tag; }
+                }
+                else { return 0; }
+            }
+            
+            /// <summary>
+            /// Sealed so that subclasses cannot break the pairing between this hash and the sealed
+            /// Equals below.
+            /// </summary>
+            public sealed override int GetHashCode() { return this.GetHashCode(Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer); }
+            
+            public bool Equals(ConstraintType obj, System.Collections.IEqualityComparer comp) {
+                if (this != null) {
+                    if (obj != null) {
+                        int i = this.Tag;
+                        int j = obj.Tag;
+                        if (i == j) {
+                            if (this is ConstraintType.IsImplementing) {
+                                var i_ = (ConstraintType.IsImplementing)this;
+                                var j_ = (ConstraintType.IsImplementing)obj;
+                                Types.DynamicType arg00 = i_.item;
+                                Types.DynamicType arg10 = j_.item;
+                                return arg00.Equals(arg10, comp);
+                            }
+                            else { return true; }
+                        }
+                        else { return false; }
+                    }
+                    else { return false; }
+                }
+                else { return ((object)obj) == null; }
+            }
+            
+            public bool Equals(System.Object obj, System.Collections.IEqualityComparer comp) {
+                // Uses "as" rather than a cast, so a non-ConstraintType argument yields false
+                // instead of throwing, unlike CompareTo.
+                var objTyped = obj as ConstraintType;
+                if (objTyped != null) { return this.Equals(objTyped, comp); }
+                else { return false; }
+            }
+            
+            public bool Equals(ConstraintType obj) {
+                if (this != null) {
+                    if (obj != null) {
+                        int i = this.Tag;
+                        int j = obj.Tag;
+                        if (i == j) {
+                            if (this is ConstraintType.IsImplementing) {
+                                var i_ = (ConstraintType.IsImplementing)this;
+                                var j_ = (ConstraintType.IsImplementing)obj;
+                                // Relies on DynamicType's own Equals, which must agree with its
+                                // GetHashCode(IEqualityComparer) used in hashing above.
+                                return i_.item.Equals(j_.item);
+                            }
+                            else { return true; }
+                        }
+                        else { return false; }
+                    }
+                    else { return false; }
+                }
+                else { return ((object)obj) == null; }
+            }
+            
+            /// <summary>
+            /// A null argument fails the "as" test and returns false.
+            /// </summary>
+            public sealed override bool Equals(System.Object obj) {
+                var objTyped = obj as ConstraintType;
+                if (objTyped != null) { return this.Equals(objTyped); }
+                else { return false; }
+            }
+        
+            [System.Serializable]
+            [System.Diagnostics.DebuggerTypeProxy(typeof(ConstraintType.IsAnyDebugView))]
+            [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+            internal sealed class _IsAny : ConstraintType
+            {
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                internal _IsAny() : base() { }
+            }
+            
+            [System.Serializable]
+            [System.Diagnostics.DebuggerTypeProxy(typeof(ConstraintType.IsImplementingDebugView))]
+            [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+            public sealed class IsImplementing : ConstraintType
+            {
+                [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+                internal readonly Types.DynamicType item;
+                
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                internal IsImplementing(Types.DynamicType item) : base() { this.item = item; }
+                [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                public Types.DynamicType Item { [System.Diagnostics.DebuggerNonUserCodeAttribute][System.Runtime.CompilerServices.CompilerGenerated] get { return this.item; } }
+            }
+            
+            [System.Serializable]
+            [System.Diagnostics.DebuggerTypeProxy(typeof(ConstraintType.IsNullableDebugView))]
+            [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+            internal sealed class _IsNullable : ConstraintType
+            {
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                internal _IsNullable() : base() { }
+            }
+
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            internal sealed class IsAnyDebugView
+            {
+                [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+                internal ConstraintType._IsAny _obj;
+                
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                public IsAnyDebugView(ConstraintType._IsAny obj) { this._obj = obj; }
+                
+            }
+            
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            internal sealed class IsImplementingDebugView
+            {
+                [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+                internal ConstraintType.IsImplementing _obj;
+                
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                public IsImplementingDebugView(ConstraintType.IsImplementing obj) { this._obj = obj; }
+                
+                [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                public Types.DynamicType Item { [System.Diagnostics.DebuggerNonUserCodeAttribute][System.Runtime.CompilerServices.CompilerGenerated] get { return this._obj.item; } }
+            }
+            
+            [System.Runtime.CompilerServices.CompilerGenerated]
+            internal sealed class IsNullableDebugView
+            {
+                [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+                internal ConstraintType._IsNullable _obj;
+                
+                [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConstraintType))]
+                [System.Diagnostics.DebuggerNonUserCodeAttribute]
+                public IsNullableDebugView(ConstraintType._IsNullable obj) { this._obj = obj; }
+                
+            }
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class TypeReferenceToDyTy : FSharpFunc<TypeReference, DynamicType>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal TypeReferenceToDyTy() { }
+            
+            /// <summary>
+            /// Converts a syntax-tree type reference to its DynamicType through typeOfAST on the
+            /// reference's dtype; TypeReferenceToDyTyConverter and TypeReferenceToDyTyMapper below
+            /// do the same thing.
+            /// </summary>
+            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.dtype); }
+            
+            internal static readonly TypeReferenceToDyTy Instance = new TypeReferenceToDyTy();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class TraitMemberFactory : FSharpFunc<Tuple<StorageModifier, string, TypeReference, bool>, RecordMemberType>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal TraitMemberFactory() { }
+            
+            /// <summary>
+            /// Unpacks the tupled argument so traitMember can be mapped over a sequence of
+            /// (modifier, name, type, flag) tuples.
+            /// </summary>
+            public override Types.RecordMemberType Invoke(Tuple<StorageModifier, string, TypeReference, bool> tupledArg) {
+                StorageModifier modifier = tupledArg.Item1;
+                string name = tupledArg.Item2;
+                TypeReference typeReference = tupledArg.Item3;
+                bool flag = tupledArg.Item4;
+                return Types.traitMember(modifier, name, typeReference, flag);
+            }
+            
+            internal static readonly TraitMemberFactory Instance = new TraitMemberFactory();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class TypeReferenceToDyTyConverter : FSharpFunc<TypeReference, DynamicType>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal TypeReferenceToDyTyConverter() { }
+            
+            public override Types.DynamicType Invoke(TypeReference x) { return Types.typeOfAST(x.dtype); }
+            
+            internal static readonly TypeReferenceToDyTyConverter Instance = new TypeReferenceToDyTyConverter();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class TypeReferenceToDyTyMapper : FSharpFunc<TypeReference, DynamicType>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal TypeReferenceToDyTyMapper() { }
+            
+            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.dtype); }
+            
+            internal static readonly TypeReferenceToDyTyMapper Instance = new TypeReferenceToDyTyMapper();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class IntMultiplier : OptimizedClosures.FSharpFunc<int, int, int>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal IntMultiplier() { }
+            
+            /// <summary>
+            /// Multiplies with unchecked int arithmetic, so a fold of many factors wraps around on
+            /// overflow instead of throwing.
+            /// </summary>
+            public override int Invoke(int x, int y) { return x * y; }
+            
+            internal static readonly IntMultiplier Instance = new IntMultiplier();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class DyTyHasher : FSharpFunc<DynamicType, int>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal DyTyHasher() { }
+            
+            public override int Invoke(DynamicType ty) { return Types.typeHash(ty); }
+            
+            internal static readonly DyTyHasher Instance = new DyTyHasher();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class DyTyTagFilter : FSharpFunc<DynamicType, bool>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal DyTyTagFilter() { }
+            
+            /// <summary>
+            /// Keeps every DynamicType whose Tag is not 23; the filter depends on the tag numbering
+            /// of DynamicType staying the same.
+            /// </summary>
+            public override bool Invoke(DynamicType x) { return x.Tag != 23; }
+            
+            internal static readonly DyTyTagFilter Instance = new DyTyTagFilter();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class CyclicReferenceCheck : FSharpFunc<DynamicType, bool>
+        {
+            /// <summary>
+            /// The visited set is shared and mutated across calls, so one traversal records every
+            /// node it has already seen.
+            /// </summary>
+            public HashSet<int> visited;
+            
+            public Types.DynamicType x;
+            
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal CyclicReferenceCheck(HashSet<int> visited, Types.DynamicType x) {
+                this.visited = visited;
+                this.x = x;
+            }
+            
+            /// <summary>
+            /// Tests whether y can be reached from the captured x, passing the shared visited set
+            /// to isReachable.
+            /// </summary>
+            public override bool Invoke(DynamicType y) { return Types.isReachable(this.x, y, this.visited); }
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class AnyReachableCheck : FSharpFunc<DynamicType, bool>
+        {
+            public HashSet<int> visited;
+            
+            public FSharpSet<Types.DynamicType> elements;
+            
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal AnyReachableCheck(HashSet<int> visited, FSharpSet<Types.DynamicType> elements) {
+                this.visited = visited;
+                this.elements = elements;
+            }
+            
+            /// <summary>
+            /// True if x can reach any element of the set; an empty set yields false. All checks
+            /// share one visited set, so nodes seen in an earlier check are remembered in later
+            /// ones.
+            /// </summary>
+            public override bool Invoke(DynamicType x) { return SetModule.Exists(new CyclicReferenceCheck(this.visited, x), this.elements); }
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class AssignabilityCheck : FSharpFunc<Tuple<DynamicType, DynamicType>, bool>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal AssignabilityCheck() { }
+            
+            /// <summary>
+            /// Tupled wrapper so assignable can be applied to pairs, for example when checking
+            /// zipped argument lists.
+            /// </summary>
+            public override bool Invoke(Tuple<DynamicType, DynamicType> tupledArg) {
+                DynamicType left = tupledArg.Item1;
+                DynamicType right = tupledArg.Item2;
+                return Types.assignable(left, right);
+            }
+            
+            internal static readonly AssignabilityCheck Instance = new AssignabilityCheck();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class AddConstrainedTypeToEnv : OptimizedClosures.FSharpFunc<FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>, ConstrainedType, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal AddConstrainedTypeToEnv() { }
+            
+            public override FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> Invoke(FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> m, ConstrainedType constrained) {
+                string name = constrained.Name;
+                // Each new entry starts with an unresolved empty ref cell; unification later fills
+                // the cell in place, so every holder of this map sees the binding.
+                FSharpRef<FSharpOption<DynamicType>> resolution = new FSharpRef<FSharpOption<DynamicType>>(null);
+                Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>> entry = new Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>(constrained, resolution);
+                // Map.Add replaces an existing key, so a later parameter with a duplicate name
+                // hides the earlier one.
+                return m.Add(name, entry);
+            }
+            
+            internal static readonly AddConstrainedTypeToEnv Instance = new AddConstrainedTypeToEnv();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class UnifyPairWithEnv : FSharpFunc<Tuple<DynamicType, DynamicType>, Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>>
+        {
+            public bool checkFlag;
+            
+            public FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> genv;
+            
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal UnifyPairWithEnv(bool checkFlag, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> genv) {
+                this.checkFlag = checkFlag;
+                this.genv = genv;
+            }
+            
+            public override Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>> Invoke(Tuple<DynamicType, DynamicType> tupledArg) {
+                DynamicType left = tupledArg.Item1;
+                DynamicType right = tupledArg.Item2;
+                // Once an earlier pair has failed, the false flag and the environment pass through
+                // unchanged, so a fold stops calling unify after the first failure.
+                return this.checkFlag ? Types.unify(left, right, this.genv) : new Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>(this.checkFlag, this.genv);
+            }
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class UnifierStateFactory : FSharpFunc<Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>, FSharpFunc<Tuple<DynamicType, DynamicType>, Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>>>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal UnifierStateFactory() { }
+            
+            /// <summary>
+            /// Curried step for folding over type pairs: takes the current (ok, env) state and
+            /// returns the function that unifies the next pair.
+            /// </summary>
+            public override FSharpFunc<Tuple<DynamicType, DynamicType>, Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>> Invoke(Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>> tupledArg) {
+                bool x = tupledArg.Item1;
+                FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> y = tupledArg.Item2;
+                return new UnifyPairWithEnv(x, y);
+            }
+            
+            internal static readonly UnifierStateFactory Instance = new UnifierStateFactory();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class RecordMemberToTuple : FSharpFunc<RecordMemberType, Tuple<string, DynamicType, bool>>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal RecordMemberToTuple() { }
+            
+            /// <summary>
+            /// Flattens a member into (name, type, mutable) so members can be compared as plain
+            /// tuples.
+            /// </summary>
+            public override Tuple<string, DynamicType, bool> Invoke(RecordMemberType m) { return new Tuple<string, DynamicType, bool>(m.Name, m.Type, m.IsMutable); }
+            
+            internal static readonly RecordMemberToTuple Instance = new RecordMemberToTuple();
+        }
+        
+        [System.Runtime.CompilerServices.CompilerGenerated]
+        [System.Serializable]
+        internal sealed class RecordMemberMapAdder : OptimizedClosures.FSharpFunc<FSharpMap<string, Tuple<DynamicType, bool>>, RecordMemberType, FSharpMap<string, Tuple<DynamicType, bool>>>
+        {
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal RecordMemberMapAdder() { }
+            
+            public override FSharpMap<string, Tuple<DynamicType, bool>> Invoke(FSharpMap<string, Tuple<DynamicType, bool>> acc, RecordMemberType m) {
+                string name = m.Name;
+                DynamicType memberType = m.Type;
+                bool flag = m.IsMutable;
+                Tuple<DynamicType, bool> entry = new Tuple<DynamicType, bool>(memberType, flag);
+                // Map.Add overwrites, so when two members share a name the one folded last wins.
+                return acc.Add(name, entry);
+            }
+            
+            internal static readonly RecordMemberMapAdder Instance = new RecordMemberMapAdder();
+        }
+    }
+}
