@@ -21,6 +21,12 @@ namespace DyScriptCompiler
                     : new Tuple<FSharpList<a>, FSharpList<b>>(u.Item1, FSharpList<b>.Cons(t.ErrorValue, u.Item2))
             );
         /// <summary>
+        /// Maps each element to a result, then splits the results as GetResultSplitFolder does,
+        /// folding from the back so that both lists keep the input order.
+        /// </summary>
+        public static Tuple<FSharpList<T>, FSharpList<E>> casesMap<R, T, E>(FSharpFunc<R, FSharpResult<T, E>> f, FSharpList<R> ls)
+            => ListModule.FoldBack(GetResultSplitFolder<T, E>(), ListModule.Map(f, ls), new Tuple<FSharpList<T>, FSharpList<E>>(FSharpList<T>.Empty, FSharpList<E>.Empty));
+        /// <summary>
         /// The identity mapping keeps each result as it is. Successes come first in the tuple.
         /// </summary>
         public static Tuple<FSharpList<T>, FSharpList<E>> cases<T, E>(FSharpList<FSharpResult<T, E>> ls)

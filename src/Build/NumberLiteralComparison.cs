@@ -1,7 +1,7 @@
 #nullable enable
 using Microsoft.FSharp.Core;
 using System.Collections;
-using static DyScriptCompiler;
+using DyScriptCompiler;
 using LanguagePrimitives = Microsoft.FSharp.Core.LanguagePrimitives;
 using HashCompare = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 
