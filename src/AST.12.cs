@@ -82,6 +82,26 @@ namespace DyScriptCompiler
     public partial class Stat : IEquatable<Stat>, IStructuralEquatable, IComparable<Stat>, IComparable, IStructuralComparable
     {
         /// <summary>
+        /// The case tags by name, as F# emits them for a union.
+        /// </summary>
+        public static class Tags
+        {
+            public const int VarDecl = 0;
+            public const int LetDecl = 1;
+            public const int FunDecl = 2;
+            public const int IfStatement = 3;
+            public const int IfLetStatement = 4;
+            public const int IfVarStatement = 5;
+            public const int WhileStatement = 6;
+            public const int ForStatement = 7;
+            public const int ForStepStatement = 8;
+            public const int ExprStatement = 9;
+            public const int ReturnStatement = 10;
+            public const int BreakStatement = 11;
+            public const int ContinueStatement = 12;
+        }
+
+        /// <summary>
         /// Case number from 0 to 12. It must agree with the base(n) call of each case class, the
         /// matching Is property and the UnionCase index. Equality, hashing and ordering all branch
         /// on it first.
@@ -405,6 +425,301 @@ namespace DyScriptCompiler
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
             public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 1, 2)]
+            public FSharpList<Expression> Item3 => this.item3;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(ExprStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public partial class ExprStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expr Value;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal ExprStatement(Expr item)
+              : base(9)
+            {
+                this.Value = item;
+            }
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(FunDeclWrapper))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class FunDecl : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Modifiers.ScopeModifier item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FunctionDeclaration item2;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal FunDecl(Modifiers.ScopeModifier item1, FunctionDeclaration item2)
+              : base(2)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+            public Modifiers.ScopeModifier Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
+            public FunctionDeclaration Item2 => this.item2;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(IfStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class IfStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expression item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<FSharpList<Statement>> item3;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal IfStatement(Expression item1, FSharpList<Statement> item2, FSharpOption<FSharpList<Statement>> item3)
+              : base(3)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
+            public Expression Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 3, 1)]
+            public FSharpList<Statement> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 3, 2)]
+            public FSharpOption<FSharpList<Statement>> Item3 => this.item3;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(IfLetStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class IfLetStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Expression> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expression item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item4;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<FSharpList<Statement>> item5;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal IfLetStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, FSharpList<Expression> item2, Expression item3, FSharpList<Statement> item4, FSharpOption<FSharpList<Statement>> item5)
+              : base(4)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+                this.item4 = item4;
+                this.item5 = item5;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
+            public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 1)]
+            public FSharpList<Expression> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 2)]
+            public Expression Item3 => this.item3;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 3)]
+            public FSharpList<Statement> Item4 => this.item4;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 4)]
+            public FSharpOption<FSharpList<Statement>> Item5 => this.item5;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(IfVarStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class IfVarStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Expression> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expression item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item4;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<FSharpList<Statement>> item5;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal IfVarStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, FSharpList<Expression> item2, Expression item3, FSharpList<Statement> item4, FSharpOption<FSharpList<Statement>> item5)
+              : base(5)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+                this.item4 = item4;
+                this.item5 = item5;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 5, 0)]
+            public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 5, 1)]
+            public FSharpList<Expression> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 5, 2)]
+            public Expression Item3 => this.item3;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 5, 3)]
+            public FSharpList<Statement> Item4 => this.item4;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 5, 4)]
+            public FSharpOption<FSharpList<Statement>> Item5 => this.item5;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(WhileStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class WhileStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expression item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item2;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal WhileStatement(Expression item1, FSharpList<Statement> item2)
+              : base(6)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 6, 0)]
+            public Expression Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 6, 1)]
+            public FSharpList<Statement> Item2 => this.item2;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(ForStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class ForStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Expression item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item3;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal ForStatement(FSharpList<Tuple<string, FSharpOption<TypeReference>>> item1, Expression item2, FSharpList<Statement> item3)
+              : base(7)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
+            public FSharpList<Tuple<string, FSharpOption<TypeReference>>> Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 7, 1)]
+            public Expression Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 7, 2)]
+            public FSharpList<Statement> Item3 => this.item3;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerTypeProxy(typeof(ForStepStatementView))]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        public class ForStepStatement : Stat
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Tuple<bool, FSharpList<Tuple<string, FSharpOption<TypeReference>>>, FSharpList<Expression>> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<Expression> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpOption<Expression> item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly FSharpList<Statement> item4;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::DyScriptCompiler.AST.Stat))]
+            [DebuggerNonUserCode]
+            internal ForStepStatement(Tuple<bool, FSharpList<Tuple<string, FSharpOption<TypeReference>>>, FSharpList<Expression>> item1, FSharpOption<Expression> item2, FSharpOption<Expression> item3, FSharpList<Statement> item4)
+              : base(8)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+                this.item3 = item3;
+                this.item4 = item4;
+            }
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 8, 0)]
+            public Tuple<bool, FSharpList<Tuple<string, FSharpOption<TypeReference>>>, FSharpList<Expression>> Item1 => this.item1;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 8, 1)]
+            public FSharpOption<Expression> Item2 => this.item2;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 8, 2)]
+            public FSharpOption<Expression> Item3 => this.item3;
+
+            [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 8, 3)]
+            public FSharpList<Statement> Item4 => this.item4;
         }
     }
   }

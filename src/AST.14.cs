@@ -266,6 +266,39 @@ namespace DyScriptCompiler
         public partial class Expr : IEquatable<Expr>, IStructuralEquatable, IComparable<Expr>, IComparable, IStructuralComparable
         {
             /// <summary>
+            /// The case tags by name, as F# emits them for a union.
+            /// </summary>
+            public static class Tags
+            {
+                public const int Assignment = 0;
+                public const int BinaryOperation = 1;
+                public const int UnaryPrefixOperation = 2;
+                public const int UnaryPostfixOperation = 3;
+                public const int FunctionCall = 4;
+                public const int FieldAccess = 5;
+                public const int NullSafeFieldAccess = 6;
+                public const int SubscriptAccess = 7;
+                public const int Lambda = 8;
+                public const int List = 9;
+                public const int RecordConstructor = 10;
+                public const int RecordLiteral = 11;
+                public const int MapLiteral = 12;
+                public const int Var = 13;
+                public const int WithValues = 14;
+                public const int IsTypeOf = 15;
+                public const int CastOperation = 16;
+                public const int TypeOfExpr = 17;
+                public const int StringLiteral = 18;
+                public const int IntegerLiteral = 19;
+                public const int RealLiteral = 20;
+                public const int BoolLiteral = 21;
+                public const int ListLiteral = 22;
+                public const int NullLiteral = 23;
+                public const int InterpolatedStringLiteral = 24;
+                public const int WhenExpression = 25;
+            }
+
+            /// <summary>
             /// Holds the case number. The Is... properties test it through Tag, and each number
             /// matches the UnionCase index on its factory.
             /// </summary>

@@ -506,5 +506,293 @@ public static partial class AST
                 this._obj = obj;
             }
         }
+
+        [SpecialName]
+        internal class FieldAccessCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal FieldAccess _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public FieldAccessCase(FieldAccess obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class NullSafeFieldAccessCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal NullSafeFieldAccess _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public NullSafeFieldAccessCase(NullSafeFieldAccess obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class SubscriptAccessCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal SubscriptAccess _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public SubscriptAccessCase(SubscriptAccess obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class LambdaCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal Lambda _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public LambdaCase(Lambda obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class ListCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal List _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public ListCase(List obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class RecordConstructorCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal RecordConstructor _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public RecordConstructorCase(RecordConstructor obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class RecordLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal RecordLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public RecordLiteralCase(RecordLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class MapLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal MapLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public MapLiteralCase(MapLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class VarCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal Var _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public VarCase(Var obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class WithValuesCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal WithValues _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public WithValuesCase(WithValues obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class IsTypeOfCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal IsTypeOf _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public IsTypeOfCase(IsTypeOf obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class CastOperationCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal CastOperation _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public CastOperationCase(CastOperation obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class TypeOfExprCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal TypeOfExpr _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public TypeOfExprCase(TypeOfExpr obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class StringLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal StringLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public StringLiteralCase(StringLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class IntegerLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal IntegerLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public IntegerLiteralCase(IntegerLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class RealLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal RealLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public RealLiteralCase(RealLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class BoolLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal BoolLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public BoolLiteralCase(BoolLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
+
+        [SpecialName]
+        internal class ListLiteralCase
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal ListLiteral _obj;
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields |
+                DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties |
+                DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Expr))]
+            [DebuggerNonUserCode]
+            public ListLiteralCase(ListLiteral obj)
+            {
+                this._obj = obj;
+            }
+        }
     }
 }

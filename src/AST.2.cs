@@ -486,7 +486,7 @@ namespace DyScriptCompiler {
           return nameOrder;
         } else {
           comp = LanguagePrimitives.GenericComparer;
-          int modifierOrder = @this.scopeModifier.CompareTo(obj.scopeModifier, comp);
+          int modifierOrder = @this.scope.CompareTo(obj.scope, comp);
           if (modifierOrder < 0) {
             return modifierOrder;
           } else if (modifierOrder > 0) {
@@ -495,7 +495,7 @@ namespace DyScriptCompiler {
             comp = LanguagePrimitives.GenericComparer;
             // The type parameters compare lexicographically as a list. Fewer parameters that form
             // a prefix sort first.
-            int typeParamOrder = @this.typeParams.CompareTo(obj.typeParams, comp);
+            int typeParamOrder = @this.typeArguments.CompareTo(obj.typeArguments, comp);
             if (typeParamOrder < 0) {
               return typeParamOrder;
             } else if (typeParamOrder > 0) {
@@ -504,7 +504,7 @@ namespace DyScriptCompiler {
               comp = LanguagePrimitives.GenericComparer;
               // The fields compare element by element in declaration order. Records with the same
               // fields in a different order are therefore ordered as unequal.
-              return @this.fields.CompareTo(obj.fields, comp);
+              return @this.members.CompareTo(obj.members, comp);
             }
           }
         }
@@ -621,14 +621,14 @@ namespace DyScriptCompiler {
           return nameOrder;
         } else {
           comp = LanguagePrimitives.GenericComparer;
-          int modifierOrder = @this.scopeModifier.CompareTo(obj.scopeModifier, comp);
+          int modifierOrder = @this.scope.CompareTo(obj.scope, comp);
           if (modifierOrder < 0) {
             return modifierOrder;
           } else if (modifierOrder > 0) {
             return modifierOrder;
           } else {
             comp = LanguagePrimitives.GenericComparer;
-            int typeParamOrder = @this.typeParams.CompareTo(obj.typeParams, comp);
+            int typeParamOrder = @this.typeArguments.CompareTo(obj.typeArguments, comp);
             if (typeParamOrder < 0) {
               return typeParamOrder;
             } else if (typeParamOrder > 0) {
@@ -636,7 +636,7 @@ namespace DyScriptCompiler {
             } else {
               comp = LanguagePrimitives.GenericComparer;
               // The members compare lexicographically in declaration order.
-              return @this.fields.CompareTo(obj.fields, comp);
+              return @this.members.CompareTo(obj.members, comp);
             }
           }
         }

@@ -13,6 +13,9 @@ namespace DyScriptCompiler
 	public static partial class AST {
 		public partial class Expr {
 			internal partial class InterpolatedStringLiteralCase {
+				[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+				internal InterpolatedStringLiteral _obj;
+
 				/// <summary>
 				/// Keeps the fields and properties of Expr from being trimmed, because %A printing
 				/// reaches them through reflection.

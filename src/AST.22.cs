@@ -408,6 +408,21 @@ namespace DyScriptCompiler
     [CompilationMapping((SourceConstructFlags.SumType))]
     public abstract partial class TypeReferenceId : IEquatable<TypeReferenceId>, IStructuralEquatable, IComparable<TypeReferenceId>, IComparable, IStructuralComparable
     {
+        /// <summary>
+        /// The case tags by name, as F# emits them for a union.
+        /// </summary>
+        public static class Tags
+        {
+            public const int TypeId = 0;
+            public const int TypeMember = 1;
+            public const int TypeList = 2;
+            public const int TypeGenericId = 3;
+            public const int TypeUnion = 4;
+            public const int TypeNullable = 5;
+            public const int TypeTrait = 6;
+            public const int TypeFunc = 7;
+        }
+
 
       /// <summary>
       /// Case tag: 0 is TypeId, 1 is TypeMember, 2 is TypeList. The Is* properties test it, so it

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
-using Modifiers;
+using static DyScriptCompiler.Modifiers;
 
 namespace DyScriptCompiler
 {

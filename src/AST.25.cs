@@ -17,7 +17,7 @@ namespace DyScriptCompiler
         [global::System.Serializable]
         [global::System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}")]
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
         public abstract class TypeConstraintType : global::System.IEquatable<global::DyScriptCompiler.AST.TypeConstraintType>, global::System.Collections.IStructuralEquatable, global::System.IComparable<global::DyScriptCompiler.AST.TypeConstraintType>, global::System.IComparable, global::System.Collections.IStructuralComparable {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.Runtime.CompilerServices.SpecialName()]
@@ -74,7 +74,7 @@ namespace DyScriptCompiler
             public static global::DyScriptCompiler.AST.TypeConstraintType TypeAny {
                 // Marks this as union case 0. FSharp.Core reflection and %A printing read these
                 // indices, so they must match the values Tag returns.
-                [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
+                [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
                     return global::DyScriptCompiler.AST.TypeConstraintType._unique_TypeAny;
@@ -87,7 +87,7 @@ namespace DyScriptCompiler
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
             public static global::DyScriptCompiler.AST.TypeConstraintType NewTypeImplements(global::DyScriptCompiler.AST.TypeReference item) {
                 return new global::DyScriptCompiler.AST.TypeConstraintType.TypeImplements(item);
             }
@@ -98,7 +98,7 @@ namespace DyScriptCompiler
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public static global::DyScriptCompiler.AST.TypeConstraintType TypeIsNullable {
-                [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
+                [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
                     return global::DyScriptCompiler.AST.TypeConstraintType._unique_TypeIsNullable;
@@ -145,7 +145,7 @@ namespace DyScriptCompiler
                             if ((object)this is TypeConstraintType.TypeImplements) {
                                 TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)(object)this;
                                 TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)(object)obj;
-                                c = Operators.Compare(x.item, y.item);
+                                c = Microsoft.FSharp.Core.Operators.Compare(x.item, y.item);
                                 if (c != 0) {
                                     return c;
                                 } else {
@@ -192,7 +192,7 @@ namespace DyScriptCompiler
                             if ((object)this is TypeConstraintType.TypeImplements) {
                                 TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)(object)this;
                                 TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)(object)objTyped;
-                                c = Operators.Compare(x.item, y.item);
+                                c = Microsoft.FSharp.Core.Operators.Compare(x.item, y.item);
                                 if (c != 0) {
                                     return c;
                                 } else {
@@ -321,7 +321,7 @@ namespace DyScriptCompiler
                 /// NewTypeImplements.
                 /// </summary>
                 [global::System.Diagnostics.DebuggerNonUserCode()]
-                [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+                [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
                 public global::DyScriptCompiler.AST.TypeReference Item {
                     [global::System.Diagnostics.DebuggerNonUserCode()]
                     get {
@@ -372,7 +372,7 @@ namespace DyScriptCompiler
                 }
                 
                 [global::System.Diagnostics.DebuggerNonUserCode()]
-                [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+                [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
                 public global::DyScriptCompiler.AST.TypeReference Item {
                     [global::System.Diagnostics.DebuggerNonUserCode()]
                     get {
@@ -412,11 +412,11 @@ namespace DyScriptCompiler
                         if (c != 0) {
                             return c;
                         } else {
-                            c = Operators.Compare(this.constraints2, obj.constraints2);
+                            c = Microsoft.FSharp.Core.Operators.Compare(this.constraints2, obj.constraints2);
                             if (c != 0) {
                                 return c;
                             } else {
-                                return Operators.Compare(this.position, obj.position);
+                                return Microsoft.FSharp.Core.Operators.Compare(this.position, obj.position);
                             }
                         }
                     } else {
@@ -447,11 +447,11 @@ namespace DyScriptCompiler
                         if (c != 0) {
                             return c;
                         } else {
-                            c = Operators.Compare(this.constraints2, objTyped.constraints2);
+                            c = Microsoft.FSharp.Core.Operators.Compare(this.constraints2, objTyped.constraints2);
                             if (c != 0) {
                                 return c;
                             } else {
-                                return Operators.Compare(this.position, objTyped.position);
+                                return Microsoft.FSharp.Core.Operators.Compare(this.position, objTyped.position);
                             }
                         }
                     } else {
@@ -517,7 +517,7 @@ namespace DyScriptCompiler
         }
         
         [global::System.Serializable()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed partial class FunctionDeclaration : global::System.IEquatable<global::DyScriptCompiler.AST.FunctionDeclaration>, global::System.Collections.IStructuralEquatable, global::System.IComparable<global::DyScriptCompiler.AST.FunctionDeclaration>, global::System.IComparable, global::System.Collections.IStructuralComparable {
             /// <summary>
             /// Record whose CompilationMapping field indices 0 to 5 fix the field order for
@@ -548,7 +548,7 @@ namespace DyScriptCompiler
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal bool VariadicFlag;
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
             public string name {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
@@ -556,7 +556,7 @@ namespace DyScriptCompiler
                 }
             }
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
             public global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.AST.TypeConstraint> typeArguments {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
@@ -564,7 +564,7 @@ namespace DyScriptCompiler
                 }
             }
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
             public global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<string, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.AST.TypeReference>>> parameters {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
@@ -572,7 +572,7 @@ namespace DyScriptCompiler
                 }
             }
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
             public global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.AST.TypeReference> returnType {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
@@ -580,7 +580,7 @@ namespace DyScriptCompiler
                 }
             }
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
             public global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.AST.Statement> body {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {
@@ -588,7 +588,7 @@ namespace DyScriptCompiler
                 }
             }
             
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
             public bool isVariadic {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 get {

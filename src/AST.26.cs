@@ -64,7 +64,7 @@ namespace DyScriptCompiler
           }
           // A zero or positive type-argument result is passed on with both declarations, so only a
           // negative result returns here.
-          return AST.bpv(this, obj, compareTo, null);
+          return AST.CompareFunctionDeclarationRest(this, obj, compareTo, null);
         }
         else
         {
@@ -95,7 +95,7 @@ namespace DyScriptCompiler
           {
             return num;
           }
-          return AST.bpw(comp, this, obj1, null);
+          return AST.CompareFunctionDeclarationWithComparer(comp, this, obj1, null);
         }
         else
         {

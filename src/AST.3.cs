@@ -443,5 +443,140 @@ namespace DyScriptCompiler
       }
       return thisStep.item4.CompareTo(objStep.item4, comp);
     }
+
+    /// <summary>
+    /// The fields of a statement case in declaration order, for the comparer-taking forms below;
+    /// break and continue have none.
+    /// </summary>
+    internal static object[] StatFields(Stat @this)
+    {
+      switch (@this.Tag)
+      {
+        case 0: { Stat.VarDecl s = (Stat.VarDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case 1: { Stat.LetDecl s = (Stat.LetDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case 2: { Stat.FunDecl s = (Stat.FunDecl)@this; return new object[] { s.item1, s.item2 }; }
+        case 3: { Stat.IfStatement s = (Stat.IfStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case 4: { Stat.IfLetStatement s = (Stat.IfLetStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
+        case 5: { Stat.IfVarStatement s = (Stat.IfVarStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
+        case 6: { Stat.WhileStatement s = (Stat.WhileStatement)@this; return new object[] { s.item1, s.item2 }; }
+        case 7: { Stat.ForStatement s = (Stat.ForStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case 8: { Stat.ForStepStatement s = (Stat.ForStepStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4 }; }
+        case 9: return new object[] { ((Stat.ExprStatement)@this).Value };
+        case 10: return new object[] { ((Stat.ReturnStatement)@this).Values };
+        default: return new object[0];
+      }
+    }
+
+    /// <summary>
+    /// CompareStatement with comp threaded through; like it, the caller has matched the tags.
+    /// </summary>
+    internal static int CompareStat(IComparer comp, Stat @this, Stat obj, Unit unitVar)
+    {
+      switch (@this.Tag)
+      {
+        case 4:
+        {
+          Stat.IfLetStatement thisIfLet = (Stat.IfLetStatement)@this;
+          Stat.IfLetStatement objIfLet = (Stat.IfLetStatement)obj;
+          int result = thisIfLet.item1.CompareTo(objIfLet.item1, comp);
+          return result < 0 ? result : CompareIfLetWithComparer(comp, thisIfLet, objIfLet, result, null);
+        }
+        case 5:
+        {
+          Stat.IfVarStatement thisIfVar = (Stat.IfVarStatement)@this;
+          Stat.IfVarStatement objIfVar = (Stat.IfVarStatement)obj;
+          int result = thisIfVar.item1.CompareTo(objIfVar.item1, comp);
+          return result < 0 ? result : CompareIfVarWithComparer(comp, thisIfVar, objIfVar, result, null);
+        }
+        case 8:
+          return CompareForStepWithComparer(comp, @this, obj, null);
+        default:
+        {
+          object[] left = StatFields(@this);
+          object[] right = StatFields(obj);
+          for (int i = 0; i < left.Length; i++)
+          {
+            int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, left[i], right[i]);
+            if (result != 0)
+            {
+              return result;
+            }
+          }
+          return 0;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Mixes the fields' hashes from the last to the first, then the tag, as the other unions do.
+    /// </summary>
+    internal static int HashStat(IEqualityComparer comp, Stat @this, Unit unitVar)
+    {
+      int hash = 0;
+      object[] fields = StatFields(@this);
+      for (int i = fields.Length - 1; i >= 0; i--)
+      {
+        hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, fields[i]) + ((hash << 6) + (hash >> 2)));
+      }
+      return -1640531527 + (hash + ((@this.Tag << 6) + (@this.Tag >> 2)));
+    }
+
+    /// <summary>
+    /// StatementsEqual with comp threaded through; the caller has matched the tags.
+    /// </summary>
+    internal static bool EqualsStat(Stat @this, Stat obj, IEqualityComparer comp, Unit unitVar)
+    {
+      object[] left = StatFields(@this);
+      object[] right = StatFields(obj);
+      for (int i = 0; i < left.Length; i++)
+      {
+        if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, left[i], right[i]))
+        {
+          return false;
+        }
+      }
+      return true;
+    }
+
+    /// <summary>
+    /// The rest of FunctionDeclaration.CompareTo once the names are equal: n is the comparison of
+    /// the type arguments, already known not to be negative.
+    /// </summary>
+    internal static int CompareFunctionDeclarationRest(FunctionDeclaration @this, FunctionDeclaration obj, int n, Unit unitVar)
+    {
+      if (n > 0)
+      {
+        return n;
+      }
+      return CompareFunctionDeclarationWithComparer(LanguagePrimitives.GenericComparer, @this, obj, null);
+    }
+
+    /// <summary>
+    /// Compares two declarations of equal name field by field, from the type arguments on.
+    /// </summary>
+    internal static int CompareFunctionDeclarationWithComparer(IComparer comp, FunctionDeclaration @this, FunctionDeclaration obj, Unit unitVar)
+    {
+      int result = ((IStructuralComparable)@this.TypeArgumentList).CompareTo(obj.TypeArgumentList, comp);
+      if (result != 0)
+      {
+        return result;
+      }
+      result = ((IStructuralComparable)@this.ParameterList).CompareTo(obj.ParameterList, comp);
+      if (result != 0)
+      {
+        return result;
+      }
+      result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.ReturnTypeOption, obj.ReturnTypeOption);
+      if (result != 0)
+      {
+        return result;
+      }
+      result = ((IStructuralComparable)@this.BodyStatements).CompareTo(obj.BodyStatements, comp);
+      if (result != 0)
+      {
+        return result;
+      }
+      return (@this.VariadicFlag ? 1 : 0) - (obj.VariadicFlag ? 1 : 0);
+    }
   }
 }

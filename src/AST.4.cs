@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using static Modifiers;
+using static DyScriptCompiler.Modifiers;
 
 namespace DyScriptCompiler
 {

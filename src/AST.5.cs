@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
-using FSharp = Microsoft.FSharp;
 
 namespace DyScriptCompiler  {
   public static partial class AST {
@@ -381,14 +380,14 @@ namespace DyScriptCompiler  {
       internal object __DebugDisplay() {
         // Backs the DebuggerDisplay attributes on this type and its cases. The ,nq there drops the
         // surrounding quotes from the debugger text.
-        return ExtraTopLevelOperators.PrintFormatToString<FSharp.Core.FSharpFunc<AST.RealLiteralValue, string>>(new PrintfFormat<FSharp.Core.FSharpFunc<AST.RealLiteralValue, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<AST.RealLiteralValue, string>>(new PrintfFormat<FSharpFunc<AST.RealLiteralValue, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
       }
       
       /// <summary>
       /// Uses F# %A structured printing, so the text reflects the case as well as the number.
       /// </summary>
       public override string ToString() {
-        return ExtraTopLevelOperators.PrintFormatToString<FSharp.Core.FSharpFunc<AST.RealLiteralValue, string>>(new PrintfFormat<FSharp.Core.FSharpFunc<AST.RealLiteralValue, string>, Unit, string, string, AST.RealLiteralValue>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<AST.RealLiteralValue, string>>(new PrintfFormat<FSharpFunc<AST.RealLiteralValue, string>, Unit, string, string, AST.RealLiteralValue>("%+A")).Invoke(this);
       }
       
       /// <summary>

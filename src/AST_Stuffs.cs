@@ -439,7 +439,7 @@ namespace DyScriptCompiler
               int objTag = obj._tag;
               if (tag != objTag)
                 return false;
-              return AST.EqualsTyDecl(this, obj, null);
+              return AST.EqualsTyDecl(this, obj, LanguagePrimitives.GenericEqualityComparer, null);
             }
 
             public override bool Equals(object obj)
@@ -553,10 +553,6 @@ namespace DyScriptCompiler
             {
               [DebuggerBrowsable( DebuggerBrowsableState.Never)]
               internal readonly Modifiers.ScopeModifier item1;
-              [DebuggerBrowsable( DebuggerBrowsableState.Never)]
-              internal readonly string item2;
-              [DebuggerBrowsable( DebuggerBrowsableState.Never)]
-              internal readonly AST.ComplexTrait item3;
 
               [DebuggerNonUserCode]
               [DynamicDependency( DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof (AST.TyDecl))]

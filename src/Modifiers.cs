@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Microsoft.FSharp.Core;
 
 namespace DyScriptCompiler
@@ -15,7 +16,7 @@ namespace DyScriptCompiler
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class StorageModifier : IEquatable<StorageModifier>, IComparable<StorageModifier>, IComparable
+    public sealed class StorageModifier : IEquatable<StorageModifier>, IStructuralEquatable, IComparable<StorageModifier>, IComparable, IStructuralComparable
     {
       internal readonly int _tag;
       internal StorageModifier(int _tag) { this._tag = _tag; }
@@ -29,6 +30,9 @@ namespace DyScriptCompiler
       public override int GetHashCode() => _tag;
       public int CompareTo(StorageModifier obj) => obj == null ? 1 : _tag.CompareTo(obj._tag);
       public int CompareTo(object obj) => CompareTo((StorageModifier)obj);
+      public int CompareTo(object obj, IComparer comp) => CompareTo((StorageModifier)obj);
+      public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as StorageModifier);
+      public int GetHashCode(IEqualityComparer comp) => _tag;
       public override string ToString() => IsMutable ? "Mutable" : "Immutable";
     }
 
@@ -37,7 +41,7 @@ namespace DyScriptCompiler
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class ScopeModifier : IEquatable<ScopeModifier>, IComparable<ScopeModifier>, IComparable
+    public sealed class ScopeModifier : IEquatable<ScopeModifier>, IStructuralEquatable, IComparable<ScopeModifier>, IComparable, IStructuralComparable
     {
       internal readonly int _tag;
       internal ScopeModifier(int _tag) { this._tag = _tag; }
@@ -51,6 +55,9 @@ namespace DyScriptCompiler
       public override int GetHashCode() => _tag;
       public int CompareTo(ScopeModifier obj) => obj == null ? 1 : _tag.CompareTo(obj._tag);
       public int CompareTo(object obj) => CompareTo((ScopeModifier)obj);
+      public int CompareTo(object obj, IComparer comp) => CompareTo((ScopeModifier)obj);
+      public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as ScopeModifier);
+      public int GetHashCode(IEqualityComparer comp) => _tag;
       public override string ToString() => IsInternal ? "Internal" : "Exported";
     }
   }
