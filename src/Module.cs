@@ -181,16 +181,16 @@ public static class Module
         IComparable<DyModuleMember>, IComparable, IStructuralComparable
     {
         internal string _name;
-        internal Types.DyTy _ty;
+        internal Types.DynamicType _ty;
         internal bool _isMutable;
         internal bool _exported;
-        internal AST.SourcePosition _pos;
+        internal SourcePos _pos;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string name => _name;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public Types.DyTy ty => _ty;
+        public Types.DynamicType ty => _ty;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
         public bool isMutable => _isMutable;
@@ -199,9 +199,9 @@ public static class Module
         public bool exported => _exported;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
-        public AST.SourcePosition pos => _pos;
+        public SourcePos pos => _pos;
 
-        public DyModuleMember(string name, Types.DyTy ty, bool isMutable, bool exported, AST.SourcePosition pos)
+        public DyModuleMember(string name, Types.DynamicType ty, bool isMutable, bool exported, SourcePos pos)
         {
             _name = name;
             _ty = ty;
@@ -309,23 +309,23 @@ public static class Module
         IComparable<DyModuleTypeMember>, IComparable, IStructuralComparable
     {
         internal string _name;
-        internal Types.DyTy _ty;
+        internal Types.DynamicType _ty;
         internal bool _exported;
-        internal AST.SourcePosition _pos;
+        internal SourcePos _pos;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string name => _name;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public Types.DyTy ty => _ty;
+        public Types.DynamicType ty => _ty;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
         public bool exported => _exported;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public AST.SourcePosition pos => _pos;
+        public SourcePos pos => _pos;
 
-        public DyModuleTypeMember(string name, Types.DyTy ty, bool exported, AST.SourcePosition pos)
+        public DyModuleTypeMember(string name, Types.DynamicType ty, bool exported, SourcePos pos)
         {
             _name = name;
             _ty = ty;
@@ -567,7 +567,7 @@ public static class Module
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static AST.SourcePosition no_position => FunctionalExtensions2.no_position;
+    internal static SourcePos no_position => FunctionalExtensions2.no_position;
 
     /// <summary>
     /// The built-in modules and their members are defined elsewhere and exposed here as read-only
@@ -584,7 +584,7 @@ public static class Module
     internal static Types.TraitTy probablyCall => FunctionalExtensions2.CSharp_probablyCall;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DyTy probablyCallTy => FunctionalExtensions2.CSharp_probablyCallTy;
+    internal static Types.DynamicType probablyCallTy => FunctionalExtensions2.CSharp_probablyCallTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static Types.TraitTy str => FunctionalExtensions2.CSharp_str;
@@ -593,7 +593,7 @@ public static class Module
     internal static Types.RecordTy strTy => FunctionalExtensions2.CSharp_strTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DyTy optionTy => FunctionalExtensions2.CSharp_optionTy;
+    internal static Types.DynamicType optionTy => FunctionalExtensions2.CSharp_optionTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static Types.DeferredType eTy => FunctionalExtensions2.CSharp_eTy;
@@ -602,7 +602,7 @@ public static class Module
     internal static Types.RecordTy indexTy => FunctionalExtensions2.CSharp_indexTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DyTy indexFuncTy => FunctionalExtensions2.CSharp_indexFuncTy;
+    internal static Types.DynamicType indexFuncTy => FunctionalExtensions2.CSharp_indexFuncTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static Types.RecordTy lenTy => FunctionalExtensions2.CSharp_lenTy;
@@ -614,10 +614,10 @@ public static class Module
     internal static Types.RecordTy revTy => FunctionalExtensions2.CSharp_revTy;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DyTy argTys => FunctionalExtensions2.CSharp_argTys;
+    internal static Types.DynamicType argTys => FunctionalExtensions2.CSharp_argTys;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<Types.DyTy> tupleTys => FunctionalExtensions2.CSharp_tupleTys;
+    internal static FSharpList<Types.DynamicType> tupleTys => FunctionalExtensions2.CSharp_tupleTys;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static DyModuleTypeMember optionMember => FunctionalExtensions2.CSharp_optionMember;

@@ -162,9 +162,9 @@ public static partial class Types
             :
             case DynamicType.Tags.UInt64
             :
-            case DynamicType.Tags.Float32
+            case DynamicType.Tags.Real32
             :
-            case DynamicType.Tags.Float64
+            case DynamicType.Tags.Real64
                 :
                 return true;
             default
@@ -222,9 +222,9 @@ public static partial class Types
             :
             case DynamicType.Tags.UInt64
             :
-            case DynamicType.Tags.Float32
+            case DynamicType.Tags.Real32
             :
-            case DynamicType.Tags.Float64
+            case DynamicType.Tags.Real64
             :
             case DynamicType.Tags.String
                 :
@@ -237,14 +237,14 @@ public static partial class Types
 
     public static bool isTraitSubsetOfTrait(TraitTy a, TraitTy b)
     {
-        var aMappedList = ListModule.Map(RecordMemberToTuple2.Instance, a.MemberTypes);
+        var aMappedList = ListModule.Map(RecordMemberToTuple.Instance, a.MemberTypes);
         // Although named aMap, this map is built from b's members. Every member of a must be found
         // and match in it, and an a with no members is a subset of any trait.
         FSharpMap<string, Tuple<DynamicType, bool>> aMap =
-            ListModule.Fold(RecordMemberMapAccumulator.Instance,
+            ListModule.Fold(RecordMemberMapAdder.Instance,
                 MapModule.Empty<string, Tuple<DynamicType, bool>>(), b.MemberTypes);
-        FSharpFunc<Tuple<string, DynamicType, bool>, bool> checkExists = new MemberMatchChecker(aMap);
-        return ListModule.ForAll(BoolPassThrough.Instance, ListModule.Map(checkExists, aMappedList));
+        FSharpFunc<Tuple<string, DynamicType, bool>, bool> checkExists = new MemberCompatibilityChecker(aMap);
+        return ListModule.ForAll(IdentityBoolFunction.Instance, ListModule.Map(checkExists, aMappedList));
     }
 
     public static DynamicType elementType(DynamicType _arg1)
@@ -295,10 +295,10 @@ public static partial class Types
             case DynamicType.Tags.UInt64
             :
                 return "uint64";
-            case DynamicType.Tags.Float32
+            case DynamicType.Tags.Real32
             :
                 return "float32";
-            case DynamicType.Tags.Float64
+            case DynamicType.Tags.Real64
             :
                 return "float64";
             case DynamicType.Tags.String
@@ -347,7 +347,7 @@ public static partial class Types
                     >("Map[%s,%s]"));
                 // item1 prints first, so Table(string, int32) gives "Map[string,int32]".
                 return
-                    FSharpFunc<string, string>.InvokeFast<string>(new StringCurryPipeline(mapFormat),
+                    FSharpFunc<string, string>.InvokeFast<string>(mapFormat,
                         nameOfType(ty1), nameOfType(ty));
             case DynamicType.Tags.Func
             :
@@ -369,7 +369,7 @@ public static partial class Types
                 {
                     constraintsString = "";
                 }
-                var funFormat = new StringCurryOuter(
+                var funFormat = (
                     PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>(
                         new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<string, string, string>>(
                             "%s(%s):%s")));
@@ -470,9 +470,9 @@ public static partial class Types
                 :
                 case DynamicType.Tags.UInt64
                 :
-                case DynamicType.Tags.Float32
+                case DynamicType.Tags.Real32
                 :
-                case DynamicType.Tags.Float64
+                case DynamicType.Tags.Real64
                 :
                 case DynamicType.Tags.String
                 :

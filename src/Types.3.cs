@@ -10,13 +10,13 @@ namespace DyScriptCompiler {
       // the nesting of the trait expression.
       global::Microsoft.FSharp.Core.FSharpFunc<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolve = new global::DyScriptCompiler.Types.ComplexTraitResolver(tenv, ct);
       if (trait is global::DyScriptCompiler.AST.ComplexTrait.AnonymousTrait anonymous) {
-        global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::DyScriptCompiler.Modifiers.StorageModifier, string, global::DyScriptCompiler.AST.TypeReference, bool>> declaredMembers = anonymous.item;
+        global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::DyScriptCompiler.Modifiers.StorageModifier, string, global::DyScriptCompiler.AST.TypeReference, bool>> declaredMembers = anonymous.Fields;
         // Anonymous members are converted one by one. ListModule.Map keeps declaration order and
         // does not remove duplicates, unlike the set-based branches below.
-        return global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>.Some(new global::DyScriptCompiler.Types.TraitTy(global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.Types.ConstrainedType>.Empty, global::Microsoft.FSharp.Collections.ListModule.Map<global::System.Tuple<global::DyScriptCompiler.Modifiers.StorageModifier, string, global::DyScriptCompiler.AST.TypeReference, bool>, global::DyScriptCompiler.Types.RecordMemberType>(global::DyScriptCompiler.Types.TraitMemberFactory2.Instance, declaredMembers), ct.TraitName));
+        return global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>.Some(new global::DyScriptCompiler.Types.TraitTy(global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.Types.ConstrainedType>.Empty, global::Microsoft.FSharp.Collections.ListModule.Map<global::System.Tuple<global::DyScriptCompiler.Modifiers.StorageModifier, string, global::DyScriptCompiler.AST.TypeReference, bool>, global::DyScriptCompiler.Types.RecordMemberType>(global::DyScriptCompiler.Types.TraitMemberFactory.Instance, declaredMembers), ct.TraitName));
       }
       if (trait is global::DyScriptCompiler.AST.ComplexTrait.UnionTrait union) {
-        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedUnion = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, union.item);
+        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedUnion = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, union.Traits);
         if (global::Microsoft.FSharp.Collections.ListModule.Exists<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(global::DyScriptCompiler.Types.IsNoneTraitOption.Instance, resolvedUnion)) {
           // Returning null is FSharpOption None. If any operand fails to resolve, the whole union
           // fails rather than silently dropping that operand.
@@ -33,24 +33,24 @@ namespace DyScriptCompiler {
         return global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>.Some(new global::DyScriptCompiler.Types.TraitTy(global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.Types.ConstrainedType>.Empty, global::Microsoft.FSharp.Collections.SetModule.ToList<global::DyScriptCompiler.Types.RecordMemberType>(unionMembers), ct.TraitName));
       }
       if (trait is global::DyScriptCompiler.AST.ComplexTrait.IntersectionTrait intersection) {
-        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedIntersection = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, intersection.item);
-        if (global::Microsoft.FSharp.Collections.ListModule.Exists<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(global::DyScriptCompiler.Types.IsMissingTraitOption.Instance, resolvedIntersection)) {
+        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedIntersection = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, intersection.Traits);
+        if (global::Microsoft.FSharp.Collections.ListModule.Exists<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(global::DyScriptCompiler.Types.IsNoneTraitOption.Instance, resolvedIntersection)) {
           // As with unions, one unresolved operand makes the whole intersection None.
           return null;
         }
-        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>> intersectionSets = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.TraitTy, global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(global::DyScriptCompiler.Types.TraitMemberSetConverter.Instance, global::Microsoft.FSharp.Collections.ListModule.Map<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>, global::DyScriptCompiler.Types.TraitTy>(global::DyScriptCompiler.Types.TraitOptionUnwrapper.Instance, resolvedIntersection));
+        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>> intersectionSets = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.TraitTy, global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(global::DyScriptCompiler.Types.TraitMemberSetSelector.Instance, global::Microsoft.FSharp.Collections.ListModule.Map<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>, global::DyScriptCompiler.Types.TraitTy>(global::DyScriptCompiler.Types.TraitOptionValueGetter.Instance, resolvedIntersection));
         // A member survives only if an equal RecordMemberType, under the set's comparison, is
         // present in every operand. A member that differs in any compared field is dropped.
         global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType> intersectionMembers = global::Microsoft.FSharp.Collections.ListModule.Fold<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>, global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(global::DyScriptCompiler.Types.SetIntersectReducer.Instance, global::Microsoft.FSharp.Collections.ListModule.Head<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(intersectionSets), global::Microsoft.FSharp.Collections.ListModule.Tail<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(intersectionSets));
         return global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>.Some(new global::DyScriptCompiler.Types.TraitTy(global::Microsoft.FSharp.Collections.FSharpList<global::DyScriptCompiler.Types.ConstrainedType>.Empty, global::Microsoft.FSharp.Collections.SetModule.ToList<global::DyScriptCompiler.Types.RecordMemberType>(intersectionMembers), ct.TraitName));
       }
       if (trait is global::DyScriptCompiler.AST.ComplexTrait.DifferenceTrait difference) {
-        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedDifference = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, difference.item);
-        if (global::Microsoft.FSharp.Collections.ListModule.Exists<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(global::DyScriptCompiler.Types.IsAbsentTraitOption.Instance, resolvedDifference)) {
+        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>> resolvedDifference = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.AST.ComplexTrait, global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(resolve, difference.Traits);
+        if (global::Microsoft.FSharp.Collections.ListModule.Exists<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>>(global::DyScriptCompiler.Types.IsNoneTraitOption.Instance, resolvedDifference)) {
           // One unresolved operand, including the base operand, makes the whole difference None.
           return null;
         }
-        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>> differenceSets = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.TraitTy, global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(global::DyScriptCompiler.Types.TraitMemberSetProjector.Instance, global::Microsoft.FSharp.Collections.ListModule.Map<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>, global::DyScriptCompiler.Types.TraitTy>(global::DyScriptCompiler.Types.TraitOptionGetter.Instance, resolvedDifference));
+        global::Microsoft.FSharp.Collections.FSharpList<global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>> differenceSets = global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.TraitTy, global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.RecordMemberType>>(global::DyScriptCompiler.Types.TraitMemberSetSelector.Instance, global::Microsoft.FSharp.Collections.ListModule.Map<global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy>, global::DyScriptCompiler.Types.TraitTy>(global::DyScriptCompiler.Types.TraitOptionValueGetter.Instance, resolvedDifference));
         // The fold runs left to right from the first operand, computing ((A - B) - C). Example: A
         // = {x, y, z}, B = {y}, C = {z} leaves {x}. Swapping A and B would start from {y} and give
         // an empty set, so operand order matters.
@@ -60,7 +60,7 @@ namespace DyScriptCompiler {
       // Every case not matched above is taken to be NamedTrait. Any other case makes this cast
       // throw InvalidCastException.
       global::DyScriptCompiler.AST.ComplexTrait.NamedTrait named = (global::DyScriptCompiler.AST.ComplexTrait.NamedTrait) trait;
-      global::DyScriptCompiler.AST.TypeReferenceId reference = named.item;
+      global::DyScriptCompiler.AST.TypeReferenceId reference = named.Reference;
       // A named trait is looked up in tenv, and tryToTraitType decides whether the resolved type
       // can serve as a trait.
       return tryToTraitType(ResolveTypeReference(tenv, reference));
@@ -160,7 +160,7 @@ namespace DyScriptCompiler {
         global::DyScriptCompiler.Types.FunType funType = func.Item;
         // TypeParams and IsVariadic are copied unchanged. Only parameter and return types are
         // rewritten.
-        return global::DyScriptCompiler.Types.DynamicType.NewFunc(new global::DyScriptCompiler.Types.FunType(funType.TypeParams, global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.DynamicType, global::DyScriptCompiler.Types.DynamicType>(new global::DyScriptCompiler.Types.GenericTypeSubstitution(typeParams), funType.ParamTypes), substituteGenericTypeParameter(typeParams, funType.RetType), funType.IsVariadic));
+        return global::DyScriptCompiler.Types.DynamicType.NewFunc(new global::DyScriptCompiler.Types.FunType(funType.TypeParams, global::Microsoft.FSharp.Collections.ListModule.Map<global::DyScriptCompiler.Types.DynamicType, global::DyScriptCompiler.Types.DynamicType>(new global::DyScriptCompiler.Types.TypeParameterSubstitution(typeParams), funType.ParamTypes), substituteGenericTypeParameter(typeParams, funType.RetType), funType.IsVariadic));
       }
       if (typ is global::DyScriptCompiler.Types.DynamicType.Record record) {
         global::DyScriptCompiler.Types.RecordTy recordTy = record.Item;
@@ -230,6 +230,42 @@ namespace DyScriptCompiler {
     [global::System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}")]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public partial class DynamicType : global::System.IEquatable<global::DyScriptCompiler.Types.DynamicType>, global::System.Collections.IStructuralEquatable, global::System.IComparable<global::DyScriptCompiler.Types.DynamicType>, global::System.IComparable, global::System.Collections.IStructuralComparable {
+      /// <summary>
+      /// The case tags by name, as F# emits them for a union.
+      /// </summary>
+      public static class Tags
+      {
+        public const int Unit = 0;
+        public const int Any = 1;
+        public const int Null = 2;
+        public const int String = 3;
+        public const int Int8 = 4;
+        public const int Int16 = 5;
+        public const int Int32 = 6;
+        public const int Int64 = 7;
+        public const int UInt8 = 8;
+        public const int UInt16 = 9;
+        public const int UInt32 = 10;
+        public const int UInt64 = 11;
+        public const int Real32 = 12;
+        public const int Real64 = 13;
+        public const int Bool = 14;
+        public const int Record = 15;
+        public const int Trait = 16;
+        public const int ComplexTrait = 17;
+        public const int Func = 18;
+        public const int Enum = 19;
+        public const int List = 20;
+        public const int Table = 21;
+        public const int Nullable = 22;
+        public const int UnionType = 23;
+        public const int TupleType = 24;
+        public const int Deferred = 25;
+        public const int Pending = 26;
+        public const int Generic = 27;
+        public const int ForeignPtr = 28;
+      }
+
       /// <summary>
       /// _tag selects the union case. Each Is* property compares Tag with that case's constant, so
       /// a tag here must match the case index in its CompilationMapping attribute (0 for Unit).

@@ -544,6 +544,25 @@ namespace DyScriptCompiler {
         return 0;
       }
 
+      public int CompareTo(object obj, global::System.Collections.IComparer comp)
+      {
+        // The per-case comparison uses F#'s generic comparer whatever comp is, as CompareTo does.
+        return CompareTo((DynamicType)obj);
+      }
+
+      /// <summary>
+      /// Structural equality: the same case, and payloads that CompareDyTy orders as equal.
+      /// </summary>
+      public bool Equals(DynamicType obj, global::System.Collections.IEqualityComparer comp)
+      {
+        return obj != null && _tag == obj._tag && CompareDyTy(this, obj, null) == 0;
+      }
+
+      public bool Equals(DynamicType obj)
+      {
+        return Equals(obj, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+      }
+
       public int CompareTo(object obj)
       {
         // A non-DynamicType argument throws InvalidCastException rather than returning a value. A

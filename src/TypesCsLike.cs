@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using static AST;
-using static Modifiers;
+using static DyScriptCompiler.AST;
+using static DyScriptCompiler.Modifiers;
 
 namespace DyScriptCompiler
 {
@@ -294,7 +294,7 @@ namespace DyScriptCompiler
             /// reference's dtype; TypeReferenceToDyTyConverter and TypeReferenceToDyTyMapper below
             /// do the same thing.
             /// </summary>
-            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.dtype); }
+            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.typeid); }
             
             internal static readonly TypeReferenceToDyTy Instance = new TypeReferenceToDyTy();
         }
@@ -328,7 +328,7 @@ namespace DyScriptCompiler
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
             internal TypeReferenceToDyTyConverter() { }
             
-            public override Types.DynamicType Invoke(TypeReference x) { return Types.typeOfAST(x.dtype); }
+            public override Types.DynamicType Invoke(TypeReference x) { return Types.typeOfAST(x.typeid); }
             
             internal static readonly TypeReferenceToDyTyConverter Instance = new TypeReferenceToDyTyConverter();
         }
@@ -340,7 +340,7 @@ namespace DyScriptCompiler
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
             internal TypeReferenceToDyTyMapper() { }
             
-            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.dtype); }
+            public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.typeid); }
             
             internal static readonly TypeReferenceToDyTyMapper Instance = new TypeReferenceToDyTyMapper();
         }
@@ -411,7 +411,7 @@ namespace DyScriptCompiler
             /// Tests whether y can be reached from the captured x, passing the shared visited set
             /// to isReachable.
             /// </summary>
-            public override bool Invoke(DynamicType y) { return Types.isReachable(this.x, y, this.visited); }
+            public override bool Invoke(DynamicType y) { return Types.AreStructurallyEqual(this.x, y, this.visited); }
         }
         
         [System.Runtime.CompilerServices.CompilerGenerated]
@@ -464,7 +464,7 @@ namespace DyScriptCompiler
             internal AddConstrainedTypeToEnv() { }
             
             public override FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> Invoke(FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>> m, ConstrainedType constrained) {
-                string name = constrained.Name;
+                string name = constrained.identifier;
                 // Each new entry starts with an unresolved empty ref cell; unification later fills
                 // the cell in place, so every holder of this map sees the binding.
                 FSharpRef<FSharpOption<DynamicType>> resolution = new FSharpRef<FSharpOption<DynamicType>>(null);
@@ -496,7 +496,7 @@ namespace DyScriptCompiler
                 DynamicType right = tupledArg.Item2;
                 // Once an earlier pair has failed, the false flag and the environment pass through
                 // unchanged, so a fold stops calling unify after the first failure.
-                return this.checkFlag ? Types.unify(left, right, this.genv) : new Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>(this.checkFlag, this.genv);
+                return this.checkFlag ? Types.TryUnifyGeneric(left, right, this.genv) : new Tuple<bool, FSharpMap<string, Tuple<ConstrainedType, FSharpRef<FSharpOption<DynamicType>>>>>(this.checkFlag, this.genv);
             }
         }
         
@@ -531,7 +531,7 @@ namespace DyScriptCompiler
             /// Flattens a member into (name, type, mutable) so members can be compared as plain
             /// tuples.
             /// </summary>
-            public override Tuple<string, DynamicType, bool> Invoke(RecordMemberType m) { return new Tuple<string, DynamicType, bool>(m.Name, m.Type, m.IsMutable); }
+            public override Tuple<string, DynamicType, bool> Invoke(RecordMemberType m) { return new Tuple<string, DynamicType, bool>(m.name, m.TypeInfo, m.Mutable); }
             
             internal static readonly RecordMemberToTuple Instance = new RecordMemberToTuple();
         }
@@ -544,15 +544,203 @@ namespace DyScriptCompiler
             internal RecordMemberMapAdder() { }
             
             public override FSharpMap<string, Tuple<DynamicType, bool>> Invoke(FSharpMap<string, Tuple<DynamicType, bool>> acc, RecordMemberType m) {
-                string name = m.Name;
-                DynamicType memberType = m.Type;
-                bool flag = m.IsMutable;
+                string name = m.name;
+                DynamicType memberType = m.TypeInfo;
+                bool flag = m.Mutable;
                 Tuple<DynamicType, bool> entry = new Tuple<DynamicType, bool>(memberType, flag);
                 // Map.Add overwrites, so when two members share a name the one folded last wins.
                 return acc.Add(name, entry);
             }
             
             internal static readonly RecordMemberMapAdder Instance = new RecordMemberMapAdder();
+        }
+            /// <summary>
+        /// A trait or record member built from its declaration: the storage modifier's tag 1
+        /// (mutable) sets the mutable flag, and the last item is the method flag.
+        /// </summary>
+        public static RecordMemberType traitMember(StorageModifier modifier, string name, TypeReference typeReference, bool isMethod)
+        {
+            return new RecordMemberType(name, Types.typeOfAST(typeReference.typeid), modifier.Tag == 1, isMethod);
+        }
+
+        /// <summary>
+        /// Equality of two types as assignable falls back to it: records and traits by name,
+        /// unions member by member, the rest structurally.
+        /// </summary>
+        public static bool eqType(DynamicType expected, DynamicType actual)
+        {
+            return Types.AreStructurallyEqual(expected, actual, new HashSet<int>());
+        }
+
+        [System.Serializable]
+        internal sealed class MemberCompatibilityChecker : FSharpFunc<Tuple<string, DynamicType, bool>, bool>
+        {
+            public FSharpMap<string, Tuple<DynamicType, bool>> members;
+
+            internal MemberCompatibilityChecker(FSharpMap<string, Tuple<DynamicType, bool>> members) { this.members = members; }
+
+            /// <summary>
+            /// The wanted member must be present with an assignable type, and mutable where the
+            /// wanted one is.
+            /// </summary>
+            public override bool Invoke(Tuple<string, DynamicType, bool> wanted)
+            {
+                FSharpOption<Tuple<DynamicType, bool>> found = MapModule.TryFind(wanted.Item1, this.members);
+                return found != null && Types.assignable(wanted.Item2, found.Value.Item1) && (!wanted.Item3 || found.Value.Item2);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class IdentityBoolFunction : FSharpFunc<bool, bool>
+        {
+            public override bool Invoke(bool x) { return x; }
+
+            internal static readonly IdentityBoolFunction Instance = new IdentityBoolFunction();
+        }
+
+        [System.Serializable]
+        internal sealed class AssignableFromFilter : FSharpFunc<DynamicType, bool>
+        {
+            public DynamicType actual;
+
+            internal AssignableFromFilter(DynamicType actual) { this.actual = actual; }
+
+            public override bool Invoke(DynamicType expected) { return Types.assignable(expected, this.actual); }
+        }
+
+        [System.Serializable]
+        internal sealed class IsAnyConstraintCheck : FSharpFunc<ConstraintType, bool>
+        {
+            public override bool Invoke(ConstraintType c) { return c.IsIsAny; }
+
+            internal static readonly IsAnyConstraintCheck Instance = new IsAnyConstraintCheck();
+        }
+
+        [System.Serializable]
+        internal sealed class ConstrainedTypeNameSelector : FSharpFunc<ConstrainedType, string>
+        {
+            public override string Invoke(ConstrainedType c) { return c.identifier; }
+
+            internal static readonly ConstrainedTypeNameSelector Instance = new ConstrainedTypeNameSelector();
+        }
+
+        [System.Serializable]
+        internal sealed class TypeNameProjection : FSharpFunc<DynamicType, string>
+        {
+            public override string Invoke(DynamicType t) { return Types.nameOfType(t); }
+
+            internal static readonly TypeNameProjection Instance = new TypeNameProjection();
+        }
+
+        [System.Serializable]
+        internal sealed class QualifiedTypeNameProjection : FSharpFunc<DynamicType, string>
+        {
+            public override string Invoke(DynamicType t) { return Types.qualifiedNameOfType(t); }
+
+            internal static readonly QualifiedTypeNameProjection Instance = new QualifiedTypeNameProjection();
+        }
+
+        [System.Serializable]
+        internal sealed class RecordMemberNameSelector : FSharpFunc<RecordMemberType, string>
+        {
+            public override string Invoke(RecordMemberType m) { return m.name; }
+
+            internal static readonly RecordMemberNameSelector Instance = new RecordMemberNameSelector();
+        }
+
+        [System.Serializable]
+        internal sealed class ComplexTraitResolver : FSharpFunc<ComplexTrait, FSharpOption<TraitTy>>
+        {
+            public FSharpMap<string, DynamicType> tenv;
+
+            public ComplexTraitTy ct;
+
+            internal ComplexTraitResolver(FSharpMap<string, DynamicType> tenv, ComplexTraitTy ct)
+            {
+                this.tenv = tenv;
+                this.ct = ct;
+            }
+
+            public override FSharpOption<TraitTy> Invoke(ComplexTrait trait) { return Types.ResolveComplexTrait(this.tenv, this.ct, trait); }
+        }
+
+        [System.Serializable]
+        internal sealed class IsNoneTraitOption : FSharpFunc<FSharpOption<TraitTy>, bool>
+        {
+            public override bool Invoke(FSharpOption<TraitTy> t) { return t == null; }
+
+            internal static readonly IsNoneTraitOption Instance = new IsNoneTraitOption();
+        }
+
+        [System.Serializable]
+        internal sealed class TraitOptionValueGetter : FSharpFunc<FSharpOption<TraitTy>, TraitTy>
+        {
+            public override TraitTy Invoke(FSharpOption<TraitTy> t) { return t.Value; }
+
+            internal static readonly TraitOptionValueGetter Instance = new TraitOptionValueGetter();
+        }
+
+        [System.Serializable]
+        internal sealed class TraitMemberSetSelector : FSharpFunc<TraitTy, FSharpSet<RecordMemberType>>
+        {
+            public override FSharpSet<RecordMemberType> Invoke(TraitTy t) { return SetModule.OfList(t.MemberTypes); }
+
+            internal static readonly TraitMemberSetSelector Instance = new TraitMemberSetSelector();
+        }
+
+        [System.Serializable]
+        internal sealed class SetUnionReducer : OptimizedClosures.FSharpFunc<FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>>
+        {
+            public override FSharpSet<RecordMemberType> Invoke(FSharpSet<RecordMemberType> a, FSharpSet<RecordMemberType> b) { return SetModule.Union(a, b); }
+
+            internal static readonly SetUnionReducer Instance = new SetUnionReducer();
+        }
+
+        [System.Serializable]
+        internal sealed class SetIntersectReducer : OptimizedClosures.FSharpFunc<FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>>
+        {
+            public override FSharpSet<RecordMemberType> Invoke(FSharpSet<RecordMemberType> a, FSharpSet<RecordMemberType> b) { return SetModule.Intersect(a, b); }
+
+            internal static readonly SetIntersectReducer Instance = new SetIntersectReducer();
+        }
+
+        [System.Serializable]
+        internal sealed class SetDifferenceReducer : OptimizedClosures.FSharpFunc<FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>, FSharpSet<RecordMemberType>>
+        {
+            public override FSharpSet<RecordMemberType> Invoke(FSharpSet<RecordMemberType> a, FSharpSet<RecordMemberType> b) { return SetModule.Difference(a, b); }
+
+            internal static readonly SetDifferenceReducer Instance = new SetDifferenceReducer();
+        }
+
+        [System.Serializable]
+        internal sealed class SetAddReducer<T> : OptimizedClosures.FSharpFunc<FSharpSet<T>, T, FSharpSet<T>>
+        {
+            public override FSharpSet<T> Invoke(FSharpSet<T> set, T item) { return set.Add(item); }
+
+            internal static readonly SetAddReducer<T> Instance = new SetAddReducer<T>();
+        }
+
+        [System.Serializable]
+        internal sealed class TypeParameterSubstitution : FSharpFunc<DynamicType, DynamicType>
+        {
+            public FSharpMap<string, DynamicType> typeParams;
+
+            internal TypeParameterSubstitution(FSharpMap<string, DynamicType> typeParams) { this.typeParams = typeParams; }
+
+            public override DynamicType Invoke(DynamicType t) { return Types.substituteGenericTypeParameter(this.typeParams, t); }
+        }
+
+        [System.Serializable]
+        internal sealed class RecordMemberTypeSubstitution : FSharpFunc<RecordMemberType, RecordMemberType>
+        {
+            public FSharpMap<string, DynamicType> typeParams;
+
+            internal RecordMemberTypeSubstitution(FSharpMap<string, DynamicType> typeParams) { this.typeParams = typeParams; }
+
+            public override RecordMemberType Invoke(RecordMemberType m)
+            {
+                return new RecordMemberType(m.name, Types.substituteGenericTypeParameter(this.typeParams, m.TypeInfo), m.Mutable, m.isMethod);
+            }
         }
     }
 }
