@@ -75,7 +75,7 @@ namespace DyScriptCompiler
 
             if (els == null)
             {
-                return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Operators.op_Append(preamble, FSharpList<Statement>.Cons(new Statement(Stat.NewIfStatement(test, thenStatements, null), stat.Position, DynamicType.Unit), FSharpList<Statement>.Empty)), Operators.op_Append(hoisted, thenFunctions), resultEnv, Operators.op_Append(errors, thenErrors));
+                return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Microsoft.FSharp.Core.Operators.op_Append(preamble, FSharpList<Statement>.Cons(new Statement(Stat.NewIfStatement(test, thenStatements, null), stat.Position, DynamicType.Unit), FSharpList<Statement>.Empty)), Microsoft.FSharp.Core.Operators.op_Append(hoisted, thenFunctions), resultEnv, Microsoft.FSharp.Core.Operators.op_Append(errors, thenErrors));
             }
 
             FSharpList<AST.Statement> elseBody = els.Value;
@@ -85,7 +85,7 @@ namespace DyScriptCompiler
             FSharpList<Function> elseFunctions = elseResult.Item2;
             FSharpList<string> elseErrors = elseResult.Item3;
             FSharpList<Statement> elseStatements = elseResult.Item1;
-            return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Operators.op_Append(preamble, FSharpList<Statement>.Cons(new Statement(Stat.NewIfStatement(test, thenStatements, FSharpOption<FSharpList<Statement>>.Some(elseStatements)), stat.Position, DynamicType.Unit), FSharpList<Statement>.Empty)), Operators.op_Append(hoisted, Operators.op_Append(thenFunctions, elseFunctions)), resultEnv, Operators.op_Append(errors, Operators.op_Append(thenErrors, elseErrors)));
+            return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Microsoft.FSharp.Core.Operators.op_Append(preamble, FSharpList<Statement>.Cons(new Statement(Stat.NewIfStatement(test, thenStatements, FSharpOption<FSharpList<Statement>>.Some(elseStatements)), stat.Position, DynamicType.Unit), FSharpList<Statement>.Empty)), Microsoft.FSharp.Core.Operators.op_Append(hoisted, Microsoft.FSharp.Core.Operators.op_Append(thenFunctions, elseFunctions)), resultEnv, Microsoft.FSharp.Core.Operators.op_Append(errors, Microsoft.FSharp.Core.Operators.op_Append(thenErrors, elseErrors)));
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace DyScriptCompiler
                 // The step is appended as the last body statement, so it is analysed in the body's
                 // scope and runs after each pass. For example, for i = 0; i < 3; i++ { f(i) }
                 // becomes let i = 0; while i < 3 { f(i); i++ }.
-                bodyResult = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, Operators.op_Append(body, FSharpList<AST.Statement>.Cons(new AST.Statement(AST.Stat.NewExprStatement(stepExpression.InnerExpr), stepExpression.SourcePosition), FSharpList<AST.Statement>.Empty)), loopEnv, allowedReturnTypes);
+                bodyResult = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, Microsoft.FSharp.Core.Operators.op_Append(body, FSharpList<AST.Statement>.Cons(new AST.Statement(AST.Stat.NewExprStatement(stepExpression.InnerExpr), stepExpression.SourcePosition), FSharpList<AST.Statement>.Empty)), loopEnv, allowedReturnTypes);
             }
 
             FSharpList<Function> bodyFunctions = bodyResult.Item2;
@@ -153,7 +153,7 @@ namespace DyScriptCompiler
             FSharpList<Statement> bodyStatements = bodyResult.Item1;
             Statement whileStatement = new Statement(Stat.NewWhileStatement(loopCondition, bodyStatements), stat.Position, DynamicType.Unit);
             // loopEnv is returned, so names declared in the init stay in the env after the loop.
-            return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Operators.op_Append(initStatements, FSharpList<Statement>.Cons(whileStatement, FSharpList<Statement>.Empty)), Operators.op_Append(initFunctions, Operators.op_Append(conditionFunctions, bodyFunctions)), loopEnv, Operators.op_Append(initErrors, Operators.op_Append(conditionErrors, bodyErrors)));
+            return new Tuple<FSharpList<Statement>, FSharpList<Function>, Environment.Env, FSharpList<string>>(Microsoft.FSharp.Core.Operators.op_Append(initStatements, FSharpList<Statement>.Cons(whileStatement, FSharpList<Statement>.Empty)), Microsoft.FSharp.Core.Operators.op_Append(initFunctions, Microsoft.FSharp.Core.Operators.op_Append(conditionFunctions, bodyFunctions)), loopEnv, Microsoft.FSharp.Core.Operators.op_Append(initErrors, Microsoft.FSharp.Core.Operators.op_Append(conditionErrors, bodyErrors)));
         }
 
         /// <summary>

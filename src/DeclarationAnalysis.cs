@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static DyScriptCompiler.Module;
 
 namespace DyScriptCompiler;
 
@@ -885,7 +886,7 @@ public static partial class DeclarationAnalysis
             FSharpFunc<AST.TypeConstraintType, Types.ConstraintType> mapping = ConstraintTypeMapper.Instance;
             // The constrained name is copied through as is, and its constraint list is mapped
             // element-wise.
-            return new Types.ConstrainedType(t.bqz, ListModule.Map(mapping, t.bra));
+            return new Types.ConstrainedType(t.identifier, ListModule.Map(mapping, t.constraints));
         }
 
         static ConstrainedTypeMapper()
@@ -916,9 +917,9 @@ public static partial class DeclarationAnalysis
             {
                 FSharpOption<AST.TypeReference> fSharpOption = item2;
                 AST.TypeReference value = fSharpOption.Value;
-                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.bqx));
+                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.typeid));
             }
-            return error_record_function_parameter<Types.DynamicType>(declaration.brc, item, position);
+            return error_record_function_parameter<Types.DynamicType>(declaration.name, item, position);
         }
     }
 
@@ -1040,9 +1041,9 @@ public static partial class DeclarationAnalysis
             {
                 FSharpOption<AST.TypeReference> fSharpOption = item2;
                 AST.TypeReference value = fSharpOption.Value;
-                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.bqx));
+                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.typeid));
             }
-            return error_record_function_parameter<Types.DynamicType>(declaration.brc, item, position);
+            return error_record_function_parameter<Types.DynamicType>(declaration.name, item, position);
         }
     }
 
@@ -1166,7 +1167,7 @@ public static partial class DeclarationAnalysis
                 AST.TypeReference value = fSharpOption.Value;
                 // Exported variables are always stored with the fourth constructor flag true. mut
                 // separates var from let.
-                return ModuleMember.NewBindingMember(new DyModuleMember(item, Types.typeOfAST(value.bqx), mut, true, position));
+                return ModuleMember.NewBindingMember(new DyModuleMember(item, Types.typeOfAST(value.typeid), mut, true, position));
             }
             // A missing annotation is reported per variable, so one declaration can yield several
             // errors.
@@ -1192,7 +1193,7 @@ public static partial class DeclarationAnalysis
             {
                 FSharpOption<AST.TypeReference> fSharpOption = item2;
                 AST.TypeReference value = fSharpOption.Value;
-                return Types.typeOfAST(value.bqx);
+                return Types.typeOfAST(value.typeid);
             }
             // A new cell is created on every call, so unannotated parameters never share a pending
             // type.
@@ -1227,9 +1228,9 @@ public static partial class DeclarationAnalysis
             {
                 FSharpOption<AST.TypeReference> fSharpOption = item2;
                 AST.TypeReference value = fSharpOption.Value;
-                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.bqx));
+                return FSharpResult<Types.DynamicType, DeclarationError>.NewOk(Types.typeOfAST(value.typeid));
             }
-            return error_function_parameter<Types.DynamicType>(declaration.brc, item, position);
+            return error_function_parameter<Types.DynamicType>(declaration.name, item, position);
         }
     }
 
@@ -1352,7 +1353,7 @@ public static partial class DeclarationAnalysis
                 T item3 = _arg9.Item1;
                 // The pair is appended at the end rather than consed, so the list keeps
                 // declaration order. The cost is quadratic in the number of constants.
-                FSharpList<Tuple<T, int>> list = Operators.op_Append(item, FSharpList<Tuple<T, int>>.Cons(new Tuple<T, int>(item3, value), FSharpList<Tuple<T, int>>.Empty));
+                FSharpList<Tuple<T, int>> list = Microsoft.FSharp.Core.Operators.op_Append(item, FSharpList<Tuple<T, int>>.Cons(new Tuple<T, int>(item3, value), FSharpList<Tuple<T, int>>.Empty));
                 int num = value + 1;
                 int item4 = ((num < item2) ? item2 : num);
                 return new Tuple<FSharpList<Tuple<T, int>>, int>(list, item4);
@@ -1360,7 +1361,7 @@ public static partial class DeclarationAnalysis
             T item5 = _arg9.Item1;
             // An implicit constant takes the current counter, and the counter always advances by
             // exactly one.
-            return new Tuple<FSharpList<Tuple<T, int>>, int>(Operators.op_Append(item, FSharpList<Tuple<T, int>>.Cons(new Tuple<T, int>(item5, item2), FSharpList<Tuple<T, int>>.Empty)), item2 + 1);
+            return new Tuple<FSharpList<Tuple<T, int>>, int>(Microsoft.FSharp.Core.Operators.op_Append(item, FSharpList<Tuple<T, int>>.Cons(new Tuple<T, int>(item5, item2), FSharpList<Tuple<T, int>>.Empty)), item2 + 1);
         }
 
         static IndexedAppendStep()
@@ -1396,7 +1397,7 @@ public static partial class DeclarationAnalysis
         {
             Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> tuple = MapRecordMember(constraintType, index, qualifiedName, position, x);
             FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> item = tuple.Item2;
-            return new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(tuple.Item1, Operators.op_Append(results, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Cons(item, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty)));
+            return new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(tuple.Item1, Microsoft.FSharp.Core.Operators.op_Append(results, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Cons(item, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty)));
         }
     }
 
@@ -1462,7 +1463,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpList<DeclarationError> Invoke(FSharpList<DeclarationError> state, FSharpList<DeclarationError> curr)
         {
-            return Operators.op_Append(state, curr);
+            return Microsoft.FSharp.Core.Operators.op_Append(state, curr);
         }
 
         static ErrorListAppender()
@@ -1569,7 +1570,7 @@ public static partial class DeclarationAnalysis
         {
             Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> tuple = MapTraitMember(constraintType, index, qualifiedName, position, x);
             FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> item = tuple.Item2;
-            return new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(tuple.Item1, Operators.op_Append(results, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Cons(item, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty)));
+            return new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(tuple.Item1, Microsoft.FSharp.Core.Operators.op_Append(results, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Cons(item, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty)));
         }
     }
 
@@ -1635,7 +1636,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpList<DeclarationError> Invoke(FSharpList<DeclarationError> state, FSharpList<DeclarationError> curr)
         {
-            return Operators.op_Append(state, curr);
+            return Microsoft.FSharp.Core.Operators.op_Append(state, curr);
         }
 
         static ErrorListConcatenator()
@@ -1737,11 +1738,11 @@ public static partial class DeclarationAnalysis
             {
                 AST.TypeDeclOrStat.ProgramDecl programDecl = (AST.TypeDeclOrStat.ProgramDecl)_arg10;
                 AST.TypeDeclaration item = programDecl.item;
-                return TypeDeclToModuleMembers(constraintType, moduleName, item.bqf, item.bqe);
+                return TypeDeclToModuleMembers(constraintType, moduleName, item.pos, item.decl);
             }
             AST.TypeDeclOrStat.ProgramStat programStat = (AST.TypeDeclOrStat.ProgramStat)_arg10;
             AST.Statement item2 = programStat.item;
-            return StatToModuleMembers(constraintType, item2.bqp, item2.bqo);
+            return StatToModuleMembers(constraintType, item2.pos, item2.stat);
         }
     }
 
@@ -1757,7 +1758,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpList<ModuleMember> Invoke(FSharpList<ModuleMember> current, FSharpList<ModuleMember> entry)
         {
-            return Operators.op_Append(current, entry);
+            return Microsoft.FSharp.Core.Operators.op_Append(current, entry);
         }
 
         static ModuleMemberAppender()
@@ -1849,7 +1850,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpList<DeclarationError> Invoke(FSharpList<DeclarationError> state, FSharpList<DeclarationError> current)
         {
-            return Operators.op_Append(state, current);
+            return Microsoft.FSharp.Core.Operators.op_Append(state, current);
         }
 
         static ErrorListJoiner()
@@ -1877,7 +1878,7 @@ public static partial class DeclarationAnalysis
                 DyModuleMember item3 = bindingMember.item;
                 // Bindings are keyed by their own agt field and types by agy, not by qualified
                 // names.
-                string key = item3.agt;
+                string key = item3.name;
                 return new Tuple<FSharpMap<string, DyModuleMember>, FSharpMap<string, DyModuleTypeMember>>(item.Add(key, item3), item2);
             }
             // Only reachable if a DeclError slips past the check in declarations, which filters
@@ -1889,7 +1890,7 @@ public static partial class DeclarationAnalysis
             ModuleMember.TypeMember typeMember = (ModuleMember.TypeMember)_arg11;
             DyModuleTypeMember item4 = typeMember.item;
             FSharpMap<string, DyModuleMember> item5 = item;
-            string key2 = item4.agy;
+            string key2 = item4.name;
             return new Tuple<FSharpMap<string, DyModuleMember>, FSharpMap<string, DyModuleTypeMember>>(item5, item2.Add(key2, item4));
         }
 
@@ -1909,6 +1910,12 @@ public static partial class DeclarationAnalysis
         return FSharpResult<T, DeclarationError>.NewError(new DeclarationError(FSharpFunc<string, string>.InvokeFast<string>(new RecordParamErrorCurried(fSharpFunc), f, n), p));
     }
 
+    internal static ModuleMember error_exported_var_type(string n, SourcePos p)
+    {
+        string message = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("exported variable %s is missing a type annotation")).Invoke(n);
+        return ModuleMember.NewDeclError(FSharpList<DeclarationError>.Cons(new DeclarationError(message, p), FSharpList<DeclarationError>.Empty));
+    }
+
     internal static FSharpResult<T, DeclarationError> error_function_parameter<T>(string f, string n, SourcePos p)
     {
         FSharpFunc<string, FSharpFunc<string, string>> fSharpFunc = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("function %s with parameter %s is missing a type annotation"));
@@ -1926,12 +1933,12 @@ public static partial class DeclarationAnalysis
 
     internal static Types.DynamicType CreateTypeFromReference(int idx, string q, AST.TypeReference t)
     {
-        AST.TypeReferenceId bqx = t.bqx;
+        AST.TypeReferenceId bqx = t.typeid;
         // Only case 6 (an inline trait-shaped type) is turned into a named record here. Every
         // other reference goes straight through typeOfAST.
         if (bqx.Tag != 6)
         {
-            return Types.typeOfAST(t.bqx);
+            return Types.typeOfAST(t.typeid);
         }
         AST.TypeReferenceId.TypeTrait typeTrait = (AST.TypeReferenceId.TypeTrait)bqx;
         FSharpList<Tuple<Modifiers.StorageModifier, string, AST.TypeReference, bool>> item = typeTrait.item;
@@ -1961,12 +1968,12 @@ public static partial class DeclarationAnalysis
         }
         AST.RecordMember.RecordMethod recordMethod = (AST.RecordMember.RecordMethod)_arg4;
         AST.FunctionDeclaration item5 = recordMethod.item;
-        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item5.brd);
+        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item5.typeArguments);
         // A method with no declared return type returns Unit here, not a pending type.
-        Types.DynamicType returnType = ((item5.brf == null) ? Types.DynamicType.Unit : Types.typeOfAST(item5.brf.Value.bqx));
+        Types.DynamicType returnType = ((item5.returnType == null) ? Types.DynamicType.Unit : Types.typeOfAST(item5.returnType.Value.typeid));
         // Every parameter is checked before any is rejected, so one declaration reports all of its
         // unannotated parameters at once.
-        FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new RecordFieldTypeResolver(p, item5), item5.bre);
+        FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new RecordFieldTypeResolver(p, item5), item5.parameters);
         FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source2 = ListModule.Filter(RecordResultErrorPredicate.Instance, source);
         FSharpList<DeclarationError> item6;
         // Parameter types are used only when no parameter failed. A partial signature is never
@@ -1974,10 +1981,10 @@ public static partial class DeclarationAnalysis
         if (source2.Length <= 0)
         {
             FSharpList<Types.DynamicType> parameterTypes = ListModule.Choose(RecordOkValueOption.Instance, source);
-            Types.DynamicType item7 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameterTypes, returnType, item5.brh));
+            Types.DynamicType item7 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameterTypes, returnType, item5.isVariadic));
             // Methods keep idx unchanged and are stored with flags false, true, whatever their
             // modifiers.
-            return new Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>(idx, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>.NewOk(new Types.RecordMemberType(item5.brc, item7, false, true)));
+            return new Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>(idx, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>.NewOk(new Types.RecordMemberType(item5.name, item7, false, true)));
         }
         // Errors keep parameter order. Choose only unwraps the options, because the list was
         // already filtered to errors.
@@ -2003,16 +2010,16 @@ public static partial class DeclarationAnalysis
         }
         AST.TraitMember.TraitMethod traitMethod = (AST.TraitMember.TraitMethod)_arg5;
         AST.FunctionDeclaration item5 = traitMethod.item;
-        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item5.brd);
-        Types.DynamicType returnType = ((item5.brf == null) ? Types.DynamicType.Unit : Types.typeOfAST(item5.brf.Value.bqx));
-        FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new TraitFieldTypeResolver(p, item5), item5.bre);
+        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item5.typeArguments);
+        Types.DynamicType returnType = ((item5.returnType == null) ? Types.DynamicType.Unit : Types.typeOfAST(item5.returnType.Value.typeid));
+        FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new TraitFieldTypeResolver(p, item5), item5.parameters);
         FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source2 = ListModule.Filter(TraitResultErrorPredicate.Instance, source);
         FSharpList<DeclarationError> item6;
         if (source2.Length <= 0)
         {
             FSharpList<Types.DynamicType> parameterTypes = ListModule.Choose(TraitOkValueOption.Instance, source);
-            Types.DynamicType item7 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameterTypes, returnType, item5.brh));
-            return new Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>(idx, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>.NewOk(new Types.RecordMemberType(item5.brc, item7, false, true)));
+            Types.DynamicType item7 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameterTypes, returnType, item5.isVariadic));
+            return new Tuple<int, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>(idx, FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>.NewOk(new Types.RecordMemberType(item5.name, item7, false, true)));
         }
         item6 = ListModule.Choose(TraitErrorOptionIdentity.Instance, ListModule.Map(TraitErrorValueOption.Instance, source2));
         // All missing annotations of this trait method are returned together, in parameter order.
@@ -2041,15 +2048,15 @@ public static partial class DeclarationAnalysis
         AST.Stat.FunDecl funDecl = (AST.Stat.FunDecl)_arg7;
         Modifiers.ScopeModifier item = funDecl.item1;
         AST.FunctionDeclaration item2 = funDecl.item2;
-        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item2.brd);
+        FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item2.typeArguments);
         // Scope tag 0 requires full parameter annotations and reports every missing one. Other
         // scopes accept missing types and leave them pending for later inference.
         if (item.Tag == 0)
         {
             // An exported function with no declared return type returns Unit. A non-exported one
             // gets a pending type instead (see below).
-            Types.DynamicType returnType = ((item2.brf == null) ? Types.DynamicType.Unit : Types.typeOfAST(item2.brf.Value.bqx));
-            FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new FunctionParamTypeResolver(p, item2), item2.bre);
+            Types.DynamicType returnType = ((item2.returnType == null) ? Types.DynamicType.Unit : Types.typeOfAST(item2.returnType.Value.typeid));
+            FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> source = ListModule.Map(new FunctionParamTypeResolver(p, item2), item2.parameters);
             FSharpList<FSharpResult<Types.DynamicType, DeclarationError>> list = ListModule.Filter(FunctionResultErrorPredicate.Instance, source);
             if (list.Length > 0)
             {
@@ -2058,16 +2065,16 @@ public static partial class DeclarationAnalysis
                 return FSharpList<ModuleMember>.Cons(ModuleMember.NewDeclError(ListModule.Choose(DeclErrorOptionIdentity.Instance, ListModule.Map(FunctionErrorValueOption.Instance, list))), FSharpList<ModuleMember>.Empty);
             }
             FSharpList<Types.DynamicType> parameters = ListModule.Choose(FunctionOkValueOption.Instance, source);
-            Types.DynamicType item3 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameters, returnType, item2.brh));
-            return FSharpList<ModuleMember>.Cons(ModuleMember.NewBindingMember(new DyModuleMember(item2.brc, item3, false, true, p)), FSharpList<ModuleMember>.Empty);
+            Types.DynamicType item3 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameters, returnType, item2.isVariadic));
+            return FSharpList<ModuleMember>.Cons(ModuleMember.NewBindingMember(new DyModuleMember(item2.name, item3, false, true, p)), FSharpList<ModuleMember>.Empty);
         }
         // Each pending type wraps its own reference cell, so later resolution of one never affects
         // another.
-        Types.DynamicType ty = ((item2.brf == null) ? Types.DynamicType.NewPending(new FSharpRef<Types.PendingType>(new Types.PendingType(null))) : Types.typeOfAST(item2.brf.Value.bqx));
-        FSharpList<Types.DynamicType> parameters2 = ListModule.Map(BindingTypeResolver.Instance, item2.bre);
-        Types.DynamicType item4 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameters2, ty, item2.brh));
+        Types.DynamicType ty = ((item2.returnType == null) ? Types.DynamicType.NewPending(new FSharpRef<Types.PendingType>(new Types.PendingType(null))) : Types.typeOfAST(item2.returnType.Value.typeid));
+        FSharpList<Types.DynamicType> parameters2 = ListModule.Map(BindingTypeResolver.Instance, item2.parameters);
+        Types.DynamicType item4 = Types.DynamicType.NewFunc(new Types.FunType(constraints, parameters2, ty, item2.isVariadic));
         // Non-exported functions are still recorded as members, with the fourth flag false.
-        return FSharpList<ModuleMember>.Cons(ModuleMember.NewBindingMember(new DyModuleMember(item2.brc, item4, false, false, p)), FSharpList<ModuleMember>.Empty);
+        return FSharpList<ModuleMember>.Cons(ModuleMember.NewBindingMember(new DyModuleMember(item2.name, item4, false, false, p)), FSharpList<ModuleMember>.Empty);
     }
 
     internal static FSharpList<ModuleMember> StatToModuleMembers(FSharpFunc<AST.TypeConstraint, Types.ConstrainedType> constraintType, SourcePos p, AST.Stat _arg7)
@@ -2129,7 +2136,7 @@ public static partial class DeclarationAnalysis
                 Modifiers.ScopeModifier item2 = enumKeyofDecl.item1;
                 string item3 = enumKeyofDecl.item2;
                 string q = qualified(modName, item3);
-                Types.DynamicType ty = Types.DynamicType.NewEnum(new Types.EnumType(Types.EnumContents.NewEnumKeyOf(Types.typeOfAST(item6.bqx), qualified(modName, item3)), q));
+                Types.DynamicType ty = Types.DynamicType.NewEnum(new Types.EnumType(Types.EnumContents.NewEnumKeyOf(Types.typeOfAST(item6.typeid), qualified(modName, item3)), q));
                 return FSharpList<ModuleMember>.Cons(ModuleMember.NewTypeMember(new DyModuleTypeMember(item3, ty, item2.Tag != 1, p)), FSharpList<ModuleMember>.Empty);
             }
             case 5:
@@ -2148,12 +2155,12 @@ public static partial class DeclarationAnalysis
                 AST.RecordDeclaration item8 = recordDecl.item;
                 // The exported flag is computed before the members are checked, but it is only
                 // used on success.
-                bool exported = item8.bqh.Tag != 1;
-                FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item8.bqi);
-                string item3 = qualified(modName, item8.bqg);
+                bool exported = item8.scope.Tag != 1;
+                FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item8.typeArguments);
+                string item3 = qualified(modName, item8.name);
                 // The fold runs in declaration order and threads the field index, so anonymous
                 // record names depend on field position. Reordering fields renames them.
-                Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>> tuple2 = ListModule.Fold(new RecordMemberStepCurrier(constraintType, p, item3), new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(0, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty), item8.bqj);
+                Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>> tuple2 = ListModule.Fold(new RecordMemberStepCurrier(constraintType, p, item3), new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(0, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty), item8.members);
                 FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> item9 = tuple2.Item2;
                 FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> source = ListModule.Filter(RecordMemberErrorPredicate.Instance, item9);
                 // A single failing member rejects the whole record. Errors from all failing
@@ -2165,7 +2172,7 @@ public static partial class DeclarationAnalysis
                 // The record type uses the qualified name, but its member entry is keyed by the
                 // bare name.
                 Types.DynamicType ty = Types.DynamicType.NewRecord(new Types.RecordTy(constraints, ListModule.Choose(RecordMemberOkOption.Instance, item9), item3));
-                return FSharpList<ModuleMember>.Cons(ModuleMember.NewTypeMember(new DyModuleTypeMember(item8.bqg, ty, exported, p)), FSharpList<ModuleMember>.Empty);
+                return FSharpList<ModuleMember>.Cons(ModuleMember.NewTypeMember(new DyModuleTypeMember(item8.name, ty, exported, p)), FSharpList<ModuleMember>.Empty);
             }
             case 1:
             {
@@ -2174,7 +2181,7 @@ public static partial class DeclarationAnalysis
                 Modifiers.ScopeModifier item2 = typeAliasDecl.item1;
                 string item3 = typeAliasDecl.item2;
                 bool exported = item2.Tag != 1;
-                Types.DynamicType item11 = Types.typeOfAST(item10.bqx);
+                Types.DynamicType item11 = Types.typeOfAST(item10.typeid);
                 Types.DynamicType.Trait trait;
                 // Tag 16 is a trait. An alias of a trait is renamed to the alias's qualified name,
                 // so the alias is a distinct named trait. Any other aliased type is stored
@@ -2192,11 +2199,11 @@ public static partial class DeclarationAnalysis
             {
                 AST.TyDecl.TraitDecl traitDecl = (AST.TyDecl.TraitDecl)_arg8;
                 AST.TraitDeclaration item13 = traitDecl.item;
-                bool exported = item13.bql.Tag != 1;
-                FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item13.bqm);
-                string item3 = qualified(modName, item13.bqk);
+                bool exported = item13.scope.Tag != 1;
+                FSharpList<Types.ConstrainedType> constraints = ListModule.Map(constraintType, item13.typeArguments);
+                string item3 = qualified(modName, item13.name);
                 // Traits follow the same indexing and error rules as records.
-                Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>> tuple3 = ListModule.Fold(new TraitMemberStepCurrier(constraintType, p, item3), new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(0, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty), item13.bqn);
+                Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>> tuple3 = ListModule.Fold(new TraitMemberStepCurrier(constraintType, p, item3), new Tuple<int, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>>(0, FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>>.Empty), item13.members);
                 FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> item9 = tuple3.Item2;
                 FSharpList<FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>>> source = ListModule.Filter(TraitMemberErrorPredicate.Instance, item9);
                 if (source.Length > 0)
@@ -2204,7 +2211,7 @@ public static partial class DeclarationAnalysis
                     return FSharpList<ModuleMember>.Cons(ModuleMember.NewDeclError(ListModule.Fold(ErrorListConcatenator.Instance, FSharpList<DeclarationError>.Empty, ListModule.Choose(TraitErrorListOptionIdentity.Instance, ListModule.Map(TraitMemberErrorOption.Instance, source)))), FSharpList<ModuleMember>.Empty);
                 }
                 Types.DynamicType ty = Types.DynamicType.NewTrait(new Types.TraitTy(constraints, ListModule.Choose(TraitMemberOkOption.Instance, item9), item3));
-                return FSharpList<ModuleMember>.Cons(ModuleMember.NewTypeMember(new DyModuleTypeMember(item13.bqk, ty, exported, p)), FSharpList<ModuleMember>.Empty);
+                return FSharpList<ModuleMember>.Cons(ModuleMember.NewTypeMember(new DyModuleTypeMember(item13.name, ty, exported, p)), FSharpList<ModuleMember>.Empty);
             }
             case 3:
             {
@@ -2230,10 +2237,10 @@ public static partial class DeclarationAnalysis
     public static FSharpResult<DyModule, FSharpList<DeclarationError>> declarations(AST.Program program)
     {
         FSharpFunc<AST.TypeConstraint, Types.ConstrainedType> constraintType = ConstrainedTypeMapper.Instance;
-        string moduleName = ((program.bqa != null) ? program.bqa.Value : "main");
+        string moduleName = ((program.moduleName != null) ? program.moduleName.Value : "main");
         FSharpFunc<AST.TypeDeclOrStat, FSharpList<ModuleMember>> mapping = new TypeDeclToModuleMembers2(constraintType, moduleName);
         // The fold keeps member order, so errors come out in source order.
-        FSharpList<ModuleMember> source = ListModule.Fold<FSharpList<ModuleMember>, FSharpList<ModuleMember>>(ModuleMemberAppender.Instance, FSharpList<ModuleMember>.Empty, ListModule.Map(mapping, program.bqb));
+        FSharpList<ModuleMember> source = ListModule.Fold<FSharpList<ModuleMember>, FSharpList<ModuleMember>>(ModuleMemberAppender.Instance, FSharpList<ModuleMember>.Empty, ListModule.Map(mapping, program.program));
         FSharpList<ModuleMember> source2 = ListModule.Filter(DeclErrorMemberPredicate.Instance, source);
         // Errors are checked before building maps. The map folder throws on DeclError, so this
         // order is required.
@@ -2250,7 +2257,7 @@ public static partial class DeclarationAnalysis
         FSharpMap<string, DyModuleMember> item2 = tuple.Item1;
         // The same defaulting as above is used, so the module name always matches the one used for
         // qualification.
-        string name = ((program.bqa != null) ? program.bqa.Value : "main");
+        string name = ((program.moduleName != null) ? program.moduleName.Value : "main");
         return FSharpResult<DyModule, FSharpList<DeclarationError>>.NewOk(new DyModule(name, item, item2, FSharpList<string>.Empty));
     }
 }

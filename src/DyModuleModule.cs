@@ -1,5 +1,6 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static DyScriptCompiler.Module;
 
 namespace DyScriptCompiler;
 
@@ -9,167 +10,167 @@ namespace DyScriptCompiler;
 /// </summary>
 public static class DyModuleModule
 {
-    internal static SourcePos no_position => Build.vo.bdj;
+    internal static SourcePos no_position => Build.BuiltinLibrary.StlSourcePos;
 
     /// <summary>
     /// Public entry points for the built-in modules are CoreModule, MathModule, IOModule and
     /// RegexModule; the internal properties expose their parts to the rest of the compiler.
     /// </summary>
-    public static DyModule CoreModule => Build.vo.bdk;
+    public static DyModule CoreModule => Build.BuiltinLibrary.CoreModule;
 
-    internal static Types.ConstrainedType ConstrainedTypeValue => Build.vo.bdl;
+    internal static Types.ConstrainedType ConstrainedTypeValue => Build.BuiltinLibrary.AnyTypeParameter;
 
-    internal static Types.TraitTy TraitTypeValue => Build.vo.bdm;
+    internal static Types.TraitTy TraitTypeValue => Build.BuiltinLibrary.IteratorTrait;
 
-    internal static Types.DynamicType DyTypeValue => Build.vo.bdn;
+    internal static Types.DynamicType DyTypeValue => Build.BuiltinLibrary.IterableType;
 
-    internal static Types.TraitTy TraitTypeAlias => Build.vo.bdo;
+    internal static Types.TraitTy TraitTypeAlias => Build.BuiltinLibrary.IterableTrait;
 
-    internal static Types.RecordTy RecordTypeValue => Build.vo.bdp;
+    internal static Types.RecordTy RecordTypeValue => Build.BuiltinLibrary.IndexRecord;
 
-    internal static Types.DynamicType DyTypeAlias => Build.vo.bdq;
+    internal static Types.DynamicType DyTypeAlias => Build.BuiltinLibrary.IndexRecordType;
 
-    internal static Types.DeferredType DeferredTypeValue => Build.vo.bdr;
+    internal static Types.DeferredType DeferredTypeValue => Build.BuiltinLibrary.RangeIteratorDeferred;
 
-    internal static Types.RecordTy RecordTypeAlias => Build.vo.bds;
+    internal static Types.RecordTy RecordTypeAlias => Build.BuiltinLibrary.RangeRecord;
 
-    internal static Types.DynamicType DyTypeSecondAlias => Build.vo.bdt;
+    internal static Types.DynamicType DyTypeSecondAlias => Build.BuiltinLibrary.RangeRecordType;
 
-    internal static Types.RecordTy RecordTypeSecondAlias => Build.vo.bdu;
+    internal static Types.RecordTy RecordTypeSecondAlias => Build.BuiltinLibrary.RangeIteratorRecord;
 
-    internal static Types.RecordTy RecordTypeThirdAlias => Build.vo.bdv;
+    internal static Types.RecordTy RecordTypeThirdAlias => Build.BuiltinLibrary.ListIteratorRecord;
 
-    internal static Types.RecordTy RecordTypeFourthAlias => Build.vo.bdw;
+    internal static Types.RecordTy RecordTypeFourthAlias => Build.BuiltinLibrary.MapIteratorRecord;
 
-    internal static Types.DynamicType DyTypeThirdAlias => Build.vo.bdx;
+    internal static Types.DynamicType DyTypeThirdAlias => Build.BuiltinLibrary.IndexUnionType;
 
-    internal static FSharpList<Types.DynamicType> DyTypeListValue => Build.vo.bdy;
+    internal static FSharpList<Types.DynamicType> DyTypeListValue => Build.BuiltinLibrary.IndexTypes;
 
-    internal static DyModuleTypeMember TypeMemberValue => Build.vo.bdz;
+    internal static DyModuleTypeMember TypeMemberValue => Build.BuiltinLibrary.IteratorTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberAlias => Build.vo.bea;
+    internal static DyModuleTypeMember TypeMemberAlias => Build.BuiltinLibrary.RangeIteratorTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberSecondAlias => Build.vo.beb;
+    internal static DyModuleTypeMember TypeMemberSecondAlias => Build.BuiltinLibrary.RangeTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberThirdAlias => Build.vo.bec;
+    internal static DyModuleTypeMember TypeMemberThirdAlias => Build.BuiltinLibrary.IndexTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberFourthAlias => Build.vo.bed;
+    internal static DyModuleTypeMember TypeMemberFourthAlias => Build.BuiltinLibrary.ListIteratorTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberFifthAlias => Build.vo.bee;
+    internal static DyModuleTypeMember TypeMemberFifthAlias => Build.BuiltinLibrary.MapIteratorTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberSixthAlias => Build.vo.bef;
+    internal static DyModuleTypeMember TypeMemberSixthAlias => Build.BuiltinLibrary.MapTypeMember;
 
-    internal static DyModuleTypeMember TypeMemberSeventhAlias => Build.vo.beg;
+    internal static DyModuleTypeMember TypeMemberSeventhAlias => Build.BuiltinLibrary.ListTypeMember;
 
-    internal static DyModuleMember ModuleMemberValue => Build.vo.beh;
+    internal static DyModuleMember ModuleMemberValue => Build.BuiltinLibrary.StringPadEnd;
 
-    internal static DyModuleMember ModuleMemberAlias => Build.vo.bei;
+    internal static DyModuleMember ModuleMemberAlias => Build.BuiltinLibrary.StringPadStart;
 
-    internal static DyModuleMember ModuleMemberSecondAlias => Build.vo.bej;
+    internal static DyModuleMember ModuleMemberSecondAlias => Build.BuiltinLibrary.StringIndexOf;
 
-    internal static DyModuleMember ModuleMemberThirdAlias => Build.vo.bek;
+    internal static DyModuleMember ModuleMemberThirdAlias => Build.BuiltinLibrary.StringContains;
 
-    internal static DyModuleMember ModuleMemberFourthAlias => Build.vo.bel;
+    internal static DyModuleMember ModuleMemberFourthAlias => Build.BuiltinLibrary.StringEndsWith;
 
-    internal static DyModuleMember ModuleMemberFifthAlias => Build.vo.bem;
+    internal static DyModuleMember ModuleMemberFifthAlias => Build.BuiltinLibrary.StringStartsWith;
 
-    internal static DyModuleMember ModuleMemberSixthAlias => Build.vo.ben;
+    internal static DyModuleMember ModuleMemberSixthAlias => Build.BuiltinLibrary.StringReplace;
 
-    internal static DyModuleMember ModuleMemberSeventhAlias => Build.vo.beo;
+    internal static DyModuleMember ModuleMemberSeventhAlias => Build.BuiltinLibrary.StringSplit;
 
-    internal static DyModuleMember ModuleMemberEighthAlias => Build.vo.bep;
+    internal static DyModuleMember ModuleMemberEighthAlias => Build.BuiltinLibrary.StringToUpper;
 
-    internal static DyModuleMember ModuleMemberNinthAlias => Build.vo.beq;
+    internal static DyModuleMember ModuleMemberNinthAlias => Build.BuiltinLibrary.StringToLower;
 
-    internal static DyModuleMember ModuleMemberTenthAlias => Build.vo.ber;
+    internal static DyModuleMember ModuleMemberTenthAlias => Build.BuiltinLibrary.StringTrimStart;
 
-    internal static DyModuleMember ModuleMemberEleventhAlias => Build.vo.bes;
+    internal static DyModuleMember ModuleMemberEleventhAlias => Build.BuiltinLibrary.StringTrimEnd;
 
-    internal static DyModuleMember ModuleMemberTwelfthAlias => Build.vo.bet;
+    internal static DyModuleMember ModuleMemberTwelfthAlias => Build.BuiltinLibrary.StringTrim;
 
-    internal static DyModuleMember ModuleMemberThirteenthAlias => Build.vo.beu;
+    internal static DyModuleMember ModuleMemberThirteenthAlias => Build.BuiltinLibrary.StringRepeat;
 
-    internal static DyModuleMember ModuleMemberFourteenthAlias => Build.vo.bev;
+    internal static DyModuleMember ModuleMemberFourteenthAlias => Build.BuiltinLibrary.StringConcat;
 
-    internal static DyModuleMember ModuleMemberFifteenthAlias => Build.vo.bew;
+    internal static DyModuleMember ModuleMemberFifteenthAlias => Build.BuiltinLibrary.StringLength;
 
-    internal static DyModuleMember ModuleMemberSixteenthAlias => Build.vo.bex;
+    internal static DyModuleMember ModuleMemberSixteenthAlias => Build.BuiltinLibrary.StringEquals;
 
-    internal static FSharpMap<string, DyModuleMember> ModuleMemberMapValue => Build.vo.bey;
+    internal static FSharpMap<string, DyModuleMember> ModuleMemberMapValue => Build.BuiltinLibrary.RangeMemberMap;
 
-    internal static DyModuleMember ModuleMemberSeventeenthAlias => Build.vo.bez;
+    internal static DyModuleMember ModuleMemberSeventeenthAlias => Build.BuiltinLibrary.RangeIteratorMember;
 
-    internal static FSharpMap<string, DyModuleMember> ModuleMemberMapAlias => Build.vo.bfa;
+    internal static FSharpMap<string, DyModuleMember> ModuleMemberMapAlias => Build.BuiltinLibrary.ListMemberMap;
 
-    internal static DyModuleMember ModuleMemberEighteenthAlias => Build.vo.bfb;
+    internal static DyModuleMember ModuleMemberEighteenthAlias => Build.BuiltinLibrary.MapIteratorMethod;
 
-    internal static DyModuleMember ModuleMemberNineteenthAlias => Build.vo.bfc;
+    internal static DyModuleMember ModuleMemberNineteenthAlias => Build.BuiltinLibrary.MapValues;
 
-    internal static DyModuleMember ModuleMemberTwentiethAlias => Build.vo.bfd;
+    internal static DyModuleMember ModuleMemberTwentiethAlias => Build.BuiltinLibrary.MapKeys;
 
-    internal static DyModuleMember ModuleMemberTwentyFirstAlias => Build.vo.bfe;
+    internal static DyModuleMember ModuleMemberTwentyFirstAlias => Build.BuiltinLibrary.MapLength;
 
-    internal static DyModuleMember ModuleMemberTwentySecondAlias => Build.vo.bff;
+    internal static DyModuleMember ModuleMemberTwentySecondAlias => Build.BuiltinLibrary.MapRemove;
 
-    internal static DyModuleMember ModuleMemberTwentyThirdAlias => Build.vo.bfg;
+    internal static DyModuleMember ModuleMemberTwentyThirdAlias => Build.BuiltinLibrary.MapPut;
 
-    internal static DyModuleMember ModuleMemberTwentyFourthAlias => Build.vo.bfh;
+    internal static DyModuleMember ModuleMemberTwentyFourthAlias => Build.BuiltinLibrary.MapGet;
 
-    internal static FSharpMap<string, DyModuleMember> ModuleMemberSecondMapAlias => Build.vo.bfi;
+    internal static FSharpMap<string, DyModuleMember> ModuleMemberSecondMapAlias => Build.BuiltinLibrary.GlobalFunctionMap;
 
-    internal static DyModuleMember ModuleMemberTwentyFifthAlias => Build.vo.bfj;
+    internal static DyModuleMember ModuleMemberTwentyFifthAlias => Build.BuiltinLibrary.ListIteratorMethod;
 
-    internal static DyModuleMember ModuleMemberTwentySixthAlias => Build.vo.bfk;
+    internal static DyModuleMember ModuleMemberTwentySixthAlias => Build.BuiltinLibrary.ListFilter;
 
-    internal static DyModuleMember ModuleMemberTwentySeventhAlias => Build.vo.bfl;
+    internal static DyModuleMember ModuleMemberTwentySeventhAlias => Build.BuiltinLibrary.ListMap;
 
-    internal static DyModuleMember ModuleMemberTwentyEighthAlias => Build.vo.bfm;
+    internal static DyModuleMember ModuleMemberTwentyEighthAlias => Build.BuiltinLibrary.ListSlice;
 
-    internal static DyModuleMember ModuleMemberTwentyNinthAlias => Build.vo.bfn;
+    internal static DyModuleMember ModuleMemberTwentyNinthAlias => Build.BuiltinLibrary.ListInsert;
 
-    internal static DyModuleMember ModuleMemberThirtiethAlias => Build.vo.bfo;
+    internal static DyModuleMember ModuleMemberThirtiethAlias => Build.BuiltinLibrary.ListConcat;
 
-    internal static DyModuleMember ModuleMemberThirtyFirstAlias => Build.vo.bfp;
+    internal static DyModuleMember ModuleMemberThirtyFirstAlias => Build.BuiltinLibrary.ListClear;
 
-    internal static DyModuleMember ModuleMemberThirtySecondAlias => Build.vo.bfq;
+    internal static DyModuleMember ModuleMemberThirtySecondAlias => Build.BuiltinLibrary.ListLength;
 
-    internal static DyModuleMember ModuleMemberThirtyThirdAlias => Build.vo.bfr;
+    internal static DyModuleMember ModuleMemberThirtyThirdAlias => Build.BuiltinLibrary.ListRemove;
 
-    internal static DyModuleMember ModuleMemberThirtyFourthAlias => Build.vo.bfs;
+    internal static DyModuleMember ModuleMemberThirtyFourthAlias => Build.BuiltinLibrary.ListAdd;
 
-    internal static DyModuleMember ModuleMemberThirtyFifthAlias => Build.vo.bft;
+    internal static DyModuleMember ModuleMemberThirtyFifthAlias => Build.BuiltinLibrary.ListSet;
 
-    internal static DyModuleMember ModuleMemberThirtySixthAlias => Build.vo.bfu;
+    internal static DyModuleMember ModuleMemberThirtySixthAlias => Build.BuiltinLibrary.ListGet;
 
-    internal static DyModuleMember ModuleMemberThirtySeventhAlias => Build.vo.bfv;
+    internal static DyModuleMember ModuleMemberThirtySeventhAlias => Build.BuiltinLibrary.LenFunction;
 
-    internal static DyModuleMember ModuleMemberThirtyEighthAlias => Build.vo.bfw;
+    internal static DyModuleMember ModuleMemberThirtyEighthAlias => Build.BuiltinLibrary.StrFunction;
 
-    internal static DyModuleMember ModuleMemberThirtyNinthAlias => Build.vo.bfx;
+    internal static DyModuleMember ModuleMemberThirtyNinthAlias => Build.BuiltinLibrary.AssertFunction;
 
-    internal static DyModuleMember ModuleMemberFortiethAlias => Build.vo.bfy;
+    internal static DyModuleMember ModuleMemberFortiethAlias => Build.BuiltinLibrary.PrintlnFunction;
 
-    internal static DyModuleMember ModuleMemberFortyFirstAlias => Build.vo.bfz;
+    internal static DyModuleMember ModuleMemberFortyFirstAlias => Build.BuiltinLibrary.ListIteratorNext;
 
-    internal static DyModuleMember ModuleMemberFortySecondAlias => Build.vo.bga;
+    internal static DyModuleMember ModuleMemberFortySecondAlias => Build.BuiltinLibrary.MapIteratorNext;
 
-    internal static DyModuleMember ModuleMemberFortyThirdAlias => Build.vo.bgb;
+    internal static DyModuleMember ModuleMemberFortyThirdAlias => Build.BuiltinLibrary.RangeIteratorNext;
 
-    public static DyModule MathModule => Build.vo.bgc;
+    public static DyModule MathModule => Build.BuiltinLibrary.MathModule;
 
-    internal static FSharpMap<string, DyModuleMember> ModuleMemberThirdMapAlias => Build.vo.bgd;
+    internal static FSharpMap<string, DyModuleMember> ModuleMemberThirdMapAlias => Build.BuiltinLibrary.MathMemberMap;
 
-    internal static DyModuleMember ModuleMemberFortyFourthAlias => Build.vo.bge;
+    internal static DyModuleMember ModuleMemberFortyFourthAlias => Build.BuiltinLibrary.MathAbs;
 
-    public static DyModule IOModule => Build.vo.bgf;
+    public static DyModule IOModule => Build.BuiltinLibrary.IoModule;
 
-    public static DyModule RegexModule => Build.vo.bgg;
+    public static DyModule RegexModule => Build.BuiltinLibrary.RegexModule;
 
-    internal static Types.RecordTy RecordTypeFifthAlias => Build.vo.bgh;
+    internal static Types.RecordTy RecordTypeFifthAlias => Build.BuiltinLibrary.CompiledRegexRecord;
 
-    internal static DyModuleMember ModuleMemberFortyFifthAlias => Build.vo.bgi;
+    internal static DyModuleMember ModuleMemberFortyFifthAlias => Build.BuiltinLibrary.RegexFind;
 
-    internal static DyModuleMember ModuleMemberFortySixthAlias => Build.vo.bgj;
+    internal static DyModuleMember ModuleMemberFortySixthAlias => Build.BuiltinLibrary.RegexMatch;
 
     /// <summary>
     /// Merges modules left to right, so the result is ((m1 + m2) + m3) and so on. The list must not
@@ -207,10 +208,10 @@ public static class DyModuleModule
             // duplicates are not removed. For example, ["a"] merged with ["a"; "b"] gives ["a";
             // "a"; "b"]. Because Fold feeds the growing result back in as x, the final ags list
             // follows the order of the input modules.
-            return new DyModule(x.agp,
-                                MapAux.union<string, DyModuleTypeMember>(x.agq, y.agq),
-                                MapAux.union<string, DyModuleMember>(x.agr, y.agr),
-                                Operators.op_Append<string>(x.ags, y.ags));
+            return new DyModule(x.name,
+                                MapAux.union<string, DyModuleTypeMember>(x.types, y.types),
+                                MapAux.union<string, DyModuleMember>(x.members, y.members),
+                                Microsoft.FSharp.Core.Operators.op_Append<string>(x.dependencies, y.dependencies));
         }
     }
 }

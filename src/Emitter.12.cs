@@ -53,7 +53,7 @@ public static partial class Emitter {
             Tuple<FSharpList<Instruction>, EmitContext> emitted = EmitExpression(modules, uniqueVarCounter, Context, x);
             FSharpList<Instruction> instructions = emitted.Item1;
             EmitContext nextContext = emitted.Item2;
-            return new Tuple<FSharpList<Instruction>, EmitContext>(Operators.op_Append(PrecedingInstructions, instructions), nextContext);
+            return new Tuple<FSharpList<Instruction>, EmitContext>(Microsoft.FSharp.Core.Operators.op_Append(PrecedingInstructions, instructions), nextContext);
         }
     }
 
@@ -233,7 +233,7 @@ public static partial class Emitter {
                 // The guard is emitted in the branch context, and the body then uses the context
                 // the guard returns, so names the guard introduces are visible in the body.
                 Tuple<FSharpList<Instruction>, EmitContext> emittedGuard = EmitExpression(modules, uniqueVarCounter, BranchContext, guard.Value);
-                guardInstructions = Operators.op_Append(emittedGuard.Item1, FSharpList<Instruction>.Cons(Instruction.And, FSharpList<Instruction>.Empty));
+                guardInstructions = Microsoft.FSharp.Core.Operators.op_Append(emittedGuard.Item1, FSharpList<Instruction>.Cons(Instruction.And, FSharpList<Instruction>.Empty));
                 bodyContext = emittedGuard.Item2;
             }
 
@@ -241,13 +241,13 @@ public static partial class Emitter {
             FSharpList<Instruction> bodyInstructions = emittedBody.Item1;
             // The guard's And sits after both values, so the guard is evaluated even when the
             // pattern test is false; there is no short circuit.
-            FSharpList<Instruction> condition = Operators.op_Append(test, guardInstructions);
+            FSharpList<Instruction> condition = Microsoft.FSharp.Core.Operators.op_Append(test, guardInstructions);
             // The jump passes the body plus two more instructions; a 3-instruction body gives 5.
             // Adding instructions after the body changes this count, and the casts to short wrap
             // for bodies longer than short.MaxValue.
             short skip = (short)(bodyInstructions.Length + 2);
-            return Operators.op_Append(condition,
-                Operators.op_Append(FSharpList<Instruction>.Cons(Instruction.NewJmpIfFalse(skip), FSharpList<Instruction>.Empty), bodyInstructions));
+            return Microsoft.FSharp.Core.Operators.op_Append(condition,
+                Microsoft.FSharp.Core.Operators.op_Append(FSharpList<Instruction>.Cons(Instruction.NewJmpIfFalse(skip), FSharpList<Instruction>.Empty), bodyInstructions));
         }
     }
 
@@ -293,13 +293,13 @@ public static partial class Emitter {
             short bodyLength = (short)body.Length;
             short jumpOffset = (short)(remaining - bodyLength);
             if (pending > 0) {
-                FSharpList<Instruction> withJump = Operators.op_Append(body, FSharpList<Instruction>.Cons(Instruction.NewJmp(jumpOffset), FSharpList<Instruction>.Empty));
-                FSharpList<Instruction> combined = Operators.op_Append(accumulated, withJump);
+                FSharpList<Instruction> withJump = Microsoft.FSharp.Core.Operators.op_Append(body, FSharpList<Instruction>.Cons(Instruction.NewJmp(jumpOffset), FSharpList<Instruction>.Empty));
+                FSharpList<Instruction> combined = Microsoft.FSharp.Core.Operators.op_Append(accumulated, withJump);
                 return new Tuple<FSharpList<Instruction>, short, int>(combined, (short)(jumpOffset - 1), pending - 1);
             }
             // Once no jumps are pending, the body is appended bare and the offset and count reset
             // to 0, so any later bodies also get no jump.
-            return new Tuple<FSharpList<Instruction>, short, int>(Operators.op_Append(accumulated, body), (short)0, 0);
+            return new Tuple<FSharpList<Instruction>, short, int>(Microsoft.FSharp.Core.Operators.op_Append(accumulated, body), (short)0, 0);
         }
 
         internal static readonly JumpPatchAccumulator JumpPatchInstance = new JumpPatchAccumulator();
@@ -319,7 +319,7 @@ public static partial class Emitter {
             FSharpList<EmitType> types = tupledArg.Item2;
             Tuple<EmitContext, FSharpList<EmitType>> defined = EmitTypeDefinition(n, v, context);
             FSharpList<EmitType> newTypes = defined.Item2;
-            return new Tuple<EmitContext, FSharpList<EmitType>>(defined.Item1, Operators.op_Append(newTypes, types));
+            return new Tuple<EmitContext, FSharpList<EmitType>>(defined.Item1, Microsoft.FSharp.Core.Operators.op_Append(newTypes, types));
         }
 
         internal static readonly TypeEntryFold ImportInstance = new TypeEntryFold();
@@ -386,7 +386,7 @@ public static partial class Emitter {
         public override Tuple<EmitContext, FSharpList<EmitType>> Invoke(FSharpMap<string, DyModuleTypeMember> moduleTypes) {
             Tuple<EmitContext, FSharpList<EmitType>> emitted = EmitTypes(Context, moduleTypes);
             FSharpList<EmitType> types = emitted.Item2;
-            return new Tuple<EmitContext, FSharpList<EmitType>>(emitted.Item1, Operators.op_Append(imported, types));
+            return new Tuple<EmitContext, FSharpList<EmitType>>(emitted.Item1, Microsoft.FSharp.Core.Operators.op_Append(imported, types));
         }
     }
 

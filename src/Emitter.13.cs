@@ -30,7 +30,7 @@ public static partial class Emitter
         }
         public override FSharpMap<string, DyModuleTypeMember> Invoke(DyModule m)
         {
-            return m.agq;
+            return m.types;
         }
         internal static readonly ModuleMemberSelector Instance = new();
     }
@@ -48,7 +48,7 @@ public static partial class Emitter
         {
             // Keeps every module whose agp differs from the tree's own module, so the module being
             // compiled never contributes its own members.
-            return !string.Equals(m.agp, tree.dyModule.agp);
+            return !string.Equals(m.name, tree.dyModule.name);
         }
     }
 

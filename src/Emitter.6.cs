@@ -139,7 +139,7 @@ namespace DyScriptCompiler
           // An assignment leaves nothing on the stack, so it reports 0 pushed values while
           // literals and loads report 1.
           return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-            Operators.op_Append(
+            Microsoft.FSharp.Core.Operators.op_Append(
               item10,
              FSharpList<Instruction>.Cons(
                 storeOperation,
@@ -198,7 +198,7 @@ namespace DyScriptCompiler
         // Elements are pushed in source order by the fold, then NewList consumes them; the element
         // type comes from the list expression's own type, not from the elements.
         return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-          Operators.op_Append(
+          Microsoft.FSharp.Core.Operators.op_Append(
             item14,
             FSharpList<Instruction>.Cons(
               Instruction.NewNewList(
@@ -369,7 +369,7 @@ namespace DyScriptCompiler
         // The format string is pushed after all argument values, so the call takes one more
         // argument than there are interpolated expressions; two holes give a count of 3.
         return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-          Operators.op_Append(
+          Microsoft.FSharp.Core.Operators.op_Append(
             item34,
           FSharpList<Instruction>.Cons(
               Instruction.NewPushString(item36),

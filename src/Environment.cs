@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static DyScriptCompiler.Module;
 
 namespace DyScriptCompiler
 {
@@ -28,6 +29,20 @@ namespace DyScriptCompiler
         [CompilationMapping(SourceConstructFlags.SumType)]
         public abstract class EnvVar : IEquatable<EnvVar>, IStructuralEquatable, IComparable<EnvVar>, IComparable, IStructuralComparable
         {
+            /// <summary>
+            /// The case tags by name, as F# emits them for a union.
+            /// </summary>
+            public static class Tags
+            {
+                public const int MutableVar = 0;
+                public const int ConstVar = 1;
+                public const int MutableField = 2;
+                public const int ConstField = 3;
+                public const int EnumVar = 4;
+                public const int ModuleVar = 5;
+                public const int FixedVar = 6;
+            }
+
             /// <summary>
             /// Set once by each case's constructor and never changed afterwards. Ordering compares
             /// this value before any payload.
@@ -1896,7 +1911,7 @@ namespace DyScriptCompiler
                     throw new Exception("ModuleVar is not a type");
                 default:
                     EnvVar.FixedVar fixed_ = (EnvVar.FixedVar)_arg1;
-                    return fixed_.item1.valueType;
+                    return fixed_.item1.type;
             }
         }
 
@@ -1927,18 +1942,52 @@ namespace DyScriptCompiler
 
         /// <summary>
         /// Turns a module member into an environment entry. The qualified name is n, then "::",
-        /// then v.agt, so n "Math" and agt "pi" give "Math::pi". A true agv gives MutableVar,
-        /// otherwise ConstVar, and both carry v.agu as their type.
+        /// then v.name, so n "Math" and agt "pi" give "Math::pi". A true agv gives MutableVar,
+        /// otherwise ConstVar, and both carry v.ty as their type.
         /// </summary>
         [CompilationArgumentCounts(new int[] { 1, 1 })]
         internal static EnvVar moduleMemberToEnv(string n, DyModuleMember v)
         {
-            string item = n + "::" + v.agt;
-            if (v.agv)
+            string item = n + "::" + v.name;
+            if (v.isMutable)
             {
-                return EnvVar.NewMutableVar(v.agu, item);
+                return EnvVar.NewMutableVar(v.ty, item);
             }
-            return EnvVar.NewConstVar(v.agu, item);
+            return EnvVar.NewConstVar(v.ty, item);
+        }
+
+        /// <summary>
+        /// Adds all of m's exported members and types to s: LoadPartialModule with every name.
+        /// </summary>
+        public static Env LoadModule(DyModule m, Env s)
+        {
+            return LoadPartialModule(m, s, ListModule.OfSeq(m.members.Keys.Concat(m.types.Keys)));
+        }
+
+        /// <summary>
+        /// The next lambda number of the module, and the env that counts it.
+        /// </summary>
+        public static Tuple<int, Env> NextLambdaId(Env s)
+        {
+            return Tuple.Create(s.lambdaCounter, new Env(s.EnvVarTable, s.TypeTable, s.typeContext, s.nameContext, s.lambdaCounter + 1, s.anonymousRecordCounter, s.tempVarCounter));
+        }
+
+        /// <summary>
+        /// A lambda name unique in the module, "m_lambda@3" for module m, as SemanticAnalysis names
+        /// its lambdas.
+        /// </summary>
+        public static Tuple<string, Env> NextLambdaName(Env s)
+        {
+            var next = NextLambdaId(s);
+            return Tuple.Create(s.nameContext + "_lambda@" + next.Item1, next.Item2);
+        }
+
+        /// <summary>
+        /// A fresh variable name for generated code; the "@" keeps it apart from source names.
+        /// </summary>
+        public static Tuple<string, Env> NextTempName(Env s)
+        {
+            return Tuple.Create("tmp@" + s.tempVarCounter, new Env(s.EnvVarTable, s.TypeTable, s.typeContext, s.nameContext, s.lambdaCounter, s.anonymousRecordCounter, s.tempVarCounter + 1));
         }
 
         /// <summary>
@@ -1953,11 +2002,11 @@ namespace DyScriptCompiler
             // A set gives membership tests and collapses duplicate names in subset. An empty
             // subset adds nothing, and only unions s with empty maps.
             FSharpSet<string> set = new FSharpSet<string>(Enumerable.AsEnumerable<string>(subset));
-            // Keys of the resulting map stay the member names from m.agr. Values get qualified
-            // names prefixed with m.agp; for example, agp "Math" and member agt "pi" give
+            // Keys of the resulting map stay the member names from m.members. Values get qualified
+            // names prefixed with m.name; for example, agp "Math" and member agt "pi" give
             // "Math::pi".
-            FSharpMap<string, EnvVar> item = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleMember, EnvVar>(new ModuleMemberEnvFunc(m), Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleMember>(new MemberNameFilter(set), m.agr));
-            FSharpMap<string, Types.DynamicType> item2 = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleTypeMember, Types.DynamicType>(TypeMemberTypeFuncShared.Instance, Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleTypeMember>(new TypeMemberNameFilter(set), m.agq));
+            FSharpMap<string, EnvVar> item = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleMember, EnvVar>(new ModuleMemberEnvFunc(m), Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleMember>(new MemberNameFilter(set), m.members));
+            FSharpMap<string, Types.DynamicType> item2 = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleTypeMember, Types.DynamicType>(TypeMemberTypeFuncShared.Instance, Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleTypeMember>(new TypeMemberNameFilter(set), m.types));
             // How a name present both in s and among the loaded members is settled is left to
             // MapAux.union.
             return new Env(MapAux.union<string, EnvVar>(s.EnvVarTable, item), MapAux.union<string, Types.DynamicType>(s.TypeTable, item2), s.typeContext, s.nameContext, s.lambdaCounter, s.anonymousRecordCounter, s.tempVarCounter);
@@ -1989,18 +2038,18 @@ namespace DyScriptCompiler
                 DyModule value = fSharpOption.Value;
                 // Type members are tried before value members, so a type and a value sharing a
                 // name resolve to the type.
-                FSharpOption<DyModuleTypeMember> fSharpOption2 = MapModule.TryFind<string, DyModuleTypeMember>(key2, value.agq);
+                FSharpOption<DyModuleTypeMember> fSharpOption2 = MapModule.TryFind<string, DyModuleTypeMember>(key2, value.types);
                 if (fSharpOption2 != null)
                 {
                     DyModuleTypeMember value2 = fSharpOption2.Value;
-                    d.ResolvedType = FSharpOption<Types.DynamicType>.Some(value2.agz);
-                    return value2.agz;
+                    d.ResolvedType = FSharpOption<Types.DynamicType>.Some(value2.ty);
+                    return value2.ty;
                 }
-                FSharpOption<DyModuleMember> fSharpOption3 = MapModule.TryFind<string, DyModuleMember>(key2, value.agr);
+                FSharpOption<DyModuleMember> fSharpOption3 = MapModule.TryFind<string, DyModuleMember>(key2, value.members);
                 if (fSharpOption3 != null)
                 {
                     DyModuleMember value3 = fSharpOption3.Value;
-                    // Built only to reuse VarType. For a module member that yields v.agu, whether
+                    // Built only to reuse VarType. For a module member that yields v.ty, whether
                     // the entry becomes MutableVar or ConstVar. The qualified name inside uses the
                     // module name as written in d, not the module's agp.
                     EnvVar env = moduleMemberToEnv(key, value3);
@@ -2099,14 +2148,14 @@ namespace DyScriptCompiler
 
             public override Types.DynamicType Invoke(string _arg2, DyModuleTypeMember v)
             {
-                return v.agz;
+                return v.ty;
             }
 
             internal static readonly TypeMemberTypeFunc Instance = new TypeMemberTypeFunc();
         }
 
         /// <summary>
-        /// Carries m into the map step so each member's qualified name is prefixed with m.agp. The
+        /// Carries m into the map step so each member's qualified name is prefixed with m.name. The
         /// key argument is ignored.
         /// </summary>
         [Serializable]
@@ -2122,7 +2171,7 @@ namespace DyScriptCompiler
 
             public override EnvVar Invoke(string _arg1, DyModuleMember a)
             {
-                return Environment.moduleMemberToEnv(ownerModule.agp, a);
+                return Environment.moduleMemberToEnv(ownerModule.name, a);
             }
         }
 
@@ -2143,7 +2192,7 @@ namespace DyScriptCompiler
 
             public override bool Invoke(string k, DyModuleMember v)
             {
-                if (v.agw)
+                if (v.exported)
                 {
                     return set.Contains(k);
                 }
@@ -2164,7 +2213,7 @@ namespace DyScriptCompiler
 
             public override Types.DynamicType Invoke(string _arg2, DyModuleTypeMember v)
             {
-                return v.agz;
+                return v.ty;
             }
 
             internal static readonly TypeMemberTypeFuncShared Instance = new TypeMemberTypeFuncShared();
@@ -2186,7 +2235,7 @@ namespace DyScriptCompiler
 
             public override bool Invoke(string k, DyModuleTypeMember v)
             {
-                if (v.aha)
+                if (v.exported)
                 {
                     return set.Contains(k);
                 }

@@ -394,14 +394,14 @@ public static partial class InstructionSet
         {
             // The debugger display uses a different format string from ToString, so what the
             // debugger shows may not match ToString text.
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<Instruction, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Instruction, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
         }
 
         public override string ToString()
         {
             // Prints the case name and its fields with FSharp.Core structured formatting. Output
             // is for display and not meant to be parsed back.
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<Instruction, string>, Unit, string, string, Instruction>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Instruction, string>, Unit, string, string, Instruction>("%+A")).Invoke(this);
         }
 
         public int CompareTo(Instruction obj)

@@ -446,7 +446,7 @@ public static class Module
                 x.name,
                 MapAux.union<string, DyModuleTypeMember>(x.types, y.types),
                 MapAux.union<string, DyModuleMember>(x.members, y.members),
-                Operators.op_Append(x.dependencies, y.dependencies)
+                Microsoft.FSharp.Core.Operators.op_Append(x.dependencies, y.dependencies)
             );
             return dyModule;
         }
@@ -567,7 +567,7 @@ public static class Module
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static SourcePos no_position => FunctionalExtensions2.no_position;
+    internal static SourcePos no_position => Build.BuiltinLibrary.StlSourcePos;
 
     /// <summary>
     /// The built-in modules and their members are defined elsewhere and exposed here as read-only
@@ -575,238 +575,238 @@ public static class Module
     /// returns whatever the backing static holds, without copying it.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static DyModule CoreModule => FunctionalExtensions2.CoreModule;
+    public static DyModule CoreModule => Build.BuiltinLibrary.CoreModule;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.ConstrainedType Str => FunctionalExtensions2.CSharp_Str;
+    internal static Types.ConstrainedType Str => Build.BuiltinLibrary.AnyTypeParameter;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.TraitTy probablyCall => FunctionalExtensions2.CSharp_probablyCall;
+    internal static Types.TraitTy probablyCall => Build.BuiltinLibrary.IteratorTrait;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DynamicType probablyCallTy => FunctionalExtensions2.CSharp_probablyCallTy;
+    internal static Types.DynamicType probablyCallTy => Build.BuiltinLibrary.IterableType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.TraitTy str => FunctionalExtensions2.CSharp_str;
+    internal static Types.TraitTy str => Build.BuiltinLibrary.IterableTrait;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy strTy => FunctionalExtensions2.CSharp_strTy;
+    internal static Types.RecordTy strTy => Build.BuiltinLibrary.IndexRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DynamicType optionTy => FunctionalExtensions2.CSharp_optionTy;
+    internal static Types.DynamicType optionTy => Build.BuiltinLibrary.IndexRecordType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DeferredType eTy => FunctionalExtensions2.CSharp_eTy;
+    internal static Types.DeferredType eTy => Build.BuiltinLibrary.RangeIteratorDeferred;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy indexTy => FunctionalExtensions2.CSharp_indexTy;
+    internal static Types.RecordTy indexTy => Build.BuiltinLibrary.RangeRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DynamicType indexFuncTy => FunctionalExtensions2.CSharp_indexFuncTy;
+    internal static Types.DynamicType indexFuncTy => Build.BuiltinLibrary.RangeRecordType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy lenTy => FunctionalExtensions2.CSharp_lenTy;
+    internal static Types.RecordTy lenTy => Build.BuiltinLibrary.RangeIteratorRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy lenhTy => FunctionalExtensions2.CSharp_lenhTy;
+    internal static Types.RecordTy lenhTy => Build.BuiltinLibrary.ListIteratorRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy revTy => FunctionalExtensions2.CSharp_revTy;
+    internal static Types.RecordTy revTy => Build.BuiltinLibrary.MapIteratorRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DynamicType argTys => FunctionalExtensions2.CSharp_argTys;
+    internal static Types.DynamicType argTys => Build.BuiltinLibrary.IndexUnionType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<Types.DynamicType> tupleTys => FunctionalExtensions2.CSharp_tupleTys;
+    internal static FSharpList<Types.DynamicType> tupleTys => Build.BuiltinLibrary.IndexTypes;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember optionMember => FunctionalExtensions2.CSharp_optionMember;
+    internal static DyModuleTypeMember optionMember => Build.BuiltinLibrary.IteratorTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember eMember => FunctionalExtensions2.CSharp_eMember;
+    internal static DyModuleTypeMember eMember => Build.BuiltinLibrary.RangeIteratorTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember indexMember => FunctionalExtensions2.CSharp_indexMember;
+    internal static DyModuleTypeMember indexMember => Build.BuiltinLibrary.RangeTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember indexFuncMember => FunctionalExtensions2.CSharp_indexFuncMember;
+    internal static DyModuleTypeMember indexFuncMember => Build.BuiltinLibrary.IndexTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember lenMember => FunctionalExtensions2.CSharp_lenMember;
+    internal static DyModuleTypeMember lenMember => Build.BuiltinLibrary.ListIteratorTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember lenhMember => FunctionalExtensions2.CSharp_lenhMember;
+    internal static DyModuleTypeMember lenhMember => Build.BuiltinLibrary.MapIteratorTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember argsMember => FunctionalExtensions2.CSharp_argsMember;
+    internal static DyModuleTypeMember argsMember => Build.BuiltinLibrary.MapTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleTypeMember revMember => FunctionalExtensions2.CSharp_revMember;
+    internal static DyModuleTypeMember revMember => Build.BuiltinLibrary.ListTypeMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Some => FunctionalExtensions2.CSharp_Some;
+    internal static DyModuleMember Some => Build.BuiltinLibrary.StringPadEnd;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember None => FunctionalExtensions2.CSharp_None;
+    internal static DyModuleMember None => Build.BuiltinLibrary.StringPadStart;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Ok => FunctionalExtensions2.CSharp_Ok;
+    internal static DyModuleMember Ok => Build.BuiltinLibrary.StringIndexOf;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Err => FunctionalExtensions2.CSharp_Err;
+    internal static DyModuleMember Err => Build.BuiltinLibrary.StringContains;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Indexing => FunctionalExtensions2.CSharp_Indexing;
+    internal static DyModuleMember Indexing => Build.BuiltinLibrary.StringEndsWith;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember IndexingFunc => FunctionalExtensions2.CSharp_IndexingFunc;
+    internal static DyModuleMember IndexingFunc => Build.BuiltinLibrary.StringStartsWith;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember HasLength => FunctionalExtensions2.CSharp_HasLength;
+    internal static DyModuleMember HasLength => Build.BuiltinLibrary.StringReplace;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember HasLengthH => FunctionalExtensions2.CSharp_HasLengthH;
+    internal static DyModuleMember HasLengthH => Build.BuiltinLibrary.StringSplit;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Runnable => FunctionalExtensions2.CSharp_Runnable;
+    internal static DyModuleMember Runnable => Build.BuiltinLibrary.StringToUpper;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Reversable => FunctionalExtensions2.CSharp_Reversable;
+    internal static DyModuleMember Reversable => Build.BuiltinLibrary.StringToLower;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SomeF => FunctionalExtensions2.CSharp_SomeF;
+    internal static DyModuleMember SomeF => Build.BuiltinLibrary.StringTrimStart;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember NoneF => FunctionalExtensions2.CSharp_NoneF;
+    internal static DyModuleMember NoneF => Build.BuiltinLibrary.StringTrimEnd;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember OkF => FunctionalExtensions2.CSharp_OkF;
+    internal static DyModuleMember OkF => Build.BuiltinLibrary.StringTrim;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ErrF => FunctionalExtensions2.CSharp_ErrF;
+    internal static DyModuleMember ErrF => Build.BuiltinLibrary.StringRepeat;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember IndexingF => FunctionalExtensions2.CSharp_IndexingF;
+    internal static DyModuleMember IndexingF => Build.BuiltinLibrary.StringConcat;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember IndexingFuncF => FunctionalExtensions2.CSharp_IndexingFuncF;
+    internal static DyModuleMember IndexingFuncF => Build.BuiltinLibrary.StringLength;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember HasLengthF => FunctionalExtensions2.CSharp_HasLengthF;
+    internal static DyModuleMember HasLengthF => Build.BuiltinLibrary.StringEquals;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpMap<string, DyModuleMember> coreMembers => FunctionalExtensions2.CSharp_coreMembers;
+    internal static FSharpMap<string, DyModuleMember> coreMembers => Build.BuiltinLibrary.RangeMemberMap;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember RoundF => FunctionalExtensions2.CSharp_RoundF;
+    internal static DyModuleMember RoundF => Build.BuiltinLibrary.RangeIteratorMember;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpMap<string, DyModuleMember> mathMembers => FunctionalExtensions2.CSharp_mathMembers;
+    internal static FSharpMap<string, DyModuleMember> mathMembers => Build.BuiltinLibrary.ListMemberMap;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember TryInt => FunctionalExtensions2.CSharp_TryInt;
+    internal static DyModuleMember TryInt => Build.BuiltinLibrary.MapIteratorMethod;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember TryLong => FunctionalExtensions2.CSharp_TryLong;
+    internal static DyModuleMember TryLong => Build.BuiltinLibrary.MapValues;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember TryHalf => FunctionalExtensions2.CSharp_TryHalf;
+    internal static DyModuleMember TryHalf => Build.BuiltinLibrary.MapKeys;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember TryFloat => FunctionalExtensions2.CSharp_TryFloat;
+    internal static DyModuleMember TryFloat => Build.BuiltinLibrary.MapLength;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember TryDouble => FunctionalExtensions2.CSharp_TryDouble;
+    internal static DyModuleMember TryDouble => Build.BuiltinLibrary.MapRemove;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Exit => FunctionalExtensions2.CSharp_Exit;
+    internal static DyModuleMember Exit => Build.BuiltinLibrary.MapPut;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Panic => FunctionalExtensions2.CSharp_Panic;
+    internal static DyModuleMember Panic => Build.BuiltinLibrary.MapGet;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpMap<string, DyModuleMember> ioMembers => FunctionalExtensions2.CSharp_ioMembers;
+    internal static FSharpMap<string, DyModuleMember> ioMembers => Build.BuiltinLibrary.GlobalFunctionMap;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Regex => FunctionalExtensions2.CSharp_Regex;
+    internal static DyModuleMember Regex => Build.BuiltinLibrary.ListIteratorMethod;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember IsMatchF => FunctionalExtensions2.CSharp_IsMatchF;
+    internal static DyModuleMember IsMatchF => Build.BuiltinLibrary.ListFilter;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember MatchF => FunctionalExtensions2.CSharp_MatchF;
+    internal static DyModuleMember MatchF => Build.BuiltinLibrary.ListMap;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember MatchesF => FunctionalExtensions2.CSharp_MatchesF;
+    internal static DyModuleMember MatchesF => Build.BuiltinLibrary.ListSlice;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceAllF => FunctionalExtensions2.CSharp_ReplaceAllF;
+    internal static DyModuleMember ReplaceAllF => Build.BuiltinLibrary.ListInsert;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceF => FunctionalExtensions2.CSharp_ReplaceF;
+    internal static DyModuleMember ReplaceF => Build.BuiltinLibrary.ListConcat;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceAll1F => FunctionalExtensions2.CSharp_ReplaceAll1F;
+    internal static DyModuleMember ReplaceAll1F => Build.BuiltinLibrary.ListClear;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Replace1F => FunctionalExtensions2.CSharp_Replace1F;
+    internal static DyModuleMember Replace1F => Build.BuiltinLibrary.ListLength;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitF => FunctionalExtensions2.CSharp_SplitF;
+    internal static DyModuleMember SplitF => Build.BuiltinLibrary.ListRemove;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitWithConfigF => FunctionalExtensions2.CSharp_SplitWithConfigF;
+    internal static DyModuleMember SplitWithConfigF => Build.BuiltinLibrary.ListAdd;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitRegexF => FunctionalExtensions2.CSharp_SplitRegexF;
+    internal static DyModuleMember SplitRegexF => Build.BuiltinLibrary.ListSet;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitRegexWithConfigF => FunctionalExtensions2.CSharp_SplitRegexWithConfigF;
+    internal static DyModuleMember SplitRegexWithConfigF => Build.BuiltinLibrary.ListGet;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitWith1F => FunctionalExtensions2.CSharp_SplitWith1F;
+    internal static DyModuleMember SplitWith1F => Build.BuiltinLibrary.LenFunction;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitWithConfig1F => FunctionalExtensions2.CSharp_SplitWithConfig1F;
+    internal static DyModuleMember SplitWithConfig1F => Build.BuiltinLibrary.StrFunction;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitRegexWith1F => FunctionalExtensions2.CSharp_SplitRegexWith1F;
+    internal static DyModuleMember SplitRegexWith1F => Build.BuiltinLibrary.AssertFunction;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember SplitRegexWithConfig1F => FunctionalExtensions2.CSharp_SplitRegexWithConfig1F;
+    internal static DyModuleMember SplitRegexWithConfig1F => Build.BuiltinLibrary.PrintlnFunction;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceMappedF => FunctionalExtensions2.CSharp_ReplaceMappedF;
+    internal static DyModuleMember ReplaceMappedF => Build.BuiltinLibrary.ListIteratorNext;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceAllMappedF => FunctionalExtensions2.CSharp_ReplaceAllMappedF;
+    internal static DyModuleMember ReplaceAllMappedF => Build.BuiltinLibrary.MapIteratorNext;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceMapped1F => FunctionalExtensions2.CSharp_ReplaceMapped1F;
+    internal static DyModuleMember ReplaceMapped1F => Build.BuiltinLibrary.RangeIteratorNext;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static DyModule MathModule => FunctionalExtensions2.CSharp_MathModule;
+    public static DyModule MathModule => Build.BuiltinLibrary.MathModule;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpMap<string, DyModuleMember> regexMembers => FunctionalExtensions2.CSharp_regexMembers;
+    internal static FSharpMap<string, DyModuleMember> regexMembers => Build.BuiltinLibrary.MathMemberMap;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember ReplaceAllMapped1F => FunctionalExtensions2.CSharp_ReplaceAllMapped1F;
+    internal static DyModuleMember ReplaceAllMapped1F => Build.BuiltinLibrary.MathAbs;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static DyModule IOModule => FunctionalExtensions2.CSharp_IOModule;
+    public static DyModule IOModule => Build.BuiltinLibrary.IoModule;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static DyModule RegexModule => FunctionalExtensions2.CSharp_RegexModule;
+    public static DyModule RegexModule => Build.BuiltinLibrary.RegexModule;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.RecordTy javaRegexTy => FunctionalExtensions2.CSharp_javaRegexTy;
+    internal static Types.RecordTy javaRegexTy => Build.BuiltinLibrary.CompiledRegexRecord;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember Javaregex => FunctionalExtensions2.CSharp_Javaregex;
+    internal static DyModuleMember Javaregex => Build.BuiltinLibrary.RegexFind;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static DyModuleMember IsMatchJava => FunctionalExtensions2.CSharp_IsMatch_;
+    internal static DyModuleMember IsMatchJava => Build.BuiltinLibrary.RegexMatch;
 
     public static DyModule mergeModules(FSharpList<DyModule> modules)
     {

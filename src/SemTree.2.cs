@@ -12,6 +12,7 @@ namespace DyScriptCompiler
     using Microsoft.FSharp.Core;
 
     using Operators = Microsoft.FSharp.Core.Operators;
+    using static DyScriptCompiler.Module;
 
     public static partial class SemTree {
         /// <summary>
@@ -465,16 +466,16 @@ namespace DyScriptCompiler
         [Serializable, CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed partial class Function : IEquatable<Function>, IStructuralEquatable, IComparable<Function>, IComparable, IStructuralComparable {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal String name;
+            internal String Name;
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal FSharpList<Tuple<String, Types.DynamicType>> parameters;
+            internal FSharpList<Tuple<String, Types.DynamicType>> Parameters;
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Types.DynamicType returnType;
+            internal Types.DynamicType ReturnType;
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal FSharpList<SemTree.Statement> body;
+            internal FSharpList<SemTree.Statement> Body;
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal bool isPublic;
@@ -485,7 +486,7 @@ namespace DyScriptCompiler
         /// it is a -&gt; b -&gt; c with the last flag false.
         /// </summary>
         public static Types.FunType typeOfFunction(SemTree.Function f) {
-            return new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.Map<Tuple<String, Types.DynamicType>, Types.DynamicType>(FuncConvert.FromFunc<Tuple<String, Types.DynamicType>, Types.DynamicType>(Operators.Snd), f.parameters), f.returnType, false);
+            return new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.Map<Tuple<String, Types.DynamicType>, Types.DynamicType>(FuncConvert.FromFunc<Tuple<String, Types.DynamicType>, Types.DynamicType>(Microsoft.FSharp.Core.Operators.Snd), f.parameters), f.returnType, false);
         }
         
         /// <summary>
@@ -497,7 +498,7 @@ namespace DyScriptCompiler
                                 SemTree.Expr patternInput = e.expr; 
                                 switch(patternInput) { 
                                     case SemTree.Expr.Var variable: 
-                                            return variable.item.varName; 
+                                            return variable.item.Name; 
                                     case SemTree.Expr.MemberAccess memberAccess: {
                                             var f = memberAccess.item2;
                                             var inner = memberAccess.item1;

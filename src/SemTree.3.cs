@@ -48,7 +48,7 @@ namespace DyScriptCompiler {
       public override string ToString() {
         // Printing recurses through parameters and the whole body, so the text grows with the tree
         // and can be large for long functions.
-        return PrintfModule.PrintFormatToString<FSharpFunc<Function, string>>(new PrintfFormat<FSharpFunc<Function, string>, Unit, string, string, Function>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Function, string>>(new PrintfFormat<FSharpFunc<Function, string>, Unit, string, string, Function>("%+A")).Invoke(this);
       }
       public int CompareTo(Function? obj) {
         if (this == null) {
@@ -222,7 +222,7 @@ namespace DyScriptCompiler {
         this.statementType = ty;
       }
       public override string ToString() {
-        return PrintfModule.PrintFormatToString<FSharpFunc<Statement, string>>(new PrintfFormat<FSharpFunc<Statement, string>, Unit, string, string, Statement>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Statement, string>>(new PrintfFormat<FSharpFunc<Statement, string>, Unit, string, string, Statement>("%+A")).Invoke(this);
       }
       public int CompareTo(Statement? obj) {
         if (this == null) {
@@ -385,7 +385,7 @@ namespace DyScriptCompiler {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
-    [CompilationMapping(SourceConstructFlags.UnionType)]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public partial class Stat : IEquatable<Stat>, IStructuralEquatable, IComparable<Stat>, IComparable, IStructuralComparable {
       /// <summary>
       /// Stat is a tagged union whose _tag is fixed at construction. Each tag value must match the

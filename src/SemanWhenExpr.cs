@@ -44,7 +44,7 @@ public static partial class SemanWhenExpr
             upperBound = upper;
         }
         public override string ToString() {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<IntervalRange<t>, string>, Unit, string, string, IntervalRange<t>>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<IntervalRange<t>, string>, Unit, string, string, IntervalRange<t>>("%+A")).Invoke(this);
         }
         public int CompareTo(IntervalRange<t> obj) {
             if (this == null) {

@@ -158,7 +158,7 @@ public static class SemantErrors
     /// actual first, then expected, matching the order of the %s slots.
     /// </summary>
     public static string error_not_assignable(DynamicType expected, DynamicType actual) =>
-        actual.IsTyNil
+        actual.IsNull
             ? ExtraTopLevelOperators
                 .PrintFormatToString(new PrintfFormat<FSharpFunc<string,string>, Unit, string, string>(
                     "Cannot assign null to non-nullable type %s")).Invoke(nameOfType(expected))

@@ -27,7 +27,7 @@ public static partial class SemanticAnalysis
         {
             // The key is read from the module itself, so two modules with the same agp value give
             // pairs with equal keys.
-            return new Tuple<string, DyModule>(x.agp, x);
+            return new Tuple<string, DyModule>(x.name, x);
         }
     }
 
@@ -92,7 +92,7 @@ public static partial class SemanticAnalysis
         {
             // Adds at the tail, not the head, so warnings stay in the order they were raised. Each
             // append copies the existing list, so the cost grows with the number of warnings.
-            warnings.contents = Operators.op_Append(warnings.contents, FSharpList<string>.Cons(msg, FSharpList<string>.Empty));
+            warnings.contents = Microsoft.FSharp.Core.Operators.op_Append(warnings.contents, FSharpList<string>.Cons(msg, FSharpList<string>.Empty));
             // F# represents the unit value as null, so returning null is the normal unit result.
             return null;
         }
@@ -449,9 +449,9 @@ public static partial class SemanticAnalysis
                 b value = fSharpOption.Value;
                 // The env always comes from the newer result. The accumulated env is never read,
                 // so each step's env replaces the previous one.
-                return new Tuple<FSharpList<b>, FSharpList<c>, FSharpList<d>, f>(Operators.op_Append(item, FSharpList<b>.Cons(value, FSharpList<b>.Empty)), Operators.op_Append(item2, item5), Operators.op_Append(item3, item6), item7);
+                return new Tuple<FSharpList<b>, FSharpList<c>, FSharpList<d>, f>(Microsoft.FSharp.Core.Operators.op_Append(item, FSharpList<b>.Cons(value, FSharpList<b>.Empty)), Microsoft.FSharp.Core.Operators.op_Append(item2, item5), Microsoft.FSharp.Core.Operators.op_Append(item3, item6), item7);
             }
-            return new Tuple<FSharpList<b>, FSharpList<c>, FSharpList<d>, f>(item, Operators.op_Append(item2, item5), Operators.op_Append(item3, item6), item7);
+            return new Tuple<FSharpList<b>, FSharpList<c>, FSharpList<d>, f>(item, Microsoft.FSharp.Core.Operators.op_Append(item2, item5), Microsoft.FSharp.Core.Operators.op_Append(item3, item6), item7);
         }
     }
 
@@ -517,7 +517,7 @@ public static partial class SemanticAnalysis
             Environment.Env item4 = tupledArg.Item4;
             // The env in the result is the one from the newly analysed item. Functions and
             // warnings are appended after the earlier ones, so source order is kept.
-            return new Tuple<FSharpList<FSharpOption<SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(Operators.op_Append(Expressions, FSharpList<FSharpOption<SemTree.Expression>>.Cons(item, FSharpList<FSharpOption<SemTree.Expression>>.Empty)), Operators.op_Append(this.Functions, item2), Operators.op_Append(Warnings, item3), item4);
+            return new Tuple<FSharpList<FSharpOption<SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(Microsoft.FSharp.Core.Operators.op_Append(Expressions, FSharpList<FSharpOption<SemTree.Expression>>.Cons(item, FSharpList<FSharpOption<SemTree.Expression>>.Empty)), Microsoft.FSharp.Core.Operators.op_Append(this.Functions, item2), Microsoft.FSharp.Core.Operators.op_Append(Warnings, item3), item4);
         }
     }
 

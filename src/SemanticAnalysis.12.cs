@@ -228,9 +228,9 @@ namespace DyScriptCompiler
             /// </summary>
             public override Tuple<FSharpList<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>> Invoke(Tuple<SemTree.Expression, FSharpList<SemTree.Function>, FSharpList<string>> tupledArg)
             {
-                var allExpressions = Operators.op_Append(expressions, FSharpList<SemTree.Expression>.Cons(tupledArg.Item1, FSharpList<SemTree.Expression>.Empty));
-                var allFunctions = Operators.op_Append(functions, tupledArg.Item2);
-                var allMessages = Operators.op_Append(messages, tupledArg.Item3);
+                var allExpressions = Microsoft.FSharp.Core.Operators.op_Append(expressions, FSharpList<SemTree.Expression>.Cons(tupledArg.Item1, FSharpList<SemTree.Expression>.Empty));
+                var allFunctions = Microsoft.FSharp.Core.Operators.op_Append(functions, tupledArg.Item2);
+                var allMessages = Microsoft.FSharp.Core.Operators.op_Append(messages, tupledArg.Item3);
                 return new Tuple<FSharpList<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>>(allExpressions, allFunctions, allMessages);
             }
         }
@@ -374,9 +374,9 @@ namespace DyScriptCompiler
                 var result = SemanticAnalysis.AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, entry, tupledArg.Item4, saveNull);
                 // A None result is kept in place rather than skipped, so positions still line up
                 // with the source entries. IsNoneTest can then find failed entries afterwards.
-                var expressions = Operators.op_Append(tupledArg.Item1, FSharpList<FSharpOption<SemTree.Expression>>.Cons(result.Item1, FSharpList<FSharpOption<SemTree.Expression>>.Empty));
-                var functions = Operators.op_Append(tupledArg.Item2, result.Item2);
-                var messages = Operators.op_Append(tupledArg.Item3, result.Item3);
+                var expressions = Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item1, FSharpList<FSharpOption<SemTree.Expression>>.Cons(result.Item1, FSharpList<FSharpOption<SemTree.Expression>>.Empty));
+                var functions = Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item2, result.Item2);
+                var messages = Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item3, result.Item3);
                 return new Tuple<FSharpList<FSharpOption<SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(expressions, functions, messages, result.Item4);
             }
         }

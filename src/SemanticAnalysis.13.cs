@@ -27,9 +27,9 @@ public static partial class SemanticAnalysis
 
       return new Tuple<FSharpList<FSharpOption<SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>
         (
-          Operators.op_Append(ExpressionResults, FSharpList<FSharpOption<SemTree.Expression>>.Cons(result, FSharpList<FSharpOption<SemTree.Expression>>.Empty)),
-          Operators.op_Append(Functions, defs),
-          Operators.op_Append(Messages, errs),
+          Microsoft.FSharp.Core.Operators.op_Append(ExpressionResults, FSharpList<FSharpOption<SemTree.Expression>>.Cons(result, FSharpList<FSharpOption<SemTree.Expression>>.Empty)),
+          Microsoft.FSharp.Core.Operators.op_Append(Functions, defs),
+          Microsoft.FSharp.Core.Operators.op_Append(Messages, errs),
           env1
         );
     }
@@ -195,8 +195,8 @@ public static partial class SemanticAnalysis
       return new Tuple<FSharpList<Tuple<SemTree.Expression, SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>>
         (
           FSharpList<Tuple<SemTree.Expression, SemTree.Expression>>.Cons(new Tuple<SemTree.Expression, SemTree.Expression>(OptionModule.GetValue(keyResult.Item1), OptionModule.GetValue(valueResult.Item1)), pairs),
-          Operators.op_Append(keyResult.Item2, Operators.op_Append(valueResult.Item2, hoist)),
-          Operators.op_Append(errors, Operators.op_Append(keyResult.Item3, valueResult.Item3))
+          Microsoft.FSharp.Core.Operators.op_Append(keyResult.Item2, Microsoft.FSharp.Core.Operators.op_Append(valueResult.Item2, hoist)),
+          Microsoft.FSharp.Core.Operators.op_Append(errors, Microsoft.FSharp.Core.Operators.op_Append(keyResult.Item3, valueResult.Item3))
         );
     }
   }
@@ -374,11 +374,11 @@ public static partial class SemanticAnalysis
       if ((object)result == null)
       {
         return new Tuple<FSharpMap<string, SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>
-          (updated, Operators.op_Append(hoisted, defs), Operators.op_Append(errors, errs), env1);
+          (updated, Microsoft.FSharp.Core.Operators.op_Append(hoisted, defs), Microsoft.FSharp.Core.Operators.op_Append(errors, errs), env1);
       }
 
       return new Tuple<FSharpMap<string, SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>
-        (updated.Add(key, result.Value), Operators.op_Append(hoisted, defs), Operators.op_Append(errors, errs), env1);
+        (updated.Add(key, result.Value), Microsoft.FSharp.Core.Operators.op_Append(hoisted, defs), Microsoft.FSharp.Core.Operators.op_Append(errors, errs), env1);
     }
   }
 

@@ -105,7 +105,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override FSharpList<Tuple<string, SemTree.Expression>> Invoke(FSharpList<Tuple<string, SemTree.Expression>> acc, string k, SemTree.Expression v)
             {
-                return Operators.op_Append<Tuple<string, SemTree.Expression>>(acc, FSharpList<Tuple<string, SemTree.Expression>>.Cons(new Tuple<string, SemTree.Expression>(k, v), FSharpList<Tuple<string, SemTree.Expression>>.Empty));
+                return Microsoft.FSharp.Core.Operators.op_Append<Tuple<string, SemTree.Expression>>(acc, FSharpList<Tuple<string, SemTree.Expression>>.Cons(new Tuple<string, SemTree.Expression>(k, v), FSharpList<Tuple<string, SemTree.Expression>>.Empty));
             }
         }
 

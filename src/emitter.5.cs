@@ -79,7 +79,7 @@ public static partial class Emitter
                         FSharpList<Instruction> subCode = matchValue_5.Item1;
                         EmitContext ectxt = matchValue_5.Item2;
                         return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-                            Operators.op_Append<Instruction>(subCode, FSharpList<Instruction>.Cons(Instruction.NewLoadField(index), FSharpList<Instruction>.Empty)),
+                            Microsoft.FSharp.Core.Operators.op_Append<Instruction>(subCode, FSharpList<Instruction>.Cons(Instruction.NewLoadField(index), FSharpList<Instruction>.Empty)),
                             ectxt,
                             1);
                     }
@@ -105,7 +105,7 @@ public static partial class Emitter
                                 FSharpList<Instruction> subCode = matchValue_5.Item1;
                                 EmitContext ectxt = matchValue_5.Item2;
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-                                    Operators.op_Append<Instruction>(subCode,
+                                    Microsoft.FSharp.Core.Operators.op_Append<Instruction>(subCode,
                                         FSharpList<Instruction>.Cons(Instruction.NewLoadMethodI(memberType.bgx), FSharpList<Instruction>.Empty)),
                                     ectxt, 1);
                             }
@@ -115,7 +115,7 @@ public static partial class Emitter
                                 FSharpList<Instruction> subCode = matchValue_5.Item1;
                                 EmitContext ectxt = matchValue_5.Item2;
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-                                    Operators.op_Append<Instruction>(subCode,
+                                    Microsoft.FSharp.Core.Operators.op_Append<Instruction>(subCode,
                                         FSharpList<Instruction>.Cons(Instruction.NewLoadFieldI(memberType.bgx), FSharpList<Instruction>.Empty)),
                                     ectxt, 1);
                             }
@@ -178,7 +178,7 @@ public static partial class Emitter
         else
         {
             TypeRef tref = TypeEmitToken.typeReffromType(t);
-            isTypeCheckCode = Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(Instruction.NewIsInstOf(tref), FSharpList<Instruction>.Empty));
+            isTypeCheckCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(Instruction.NewIsInstOf(tref), FSharpList<Instruction>.Empty));
         }
 
         FSharpList<Instruction> variableStatement;
@@ -196,12 +196,12 @@ public static partial class Emitter
             Tuple<EmitContext, ContextVar> matchValue_7 = enterLocalAndGetEntry(varName, t, ectxt1);
             ContextVar varRef = matchValue_7.Item2;
             EmitContext ectxt2 = matchValue_7.Item1;
-            FSharpList<Instruction> initCode = Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(getStoreOperation(varRef), FSharpList<Instruction>.Empty));
+            FSharpList<Instruction> initCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(getStoreOperation(varRef), FSharpList<Instruction>.Empty));
             // With a binding, the value is computed once to store into the new local, and
             // isTypeCheckCode then recomputes it (in the non-folded branch it starts with
             // checkedValueCode again), so the expression's code appears twice and its side effects
             // run twice.
-            return new Tuple<FSharpList<Instruction>, EmitContext, int>(Operators.op_Append<Instruction>(initCode, isTypeCheckCode), ectxt2, 1);
+            return new Tuple<FSharpList<Instruction>, EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<Instruction>(initCode, isTypeCheckCode), ectxt2, 1);
         }
 
         return new Tuple<FSharpList<Instruction>, EmitContext, int>(variableStatement, ectxt1, 1);
@@ -322,7 +322,7 @@ public static partial class Emitter
                     EmitContext ectxt = matchValue_5.Item2;
                     TypeRef treference = TypeEmitToken.typeReffromType(t);
                     return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-                        Operators.op_Append<Instruction>(code, FSharpList<Instruction>.Cons(Instruction.NewConvert(treference), FSharpList<Instruction>.Empty)),
+                        Microsoft.FSharp.Core.Operators.op_Append<Instruction>(code, FSharpList<Instruction>.Cons(Instruction.NewConvert(treference), FSharpList<Instruction>.Empty)),
                         ectxt, 1);
                 }
         }
@@ -359,8 +359,8 @@ public static partial class Emitter
             new Tuple<FSharpList<Instruction>, short, int>(FSharpList<Instruction>.Empty, (short)(longestPatternSize + ((short)jumpAhead)), jumpAhead), patternsCode);
         FSharpList<Instruction> cases = matchValue_28.Item1;
         // The store must precede all clause code because each clause reads resVar.
-        FSharpList<Instruction> storeResultCode = Operators.op_Append<Instruction>(conditionCode, FSharpList<Instruction>.Cons(getStoreOperation(resVar), FSharpList<Instruction>.Empty));
-        FSharpList<Instruction> allCode = Operators.op_Append<Instruction>(storeResultCode, cases);
+        FSharpList<Instruction> storeResultCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(conditionCode, FSharpList<Instruction>.Cons(getStoreOperation(resVar), FSharpList<Instruction>.Empty));
+        FSharpList<Instruction> allCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(storeResultCode, cases);
         EmitContext ectxt = ectxt2;
         DynamicType ety = expr.ayn;
         DynamicType tyVoid = DynamicType.Unit;

@@ -3,7 +3,10 @@ using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using DyScriptCompiler;
-using DyScriptCompiler.Types;
+using static DyScriptCompiler.Types;
+using DyModule = DyScriptCompiler.Module.DyModule;
+using DyModuleMember = DyScriptCompiler.Module.DyModuleMember;
+using DyModuleTypeMember = DyScriptCompiler.Module.DyModuleTypeMember;
 using static DyScriptCompiler.DyModuleModule;
 
 namespace Build
@@ -193,8 +196,8 @@ namespace Build
             else
             {
                 IComparer comp = LanguagePrimitives.GenericComparer;
-                DynamicType thisType = @this.Type;
-                DynamicType otherType = obj.Type;
+                DynamicType thisType = @this.ty;
+                DynamicType otherType = obj.ty;
                 int typeResult = thisType.CompareTo((object)otherType, comp);
                 if (typeResult < 0)
                 {
@@ -209,8 +212,8 @@ namespace Build
                     else
                     {
                         comp = LanguagePrimitives.GenericComparer;
-                        bool thisMutable = @this.IsMutable;
-                        bool otherMutable = obj.IsMutable;
+                        bool thisMutable = @this.isMutable;
+                        bool otherMutable = obj.isMutable;
                         // Each flag becomes 0 or 1, so the difference is always -1, 0 or 1, and
                         // false sorts before true. For example, an immutable member against a
                         // mutable one gives 0 - 1 = -1.
@@ -228,8 +231,8 @@ namespace Build
                             else
                             {
                                 comp = LanguagePrimitives.GenericComparer;
-                                bool thisPublic = @this.IsPublic;
-                                bool otherPublic = obj.IsPublic;
+                                bool thisPublic = @this.exported;
+                                bool otherPublic = obj.exported;
                                 int publicResult = (thisPublic ? 1 : 0) - (otherPublic ? 1 : 0);
                                 if (publicResult < 0)
                                 {
@@ -244,8 +247,8 @@ namespace Build
                                     else
                                     {
                                         comp = LanguagePrimitives.GenericComparer;
-                                        SourcePos thisPosition = @this.Position;
-                                        SourcePos otherPosition = obj.Position;
+                                        SourcePos thisPosition = @this.pos;
+                                        SourcePos otherPosition = obj.pos;
                                         // Position is the last tie-breaker. Built-in members below
                                         // all use no_position, so they fall through to here
                                         // whenever every earlier key matches.
@@ -267,7 +270,7 @@ namespace Build
         {
             // Ordinal comparison goes by character codes and ignores culture. "Zeta" therefore
             // sorts before "alpha", because 'Z' is 90 and 'a' is 97.
-            int nameResult = string.CompareOrdinal(@this.Name, objTemp.Name);
+            int nameResult = string.CompareOrdinal(@this.name, objTemp.name);
             if (nameResult < 0)
             {
                 return nameResult;
@@ -280,8 +283,8 @@ namespace Build
                 }
                 else
                 {
-                    DynamicType thisType = @this.Type;
-                    DynamicType otherType = objTemp.Type;
+                    DynamicType thisType = @this.ty;
+                    DynamicType otherType = objTemp.ty;
                     int typeResult = thisType.CompareTo((object)otherType, comp);
                     if (typeResult < 0)
                     {
@@ -295,8 +298,8 @@ namespace Build
                         }
                         else
                         {
-                            bool thisMutable = @this.IsMutable;
-                            bool otherMutable = objTemp.IsMutable;
+                            bool thisMutable = @this.isMutable;
+                            bool otherMutable = objTemp.isMutable;
                             // The same 0/1 subtraction as in the method above: false sorts before
                             // true, and the result is -1, 0 or 1.
                             int mutableResult = (thisMutable ? 1 : 0) - (otherMutable ? 1 : 0);
@@ -312,8 +315,8 @@ namespace Build
                                 }
                                 else
                                 {
-                                    bool thisPublic = @this.IsPublic;
-                                    bool otherPublic = objTemp.IsPublic;
+                                    bool thisPublic = @this.exported;
+                                    bool otherPublic = objTemp.exported;
                                     int publicResult = (thisPublic ? 1 : 0) - (otherPublic ? 1 : 0);
                                     if (publicResult < 0)
                                     {
@@ -327,8 +330,8 @@ namespace Build
                                         }
                                         else
                                         {
-                                            SourcePos thisPosition = @this.Position;
-                                            SourcePos otherPosition = objTemp.Position;
+                                            SourcePos thisPosition = @this.pos;
+                                            SourcePos otherPosition = objTemp.pos;
                                             return thisPosition.CompareTo((object)otherPosition, comp);
                                         }
                                     }
@@ -468,7 +471,7 @@ namespace Build
             // member list and changes if that record's members are reordered.
             MapIteratorNext = new DyModuleMember("MapIterator@next", RecordTypeFourthAlias.memberList[0].memberType, false, true, no_position);
             RangeMemberMap = ModuleMemberMapAlias.Add("MapIterator@next", ModuleMemberFortySecondAlias).Add("Range@iterator", ModuleMemberSeventeenthAlias);
-            RangeIteratorNext = new DyModuleMember("RangeIterator@next", RecordTypeSecondAlias.memberList[0].memberType, false, true, no_position);
+            RangeIteratorNext = new DyModuleMember("RangeIterator@next", RecordTypeSecondAlias.memberList[3].memberType, false, true, no_position);
             // The core module takes the core type member map built above, plus a member map of
             // "Type@method" entries. Its last argument is an empty string list.
             CoreModule = new DyModule("core", coreTypeMembers, ModuleMemberMapValue.Add("RangeIterator@next", ModuleMemberFortyThirdAlias).Add("String@equals", ModuleMemberSixteenthAlias).Add("String@length", ModuleMemberFifteenthAlias).Add("String@concat", ModuleMemberFourteenthAlias).Add("String@repeat", ModuleMemberThirteenthAlias).Add("String@trim", ModuleMemberTwelfthAlias).Add("String@trimEnd", ModuleMemberEleventhAlias).Add("String@trimStart", ModuleMemberTenthAlias).Add("String@toLower", ModuleMemberNinthAlias).Add("String@toUpper", ModuleMemberEighthAlias).Add("String@split", ModuleMemberSeventhAlias).Add("String@replace", ModuleMemberSixthAlias).Add("String@startsWith", ModuleMemberFifthAlias).Add("String@endsWith", ModuleMemberFourthAlias).Add("String@contains", ModuleMemberThirdAlias).Add("String@indexOf", ModuleMemberSecondAlias).Add("String@padStart", ModuleMemberAlias).Add("String@padEnd", ModuleMemberValue).Add("String@substring", substringMember), FSharpList<string>.Empty);

@@ -2,6 +2,7 @@
 namespace Build;
 
 using DyScriptCompiler;
+using static DyScriptCompiler.Module;
 
 internal static class ModuleDefaults
 {
