@@ -1,10 +1,11 @@
 using System;
 
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using DyScriptCompiler.SemTree;
-using DyScriptCompiler.Types;
+using static DyScriptCompiler.SemTree;
+using static DyScriptCompiler.Types;
 
 namespace DyScriptCompiler
 {
@@ -27,9 +28,9 @@ namespace DyScriptCompiler
             // A type check that binds a name is moved ahead of the if as a preamble statement, so
             // the if tests only a Bool. A null FSharpOption is None, so item4 != null means a name
             // was given.
-            if (condition.node.IsIsTypeCheck && ((Expr.IsTypeCheck)condition.node).item4 != null)
+            if (condition.expr.IsIsTypeCheck && ((Expr.IsTypeCheck)condition.expr).item4 != null)
             {
-                Expr.IsTypeCheck typeCheck = (Expr.IsTypeCheck)condition.node;
+                Expr.IsTypeCheck typeCheck = (Expr.IsTypeCheck)condition.expr;
                 FSharpOption<string> boundName = typeCheck.item4;
                 FSharpOption<bool> knownResult = typeCheck.item2;
                 Expression checkedExpression = typeCheck.item1;

@@ -323,6 +323,18 @@ namespace DyScriptCompiler {
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
         [CompilationMapping(SourceConstructFlags.SumType)]
         public sealed class UnaryPrefixOperator : IEquatable<UnaryPrefixOperator>, System.Collections.IStructuralEquatable, IComparable<UnaryPrefixOperator>, System.IComparable, System.Collections.IStructuralComparable {
+            /// <summary>
+            /// The case tags by name, as F# emits them for a union.
+            /// </summary>
+            public static class Tags {
+                public const int UnaryMinus = 0;
+                public const int Not = 1;
+                public const int Length = 2;
+                public const int PreIncrement = 3;
+                public const int PreDecrement = 4;
+                public const int Invert = 5;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPrefixOperator UnaryMinus { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_UnaryMinus; } }
             

@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -299,7 +300,7 @@ public static partial class SemanWhenExpr
     /// clause.
     /// </summary>
     internal static FSharpResult <Unit , string> CheckNumericExhaustiveness (SemTree.Expression expr , FSharpList <SemTree.WhenClause> clauses , Environment.Env env , FSharpMap <string , DyModule> modules , Unit  unitVar ) {
-        Types.DynamicType type = expr.valueType;
+        Types.DynamicType type = expr.type;
         if (Types.isNumericType(type)) {
             // The exact extremes of each width matter, because the merged interval is compared
             // against them to decide coverage.
@@ -591,7 +592,7 @@ public static partial class SemanWhenExpr
         }
 
         // The when expression takes its source location from the scrutinee.
-        return new ExpressionResult(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewWhenExpression(expr, semanticClauses), resultType, expr.location)), ListModule.Append(helperFunctions, functions), errors, patternEnv);
+        return new ExpressionResult(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewWhenExpression(expr, semanticClauses), resultType, expr.position)), ListModule.Append(helperFunctions, functions), errors, patternEnv);
     }
 
     internal sealed class ClauseToRangeConverter<t> : FSharpFunc<SemTree.WhenClause, FSharpResult<IntervalRange<t>, string>> {
@@ -665,6 +666,35 @@ public static partial class SemanWhenExpr
         internal static readonly RangeLowerSelector<t> RangeLowerSelectorInstance = new RangeLowerSelector<t>();
     }
 
+        /// <summary>
+        /// Whether b, which starts no lower than a (the intervals are sorted by lower bound),
+        /// overlaps a or starts right after it, so the two are one interval. plusOne is only
+        /// consulted when b starts past a, so its wrap at the type's maximum does no harm.
+        /// </summary>
+        internal static bool mayMerge<t>(FSharpFunc<t, t> plusOne, IntervalRange<t> a, IntervalRange<t> b)
+        {
+            return LanguagePrimitives.HashCompare.GenericLessOrEqualIntrinsic(b.lowerBound, a.upperBound)
+                || LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(b.lowerBound, plusOne.Invoke(a.upperBound));
+        }
+
+        /// <summary>
+        /// The interval covering a and b, for a pair mayMerge accepts: a's lower bound, the
+        /// smaller by the sort, and the larger upper bound.
+        /// </summary>
+        internal static IntervalRange<t> merge<t>(IntervalRange<t> a, IntervalRange<t> b)
+        {
+            return new IntervalRange<t>(a.lowerBound, LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(a.upperBound, b.upperBound) ? b.upperBound : a.upperBound);
+        }
+
+        /// <summary>
+        /// A clause is a default, and makes the when exhaustive, when its pattern is a bare
+        /// variable (`_` or a name, which matches anything) and it has no guard.
+        /// </summary>
+        internal static bool isDefaultPattern<a>(SemTree.WhenPattern pattern, FSharpOption<a> guard)
+        {
+            return pattern.IsWhenVariable && guard == null;
+        }
+
     /// <summary>
     /// Fold step over intervals sorted by lower bound. The accumulator holds the kept intervals
     /// newest first, so only its head is ever compared with the incoming interval.
@@ -681,8 +711,8 @@ public static partial class SemanWhenExpr
             // When atv accepts the newest kept interval and x, given plusOne, ats's result
             // replaces that head. Otherwise x is kept as a separate interval, which later makes
             // the check report a gap.
-            if (atv(plusOne, acc.Head, x)) {
-                return FSharpList<IntervalRange<t>>.Cons(ats(acc.Head, x), acc.Tail);
+            if (mayMerge(plusOne, acc.Head, x)) {
+                return FSharpList<IntervalRange<t>>.Cons(merge(acc.Head, x), acc.Tail);
             }
             return FSharpList<IntervalRange<t>>.Cons(x, acc);
         }
@@ -1193,7 +1223,7 @@ public static partial class SemanWhenExpr
         internal ExpressionTypeSelector() {
         }
         public override Types.DynamicType Invoke(GuardBody tupledArg) {
-            return tupledArg.Item2.valueType;
+            return tupledArg.Item2.type;
         }
         internal static readonly ExpressionTypeSelector ExpressionTypeSelectorInstance = new ExpressionTypeSelector();
     }

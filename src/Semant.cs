@@ -1,5 +1,6 @@
 using DyScriptCompiler;
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;

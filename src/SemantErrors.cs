@@ -114,6 +114,18 @@ public static class SemantErrors
     }
 
     /// <summary>
+    /// The names are joined with ", ", as in error_withValues_notMember.
+    /// </summary>
+    public static string error_missing_type_anotations(FSharpList<string> names) => ExtraTopLevelOperators
+        .PrintFormatToString(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string>("Variables are missing a type annotation: %s")).Invoke(string.Join(", ", names));
+
+    public static string error_variable_is_not_mutable(string name) => ExtraTopLevelOperators
+        .PrintFormatToString(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string>("Cannot modify variable '%s' because it is not mutable")).Invoke(name);
+
+    public static string error_withValues_notRecord(DynamicType ty) => ExtraTopLevelOperators
+        .PrintFormatToString(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string>("Cannot use 'with' on a value of type %s, which is not a record type")).Invoke(nameOfType(ty));
+
+    /// <summary>
     /// Tag 0 on either side is read as "no return value". Only when exactly one side has tag 0 is
     /// the built-in text used. Otherwise the caller's message is returned, so void/void and
     /// value/value both give back message unchanged.

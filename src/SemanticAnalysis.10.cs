@@ -1,11 +1,12 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
-using DyScriptCompiler.Types;
-using DyScriptCompiler.Operators;
+using static DyScriptCompiler.Types;
+using static DyScriptCompiler.Operators;
 
 namespace DyScriptCompiler
 {
@@ -142,7 +143,7 @@ namespace DyScriptCompiler
 
             public override bool Invoke(RecordMemberType m)
             {
-                return string.Equals(m.Name, this.field);
+                return string.Equals(m.name, this.field);
             }
         }
 
@@ -201,7 +202,7 @@ namespace DyScriptCompiler
 
             public override DynamicType Invoke(SemTree.Expression e)
             {
-                return e.Type;
+                return e.type;
             }
 
             internal static readonly SemanticAnalysis.ExpressionTypeMapper Instance = new SemanticAnalysis.ExpressionTypeMapper();
@@ -618,7 +619,7 @@ namespace DyScriptCompiler
 
             public override SemanticAnalysis.ReturnSemantics Invoke(SemTree.Statement x)
             {
-                return SemanticAnalysis.blockReturnType(x.SingleInput);
+                return SemanticAnalysis.blockReturnType(x.stat);
             }
 
             internal static readonly SemanticAnalysis.StatementReturnMapper Instance = new SemanticAnalysis.StatementReturnMapper();
@@ -640,7 +641,7 @@ namespace DyScriptCompiler
 
             public override bool Invoke(DyModule x)
             {
-                return string.Equals(x.Name, this.name);
+                return string.Equals(x.name, this.name);
             }
         }
     }

@@ -1,6 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
+using static DyScriptCompiler.Module;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
@@ -482,7 +483,7 @@ public static partial class SemanticAnalysis
 
         public override Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env> Invoke(AST.Expression f)
         {
-            return SemanticAnalysis.apo(modulesByName, introduceDynamicVar, dynamicTypes, warnings, f, env);
+            return SemanticAnalysis.AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, f, env, false);
         }
     }
 
@@ -577,5 +578,12 @@ public static partial class SemanticAnalysis
         internal ExpressionOptionUnwrapper()
         {
         }
+
+        public override SemTree.Expression Invoke(FSharpOption<SemTree.Expression> expression)
+        {
+            return expression.Value;
+        }
+
+        internal static readonly ExpressionOptionUnwrapper UnwrapOptionalExpression = new ExpressionOptionUnwrapper();
     }
 }

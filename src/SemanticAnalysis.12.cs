@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -44,6 +45,225 @@ namespace DyScriptCompiler
             }
 
             internal static readonly ExpressionOfAnalysis Instance = new ExpressionOfAnalysis();
+        }
+
+        /// <summary>
+        /// MapIndexed step over call arguments: CheckCallArgument on argument i against the
+        /// callee's parameter types, in the caller's env.
+        /// </summary>
+        [Serializable]
+        internal sealed class IndexedArgumentAnalyzer : OptimizedClosures.FSharpFunc<int, AST.Expression, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>>
+        {
+            public FSharpMap<string, DyModule> modulesByName;
+            public FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar;
+            public FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes;
+            public FSharpRef<FSharpList<string>> warnings;
+            public Environment.Env env;
+            public Types.FunType functionType;
+
+            internal IndexedArgumentAnalyzer(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Environment.Env env, Types.FunType functionType)
+            {
+                this.modulesByName = modulesByName;
+                this.introduceDynamicVar = introduceDynamicVar;
+                this.dynamicTypes = dynamicTypes;
+                this.warnings = warnings;
+                this.env = env;
+                this.functionType = functionType;
+            }
+
+            public override Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env> Invoke(int i, AST.Expression arg)
+            {
+                return CheckCallArgument(modulesByName, introduceDynamicVar, dynamicTypes, warnings, i, arg, env, functionType.ParamTypes, functionType.IsVariadic);
+            }
+        }
+
+        /// <summary>
+        /// Checks one group of declared names against the expression assigned to them. A
+        /// tuple-typed value (a call returning several values) gives one element type per name,
+        /// in order; any other value types its single name, as SplitTupleValues grouped them.
+        /// Each name's annotation, or a fresh Pending type when it has none, is checked against
+        /// its actual type.
+        /// </summary>
+        [Serializable]
+        internal sealed class ArgumentTypeChecker<TName> : FSharpFunc<Tuple<FSharpList<Tuple<TName, FSharpOption<AST.TypeReference>>>, SemTree.Expression>, FSharpList<Tuple<TName, FSharpResult<Types.DynamicType, string>>>>
+        {
+            public FSharpMap<string, DyModule> modulesByName;
+            public FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar;
+            public Environment.Env env;
+            public FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes;
+            public FSharpRef<FSharpList<string>> warnings;
+
+            [DebuggerNonUserCode]
+            internal ArgumentTypeChecker(
+                FSharpMap<string, DyModule> modulesByName,
+                FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar,
+                Environment.Env env,
+                FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes,
+                FSharpRef<FSharpList<string>> warnings)
+            {
+                this.modulesByName = modulesByName;
+                this.introduceDynamicVar = introduceDynamicVar;
+                this.env = env;
+                this.dynamicTypes = dynamicTypes;
+                this.warnings = warnings;
+            }
+
+            public override FSharpList<Tuple<TName, FSharpResult<Types.DynamicType, string>>> Invoke(Tuple<FSharpList<Tuple<TName, FSharpOption<AST.TypeReference>>>, SemTree.Expression> tupledArg)
+            {
+                FSharpList<Tuple<TName, FSharpOption<AST.TypeReference>>> names = tupledArg.Item1;
+                SemTree.Expression value = tupledArg.Item2;
+                FSharpList<Types.DynamicType> actualTypes = value.type is Types.DynamicType.TupleType tupleType
+                    ? tupleType.item
+                    : FSharpList<Types.DynamicType>.Cons(value.type, FSharpList<Types.DynamicType>.Empty);
+                System.Collections.Generic.List<Tuple<TName, FSharpResult<Types.DynamicType, string>>> results = new System.Collections.Generic.List<Tuple<TName, FSharpResult<Types.DynamicType, string>>>();
+                // Zip throws when the counts differ; SplitTupleValues took exactly one name per
+                // element type, so they match here.
+                foreach (Tuple<Tuple<TName, FSharpOption<AST.TypeReference>>, Types.DynamicType> pair in ListModule.Zip(names, actualTypes))
+                {
+                    Tuple<TName, Types.DynamicType> declared = SemanticAnalysis.ResolveOptionalType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, pair.Item1.Item1, pair.Item1.Item2, env.typeTable);
+                    // An unannotated name's Pending type is bound to the actual type here, so its
+                    // Ok result is the actual type. Tuple elements share the whole value's node.
+                    FSharpResult<Types.DynamicType, string> result = SemanticAnalysis.CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, declared.Item2, pair.Item2, value.expr, env.typeTable);
+                    results.Add(new Tuple<TName, FSharpResult<Types.DynamicType, string>>(declared.Item1, result));
+                }
+                return ListModule.OfSeq(results);
+            }
+        }
+
+        /// <summary>
+        /// Fold step of AnalyzeStatements: analyses one statement in the env left by the one
+        /// before it and appends its statements, hoisted functions and errors to the totals.
+        /// </summary>
+        [Serializable]
+        internal sealed class StatementAnalyzer : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>, AST.Statement, Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>>
+        {
+            public FSharpMap<string, DyModule> modulesByName;
+            public FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar;
+            public FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes;
+            public FSharpRef<FSharpList<string>> warnings;
+            public Types.DynamicType returnTypes;
+
+            [DebuggerNonUserCode]
+            internal StatementAnalyzer(
+                FSharpMap<string, DyModule> modulesByName,
+                FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar,
+                FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes,
+                FSharpRef<FSharpList<string>> warnings,
+                Types.DynamicType returnTypes)
+            {
+                this.modulesByName = modulesByName;
+                this.introduceDynamicVar = introduceDynamicVar;
+                this.dynamicTypes = dynamicTypes;
+                this.warnings = warnings;
+                this.returnTypes = returnTypes;
+            }
+
+            public override Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>> Invoke(Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>> tupledArg, AST.Statement stat)
+            {
+                var analysed = SemanticAnalysis.AnalyzeStatement(modulesByName, introduceDynamicVar, dynamicTypes, warnings, stat, tupledArg.Item3, returnTypes);
+                return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(
+                    Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item1, analysed.Item1),
+                    Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item2, analysed.Item2),
+                    analysed.Item3,
+                    Microsoft.FSharp.Core.Operators.op_Append(tupledArg.Item4, analysed.Item4));
+            }
+        }
+
+        [Serializable]
+        internal sealed class ResultListAppender : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>>, FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>>, FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>>>
+        {
+            [DebuggerNonUserCode]
+            internal ResultListAppender() { }
+
+            /// <summary>
+            /// Reduce step over DeclareVariables' groups. GetTupleSplitter prepends, so the groups
+            /// arrive last-declared first; putting each next group in front of the accumulated
+            /// ones restores declaration order, which the names must share with the expressions.
+            /// </summary>
+            public override FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>> Invoke(FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>> acc, FSharpList<Tuple<string, FSharpResult<Types.DynamicType, string>>> next)
+            {
+                return Microsoft.FSharp.Core.Operators.op_Append(next, acc);
+            }
+
+            internal static readonly ResultListAppender Instance = new ResultListAppender();
+        }
+
+        [Serializable]
+        internal sealed class NamedResultLifter : FSharpFunc<Tuple<string, FSharpResult<Types.DynamicType, string>>, FSharpResult<Tuple<string, Types.DynamicType>, string>>
+        {
+            [DebuggerNonUserCode]
+            internal NamedResultLifter() { }
+
+            /// <summary>
+            /// (name, Ok t) becomes Ok (name, t); (name, Error e) becomes Error e, dropping the name.
+            /// </summary>
+            public override FSharpResult<Tuple<string, Types.DynamicType>, string> Invoke(Tuple<string, FSharpResult<Types.DynamicType, string>> tupledArg)
+            {
+                FSharpResult<Types.DynamicType, string> result = tupledArg.Item2;
+                if (result.IsOk)
+                {
+                    return FSharpResult<Tuple<string, Types.DynamicType>, string>.NewOk(new Tuple<string, Types.DynamicType>(tupledArg.Item1, result.ResultValue));
+                }
+
+                return FSharpResult<Tuple<string, Types.DynamicType>, string>.NewError(result.ErrorValue);
+            }
+
+            internal static readonly NamedResultLifter Instance = new NamedResultLifter();
+        }
+
+        [Serializable]
+        internal sealed class NullTypeFilter : FSharpFunc<Tuple<string, Types.DynamicType>, bool>
+        {
+            [DebuggerNonUserCode]
+            internal NullTypeFilter() { }
+
+            /// <summary>
+            /// True for a name whose type came out as Null, e.g. an unannotated name initialised
+            /// with null; its type cannot be known without an annotation.
+            /// </summary>
+            public override bool Invoke(Tuple<string, Types.DynamicType> tupledArg)
+            {
+                return tupledArg.Item2.IsNull;
+            }
+
+            internal static readonly NullTypeFilter Instance = new NullTypeFilter();
+        }
+
+        [Serializable]
+        internal sealed class PairNameSelector : FSharpFunc<Tuple<string, Types.DynamicType>, string>
+        {
+            [DebuggerNonUserCode]
+            internal PairNameSelector() { }
+
+            public override string Invoke(Tuple<string, Types.DynamicType> tupledArg)
+            {
+                return tupledArg.Item1;
+            }
+
+            internal static readonly PairNameSelector Instance = new PairNameSelector();
+        }
+
+        /// <summary>
+        /// Fold step that binds each (name, type) in the env table through varty, which gets the
+        /// pair as (type, name) and decides the kind of binding (ConstVar for let, MutableVar for
+        /// var). Map.Add replaces an existing name, so a redeclared name takes the new binding.
+        /// </summary>
+        [Serializable]
+        internal sealed class EnvironmentMapAdder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<FSharpMap<string, Environment.EnvVar>, Tuple<string, Types.DynamicType>, FSharpMap<string, Environment.EnvVar>>
+        {
+            public FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> varty;
+
+            [DebuggerNonUserCode]
+            internal EnvironmentMapAdder(FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> varty)
+            {
+                this.varty = varty;
+            }
+
+            public override FSharpMap<string, Environment.EnvVar> Invoke(FSharpMap<string, Environment.EnvVar> e, Tuple<string, Types.DynamicType> tupledArg)
+            {
+                string name = tupledArg.Item1;
+                return e.Add(name, varty.Invoke(new Tuple<Types.DynamicType, string>(tupledArg.Item2, name)));
+            }
         }
 
         /// <summary>
@@ -115,12 +335,12 @@ namespace DyScriptCompiler
 
                 // The parameter type may be deferred, so it is resolved against the current
                 // environment and module map before the argument is checked against it.
-                var paramType = Environment.resolveDeferredType(env.axe, modulesByName, functionType.ParamTypes[paramIndex]);
+                var paramType = Environment.resolveDeferredType(env.TypeTable, modulesByName, functionType.ParamTypes[paramIndex]);
                 // Ok carries whether the argument fits the parameter; Ok(false) is a type
                 // mismatch, distinct from the Error used for a count mismatch. IsValueValid may
                 // update the shared dynamicTypes and warnings refs, so calling this closure has
                 // side effects.
-                return FSharpResult<bool, string>.NewOk(SemanticAnalysis.IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, paramType, argument, env.axe));
+                return FSharpResult<bool, string>.NewOk(SemanticAnalysis.IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, paramType, argument, env.TypeTable));
             }
         }
 
@@ -266,7 +486,7 @@ namespace DyScriptCompiler
             public override Types.DynamicType Invoke(SemTree.Expression e)
             {
                 // Gives the expression's type; same behaviour as ExpressionTypeGetter.
-                return e.ayn;
+                return e.type;
             }
 
             internal static readonly ExpressionTypeOf Instance = new ExpressionTypeOf();
@@ -425,7 +645,7 @@ namespace DyScriptCompiler
 
             public override Types.DynamicType Invoke(SemTree.Expression x)
             {
-                return x.ayn;
+                return x.type;
             }
 
             internal static readonly ExpressionTypeGetter Instance = new ExpressionTypeGetter();
@@ -497,6 +717,11 @@ namespace DyScriptCompiler
                 this.warnings = warnings;
                 this.env = env;
                 this.saveNull = saveNull;
+            }
+
+            public override Tuple<string, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>> Invoke(Tuple<string, AST.Expression> field)
+            {
+                return Tuple.Create(field.Item1, SemanticAnalysis.AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, field.Item2, env, saveNull));
             }
         }
     }

@@ -2,6 +2,7 @@ namespace DyScriptCompiler;
 
 using System; 
 
+using static DyScriptCompiler.Module;
 using Checked = Microsoft.FSharp.Core.Operators.Checked;
 using Operators = Microsoft.FSharp.Core.Operators;
 using Unchecked = Microsoft.FSharp.Core.Operators.Unchecked;
@@ -12,6 +13,33 @@ public static partial class SemanticAnalysis
 {
   internal sealed partial class ExpressionAccumulator : FSharpFunc<AST.Expression, Tuple<FSharpList<FSharpOption<SemTree.Expression>>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>>
   {
+    public FSharpMap<string, DyModule> modulesByName;
+    public FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar;
+    public FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes;
+    public FSharpRef<FSharpList<string>> warnings;
+    public bool saveNull;
+    /// <summary>
+    /// The fold state captured for one step: the results so far (None kept in place), hoisted
+    /// functions, messages, and the env the next expression is analysed in.
+    /// </summary>
+    public FSharpList<FSharpOption<SemTree.Expression>> ExpressionResults;
+    public FSharpList<SemTree.Function> Functions;
+    public FSharpList<string> Messages;
+    public Environment.Env env;
+
+    internal ExpressionAccumulator(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, bool saveNull, FSharpList<FSharpOption<SemTree.Expression>> expressionResults, FSharpList<SemTree.Function> functions, FSharpList<string> messages, Environment.Env env)
+    {
+      this.modulesByName = modulesByName;
+      this.introduceDynamicVar = introduceDynamicVar;
+      this.dynamicTypes = dynamicTypes;
+      this.warnings = warnings;
+      this.saveNull = saveNull;
+      ExpressionResults = expressionResults;
+      Functions = functions;
+      Messages = messages;
+      this.env = env;
+    }
+
     /// <summary>
     /// Analyses one expression using the env carried in the fold state. It returns the accumulated
     /// results with this one added, and the env produced by the analysis becomes the state for the
@@ -237,7 +265,7 @@ public static partial class SemanticAnalysis
     public override Types.DynamicType Invoke(Tuple<SemTree.Expression, SemTree.Expression> tupledArg)
     {
       SemTree.Expression key = tupledArg.Item1;
-      return key.T;
+      return key.type;
     }
 
     internal static readonly FirstTypeSelector FirstTypeSelectorInstance = new FirstTypeSelector();
@@ -257,10 +285,40 @@ public static partial class SemanticAnalysis
     public override Types.DynamicType Invoke(Tuple<SemTree.Expression, SemTree.Expression> tupledArg)
     {
       SemTree.Expression value = tupledArg.Item2;
-      return value.T;
+      return value.type;
     }
 
     internal static readonly MapValueTypeOf SecondTypeSelectorInstance = new MapValueTypeOf();
+  }
+
+        /// <summary>
+        /// Fold step over an anonymous record's (field, value) map: each field becomes an
+        /// immutable, non-method member typed by its value. Appending keeps the map's key order.
+        /// </summary>
+        [Serializable]
+        internal sealed class FoldRecordMemberTypes : OptimizedClosures.FSharpFunc<FSharpList<Types.RecordMemberType>, string, SemTree.Expression, FSharpList<Types.RecordMemberType>>
+        {
+            internal static readonly FoldRecordMemberTypes SharedRecordListBuilder = new FoldRecordMemberTypes();
+
+            internal FoldRecordMemberTypes()
+            {
+            }
+
+            public override FSharpList<Types.RecordMemberType> Invoke(FSharpList<Types.RecordMemberType> acc, string name, SemTree.Expression value)
+            {
+                return ListModule.Append(acc, FSharpList<Types.RecordMemberType>.Cons(new Types.RecordMemberType(name, value.type, false, false), FSharpList<Types.RecordMemberType>.Empty));
+            }
+        }
+
+  /// <summary>
+  /// Binds record member k as a FixedVar holding the access recordValue.k, typed from members, so
+  /// a bare k inside a with-expression's entries reads the member of the copied record. Map.Add
+  /// shadows any outer binding of k for the entries only; counters and contexts are kept.
+  /// </summary>
+  internal static Environment.Env AddRecordMemberToEnv(AST.Expression expr, SemTree.Expression recordValue, FSharpMap<string, Types.DynamicType> members, Environment.Env e, string k)
+  {
+    SemTree.Expression memberAccess = new SemTree.Expression(SemTree.Expr.NewMemberAccess(recordValue, k), MapModule.Find<string, Types.DynamicType>(k, members), expr.pos);
+    return new Environment.Env(e.envVarTable.Add(k, Environment.EnvVar.NewFixedVar(memberAccess, k)), e.typeTable, e.typeContextOption, e.nameContextText, e.lambdaCounterValue, e.anonRecordCounterValue, e.tempVarCounterValue);
   }
 
   [Serializable]
@@ -276,7 +334,7 @@ public static partial class SemanticAnalysis
     /// </summary>
     public override Tuple<string, Types.DynamicType> Invoke(Types.RecordMemberType x)
     {
-      return new Tuple<string, Types.DynamicType>(x.Name, x.Type);
+      return new Tuple<string, Types.DynamicType>(x.name, x.TypeInfo);
     }
 
     internal static readonly RecordMemberToPair RecordMemberToTupleInstance = new RecordMemberToPair();
@@ -295,7 +353,7 @@ public static partial class SemanticAnalysis
     /// </summary>
     public override bool Invoke(Types.RecordMemberType x)
     {
-      return !x.IsFlagged;
+      return !x.isMethod;
     }
 
     internal static readonly RecordMemberFilter UnflaggedMemberFilterInstance = new RecordMemberFilter();

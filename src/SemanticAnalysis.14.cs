@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
@@ -83,7 +84,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override FSharpList<Tuple<string, SemTree.Expression>> Invoke(FSharpList<Tuple<string, SemTree.Expression>> acc, string k, Types.DynamicType _)
             {
-                return FSharpList<Tuple<string, SemTree.Expression>>.Cons(new Tuple<string, SemTree.Expression>(k, SemanticAnalysis.apx(expr, replacement, members, k)), acc);
+                return FSharpList<Tuple<string, SemTree.Expression>>.Cons(new Tuple<string, SemTree.Expression>(k, SemanticAnalysis.fieldAccess(replacement, k)), acc);
             }
         }
 
@@ -126,7 +127,7 @@ namespace DyScriptCompiler
             {
                 Tuple<string, FSharpOption<AST.TypeReference>> binding = tupledArg.Item1;
                 Types.DynamicType type = tupledArg.Item2;
-                return SemanticAnalysis.aqa(expr, binding.Item1, binding.Item2, type);
+                return SemanticAnalysis.TypedLambdaParameter(expr, binding.Item1, binding.Item2, type);
             }
         }
 
@@ -158,7 +159,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override Tuple<string, Types.DynamicType> Invoke(Tuple<string, FSharpOption<AST.TypeReference>> x)
             {
-                return SemanticAnalysis.apm<string>(modulesByName, introduceDynamicVar, dynamicTypes, warnings, x.Item1, x.Item2, env.axe);
+                return SemanticAnalysis.ResolveOptionalType<string>(modulesByName, introduceDynamicVar, dynamicTypes, warnings, x.Item1, x.Item2, env.TypeTable);
             }
         }
 
@@ -200,6 +201,106 @@ namespace DyScriptCompiler
             public override string Invoke(string arg)
             {
                 return innerFunc.Invoke(arg);
+            }
+        }
+
+        internal sealed class StringCurryInner : FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>
+        {
+            public FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> outerFunc;
+
+            internal StringCurryInner(FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> outerFunc)
+            {
+                this.outerFunc = outerFunc;
+            }
+
+            /// <summary>
+            /// Three-argument form of StringCurryInvoker: the first string is applied here and the
+            /// remaining two-argument function is wrapped by StringCurryInvoker.
+            /// </summary>
+            public override FSharpFunc<string, FSharpFunc<string, string>> Invoke(string arg)
+            {
+                FSharpFunc<string, FSharpFunc<string, string>> inner = outerFunc.Invoke(arg);
+                return new SemanticAnalysis.StringCurryInvoker(inner);
+            }
+        }
+
+        internal sealed class ExpressionMapAdder : OptimizedClosures.FSharpFunc<FSharpMap<string, SemTree.Expression>, Tuple<string, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>>, FSharpMap<string, SemTree.Expression>>
+        {
+            internal static readonly SemanticAnalysis.ExpressionMapAdder SharedMapAdder = new SemanticAnalysis.ExpressionMapAdder();
+
+            internal ExpressionMapAdder() { }
+
+            /// <summary>
+            /// Keys each analysed field by its name. The option must be Some (AnalyzeExpression's
+            /// RecordLiteral case throws before this when a field failed); the hoisted functions,
+            /// errors and env of the field are dropped. A repeated field name keeps the last one.
+            /// </summary>
+            public override FSharpMap<string, SemTree.Expression> Invoke(FSharpMap<string, SemTree.Expression> acc, Tuple<string, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>> tupledArg)
+            {
+                return acc.Add(tupledArg.Item1, tupledArg.Item2.Item1.Value);
+            }
+        }
+
+        internal sealed class RecordMemberTypeMapAdder : OptimizedClosures.FSharpFunc<FSharpMap<string, Types.DynamicType>, Types.RecordMemberType, FSharpMap<string, Types.DynamicType>>
+        {
+            internal static readonly SemanticAnalysis.RecordMemberTypeMapAdder SharedTypeMapAdder = new SemanticAnalysis.RecordMemberTypeMapAdder();
+
+            internal RecordMemberTypeMapAdder() { }
+
+            /// <summary>
+            /// Maps the member's name to its type; a repeated name keeps the last member's type.
+            /// </summary>
+            public override FSharpMap<string, Types.DynamicType> Invoke(FSharpMap<string, Types.DynamicType> acc, Types.RecordMemberType m)
+            {
+                return acc.Add(m.name, m.TypeInfo);
+            }
+        }
+
+        internal sealed class ExpressionTypePairer : OptimizedClosures.FSharpFunc<FSharpMap<string, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>>, string, SemTree.Expression, FSharpMap<string, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>>>
+        {
+            public FSharpMap<string, Types.DynamicType> fieldTypes;
+
+            internal ExpressionTypePairer(FSharpMap<string, Types.DynamicType> fieldTypes)
+            {
+                this.fieldTypes = fieldTypes;
+            }
+
+            /// <summary>
+            /// Pairs the supplied expression with the declared type of its field, or None (null)
+            /// when the record type has no field of that name.
+            /// </summary>
+            public override FSharpMap<string, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>> Invoke(FSharpMap<string, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>> acc, string k, SemTree.Expression v)
+            {
+                return acc.Add(k, new Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>(v, MapModule.TryFind<string, Types.DynamicType>(k, fieldTypes)));
+            }
+        }
+
+        internal sealed class MemberValidationFolder : OptimizedClosures.FSharpFunc<Tuple<bool, FSharpList<string>>, string, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>>, Tuple<bool, FSharpList<string>>>
+        {
+            public FSharpMap<string, DyModule> modulesByName;
+            public Environment.Env env;
+            public Types.DynamicType ty;
+
+            internal MemberValidationFolder(FSharpMap<string, DyModule> modulesByName, Environment.Env env, Types.DynamicType ty)
+            {
+                this.modulesByName = modulesByName;
+                this.env = env;
+                this.ty = ty;
+            }
+
+            /// <summary>
+            /// Validates one field with ValidateFieldAssignment. A failure clears the flag and
+            /// appends its message; a success leaves the state as it was, so every failing field
+            /// is reported, in key order.
+            /// </summary>
+            public override Tuple<bool, FSharpList<string>> Invoke(Tuple<bool, FSharpList<string>> acc, string field, Tuple<SemTree.Expression, FSharpOption<Types.DynamicType>> typedField)
+            {
+                FSharpResult<Unit, string> result = SemanticAnalysis.ValidateFieldAssignment(modulesByName, env, ty, field, typedField.Item1, typedField.Item2);
+                if (result.IsOk)
+                {
+                    return acc;
+                }
+                return new Tuple<bool, FSharpList<string>>(false, Microsoft.FSharp.Core.Operators.op_Append<string>(acc.Item2, FSharpList<string>.Cons(result.ErrorValue, FSharpList<string>.Empty)));
             }
         }
 
@@ -433,7 +534,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override bool Invoke(Types.RecordMemberType x)
             {
-                return string.Equals(x.bgx, fieldName);
+                return string.Equals(x.name, fieldName);
             }
         }
 
@@ -470,7 +571,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override bool Invoke(Types.RecordMemberType x)
             {
-                return string.Equals(x.bgx, fieldName);
+                return string.Equals(x.name, fieldName);
             }
         }
 
@@ -497,7 +598,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override Types.DynamicType Invoke(Tuple<string, FSharpOption<AST.TypeReference>> parameter)
             {
-                return SemanticAnalysis.aqw(modulesByName, introduceDynamicVar, dynamicTypes, warnings, parameter.Item2, env.axe);
+                return SemanticAnalysis.ResolveOptionalType<string>(modulesByName, introduceDynamicVar, dynamicTypes, warnings, parameter.Item1, parameter.Item2, env.TypeTable).Item2;
             }
         }
 

@@ -2,6 +2,7 @@
 namespace DyScriptCompiler;
 
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static SemTree;
@@ -46,14 +47,14 @@ public static partial class SemanticAnalysis
       // types may share a method name without clashing, but a user name containing '@' could
       // collide.
       AST.FunctionDeclaration method = new AST.FunctionDeclaration(
-        $"{typeName}@{f.Name}",
-        f.TypeParameters,
+        $"{typeName}@{f.name}",
+        f.typeArguments,
         FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(
           new Tuple<string, FSharpOption<AST.TypeReference>>("self", FSharpOption<AST.TypeReference>.Some(selfType)),
-          f.Parameters),
-        f.ReturnType,
-        f.Body,
-        f.Pos);
+          f.parameters),
+        f.returnType,
+        f.body,
+        f.isVariadic);
 
       // The method is analysed in the environment passed in, and any statements it yields are
       // dropped; only its functions and messages are kept.
@@ -207,7 +208,7 @@ public static partial class SemanticAnalysis
 
     public override Types.DynamicType Invoke(Types.DynamicType x)
     {
-      return Environment.resolveDeferredType(env.DeferredTypes, modulesByName, x);
+      return Environment.resolveDeferredType(env.TypeTable, modulesByName, x);
     }
   }
 

@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static DyScriptCompiler.Environment;
@@ -32,12 +33,12 @@ public static partial class SemanticAnalysis
         
         // stat.range is reused as the range for every node generated from this statement,
         // including the rewritten loops.
-        AST.Stat pattern_input = stat.expr;
+        AST.Stat pattern_input = stat.stat;
         switch(pattern_input.Tag)
         {
             case AST.Stat.Tags.LetDecl:{
                 var env_mods = ((AST.Stat.LetDecl) pattern_input);
-                return AnalyzeBindingDeclaration(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env_mods.item1, stat.range, env_mods.item2, env_mods.item3, env, LetDeclHelpers.Instance, LetDeclFinalizers.Instance);
+                return AnalyzeDeclarationExpressions(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env_mods.item1, stat.pos, env_mods.item2, env_mods.item3, env, LetDeclHelpers.ConstVarTupleFactoryInstance, LetDeclFinalizers.LetStatementTupleFactoryInstance);
             }
             case AST.Stat.Tags.VarDecl:{
                 var env_mods_1 = ((AST.Stat.VarDecl) pattern_input);
@@ -47,7 +48,7 @@ public static partial class SemanticAnalysis
                 // no initializer list.
                 if (optExprList != null)
                 {
-                    return AnalyzeBindingDeclaration(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env_mods_1.item1, stat.range, env_mods_1.item2, optExprList.Value, env, VarDeclHelpers.Instance, VarDeclFinalizers.Instance);
+                    return AnalyzeDeclarationExpressions(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env_mods_1.item1, stat.pos, env_mods_1.item2, optExprList.Value, env, VarDeclHelpers.MutableVarTupleMapperInstance, VarDeclFinalizers.VarStatementTupleFactoryInstance);
                 }
                 else {
                     // Each declared name is paired with its resolved type. These pairs are both
@@ -56,14 +57,14 @@ public static partial class SemanticAnalysis
 
                     // case of variable declaration without init value(s)
                     var env2 = ListModule.Fold<Tuple<string, DynamicType>, FSharpMap<string, EnvVar>>(
-                    VarFoldHelpers.Instance,
-                    env.vars, 
+                    VarFoldHelpers.MutableVarMapAdderInstance,
+                    env.EnvVarTable, 
                     exprs);
                     // The VarStatement gets an empty initializer list. Only vars is replaced in
                     // the returned env and every other field is copied, so the new variables are
                     // visible to the statements that follow.
                     return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>
-                                    (FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewVarStatement(env_mods_1.item1, exprs, FSharpList<SemTree.Expression>.Empty), stat.range, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), FSharpList<SemTree.Function>.Empty, new Env(env2, env.Analysis, env.LastScopeCounter, env.InSwitch, env.PackageId, env.ModulePath, env.RootScopeCounter), FSharpList<string>.Empty);
+                                    (FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewVarStatement(env_mods_1.item1, exprs, FSharpList<SemTree.Expression>.Empty), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), FSharpList<SemTree.Function>.Empty, new Env(env2, env.TypeTable, env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter), FSharpList<string>.Empty);
                 }
             }
             case AST.Stat.Tags.IfStatement:{
@@ -81,13 +82,13 @@ public static partial class SemanticAnalysis
                 {
                     var expr2 = exprOption2.Value; // from FSharpOption<'e> to 'e
                     
-                    var pattern_match = expr2.Type;
+                    var pattern_match = expr2.type;
 
                     // Only a Bool condition reaches branch analysis. The env after the condition,
                     // env2_1, is handed over with the original env.
                     if (pattern_match.Tag == DynamicType.Tags.Bool)
                     {
-                        return AnalyzeIfBranches(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, ifStmts, ifElseStmtsOpt, funList, warningList, env2_1, expr2, dynamicTypes, warnings, null);
+                        return TranslateIfStatement(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, ifStmts, ifElseStmtsOpt, funList, warningList, env2_1, expr2, dynamicTypes, warnings, null);
                     }
                     else
                     {
@@ -112,19 +113,19 @@ public static partial class SemanticAnalysis
                 {
                     var expr2_1 = exprOption2_1.Value;
 
-                    var pattern_match_1_1 = expr2_1.Type;
+                    var pattern_match_1_1 = expr2_1.type;
 
                     // Only a Bool condition produces a while statement.
                     if (pattern_match_1_1.Tag == DynamicType.Tags.Bool)
                     {
                         // The body is analyzed in the env produced by the condition analysis.
-                        var matchValue_4 = AnalyzeStatementList(modulesByName, introduceDynamicVar, dynamicTypes, warnings, whileStmts, env2_2, allowedReturnTypes);
+                        var matchValue_4 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, whileStmts, env2_2, allowedReturnTypes);
                         var warningList_2 = matchValue_4.Item3;
                         var funlist_whilestmts = matchValue_4.Item2;
                         var lst_11stmts = matchValue_4.Item1;
                         // The original env is returned, so declarations inside the loop body and
                         // any env change from the condition do not leak past the loop.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(expr2_1, lst_11stmts), stat.range, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(expr2_1, lst_11stmts), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
                                ListModule.Append(funList_1, funlist_whilestmts), env, 
                                ListModule.Append(warningList_1, warningList_2));
                     } else {
@@ -153,7 +154,7 @@ public static partial class SemanticAnalysis
 
                 var iterableExpr = exprOption_1.Value;                
                 // Only List, Table and Record types can be iterated. Any other type throws.
-                var pattern_169_0 = iterableExpr.Type;
+                var pattern_169_0 = iterableExpr.type;
                 switch(pattern_169_0.Tag)
                 {
                     case DynamicType.Tags.List:{
@@ -176,13 +177,13 @@ public static partial class SemanticAnalysis
                         // The loop rewrite relies on CORE_MODULE exposing List@iterator and
                         // ListIterator@next under these exact names.
                         var iteratorCall = stlcallWithTypeParams("List@iterator", FSharpList<SemTree.Expression>.Cons(iterableExpr, FSharpList<SemTree.Expression>.Empty), CORE_MODULE, tyvars);
-                        var iteratorVarDecl = new SemTree.Statement(SemTree.Stat.NewLetStatement( ScopeModifier.Internal, FSharpList<Tuple<string, DynamicType>>.Cons(new Tuple<string, DynamicType>(iterVarName, iteratorCall.Type), FSharpList<Tuple<string, DynamicType>>.Empty), FSharpList<SemTree.Expression>.Cons(iteratorCall, FSharpList<SemTree.Expression>.Empty)), stat.range, DynamicType.Unit);
+                        var iteratorVarDecl = new SemTree.Statement(SemTree.Stat.NewLetStatement( ScopeModifier.Internal, FSharpList<Tuple<string, DynamicType>>.Cons(new Tuple<string, DynamicType>(iterVarName, iteratorCall.type), FSharpList<Tuple<string, DynamicType>>.Empty), FSharpList<SemTree.Expression>.Cons(iteratorCall, FSharpList<SemTree.Expression>.Empty)), stat.pos, DynamicType.Unit);
                         
                         // iterator type
-                        var iteratorItemTy = iteratorCall.Type;
+                        var iteratorItemTy = iteratorCall.type;
 
                         // argument of ListIterator.next, an expression containing a variable currently containing the iterator
-                        var iteratorVarExpr = new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(iterVarName, stat.range)), iteratorItemTy, stat.range);
+                        var iteratorVarExpr = new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(iterVarName, stat.pos)), iteratorItemTy, stat.pos);
                         
                         // next takes no type parameters; its types come from the iterator value
                         // passed in.
@@ -190,16 +191,16 @@ public static partial class SemanticAnalysis
                         
                         // generate the declaration and initialization of a variable whose name is the first identifer in itids
                         // initialized with the current value of the iterator
-                        var stmt1 = new AST.Statement(AST.Stat.NewLetDecl( ScopeModifier.Internal, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Head.Item1, itids.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Empty), FSharpList<AST.Expression>.Cons(new AST.Expression(AST.Expr.NewFunctionCall(new AST.Expression(AST.Expr.NewFieldAccess(new AST.Expression(AST.Expr.NewVar(new AST.Variable(iterVarName, stat.range)), stat.range), "current"), stat.range), FSharpList<AST.Expression>.Empty), stat.range), FSharpList<AST.Expression>.Empty)), stat.range);
+                        var stmt1 = new AST.Statement(AST.Stat.NewLetDecl( ScopeModifier.Internal, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Head.Item1, itids.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Empty), FSharpList<AST.Expression>.Cons(new AST.Expression(AST.Expr.NewFunctionCall(new AST.Expression(AST.Expr.NewFieldAccess(new AST.Expression(AST.Expr.NewVar(new AST.Variable(iterVarName, stat.pos)), stat.pos), "current"), stat.pos), FSharpList<AST.Expression>.Empty), stat.pos), FSharpList<AST.Expression>.Empty)), stat.pos);
                         // generate the statement list for the while statement composed of the declaration of a user variable and the statements of the forstatement body
                         var forstmts = FSharpList<AST.Statement>.Cons(stmt1, forStmts);
 
                         // The temporary is registered as a const var so that the AST reference to
                         // iterVarName inside stmt1 resolves during body analysis. It is built from
                         // the env returned by NextTempName, not from env2_3.
-                        var envPlus1 = new Env(env_169_1_2.vars.Add(iterVarName, EnvVar.NewConstVar(iteratorItemTy, iterVarName)), env_169_1_2.Analysis, env_169_1_2.LastScopeCounter, env_169_1_2.InSwitch, env_169_1_2.PackageId, env_169_1_2.ModulePath, env_169_1_2.RootScopeCounter);
+                        var envPlus1 = new Env(env_169_1_2.EnvVarTable.Add(iterVarName, EnvVar.NewConstVar(iteratorItemTy, iterVarName)), env_169_1_2.TypeTable, env_169_1_2.typeContext, env_169_1_2.nameContext, env_169_1_2.lambdaCounter, env_169_1_2.anonymousRecordCounter, env_169_1_2.tempVarCounter);
                         
-                        var matchValue_input_173_3_2 = AnalyzeStatementList(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts, envPlus1, allowedReturnTypes);
+                        var matchValue_input_173_3_2 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts, envPlus1, allowedReturnTypes);
                         var warningList_173_3_2_2 = matchValue_input_173_3_2.Item3;
                         var funlist_for = matchValue_input_173_3_2.Item2;
                         var lst_4 = matchValue_input_173_3_2.Item1;
@@ -208,7 +209,7 @@ public static partial class SemanticAnalysis
                         // first because the while condition reads it. The original env is
                         // returned, so neither tmp nor the loop variable is visible after the
                         // loop.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall, lst_4), stat.range, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for), env, 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall, lst_4), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for), env, 
                             ListModule.Append(warningList_3, warningList_173_3_2_2));
                     }
                     case DynamicType.Tags.Table:{
@@ -228,32 +229,32 @@ public static partial class SemanticAnalysis
                         var iterVarName_2 = matchValue_169_1_1_2.Item1;
                         var env_169_1_2_2 = matchValue_169_1_1_2.Item2;
                         var iteratorCall2 = stlcallWithTypeParams("Map@iterator", FSharpList<SemTree.Expression>.Cons(iterableExpr, FSharpList<SemTree.Expression>.Empty), CORE_MODULE, var_pattern_4_1_1);
-                        var iteratorVarDecl2 = new SemTree.Statement(SemTree.Stat.NewLetStatement( ScopeModifier.Internal, FSharpList<Tuple<string, DynamicType>>.Cons(new Tuple<string, DynamicType>(iterVarName_2, iteratorCall2.Type), FSharpList<Tuple<string, DynamicType>>.Empty), FSharpList<SemTree.Expression>.Cons(iteratorCall2, FSharpList<SemTree.Expression>.Empty)), stat.range, DynamicType.Unit);
+                        var iteratorVarDecl2 = new SemTree.Statement(SemTree.Stat.NewLetStatement( ScopeModifier.Internal, FSharpList<Tuple<string, DynamicType>>.Cons(new Tuple<string, DynamicType>(iterVarName_2, iteratorCall2.type), FSharpList<Tuple<string, DynamicType>>.Empty), FSharpList<SemTree.Expression>.Cons(iteratorCall2, FSharpList<SemTree.Expression>.Empty)), stat.pos, DynamicType.Unit);
 
-                        var iteratorItemTy2 = iteratorCall2.Type;
-                        var iteratorNextCall2 = stlcallWithTypeParams("MapIterator@next", FSharpList<SemTree.Expression>.Cons(new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(iterVarName_2, stat.range)), iteratorItemTy2, stat.range), FSharpList<SemTree.Expression>.Empty), CORE_MODULE, MapModule.Empty<string, DynamicType>());
+                        var iteratorItemTy2 = iteratorCall2.type;
+                        var iteratorNextCall2 = stlcallWithTypeParams("MapIterator@next", FSharpList<SemTree.Expression>.Cons(new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(iterVarName_2, stat.pos)), iteratorItemTy2, stat.pos), FSharpList<SemTree.Expression>.Empty), CORE_MODULE, MapModule.Empty<string, DynamicType>());
 
                         // Both identifiers get a single initializer, tmp.current(). The let
                         // analysis has to spread that one value across key and value.
-                        var stmt_1 = new AST.Statement(AST.Stat.NewLetDecl( ScopeModifier.Internal, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Head.Item1, itids.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Tail.Head.Item1, itids.Tail.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Empty)), FSharpList<AST.Expression>.Cons(new AST.Expression(AST.Expr.NewFunctionCall(new AST.Expression(AST.Expr.NewFieldAccess(new AST.Expression(AST.Expr.NewVar(new AST.Variable(iterVarName_2, stat.range)), stat.range), "current"), stat.range), FSharpList<AST.Expression>.Empty), stat.range), FSharpList<AST.Expression>.Empty)), stat.range);
+                        var stmt_1 = new AST.Statement(AST.Stat.NewLetDecl( ScopeModifier.Internal, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Head.Item1, itids.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(new Tuple<string, FSharpOption<AST.TypeReference>>(itids.Tail.Head.Item1, itids.Tail.Head.Item2), FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Empty)), FSharpList<AST.Expression>.Cons(new AST.Expression(AST.Expr.NewFunctionCall(new AST.Expression(AST.Expr.NewFieldAccess(new AST.Expression(AST.Expr.NewVar(new AST.Variable(iterVarName_2, stat.pos)), stat.pos), "current"), stat.pos), FSharpList<AST.Expression>.Empty), stat.pos), FSharpList<AST.Expression>.Empty)), stat.pos);
                         
                         var forstmts_1 = FSharpList<AST.Statement>.Cons(stmt_1, forStmts);
 
-                        var envPlus1_1 = new Env(env_169_1_2_2.vars.Add(iterVarName_2, EnvVar.NewConstVar(iteratorItemTy2, iterVarName_2)), env_169_1_2_2.Analysis, env_169_1_2_2.LastScopeCounter, env_169_1_2_2.InSwitch, env_169_1_2_2.PackageId, env_169_1_2_2.ModulePath, env_169_1_2_2.RootScopeCounter);
+                        var envPlus1_1 = new Env(env_169_1_2_2.EnvVarTable.Add(iterVarName_2, EnvVar.NewConstVar(iteratorItemTy2, iterVarName_2)), env_169_1_2_2.TypeTable, env_169_1_2_2.typeContext, env_169_1_2_2.nameContext, env_169_1_2_2.lambdaCounter, env_169_1_2_2.anonymousRecordCounter, env_169_1_2_2.tempVarCounter);
 
-                        var matchValue_input_178_3_2_6 = AnalyzeStatementList(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts_1, envPlus1_1, allowedReturnTypes);
+                        var matchValue_input_178_3_2_6 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts_1, envPlus1_1, allowedReturnTypes);
                         var warningList_178_3_2_6_2 = matchValue_input_178_3_2_6.Item3;
                         var funlist_for2 = matchValue_input_178_3_2_6.Item2;
                         var lst_4_1 = matchValue_input_178_3_2_6.Item1;
                         
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl2, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall2, lst_4_1), stat.range, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for2), env, 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl2, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall2, lst_4_1), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for2), env, 
                             ListModule.Append(warningList_3, warningList_178_3_2_6_2));
                     }
                     case DynamicType.Tags.Record:{
                         var recordTyInfo = ((DynamicType.Record) pattern_169_0).item;
                         
                         // can the record produce an iterator ?
-                        var iterablePat = toTraitType(MapModule.Find<string, DyModuleTypeMember>("Iterable", CORE_MODULE.ModuleObjectMembers).typeMemberDef);
+                        var iterablePat = toTraitType(MapModule.Find<string, DyModuleTypeMember>("Iterable", CORE_MODULE.types).ty);
                         // The record is traversable only if it meets the core Iterable trait. On
                         // success the result maps the trait's type variables to the record's
                         // concrete types.
@@ -284,18 +285,18 @@ public static partial class SemanticAnalysis
                     }
                 }
             }
-            case AST.Stat.Tags.SwitchStatement:{
-                return AnalyzeSwitchStatement(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, pattern_input, dynamicTypes, warnings, null);
+            case AST.Stat.Tags.ForStepStatement:{
+                return TranslateForStepStatement(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, pattern_input, dynamicTypes, warnings, null);
             }
             case AST.Stat.Tags.FunDecl:{
                 var funDef = ((AST.Stat.FunDecl) pattern_input).item2;
                 return AnalyzeFunctionDeclaration(modulesByName, introduceDynamicVar, dynamicTypes, warnings, funDef, env);
             }
             case AST.Stat.Tags.ExprStatement:{
-                var expr1 = ((AST.Stat.ExprStatement) pattern_input).item;
+                var expr1 = ((AST.Stat.ExprStatement) pattern_input).Item;
                 
                 {
-                    var matchValue_9 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, new AST.Expression(expr1, stat.range), env, true);
+                    var matchValue_9 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, new AST.Expression(expr1, stat.pos), env, true);
                     var exprOption_9 = matchValue_9.Item1;
                     // Despite its name, Item2 holds the generated functions. It fills the function
                     // slot of the result, and Item3 fills the message slot.
@@ -307,7 +308,7 @@ public static partial class SemanticAnalysis
                         var expr1_2 = exprOption_9.Value;
                         // The env returned by the expression analysis is passed on, so env changes
                         // made while analyzing the expression reach the following statements.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewExprStatement(expr1_2), stat.range, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewExprStatement(expr1_2), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
                                warningList_9, 
                                env2_5, 
                                matchValue_9.Item3);
@@ -322,11 +323,11 @@ public static partial class SemanticAnalysis
                 }
             }
             case AST.Stat.Tags.ReturnStatement:{
-                var returnExprs = ((AST.Stat.ReturnStatement) pattern_input).item;
+                var returnExprs = ((AST.Stat.ReturnStatement) pattern_input).Item;
                 
                 {
                     var matchValue_10 = ListModule.Fold(
-                                                            CreateResultAccumulator<SemTree.Expression, SemTree.Function, string, Env, Env>(), (new Tuple<FSharpList<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env>(FSharpList<SemTree.Expression>.Empty, FSharpList<SemTree.Function>.Empty, FSharpList<string>.Empty, env)), 
+                                                            GetTupleCombiner<SemTree.Expression, SemTree.Function, string, Env, Env>(), (new Tuple<FSharpList<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env>(FSharpList<SemTree.Expression>.Empty, FSharpList<SemTree.Function>.Empty, FSharpList<string>.Empty, env)), 
                                                             ListModule.Map(apl_expr_childs, returnExprs));
                     // Item2 of the fold result is the generated functions and Item3 the messages.
                     // They are placed in those tuple slots.
@@ -339,7 +340,7 @@ public static partial class SemanticAnalysis
                     var matchValue_11 = exprsTy(exprList);
                     if (Types.assignable(allowedReturnTypes, matchValue_11))
                     {
-                        var semStatementList = new SemTree.Statement(SemTree.Stat.NewReturnStatement(exprList), stat.range, matchValue_11);
+                        var semStatementList = new SemTree.Statement(SemTree.Stat.NewReturnStatement(exprList), stat.pos, matchValue_11);
                         return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(semStatementList, FSharpList<SemTree.Statement>.Empty), warningList_10, env2_6, 
                                matchValue_10.Item3);
                     } else {
@@ -367,7 +368,7 @@ public static partial class SemanticAnalysis
     // for Ex split [1; 2; 4; 3; 5; 9; 10] according to an expression of type (int, int) gives ([1; 2], e, [4; 3; 5; 9; 10])
     internal static Tuple<FSharpList<TItem>, SemTree.Expression, FSharpList<TItem>> SplitTupleValues<TItem>(SemTree.Expression e, FSharpList<TItem> varTail) 
     {
-        var pat = e.Type;
+        var pat = e.type;
         switch (pat.Tag) {
             case DynamicType.Tags.TupleType: {
                 var typeList = ((DynamicType.TupleType) pat).item;
@@ -415,4 +416,32 @@ public static partial class SemanticAnalysis
                                                                                matchValue.Item3);
             }));
     }
+
+        /// <summary>
+        /// for (x in r) over a record r that fulfils core Iterable, rewritten like the List case:
+        /// "let tmp = r.iterator(r); while (tmp.next(tmp)) { let x = tmp.current(); body }".
+        /// Method calls pass their receiver first, as the analysed method-call path does. Only one
+        /// identifier is allowed. elementType (Iterable's T) is already checked by the caller.
+        /// The original env is returned, so neither tmp nor x outlives the loop.
+        /// </summary>
+        internal static Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>> AnalyzeIterableRecordLoop(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, AST.Statement stat, Environment.Env env, Types.DynamicType allowedReturnTypes, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>> itids, FSharpList<AST.Statement> forStmts, FSharpList<SemTree.Function> iterableFunctions, FSharpList<string> iterableErrors, Environment.Env iterableEnv, SemTree.Expression iterableExpr, Types.RecordTy recordTy, FSharpOption<Types.DynamicType> elementType, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Unit unitVar)
+        {
+            if (itids.Length != 1)
+                throw new Exception("expected ONE identifier");
+            Tuple<string, Environment.Env> temp = Environment.NextTempName(iterableEnv);
+            string iterVarName = temp.Item1;
+            Environment.Env tempEnv = temp.Item2;
+            SemTree.Expression iteratorMethod = fieldAccess(iterableExpr, "iterator");
+            Types.DynamicType iteratorTy = Environment.resolveDeferredType(tempEnv.TypeTable, modulesByName, Types.toFunType(iteratorMethod.type).RetType);
+            SemTree.Expression iteratorCall = new SemTree.Expression(SemTree.Expr.NewFunctionCall(iteratorMethod, FSharpList<SemTree.Expression>.Cons(iterableExpr, FSharpList<SemTree.Expression>.Empty)), iteratorTy, stat.pos);
+            SemTree.Statement iteratorVarDecl = new SemTree.Statement(SemTree.Stat.NewLetStatement(Modifiers.ScopeModifier.Internal, FSharpList<Tuple<string, Types.DynamicType>>.Cons(new Tuple<string, Types.DynamicType>(iterVarName, iteratorTy), FSharpList<Tuple<string, Types.DynamicType>>.Empty), FSharpList<SemTree.Expression>.Cons(iteratorCall, FSharpList<SemTree.Expression>.Empty)), stat.pos, Types.DynamicType.Unit);
+            SemTree.Expression iteratorVarExpr = new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(iterVarName, stat.pos)), iteratorTy, stat.pos);
+            SemTree.Expression nextCall = new SemTree.Expression(SemTree.Expr.NewFunctionCall(fieldAccess(iteratorVarExpr, "next"), FSharpList<SemTree.Expression>.Cons(iteratorVarExpr, FSharpList<SemTree.Expression>.Empty)), Types.DynamicType.Bool, stat.pos);
+            AST.Expression currentCall = new AST.Expression(AST.Expr.NewFunctionCall(new AST.Expression(AST.Expr.NewFieldAccess(new AST.Expression(AST.Expr.NewVar(new AST.Variable(iterVarName, stat.pos)), stat.pos), "current"), stat.pos), FSharpList<AST.Expression>.Empty), stat.pos);
+            AST.Statement currentDecl = new AST.Statement(AST.Stat.NewLetDecl(Modifiers.ScopeModifier.Internal, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Cons(itids.Head, FSharpList<Tuple<string, FSharpOption<AST.TypeReference>>>.Empty), FSharpList<AST.Expression>.Cons(currentCall, FSharpList<AST.Expression>.Empty)), stat.pos);
+            Environment.Env bodyEnv = new Environment.Env(tempEnv.EnvVarTable.Add(iterVarName, Environment.EnvVar.NewConstVar(iteratorTy, iterVarName)), tempEnv.TypeTable, tempEnv.typeContext, tempEnv.nameContext, tempEnv.lambdaCounter, tempEnv.anonymousRecordCounter, tempEnv.tempVarCounter);
+            Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, FSharpList<string>> body = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, FSharpList<AST.Statement>.Cons(currentDecl, forStmts), bodyEnv, allowedReturnTypes);
+            SemTree.Statement loop = new SemTree.Statement(SemTree.Stat.NewWhileStatement(nextCall, body.Item1), stat.pos, Types.DynamicType.Unit);
+            return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl, FSharpList<SemTree.Statement>.Cons(loop, FSharpList<SemTree.Statement>.Empty)), ListModule.Append(iterableFunctions, body.Item2), env, ListModule.Append(iterableErrors, body.Item3));
+        }
 }

@@ -1,6 +1,7 @@
 namespace DyScriptCompiler;
 
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 
 public static partial class SemanticAnalysis {
@@ -44,10 +45,10 @@ public static partial class SemanticAnalysis {
 
         Microsoft.FSharp.Collections.FSharpList<string> unresolvedNames;
         // Names are reported as missing type annotations only after every group has type-checked
-        // without errors. The variables that NullVariableFilter selects are listed in a single
+        // without errors. The variables that NullTypeFilter selects are listed in a single
         // message.
         if (ListModule.Exists<System.Tuple<string, Types.DynamicType>>(NullTypeFilter.Instance, typedVars)) {
-            unresolvedNames = ListModule.Map<System.Tuple<string, Types.DynamicType>, string>(PairNameSelector.Instance, ListModule.Filter<System.Tuple<string, Types.DynamicType>>(NullVariableFilter.Instance, typedVars));
+            unresolvedNames = ListModule.Map<System.Tuple<string, Types.DynamicType>, string>(PairNameSelector.Instance, ListModule.Filter<System.Tuple<string, Types.DynamicType>>(NullTypeFilter.Instance, typedVars));
             return new System.Tuple<Microsoft.FSharp.Collections.FSharpList<SemTree.Statement>, Microsoft.FSharp.Collections.FSharpList<SemTree.Function>, Environment.Env, Microsoft.FSharp.Collections.FSharpList<string>>(Microsoft.FSharp.Collections.FSharpList<SemTree.Statement>.Empty, Microsoft.FSharp.Collections.FSharpList<SemTree.Function>.Empty, env, Microsoft.FSharp.Core.Operators.op_Append<string>(errors, Microsoft.FSharp.Collections.FSharpList<string>.Cons(SemantErrors.error_missing_type_anotations(unresolvedNames), Microsoft.FSharp.Collections.FSharpList<string>.Empty)));
         }
 
@@ -153,7 +154,7 @@ public static partial class SemanticAnalysis {
         // valueOption must be Some. None is null, so reading Value on it would throw.
         SemTree.Expression value = valueOpt.Value;
         SemTree.Expr targetNode;
-        targetNode = target.node;
+        targetNode = target.expr;
         // Only a plain variable can be a target. Every other target kind falls through to the
         // exception at the end.
         if (targetNode.IsVar) {
@@ -183,7 +184,7 @@ public static partial class SemanticAnalysis {
             // The value is checked against the variable's declared type using the current type
             // table. The type that comes back, not the value's own type, becomes the assignment's
             // type.
-            Microsoft.FSharp.Core.FSharpResult<Types.DynamicType, string> checkResult = CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, declaredType, value.valueType, value.node, env.typeTable);
+            Microsoft.FSharp.Core.FSharpResult<Types.DynamicType, string> checkResult = CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, declaredType, value.type, value.expr, env.typeTable);
             // The type check runs before the operator check. A compound operator with an
             // incompatible value therefore reports the type mismatch first.
             if (!checkResult.IsOk) {
@@ -193,7 +194,7 @@ public static partial class SemanticAnalysis {
             Types.DynamicType resultType = checkResult.ResultValue;
             // Only the plain assignment operator is accepted. The env is returned unchanged, and
             // the value's errors are appended after the existing ones.
-            if (op.IsAssign) {
+            if (op.IsEqual) {
                 return new System.Tuple<Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>, Microsoft.FSharp.Collections.FSharpList<SemTree.Function>, Microsoft.FSharp.Collections.FSharpList<string>, Environment.Env>(Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewAssignment(target, value), resultType, expr.SourcePosition)), hoisted, Microsoft.FSharp.Core.Operators.op_Append<string>(errors, valueErrors), env);
             } else {
                 throw new System.Exception("Unsupported assignment operator");

@@ -1,6 +1,7 @@
 namespace DyScriptCompiler;
 
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -40,13 +41,13 @@ public static partial class SemanticAnalysis {
         }
     }
     internal static BinaryOpTypeSwitch GetOperandTypeSwitch(SemTree.Expression expr) {
-        SemTree.Expr node = expr.node;
+        SemTree.Expr node = expr.expr;
         // Only a plain variable operand gives a not-null switch carrying its name, so a null test
         // can narrow that variable. Any other expression is simply typed Bool.
         if (node.Tag == 13) {
             SemTree.Expr.Var varNode = (SemTree.Expr.Var)node;
             SemTree.Variable variable = varNode.item;
-            return BinaryOpTypeSwitch.NewValidBinopNotNull(variable.VarName, Types.notNullable(expr.valueType));
+            return BinaryOpTypeSwitch.NewValidBinopNotNull(variable.VarName, Types.notNullable(expr.type));
         }
         else {
             return BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Bool);
@@ -54,17 +55,17 @@ public static partial class SemanticAnalysis {
     }
     internal static Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env> AnalyzePostfixOperation(bool saveNull, Operators.UnaryPostfixOperator op, AST.Expression expr, FSharpList<SemTree.Function> hoisted, FSharpOption<SemTree.Expression> analyzed, FSharpList<string> errors, Environment.Env env, Unit unitVar) {
         SemTree.Expression operand = analyzed.Value;
-        Types.DynamicType operandType = operand.valueType;
+        Types.DynamicType operandType = operand.type;
         // Tags 0 and 1 are the step operators, mapped below to Increment and Decrement. Any other
         // postfix operator is treated as a null test.
         bool isStep = op.Tag == 0 || op.Tag == 1;
         // A step needs a numeric operand and a null test needs a nullable one. Anything else
         // aborts analysis with an exception, not an entry in the error list.
         if (isStep ? !Types.isNumericType(operandType) : operandType.Tag != 22) {
-            return PrintfModule.PrintFormatToStringThenFail<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>(new PrintfFormat<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Unit, string, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>, Types.DynamicType>("Illegal postfix operation %A")).Invoke(operand.valueType);
+            return PrintfModule.PrintFormatToStringThenFail<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>(new PrintfFormat<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Unit, string, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>, Types.DynamicType>("Illegal postfix operation %A")).Invoke(operand.type);
         }
         if (!isStep) {
-            Types.DynamicType notNullType = Types.notNullable(operand.valueType);
+            Types.DynamicType notNullType = Types.notNullable(operand.type);
             Environment.Env p;
             // With saveNull, the operand's identifier is rebound in the returned environment as a
             // mutable variable of the non-nullable type. Code analysed with that environment then
@@ -95,7 +96,7 @@ public static partial class SemanticAnalysis {
     }
     internal static Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env> AnalyzeNullSafeMember(FSharpMap<string,DyModule> modulesByName, FSharpFunc<string,FSharpFunc<Types.DynamicType,FSharpFunc<bool,Environment.EnvVar>>> introduceDynamicVar, string fld, AST.Expression expr, FSharpList<SemTree.Function> hoisted, FSharpOption<SemTree.Expression> analyzed, FSharpList<string> errors, Environment.Env env, FSharpRef<FSharpMap<string,Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Unit unitVar) {
         SemTree.Expression target = analyzed.Value;
-        Types.DynamicType targetType = target.valueType;
+        Types.DynamicType targetType = target.type;
         // Only a nullable target gets the null-safe form. The member is looked up on the inner
         // type, since the access runs only when the target is not null.
         if (targetType.Tag == 22) {
@@ -114,7 +115,7 @@ public static partial class SemanticAnalysis {
             SemTree.Expression access = memberExpr.Value;
             // The result is made nullable because the whole access yields null when the target is
             // null, e.g. an Int field read through a nullable record gives a nullable Int.
-            Types.DynamicType resultType = Types.asNullableIfNotNullable(access.valueType);
+            Types.DynamicType resultType = Types.asNullableIfNotNullable(access.type);
             SemTree.Expression safeAccess = new SemTree.Expression(SemTree.Expr.NewBinaryOperation(target, Operators.BinaryOperator.InvertedElvis, access), resultType, expr.SourcePosition);
             return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(safeAccess), Microsoft.FSharp.Core.Operators.op_Append<SemTree.Function>(hoisted, memberHoisted), Microsoft.FSharp.Core.Operators.op_Append<string>(errors, memberErrors), memberEnv);
         } else {
@@ -122,22 +123,22 @@ public static partial class SemanticAnalysis {
             // resolves as an ordinary member access on the target's own type.
             string warning = SemantWarnings.warn_variable_is_not_null_safe_call_not_needed(SemTree.identifierOfExpression(target));
             CreateWarningCollector(warnings, expr.SourcePosition).Invoke(warning);
-            return ResolveMemberAccess(modulesByName, introduceDynamicVar, dynamicTypes, warnings, fld, target, hoisted, errors, target.valueType, env);
+            return ResolveMemberAccess(modulesByName, introduceDynamicVar, dynamicTypes, warnings, fld, target, hoisted, errors, target.type, env);
         }
     }
     internal static FSharpResult<Unit,string> ValidateFieldAssignment(FSharpMap<string,DyModule> modulesByName, Environment.Env env, Types.DynamicType ty, string field, SemTree.Expression initExpr, FSharpOption<Types.DynamicType> declaredType) {
         // No declared type means the literal names a field the record type does not have.
         if (declaredType == null) {
             FSharpFunc<string,FSharpFunc<string,string>> formatNotFound = PrintfModule.PrintFormatToStringThen<FSharpFunc<string,FSharpFunc<string,string>>>(new PrintfFormat<FSharpFunc<string,FSharpFunc<string,string>>, Unit, string, string, Tuple<string,string>>("Field \'%s\' not found in type %s"));
-            return FSharpResult<Unit,string>.NewError(FSharpFunc<string,string>.InvokeFast<string>(new StringCurryOuter(formatNotFound), field, Types.nameOfType(ty)));
+            return FSharpResult<Unit,string>.NewError(FSharpFunc<string,string>.InvokeFast<string>(new StringCurryInvoker(formatNotFound), field, Types.nameOfType(ty)));
         }
         // Deferred types are resolved first, so assignability compares concrete types.
         Types.DynamicType fieldType = Environment.resolveDeferredType(env.typeTable, modulesByName, declaredType.Value);
-        if (Types.assignable(fieldType, initExpr.valueType)) {
+        if (Types.assignable(fieldType, initExpr.type)) {
             return FSharpResult<Unit,string>.NewOk(null);
         }
         string fieldTypeName = Types.nameOfType(fieldType);
-        string valueTypeName = Types.nameOfType(initExpr.valueType);
+        string valueTypeName = Types.nameOfType(initExpr.type);
         FSharpFunc<string,FSharpFunc<string,FSharpFunc<string,string>>> formatMismatch = PrintfModule.PrintFormatToStringThen<FSharpFunc<string,FSharpFunc<string,FSharpFunc<string,string>>>>(new PrintfFormat<FSharpFunc<string,FSharpFunc<string,FSharpFunc<string,string>>>, Unit, string, string, Tuple<string,string,string>>("Cannot assign an instance of type %s to field \'%s\' of type %s"));
         // Arguments go in message order: value type, field name, field type.
         return FSharpResult<Unit,string>.NewError(FSharpFunc<string,string>.InvokeFast<string,string>(new StringCurryInner(formatMismatch), valueTypeName, field, fieldTypeName));
@@ -146,7 +147,7 @@ public static partial class SemanticAnalysis {
         FSharpMap<string,SemTree.Expression> fieldExprs = ListModule.Fold<Tuple<string,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>,FSharpMap<string,SemTree.Expression>>(ExpressionMapAdder.SharedMapAdder, MapModule.Empty<string,SemTree.Expression>(), semanted);
         // Only members passing the predicate count as fields. Their types are what the literal is
         // checked against, including for missing fields.
-        FSharpList<Types.RecordMemberType> fieldMembers = ListModule.Filter<Types.RecordMemberType>(NonFlaggedMemberPredicate.SharedMemberPredicate, rty.memberList);
+        FSharpList<Types.RecordMemberType> fieldMembers = ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.UnflaggedMemberFilterInstance, rty.memberList);
         FSharpMap<string,Types.DynamicType> fieldTypes = ListModule.Fold<Types.RecordMemberType,FSharpMap<string,Types.DynamicType>>(RecordMemberTypeMapAdder.SharedTypeMapAdder, MapModule.Empty<string,Types.DynamicType>(), fieldMembers);
         // Each supplied expression is paired with its declared type, or None when the field is
         // unknown. That None triggers the not-found error.
@@ -163,14 +164,14 @@ public static partial class SemanticAnalysis {
             return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(null, FSharpList<SemTree.Function>.Empty, validationErrors, env);
         }
         // A declared field is missing when no supplied expression has its name.
-        FSharpMap<string,Types.DynamicType> missing = MapModule.Filter<string,Types.DynamicType>(new MissingMemberInitPredicate(fieldExprs), fieldTypes);
+        FSharpMap<string,Types.DynamicType> missing = MapModule.Filter<string,Types.DynamicType>(new FilterByRecordMemberTypes(fieldExprs), fieldTypes);
         if (MapModule.Count<string,Types.DynamicType>(missing) > 0) {
             // Map keys come out in sorted order, so fields y and x missing give "Missing fields:
             // x, y".
             string missingMessage = PrintfModule.PrintFormatToStringThen<FSharpFunc<string,string>>(new PrintfFormat<FSharpFunc<string,string>, Unit, string, string, string>("Missing fields: %s")).Invoke(StringModule.Concat(", ", MapModule.Keys<string,Types.DynamicType>(missing)));
             return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(null, FSharpList<SemTree.Function>.Empty, FSharpList<string>.Cons(missingMessage, FSharpList<string>.Empty), env);
         }
-        FSharpList<Tuple<string,SemTree.Expression>> fieldList = MapModule.Fold<string,SemTree.Expression,FSharpList<Tuple<string,SemTree.Expression>>>(ExpressionListBuilder.SharedListBuilder, FSharpList<Tuple<string,SemTree.Expression>>.Empty, fieldExprs);
+        FSharpList<Tuple<string,SemTree.Expression>> fieldList = MapModule.Fold<string,SemTree.Expression,FSharpList<Tuple<string,SemTree.Expression>>>(AppendEntryFolder.Instance, FSharpList<Tuple<string,SemTree.Expression>>.Empty, fieldExprs);
         SemTree.Expression recordLiteral = new SemTree.Expression(SemTree.Expr.NewRecordLiteral(rty, fieldList), ty, expr.SourcePosition);
         // A valid literal reports no hoisted functions or errors and leaves the environment
         // unchanged.

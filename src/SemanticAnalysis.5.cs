@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
@@ -21,12 +22,12 @@ namespace DyScriptCompiler
 			var recurse = FuncConvert.FromFunc((AST.Expression _e0, Environment.Env _e1) =>
 				AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, _e0, _e1, saveNull));
 
-			var tmp0001 = expr.item;
-			if (tmp0001.IsVoidExpr) {
+			var tmp0001 = expr.Syntax;
+			if (tmp0001.IsNullLiteral) {
 				// The void expression is typed as the Null type.
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(
-						new SemTree.Expression(SemTree.Expr.Null, Types.DynamicType.Null, expr.sourcePos)),
+						new SemTree.Expression(SemTree.Expr.Null, Types.DynamicType.Null, expr.pos)),
 					ListModule.Empty<SemTree.Function>(),
 					ListModule.Empty<string>(),
 					env
@@ -34,7 +35,7 @@ namespace DyScriptCompiler
 			} else if (tmp0001.IsIntegerLiteral) {
 				var value = ((AST.Expr.IntegerLiteral)tmp0001).item;
 				var f = SemTree.Expr.NewInteger(value);
-				var g = expr.sourcePos;
+				var g = expr.pos;
 
 				// The type of an integer literal is chosen from its value by typeOfIntegerLiteral,
 				// not fixed.
@@ -48,7 +49,7 @@ namespace DyScriptCompiler
 			} else if (tmp0001.IsRealLiteral) {
 				var value = ((AST.Expr.RealLiteral)tmp0001).item;
 				var f = SemTree.Expr.NewReal(value);
-				var g = expr.sourcePos;
+				var g = expr.pos;
 
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(
@@ -64,7 +65,7 @@ namespace DyScriptCompiler
 					FSharpOption<SemTree.Expression>.Some(
 						new SemTree.Expression(
 							SemTree.Expr.NewString(value),
-							Types.DynamicType.String, expr.sourcePos
+							Types.DynamicType.String, expr.pos
 						)
 					),
 					ListModule.Empty<SemTree.Function>(),
@@ -78,7 +79,7 @@ namespace DyScriptCompiler
 					FSharpOption<SemTree.Expression>.Some(
 						new SemTree.Expression(
 							SemTree.Expr.NewBoolean(value),
-							Types.DynamicType.Bool, expr.sourcePos
+							Types.DynamicType.Bool, expr.pos
 						)
 					),
 					ListModule.Empty<SemTree.Function>(),
@@ -93,9 +94,9 @@ namespace DyScriptCompiler
 
 				// A subscript target becomes a core library call instead of an assignment node:
 				// List@set for lists and Map@put for tables. Any other collection type throws.
-				if (lhs.item.IsSubscriptAccess) {
+				if (lhs.Syntax.IsSubscriptAccess) {
 					// subscript assignment
-					var tmp99 = ((AST.Expr.SubscriptAccess)lhs.item);
+					var tmp99 = ((AST.Expr.SubscriptAccess)lhs.Syntax);
 					var collection = tmp99.item1;
 					var index = tmp99.item2;
 					var tmp1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, collection, env, saveNull);
@@ -121,10 +122,10 @@ namespace DyScriptCompiler
 							} else {
 								var tmp_index = tmp_index_opt.Value;
 								// a list index is an int32 or a core::Index
-								var indexType = MapModule.Find("Index", CORE_MODULE.typeDefinitions).type;
+								var indexType = MapModule.Find("Index", CORE_MODULE.types).ty;
 								var allowedIndexType = Types.DynamicType.NewUnionType(
 									new FSharpSet<Types.DynamicType>(new[] { Types.DynamicType.Int32, indexType }));
-								if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, allowedIndexType, tmp_index, env.anonymousRecords)) {
+								if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, allowedIndexType, tmp_index, env.TypeTable)) {
 									throw new Exception("error handling not implemented");
 								}
 								var tmp3 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, rhs, env, saveNull);
@@ -135,16 +136,16 @@ namespace DyScriptCompiler
 									throw new Exception("error handling not implemented");
 								} else {
 									var tmp_rhs = tmp_rhs_opt.Value;
-									if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, item, tmp_rhs, env.anonymousRecords)) {
+									if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, item, tmp_rhs, env.TypeTable)) {
 										throw new Exception("error handling not implemented");
 									}
 
 									// Arguments go in the order collection, index, value. Element
 									// type T comes from the list type, not from the value.
 									ast = stlcallWithTypeParams("List@set",
-										ListModule.Cons(tmp_collection,
-										ListModule.Cons(tmp_index,
-										ListModule.Cons(tmp_rhs,
+										FSharpList<SemTree.Expression>.Cons(tmp_collection,
+										FSharpList<SemTree.Expression>.Cons(tmp_index,
+										FSharpList<SemTree.Expression>.Cons(tmp_rhs,
 										ListModule.Empty<SemTree.Expression>()))), CORE_MODULE, typeParams);
 
 									// A subscript assignment leaves the env unchanged.
@@ -170,7 +171,7 @@ namespace DyScriptCompiler
 							} else {
 								var key = tmp_key_opt.Value;
 
-								if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tkey, key, env.anonymousRecords)) {
+								if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tkey, key, env.TypeTable)) {
 									throw new Exception("error handling not implemented");
 								}
 
@@ -182,7 +183,7 @@ namespace DyScriptCompiler
 									throw new Exception("error handling not implemented");
 								} else {
 									var output = tmp_rhs_opt.Value;
-									if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tval, output, env.anonymousRecords)) {
+									if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tval, output, env.TypeTable)) {
 										throw new Exception("error handling not implemented");
 									}
 
@@ -190,9 +191,9 @@ namespace DyScriptCompiler
 									// key and value types before the call is built; Map@put gets
 									// no type parameters.
 									ast = stlcallWithTypeParams("Map@put",
-									ListModule.Cons(tmp_collection,
-									ListModule.Cons(key,
-									ListModule.Cons(output,
+									FSharpList<SemTree.Expression>.Cons(tmp_collection,
+									FSharpList<SemTree.Expression>.Cons(key,
+									FSharpList<SemTree.Expression>.Cons(output,
 									ListModule.Empty<SemTree.Expression>()))), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
 
 									return Tuple.Create(
@@ -223,8 +224,8 @@ namespace DyScriptCompiler
 							throw new Exception("cannot assign nothing to sometihng");
 						} else {
 							// Assignment checking and the resulting env are decided by
-							// handleAssignment; only the rhs helper functions are passed to it.
-							return handleAssignment(
+							// AnalyzeAssignment; only the rhs helper functions are passed to it.
+							return AnalyzeAssignment(
 								modulesByName, introduceDynamicVar, expr, env,
 								op, err_acc2, tmp_lhs, tmp_rhs_opt, ll2, err_acc3,
 								dynamicTypes, warnings, null
@@ -267,7 +268,7 @@ namespace DyScriptCompiler
 						// Each analysed argument is checked against the parameter at its index; an
 						// Error throws first, and a false result throws "arg mismatch" afterwards.
 						var unwrappedResults = ListModule.MapIndexed(
-							funcParams<FSharpList<SemTree.Function>, FSharpList<string>>(modulesByName, introduceDynamicVar, env, f2, dynamicTypes, warnings),
+							CreateParameterValidator<FSharpList<SemTree.Function>, FSharpList<string>>(modulesByName, introduceDynamicVar, env, f2, dynamicTypes, warnings),
 							sequenced_params);
 
 						// failure iff any match fails
@@ -309,7 +310,7 @@ namespace DyScriptCompiler
 						var type_params = ListModule.Map(FuncConvert.FromFunc((SemTree.Expression x) => x.type), expr_params);
 
 						// a method call passes its subject as the first argument
-						var calleeItem = f.item;
+						var calleeItem = f.Syntax;
 						// A method call passes its subject as an extra first argument, so the
 						// subject is analysed again on its own and its helper functions and errors
 						// are put in front of those of the arguments.
@@ -323,7 +324,7 @@ namespace DyScriptCompiler
 								throw new Exception("error handling not implemented");
 							} else {
 								var subj = subjstr.Value;
-								var args1 = ListModule.Cons(subj, expr_params);
+								var args1 = FSharpList<SemTree.Expression>.Cons(subj, expr_params);
 								var prelude_functions1 = ListModule.Append(prelude_functions_f, prelude_functions_params);
 								var err_acc1 = ListModule.Append(tmp009, err_acc_params);
 
@@ -336,27 +337,27 @@ namespace DyScriptCompiler
 									warnings,
 									f2,
 									type_params,
-									env.anonymousRecords)
-								), expr.sourcePos);
+									env.TypeTable)
+								), expr.pos);
 
 								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(efunwr), ListModule.Append(ll, prelude_functions1), ListModule.Append(errs, err_acc1), env);
 							}
 						} else if (calleeItem.IsVar) {
 							var variable = ((AST.Expr.Var)calleeItem).item;
 							// do we have this as an instance var?
-							if (isMemberVar(variable.name, env)) {
-								var selfVar = MapModule.TryFind("self", env.vars);
+							if (isMemberVar(variable.var, env)) {
+								var selfVar = MapModule.TryFind("self", env.EnvVarTable);
 								if (selfVar == null) {
 									throw new Exception("Cannot access field without self");
 								}
 								var self = selfVar.Value;
 								var selfExpr = new SemTree.Expression(
-									SemTree.Expr.NewVar(new SemTree.Variable("self", expr.sourcePos)),
+									SemTree.Expr.NewVar(new SemTree.Variable("self", expr.pos)),
 									Environment.VarType(self),
-									expr.sourcePos
+									expr.pos
 								);
 
-								var args1 = ListModule.Cons(selfExpr, expr_params);
+								var args1 = FSharpList<SemTree.Expression>.Cons(selfExpr, expr_params);
 
 								var efunwr = new SemTree.Expression(
 									SemTree.Expr.NewFunctionCall(exprOption.Value, args1),
@@ -367,8 +368,8 @@ namespace DyScriptCompiler
 										warnings,
 										f2,
 										type_params,
-										env.anonymousRecords)
-									), expr.sourcePos);
+										env.TypeTable)
+									), expr.pos);
 
 								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(efunwr), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
 							}
@@ -383,8 +384,8 @@ namespace DyScriptCompiler
 							warnings,
 							f2,
 							type_params,
-							env.anonymousRecords)
-						), expr.sourcePos);
+							env.TypeTable)
+						), expr.pos);
 
 						return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ef), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
 					} else {
@@ -393,7 +394,7 @@ namespace DyScriptCompiler
 						return Tuple.Create(
 						(FSharpOption<SemTree.Expression>)null,
 						ListModule.Empty<SemTree.Function>(),
-						ListModule.Cons("Cannot invoke X", ListModule.Empty<string>()),
+						FSharpList<string>.Cons("Cannot invoke X", ListModule.Empty<string>()),
 						env
 						);
 					}
@@ -414,7 +415,7 @@ namespace DyScriptCompiler
 					);
 
 				if (!result.IsError) {
-					return handleVarAccess(
+					return ResolveIdentifier(
 						modulesByName,
 						introduceDynamicVar,
 						expr,
@@ -432,7 +433,7 @@ namespace DyScriptCompiler
 				return Tuple.Create(
 					(FSharpOption<SemTree.Expression>)null,
 					ListModule.Empty<SemTree.Function>(),
-					ListModule.Cons(errstr, ListModule.Empty<string>()),
+					FSharpList<string>.Cons(errstr, ListModule.Empty<string>()),
 					env
 					);
 			} else if (tmp0001.IsBinaryOperation) {
@@ -484,7 +485,7 @@ namespace DyScriptCompiler
 
 				// Core records are recognised by exact record name, such as "core::Index".
 				bool isCoreRecord(Types.DynamicType t, string name) {
-					return t.IsRecord && string.Equals(((Types.DynamicType.Record)t).item.name, name);
+					return t.IsRecord && string.Equals(((Types.DynamicType.Record)t).item.qualifiedName, name);
 				}
 
 				// same-typed numeric operands keep their type
@@ -505,7 +506,7 @@ namespace DyScriptCompiler
 				BinaryOpTypeSwitch inferPendingOperands() {
 					var lhsPending = ((Types.DynamicType.Pending)type1).item;
 					var rhsPending = ((Types.DynamicType.Pending)type2).item;
-					if (lhsPending.contents.resolved == null && rhsPending.contents.resolved == null) {
+					if (lhsPending.contents.ResolvedType == null && rhsPending.contents.ResolvedType == null) {
 						if (!(op.IsAdd || op.IsSub || op.IsMul || op.IsDiv || op.IsMod)) {
 							throw new Exception("Unable to infer type from operator");
 						}
@@ -528,29 +529,29 @@ namespace DyScriptCompiler
 				// a Bool comparison without checking the operand types.
 				if (op.IsEq) {
 					if (type1.IsString && type2.IsString) {
-						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@equals", ListModule.Cons(evaluatedExpr1, ListModule.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
+						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@equals", FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 					} else {
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Bool);
 					}
 				} else if (op.IsNeq) {
 					// Comparing against the null literal on either side goes through
-					// notNullComparison with the other operand, which may produce the not-null
+					// GetOperandTypeSwitch with the other operand, which may produce the not-null
 					// case handled below.
 					if (type1.IsNull) {
-						opTypeSwitch = notNullComparison(evaluatedExpr2);
+						opTypeSwitch = GetOperandTypeSwitch(evaluatedExpr2);
 					} else if (type2.IsNull) {
-						opTypeSwitch = notNullComparison(evaluatedExpr1);
+						opTypeSwitch = GetOperandTypeSwitch(evaluatedExpr1);
 					} else if (type1.IsString && type2.IsString) {
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(
 							new SemTree.Expression(
-								SemTree.Expr.NewUnaryPrefixOperation(Operators.UnaryPrefixOperator.Not, stlcallWithTypeParams("String@equals", ListModule.Cons(evaluatedExpr1, ListModule.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>())),
-								Types.DynamicType.Bool, expr.sourcePos
+								SemTree.Expr.NewUnaryPrefixOperation(Operators.UnaryPrefixOperator.Not, stlcallWithTypeParams("String@equals", FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>())),
+								Types.DynamicType.Bool, expr.pos
 							)
 						);
 					} else {
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Bool);
 					}
-				} else if (op.IsLt || op.IsGt || op.IsLte || op.IsGte) {
+				} else if (op.IsLt || op.IsGt || op.IsLe || op.IsGe) {
 					// Ordered comparisons accept any two numeric types, even if they differ.
 					if (Types.isNumericType(type1) && Types.isNumericType(type2)) {
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Bool);
@@ -566,19 +567,19 @@ namespace DyScriptCompiler
 					// and operand order is kept: "n=" + 5 becomes String@concat("n=", str(5)).
 					if (type1.IsString) {
 						if (type2.IsString) {
-							opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@concat", ListModule.Cons(evaluatedExpr1, ListModule.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
+							opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@concat", FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 						} else {
 							opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(
 								stlcallWithTypeParams("String@concat",
-									ListModule.Cons(evaluatedExpr1,
-									ListModule.Cons(stlcallWithTypeParams("str", ListModule.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()),
+									FSharpList<SemTree.Expression>.Cons(evaluatedExpr1,
+									FSharpList<SemTree.Expression>.Cons(stlcallWithTypeParams("str", FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()),
 									ListModule.Empty<SemTree.Expression>())),
 								CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 						}
 					} else if (type2.IsString) {
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@concat",
-								ListModule.Cons(stlcallWithTypeParams("str", ListModule.Cons(evaluatedExpr1, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()),
-								ListModule.Cons(evaluatedExpr2,
+								FSharpList<SemTree.Expression>.Cons(stlcallWithTypeParams("str", FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()),
+								FSharpList<SemTree.Expression>.Cons(evaluatedExpr2,
 								ListModule.Empty<SemTree.Expression>())),
 							CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 					} else if (type1.IsList && type2.IsList) {
@@ -589,8 +590,8 @@ namespace DyScriptCompiler
 						}
 						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(
 							stlcallWithTypeParams("List@concat",
-							ListModule.Cons(evaluatedExpr1,
-							ListModule.Cons(evaluatedExpr2,
+							FSharpList<SemTree.Expression>.Cons(evaluatedExpr1,
+							FSharpList<SemTree.Expression>.Cons(evaluatedExpr2,
 							ListModule.Empty<SemTree.Expression>())),
 						 CORE_MODULE, MapModule.Empty<string, Types.DynamicType>().Add("T", lhsItem)));
 					} else {
@@ -598,11 +599,11 @@ namespace DyScriptCompiler
 					}
 				} else if (op.IsMul) {
 					if (type1.IsString && type2.IsInt32) {
-						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@repeat", ListModule.Cons(evaluatedExpr1, ListModule.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
+						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@repeat", FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 					} else if (type1.IsInt32 && type2.IsString) {
 						// The operands are swapped so String@repeat always gets the string first;
 						// 3 * "ab" becomes String@repeat("ab", 3).
-						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@repeat", ListModule.Cons(evaluatedExpr2, ListModule.Cons(evaluatedExpr1, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
+						opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(stlcallWithTypeParams("String@repeat", FSharpList<SemTree.Expression>.Cons(evaluatedExpr2, FSharpList<SemTree.Expression>.Cons(evaluatedExpr1, ListModule.Empty<SemTree.Expression>())), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>()));
 					} else {
 						opTypeSwitch = arithmeticOf();
 					}
@@ -613,7 +614,7 @@ namespace DyScriptCompiler
 					opTypeSwitch = type1.IsInt32 && type2.IsInt32
 						? BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Int32)
 						: BinaryOpTypeSwitch.NewInvalidBinop(type1, type2, op);
-				} else if (op.IsNullCoalesce) {
+				} else if (op.IsElvis) {
 					// For a ?? b, a must be nullable and b assignable to its inner type; the
 					// result has that inner type.
 					if (type1.IsNullable) {
@@ -630,19 +631,19 @@ namespace DyScriptCompiler
 						(type1.IsInt32 && isCoreRecord(type2, "core::Index")) ||
 						(isCoreRecord(type1, "core::Index") && type2.IsInt32))) {
 					// int32 bounds become core::Index values of a core::Range
-					var indexType = MapModule.Find("Index", CORE_MODULE.typeDefinitions).type;
-					var rangeType = MapModule.Find("Range", CORE_MODULE.typeDefinitions).type;
+					var indexType = MapModule.Find("Index", CORE_MODULE.types).ty;
+					var rangeType = MapModule.Find("Range", CORE_MODULE.types).ty;
 					var indexRecord = Types.toRecordType(indexType);
 					var rangeRecord = Types.toRecordType(rangeType);
-					var isStart = new SemTree.Expression(SemTree.Expr.NewBoolean(true), Types.DynamicType.Int32, expr.sourcePos);
+					var isStart = new SemTree.Expression(SemTree.Expr.NewBoolean(true), Types.DynamicType.Int32, expr.pos);
 
 					SemTree.Expression toIndex(SemTree.Expression value) {
 						return new SemTree.Expression(
 							SemTree.Expr.NewRecordLiteral(indexRecord,
-								ListModule.Cons(Tuple.Create("value", value),
-								ListModule.Cons(Tuple.Create("isStart", isStart),
+								FSharpList<Tuple<string, SemTree.Expression>>.Cons(Tuple.Create("value", value),
+								FSharpList<Tuple<string, SemTree.Expression>>.Cons(Tuple.Create("isStart", isStart),
 								ListModule.Empty<Tuple<string, SemTree.Expression>>()))),
-							indexType, expr.sourcePos);
+							indexType, expr.pos);
 					}
 
 					// Only int32 bounds are wrapped; a bound that is already core::Index passes
@@ -653,11 +654,11 @@ namespace DyScriptCompiler
 					opTypeSwitch = BinaryOpTypeSwitch.NewValidBinopWithBehaviour(
 						new SemTree.Expression(
 							SemTree.Expr.NewRecordLiteral(rangeRecord,
-								ListModule.Cons(Tuple.Create("start", start),
-								ListModule.Cons(Tuple.Create("end", end),
+								FSharpList<Tuple<string, SemTree.Expression>>.Cons(Tuple.Create("start", start),
+								FSharpList<Tuple<string, SemTree.Expression>>.Cons(Tuple.Create("end", end),
 								ListModule.Empty<Tuple<string, SemTree.Expression>>()))),
-							rangeType, expr.sourcePos));
-				} else if (op.IsAnd || op.IsOr) {
+							rangeType, expr.pos));
+				} else if (op.IsLAnd || op.IsLOr) {
 					// And and Or accept only Bool operands.
 					opTypeSwitch = type1.IsBool && type2.IsBool
 						? BinaryOpTypeSwitch.NewValidBinop(Types.DynamicType.Bool)
@@ -681,7 +682,7 @@ namespace DyScriptCompiler
 				if (opTypeSwitch.IsValidBinop) {
 					var retType = ((BinaryOpTypeSwitch.ValidBinop)opTypeSwitch).item;
 					return Tuple.Create(
-						FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewBinaryOperation(evaluatedExpr1, op, evaluatedExpr2), retType, expr.sourcePos)),
+						FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewBinaryOperation(evaluatedExpr1, op, evaluatedExpr2), retType, expr.pos)),
 						ListModule.Append(ll1, ll2),
 						ListModule.Append(el1, el2),
 						env2
@@ -713,13 +714,13 @@ namespace DyScriptCompiler
 				if (saveNull) {
 					var envVar = Environment.EnvVar.NewMutableVar(vartype, varname);
 					env3 = new Environment.Env(
-						env2.vars.Add(varname, envVar),
-						env2.anonymousRecords,
+						env2.EnvVarTable.Add(varname, envVar),
+						env2.TypeTable,
+						env2.typeContext,
+						env2.nameContext,
 						env2.lambdaCounter,
-						env2.moduleName,
-						env2.preludeFunctions,
 						env2.anonymousRecordCounter,
-						env2.tables
+						env2.tempVarCounter
 					);
 				} else {
 					env3 = env2;
@@ -729,7 +730,7 @@ namespace DyScriptCompiler
 					FSharpOption<SemTree.Expression>.Some(
 						new SemTree.Expression(
 							SemTree.Expr.NewBinaryOperation(evaluatedExpr1, Operators.BinaryOperator.Neq, evaluatedExpr2),
-							Types.DynamicType.Bool, expr.sourcePos
+							Types.DynamicType.Bool, expr.pos
 						)
 					),
 					ListModule.Append(ll1, ll2),
@@ -754,30 +755,30 @@ namespace DyScriptCompiler
 
 					// Neg keeps the operand's type and is accepted only for numeric types.
 					switch (op.Tag) {
-						case Operators.UnaryPrefixOperator.Tags.Neg:
+						case Operators.UnaryPrefixOperator.Tags.UnaryMinus:
 							if (Types.isNumericType(type)) {
 								return Tuple.Create(
-									FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewUnaryPrefixOperation(op, evaluatedExpr1), type, expr1.sourcePos)),
+									FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewUnaryPrefixOperation(op, evaluatedExpr1), type, expr1.pos)),
 									ll, errs, retenv);
 							}
 							break;
-						case Operators.UnaryPrefixOperator.Tags.Inc:
+						case Operators.UnaryPrefixOperator.Tags.PreIncrement:
 							// Increment needs its analysed operand to be a variable node; the
 							// result keeps the operand's type.
-							if (evaluatedExpr1.item.IsVar) {
+							if (evaluatedExpr1.expr.IsVar) {
 								return Tuple.Create(
-									FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewUnaryPrefixOperation(op, evaluatedExpr1), type, expr1.sourcePos)),
+									FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewUnaryPrefixOperation(op, evaluatedExpr1), type, expr1.pos)),
 									ll, errs, retenv);
 							} else {
 								throw new Exception("Unable to do increment on non-var expr");
 							}
 						// Length maps to String@length, Map@length or List@length; other operand
 						// types break out to the final throw.
-						case Operators.UnaryPrefixOperator.Tags.Len:
+						case Operators.UnaryPrefixOperator.Tags.Length:
 							switch (type.Tag) {
 								case Types.DynamicType.Tags.String:
 									var strlen = stlcallWithTypeParams("String@length",
-										ListModule.Cons(evaluatedExpr1,
+										FSharpList<SemTree.Expression>.Cons(evaluatedExpr1,
 										ListModule.Empty<SemTree.Expression>()),
 										CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
 
@@ -786,7 +787,7 @@ namespace DyScriptCompiler
 										ll, errs, retenv);
 								case Types.DynamicType.Tags.Table:
 									var maplen = stlcallWithTypeParams("Map@length",
-										ListModule.Cons(evaluatedExpr1,
+										FSharpList<SemTree.Expression>.Cons(evaluatedExpr1,
 										ListModule.Empty<SemTree.Expression>()),
 										CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
 
@@ -796,7 +797,7 @@ namespace DyScriptCompiler
 								case Types.DynamicType.Tags.List:
 									var item = ((Types.DynamicType.List)type).item;
 									var listlen = stlcallWithTypeParams("List@length",
-										ListModule.Cons(evaluatedExpr1,
+										FSharpList<SemTree.Expression>.Cons(evaluatedExpr1,
 										ListModule.Empty<SemTree.Expression>()),
 										CORE_MODULE, MapModule.Empty<string, Types.DynamicType>().Add("T", item));
 
@@ -805,21 +806,21 @@ namespace DyScriptCompiler
 										ll, errs, retenv);
 							}
 							break;
-						case Operators.UnaryPrefixOperator.Tags.Iter:
+						case Operators.UnaryPrefixOperator.Tags.Invert:
 							// An int32 operand becomes a core::Index with isStart false; any other
 							// type breaks out to the final throw.
 							if (type.IsInt32) {
-								DyModuleTypeMember indexDefinition = MapModule.Find("Index", CORE_MODULE.typeDefinitions);
+								DyModuleTypeMember indexDefinition = MapModule.Find("Index", CORE_MODULE.types);
 								var lowerBoundInit = new SemTree.Expression(
 									SemTree.Expr.NewRecordLiteral(
-										Types.toRecordType(indexDefinition.type),
-										ListModule.Cons(
+										Types.toRecordType(indexDefinition.ty),
+										FSharpList<Tuple<string, SemTree.Expression>>.Cons(
 											new Tuple<string, SemTree.Expression>("value", evaluatedExpr1),
-											ListModule.Cons(new Tuple<string, SemTree.Expression>("isStart", new SemTree.Expression(SemTree.Expr.NewBoolean(false), Types.DynamicType.Bool, expr1.sourcePos)),
+											FSharpList<Tuple<string, SemTree.Expression>>.Cons(new Tuple<string, SemTree.Expression>("isStart", new SemTree.Expression(SemTree.Expr.NewBoolean(false), Types.DynamicType.Bool, expr1.pos)),
 											ListModule.Empty<Tuple<string, SemTree.Expression>>()))
 											),
-											indexDefinition.type,
-											expr1.sourcePos
+											indexDefinition.ty,
+											expr1.pos
 									);
 								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(lowerBoundInit), ll, errs, retenv);
 							}
@@ -852,7 +853,7 @@ namespace DyScriptCompiler
 				} else {
 					// On failure the operand's helper functions, errors and env are passed back
 					// unchanged.
-					return semantUnaryPostfixOperation(saveNull, op, x, ll, exprOption, el, env1, null);
+					return AnalyzePostfixOperation(saveNull, op, x, ll, exprOption, el, env1, null);
 				}
 			} else if (tmp0001.IsListLiteral) {
 				var items = ((AST.Expr.ListLiteral)tmp0001).item;
@@ -879,7 +880,7 @@ namespace DyScriptCompiler
 								var env2 = out2.Item4;
 
 								return Tuple.Create(
-									ListModule.Append(prev, ListModule.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())),
+									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())),
 									ListModule.Append(ll, ll2),
 									ListModule.Append(err_acc, err2),
 									env2
@@ -912,7 +913,7 @@ namespace DyScriptCompiler
 				// The list's element type is the union of all element types.
 				var t = Types.DynamicType.NewList(Types.unionTypes(ListModule.Map(FuncConvert.FromFunc((SemTree.Expression elem) => elem.type), evaluatedExprs)));
 
-				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(e, t, expr.sourcePos)), preludeFunctionsList, errsList, envList);
+				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(e, t, expr.pos)), preludeFunctionsList, errsList, envList);
 			} else if (tmp0001.IsLambda) {
 				var tmp = ((AST.Expr.Lambda)tmp0001);
 				var returnType = tmp.item2;
@@ -923,7 +924,7 @@ namespace DyScriptCompiler
 				var lambdaEnv = tmp_tmp.Item2;
 				// The lambda gets a name that is unique within its module: module "m" with id 3
 				// gives "m_lambda@3".
-				var lambdaName = env.moduleName + "_lambda@" + tmp1;
+				var lambdaName = env.nameContext + "_lambda@" + tmp1;
 				var semantParamsAndBody_tmp = AnalyseFunction(
 					modulesByName, introduceDynamicVar, dynamicTypes, warnings,
 					lambdaName, parameters, returnType, body, lambdaEnv
@@ -943,15 +944,15 @@ namespace DyScriptCompiler
 				// the lambda is referred to by its name and typed by its function type
 				var lambtpy = FunctionTypeOf(modulesByName, introduceDynamicVar, dynamicTypes, warnings, eitherLambdaOrNull);
 				var narrowedFun = new SemTree.Expression(
-					SemTree.Expr.NewVar(new SemTree.Variable(lambdaName, expr.sourcePos)),
-					lambtpy, expr.sourcePos
+					SemTree.Expr.NewVar(new SemTree.Variable(lambdaName, expr.pos)),
+					lambtpy, expr.pos
 				);
 
 				// The lambda function itself is put in front of the helper functions, and the
 				// expression refers to it only by name.
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(narrowedFun),
-					ListModule.Cons(eitherLambdaOrNull, e2),
+					FSharpList<SemTree.Function>.Cons(eitherLambdaOrNull, e2),
 					err_acc, lambdaEnv
 				);
 			} else if (tmp0001.IsFieldAccess) {
@@ -1006,7 +1007,7 @@ namespace DyScriptCompiler
 
 				// The unwrapped option is not passed on; the null-safe access gets the subject's
 				// option as it stands.
-				return semantNullSafeExprFieldAccess(modulesByName, introduceDynamicVar, fieldname, expr1, preludeFunctions, expr1_opt, errs, env1, dynamicTypes, warnings, null);
+				return AnalyzeNullSafeMember(modulesByName, introduceDynamicVar, fieldname, expr1, preludeFunctions, expr1_opt, errs, env1, dynamicTypes, warnings, null);
 			} else if (tmp0001.IsSubscriptAccess) {
 				var tmp = ((AST.Expr.SubscriptAccess)tmp0001);
 				var index = tmp.item2;
@@ -1043,7 +1044,7 @@ namespace DyScriptCompiler
 				var type2 = evaluatedIndex.type;
 
 				bool isCoreRecord(Types.DynamicType t, string name) {
-					return t.IsRecord && string.Equals(((Types.DynamicType.Record)t).item.name, name);
+					return t.IsRecord && string.Equals(((Types.DynamicType.Record)t).item.qualifiedName, name);
 				}
 
 				switch (type1.Tag) {
@@ -1054,15 +1055,15 @@ namespace DyScriptCompiler
 
 							// A table lookup needs the index to be valid for the key type; the
 							// call is Map@get with K and V taken from the table type.
-							if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, key, evaluatedIndex, env2.anonymousRecords)) {
+							if (!IsValueValid(modulesByName, introduceDynamicVar, dynamicTypes, warnings, key, evaluatedIndex, env2.TypeTable)) {
 								throw new Exception("Improper key type not handled");
 							}
 
 							var typeParams = MapModule.Empty<string, Types.DynamicType>().Add("K", key).Add("V", value);
 
 							var ret = stlcallWithTypeParams("Map@get",
-								ListModule.Cons(evaluatedCollection,
-								ListModule.Cons(evaluatedIndex,
+								FSharpList<SemTree.Expression>.Cons(evaluatedCollection,
+								FSharpList<SemTree.Expression>.Cons(evaluatedIndex,
 								ListModule.Empty<SemTree.Expression>())),
 							CORE_MODULE, typeParams);
 
@@ -1082,8 +1083,8 @@ namespace DyScriptCompiler
 							}
 							var typeParams = MapModule.Empty<string, Types.DynamicType>().Add("T", item);
 							var ret = stlcallWithTypeParams(listFunction,
-								ListModule.Cons(evaluatedCollection,
-								ListModule.Cons(evaluatedIndex,
+								FSharpList<SemTree.Expression>.Cons(evaluatedCollection,
+								FSharpList<SemTree.Expression>.Cons(evaluatedIndex,
 								ListModule.Empty<SemTree.Expression>())),
 							CORE_MODULE, typeParams);
 
@@ -1101,15 +1102,15 @@ namespace DyScriptCompiler
 							var start = fieldAccess(evaluatedIndex, "start");
 							var end = fieldAccess(evaluatedIndex, "end");
 							var substring = stlcallWithTypeParams("String@substring",
-								ListModule.Cons(evaluatedCollection,
-								ListModule.Cons(start,
-								ListModule.Cons(end,
+								FSharpList<SemTree.Expression>.Cons(evaluatedCollection,
+								FSharpList<SemTree.Expression>.Cons(start,
+								FSharpList<SemTree.Expression>.Cons(end,
 								ListModule.Empty<SemTree.Expression>()))),
 							CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
 
 							// The substring call is re-typed as String whatever type the library
 							// call carries.
-							var ret = new SemTree.Expression(substring.item, Types.DynamicType.String, substring.sourcePos);
+							var ret = new SemTree.Expression(substring.expr, Types.DynamicType.String, substring.position);
 							return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ret), ListModule.Append(preludeFunctions, preludeFunctions1), ListModule.Append(errs, err_acc1), env2);
 						}
 					default:
@@ -1121,7 +1122,7 @@ namespace DyScriptCompiler
 				var fieldMap = tmp.item2;
 				// A name that resolves to something other than a record gives an error message
 				// instead of an exception.
-				var t = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, name, env.anonymousRecords);
+				var t = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, name, env.TypeTable);
 				if (t.IsRecord) {
 					var tmp1 = ((Types.DynamicType.Record)t);
 					var record = tmp1.item;
@@ -1132,9 +1133,9 @@ namespace DyScriptCompiler
 						throw new Exception("Missing proper error message - one or more field initializers failed");
 					}
 
-					return semantExpr_RecordLiteral(modulesByName, expr, env, t, record, out_value, null);
+					return AnalyzeRecordLiteral(modulesByName, expr, env, t, record, out_value, null);
 				} else {
-					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ListModule.Empty<SemTree.Function>(), ListModule.Cons("Cannot instantiate instance of " + t.ToString() + ". Not a record.", ListModule.Empty<string>()), env);
+					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ListModule.Empty<SemTree.Function>(), FSharpList<string>.Cons("Cannot instantiate instance of " + t.ToString() + ". Not a record.", ListModule.Empty<string>()), env);
 				}
 			} else if (tmp0001.IsRecordConstructor) {
 				var tmp = ((AST.Expr.RecordConstructor)tmp0001);
@@ -1164,7 +1165,7 @@ namespace DyScriptCompiler
 				var recordInstanceName = "anonymous_record@" + recordCounter;
 
 				// The anonymous record has no type constraints.
-				var rec = new Types.RecordTy(ListModule.Empty<Types.ConstrainedType>(), memberTypes, env.moduleName + "::" + recordInstanceName);
+				var rec = new Types.RecordTy(ListModule.Empty<Types.ConstrainedType>(), memberTypes, env.nameContext + "::" + recordInstanceName);
 
 				// The type is registered under the unprefixed instance name in the shared
 				// dynamicTypes cell, so it is visible to all later analysis that shares the same
@@ -1174,7 +1175,7 @@ namespace DyScriptCompiler
 				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(
 				  SemTree.Expr.NewRecordLiteral(rec, ListModule.Map(FuncConvert.FromFunc((Tuple<string, AnalysisResult> it) => Tuple.Create(it.Item1, it.Item2.Item1.Value)), out_value_a)),
 				  Types.DynamicType.NewRecord(rec),
-				  expr.sourcePos
+				  expr.pos
 				)), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>(), env
 				);
 			} else if (tmp0001.IsIsTypeOf) {
@@ -1197,7 +1198,7 @@ namespace DyScriptCompiler
 
 				var evaluatedExpr = out11.Value;
 
-				var sourceType = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env1.anonymousRecords);
+				var sourceType = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env1.TypeTable);
 				Environment.Env env2;
 				// With a rename, the returned env binds that name as a constant of the tested
 				// type.
@@ -1206,12 +1207,12 @@ namespace DyScriptCompiler
 				} else {
 					var varname = rename.Value;
 					var envVar = Environment.EnvVar.NewConstVar(sourceType, varname);
-					env2 = new Environment.Env(env1.vars.Add(varname, envVar), env1.anonymousRecords, env1.lambdaCounter, env1.moduleName, env1.preludeFunctions, env1.anonymousRecordCounter, env1.tables);
+					env2 = new Environment.Env(env1.EnvVarTable.Add(varname, envVar), env1.TypeTable, env1.typeContext, env1.nameContext, env1.lambdaCounter, env1.anonymousRecordCounter, env1.tempVarCounter);
 				}
 				// The static result of comparing the tested type with the operand's type is stored
 				// in the node next to the runtime test.
 				var expr2 = Types.staticCheckIsOfType(sourceType, evaluatedExpr.type);
-				var ret = new SemTree.Expression(SemTree.Expr.NewIsTypeCheck(evaluatedExpr, expr2, sourceType, rename), Types.DynamicType.Bool, expr1.sourcePos);
+				var ret = new SemTree.Expression(SemTree.Expr.NewIsTypeCheck(evaluatedExpr, expr2, sourceType, rename), Types.DynamicType.Bool, expr1.pos);
 
 				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ret), prelude_functions, errs, env2);
 			} else if (tmp0001.IsCastOperation) {
@@ -1221,7 +1222,7 @@ namespace DyScriptCompiler
 
 				// The cast's target type is resolved, including deferred types, before the operand
 				// is analysed, and with the incoming env.
-				var sourceType0 = Environment.resolveDeferredType(env.anonymousRecords, modulesByName, ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env.anonymousRecords));
+				var sourceType0 = Environment.resolveDeferredType(env.TypeTable, modulesByName, ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env.TypeTable));
 
 				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
 
@@ -1242,7 +1243,7 @@ namespace DyScriptCompiler
 					if (sourceType1.IsString) {
 						return Tuple.Create(FSharpOption<SemTree.Expression>.Some(evaluatedExpr), prelude_functions, errs, env1);
 					} else {
-						var ret = stlcallWithTypeParams("str", ListModule.Cons(evaluatedExpr, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
+						var ret = stlcallWithTypeParams("str", FSharpList<SemTree.Expression>.Cons(evaluatedExpr, ListModule.Empty<SemTree.Expression>()), CORE_MODULE, MapModule.Empty<string, Types.DynamicType>());
 						return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ret), prelude_functions, errs, env1);
 					}
 				}
@@ -1253,7 +1254,7 @@ namespace DyScriptCompiler
 					// Casting a primitive to its own type yields the operand unchanged, with no
 					// cast node.
 					if (!sourceType0.Equals(sourceType1)) {
-						var ret = new SemTree.Expression(SemTree.Expr.NewTypeCast(evaluatedExpr, sourceType0), sourceType0, expr1.sourcePos);
+						var ret = new SemTree.Expression(SemTree.Expr.NewTypeCast(evaluatedExpr, sourceType0), sourceType0, expr1.pos);
 						return Tuple.Create(
 							FSharpOption<SemTree.Expression>.Some(ret),
 							prelude_functions, errs, env1);
@@ -1293,7 +1294,7 @@ namespace DyScriptCompiler
 								var env2 = out2.Item4;
 
 								return Tuple.Create(
-									ListModule.Append(prev, ListModule.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())), ListModule.Append(ll, ll2), ListModule.Append(err_acc, err2), env2);
+									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())), ListModule.Append(ll, ll2), ListModule.Append(err_acc, err2), env2);
 							}
 						),
 						Tuple.Create(ListModule.Empty<FSharpOption<SemTree.Expression>>(), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>(), env),
@@ -1314,7 +1315,7 @@ namespace DyScriptCompiler
 				// The string segments are kept as given; the result is always of type String.
 				var finalExpr = new SemTree.Expression(
 						SemTree.Expr.NewInterpolatedString(stringSegments, evaluatedItems),
-						Types.DynamicType.String, expr.sourcePos
+						Types.DynamicType.String, expr.pos
 				);
 
 				return Tuple.Create(
@@ -1349,7 +1350,7 @@ namespace DyScriptCompiler
 							var errs2 = _e.Item2.Item3;
 
 							return Tuple.Create(
-								ListModule.Append(prev, ListModule.Cons(Tuple.Create(key, out2), ListModule.Empty<Tuple<SemTree.Expression, SemTree.Expression>>())),
+								ListModule.Append(prev, FSharpList<Tuple<SemTree.Expression, SemTree.Expression>>.Cons(Tuple.Create(key, out2), ListModule.Empty<Tuple<SemTree.Expression, SemTree.Expression>>())),
 								ListModule.Append(ListModule.Append(ll, ll1), ll2),
 								ListModule.Append(ListModule.Append(err_acc, errs1), errs2)
 							);
@@ -1372,7 +1373,7 @@ namespace DyScriptCompiler
 
 				var expr1 = new SemTree.Expression(SemTree.Expr.NewMapLiteral(kOpts),
 										tableTy,
-										expr.sourcePos);
+										expr.pos);
 
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(expr1),
@@ -1426,7 +1427,7 @@ namespace DyScriptCompiler
 				// error - withValues only accepts records
 				if (!recordValue.type.IsRecord) {
 					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ll,
-								ListModule.Append(err_acc, ListModule.Cons(SemantErrors.error_withValues_notRecord(recordValue.type), ListModule.Empty<string>())),
+								ListModule.Append(err_acc, FSharpList<string>.Cons(SemantErrors.error_withValues_notRecord(recordValue.type), ListModule.Empty<string>())),
 								env);
 				}
 
@@ -1435,7 +1436,7 @@ namespace DyScriptCompiler
 				var impliedSubexpressions = MapModule.OfList(
 					ListModule.Map<Types.RecordMemberType, Tuple<string, Types.DynamicType>>(
 						RecordMemberToPair.RecordMemberToTupleInstance,
-						ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.UnflaggedMemberFilterInstance, recordTy.memberTypes)));
+						ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.UnflaggedMemberFilterInstance, recordTy.members)));
 
 				// The record's members are brought into the env before the entries are analysed,
 				// so the entries are analysed in that env.
@@ -1459,7 +1460,7 @@ namespace DyScriptCompiler
 					return Tuple.Create(
 						(FSharpOption<SemTree.Expression>)null,
 						ListModule.Append(ll, ll1),
-						ListModule.Append(err_acc, ListModule.Append(errs1, ListModule.Cons(SemantErrors.error_withValues_notMember(SeqModule.ToList(MapModule.Keys(extraneousMembers)), recordValue.type), ListModule.Empty<string>()))),
+						ListModule.Append(err_acc, ListModule.Append(errs1, FSharpList<string>.Cons(SemantErrors.error_withValues_notMember(SeqModule.ToList(MapModule.Keys(extraneousMembers)), recordValue.type), ListModule.Empty<string>()))),
 						env3);
 				}
 
@@ -1471,12 +1472,12 @@ namespace DyScriptCompiler
 					ListModule.Empty<Tuple<string, SemTree.Expression>>(),
 					impliedSubexpressions_1);
 				var givenMembers = MapModule.Fold(
-					FuncConvert.FromFunc((FSharpList<Tuple<string, SemTree.Expression>> last, string k, SemTree.Expression v) => ListModule.Append(last, ListModule.Cons(Tuple.Create(k, v), ListModule.Empty<Tuple<string, SemTree.Expression>>()))),
+					FuncConvert.FromFunc((FSharpList<Tuple<string, SemTree.Expression>> last, string k, SemTree.Expression v) => ListModule.Append(last, FSharpList<Tuple<string, SemTree.Expression>>.Cons(Tuple.Create(k, v), ListModule.Empty<Tuple<string, SemTree.Expression>>()))),
 					ListModule.Empty<Tuple<string, SemTree.Expression>>(),
 					values);
 				// Copied members come first, replaced members after them, in map key order.
 				var allMembers = ListModule.Append(impliedMembers, givenMembers);
-				var out_expr = new SemTree.Expression(SemTree.Expr.NewRecordLiteral(recordTy, allMembers), recordValue.type, expr1.sourcePos);
+				var out_expr = new SemTree.Expression(SemTree.Expr.NewRecordLiteral(recordTy, allMembers), recordValue.type, expr1.pos);
 
 				// The env from before the member bindings is returned, so those bindings do not
 				// leak out of the expression.
@@ -1484,7 +1485,7 @@ namespace DyScriptCompiler
 			} else {
 				// Any node kind not handled above throws, with the node printed using %A.
 				throw new Exception(PrintfModule.PrintFormatToStringThen(
-					new PrintfFormat<FSharpFunc<AST.Expr, string>, Unit, string, string, AST.Expr>("Expression tree node %A not implemented")).Invoke(expr.item));
+					new PrintfFormat<FSharpFunc<AST.Expr, string>, Unit, string, string, AST.Expr>("Expression tree node %A not implemented")).Invoke(expr.Syntax));
 			}
 		}
 	}

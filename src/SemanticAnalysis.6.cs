@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static DyScriptCompiler.Environment;
@@ -42,7 +43,7 @@ public static partial class SemanticAnalysis
         {
             DynamicType.Func f = (DynamicType.Func)paramTy;
             FunType ty = f.item;
-            AST.Expr argExpr = expr.expr;
+            AST.Expr argExpr = expr.Syntax;
             if (argExpr.Tag == AST.Expr.Tags.Lambda)
             {
                 AST.Expr.Lambda lambda = (AST.Expr.Lambda)argExpr;
@@ -82,14 +83,14 @@ public static partial class SemanticAnalysis
         FSharpList<Tuple<string, DynamicType>> paramTys = ListModule.Map(new BindingTypeMapper(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env), parameters);
         // Only the variable map changes. Types, modules, functions, imports, scopes and flags are
         // carried over from the outer env.
-        Env env2 = new Env(ListModule.Fold(ConstVarAdder.Instance, env.vars, paramTys), env.types, env.modules, env.functions, env.imports, env.scopes, env.flags);
+        Env env2 = new Env(ListModule.Fold(ConstVarAdder.Instance, env.EnvVarTable, paramTys), env.TypeTable, env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter);
         if (returnTy != null)
         {
             FSharpOption<AST.TypeReference> declared = returnTy;
             AST.TypeReference v = declared.Value;
             // The declared type is resolved against the outer type map, not env2. Parameters add
             // only variables, so both maps hold the same types.
-            DynamicType retTy = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.types);
+            DynamicType retTy = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.TypeTable);
             Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, FSharpList<string>> tup = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, body, env2, retTy);
             FSharpList<SemTree.Function> closures = tup.Item2;
             FSharpList<string> warnings_1 = tup.Item3;
@@ -97,11 +98,11 @@ public static partial class SemanticAnalysis
             // The return type comes from the analysed statements, not from the declaration.
             // CheckAssignment below then compares the two.
             DynamicType returnTy_1 = returnSemantics(body_1);
-            FSharpResult<DynamicType, string> checkResult = CheckAssignment(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, returnTy_1, env.types);
+            FSharpResult<DynamicType, string> checkResult = CheckAssignment(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, returnTy_1, env.TypeTable);
             if (checkResult.IsError)
             {
                 string str = checkResult.ErrorValue;
-                DynamicType t = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.types);
+                DynamicType t = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, v, env.TypeTable);
                 // On a mismatch the function option is null (None), but closures found in the body
                 // are still returned. The error is appended after the body's own warnings.
                 return new Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>>(null, closures, ListModule.Append(warnings_1, FSharpList<string>.Cons(error_function_returnType(t, returnTy_1, str), FSharpList<string>.Empty)));
@@ -126,7 +127,7 @@ public static partial class SemanticAnalysis
             SemTree.Function f = new SemTree.Function(name, paramTys, returnTy_3, body_2, false);
             // The lookup uses env2, so a parameter with the same name as the function shadows the
             // outer binding.
-            FSharpOption<EnvVar> existing = MapModule.TryFind(name, env2.vars);
+            FSharpOption<EnvVar> existing = MapModule.TryFind(name, env2.EnvVarTable);
             if (existing != null)
             {
                 if (existing.Value.Tag == EnvVar.Tags.ConstVar)
@@ -186,7 +187,7 @@ public static partial class SemanticAnalysis
             case DynamicType.Tags.Pending:
                 {
                     FSharpRef<PendingType> pendingRef = ((DynamicType.Pending)tyExpected).item;
-                    FSharpOption<DynamicType> resolved = pendingRef.contents.Resolved;
+                    FSharpOption<DynamicType> resolved = pendingRef.contents.ResolvedType;
                     // A pending type that is already resolved is checked against its resolution.
                     // The Ok result still returns the pending wrapper, not the resolved type.
                     if (resolved != null)
@@ -303,7 +304,7 @@ public static partial class SemanticAnalysis
     /// </summary>
     internal static bool IsValueValid(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<DynamicType, FSharpFunc<bool, EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, DynamicType tyExpected, SemTree.Expression expr, FSharpMap<string, DynamicType> tenv)
     {
-        FSharpResult<DynamicType, string> result = CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyExpected, expr.ty, expr.expr, tenv);
+        FSharpResult<DynamicType, string> result = CheckValueAgainstType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyExpected, expr.type, expr.expr, tenv);
         if (result.IsOk)
         {
             return true;
@@ -319,18 +320,18 @@ public static partial class SemanticAnalysis
         // A plain type id is looked up in the local type map first, so local names take priority.
         // Any other reference form, or a name not found there, is resolved through the
         // deferred-type resolution.
-        switch (t.id.Tag)
+        switch (t.typeid.Tag)
         {
             case AST.TypeReferenceId.Tags.TypeId:
             {
-                AST.TypeReferenceId.TypeId typeIdRef = (AST.TypeReferenceId.TypeId)t.id;
+                AST.TypeReferenceId.TypeId typeIdRef = (AST.TypeReferenceId.TypeId)t.typeid;
                 string typeId = typeIdRef.item;
                 FSharpOption<DynamicType> found = MapModule.TryFind(typeId, tenv);
-                return found == null ? resolveDeferredType(tenv, modulesByName, typeOfAST(t.id)) : found.Value;
+                return found == null ? resolveDeferredType(tenv, modulesByName, typeOfAST(t.typeid)) : found.Value;
             }
             default:
             {
-                return resolveDeferredType(tenv, modulesByName, typeOfAST(t.id));
+                return resolveDeferredType(tenv, modulesByName, typeOfAST(t.typeid));
             }
         }
     }
@@ -345,7 +346,7 @@ public static partial class SemanticAnalysis
         {
             DynamicType.Pending pending = (DynamicType.Pending)t;
             FSharpRef<PendingType> pendingRef = pending.item;
-            FSharpOption<DynamicType> resolved = pendingRef.contents.Resolved;
+            FSharpOption<DynamicType> resolved = pendingRef.contents.ResolvedType;
             if (resolved != null)
             {
                 return resolved.Value;
@@ -367,6 +368,142 @@ public static partial class SemanticAnalysis
         // are resolved from the function's parameter bindings.
         return DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, ListModule.Map(new TypeReferenceResolver(modulesByName, introduceDynamicVar, dynamicTypes, warnings), f.parameters), f.returnType, false));
     }
+
+        /// <summary>
+        /// The type bound to generic parameter n by the first (declared, actual) pair that binds
+        /// it, or None. Every pair is tried, so a pair GenericBindingMatcher rejects by throwing
+        /// still throws after an earlier match.
+        /// </summary>
+        internal static FSharpOption<Types.DynamicType> FindGenericBinding(string n, FSharpList<Tuple<Types.DynamicType, Types.DynamicType>> typeVars)
+        {
+            FSharpList<FSharpOption<Types.DynamicType>> found = ListModule.Filter<FSharpOption<Types.DynamicType>>(IsSomePredicate.Instance, ListModule.Map<Tuple<Types.DynamicType, Types.DynamicType>, FSharpOption<Types.DynamicType>>(GenericBindingMatcher(n), typeVars));
+            return found.IsEmpty ? null : found.Head;
+        }
+
+        /// <summary>
+        /// A lambda parameter passed where a function is expected: a declared type is kept; an
+        /// undeclared one gets the expected parameter type, written as a type reference at the
+        /// lambda's position. A type no reference can spell stays undeclared.
+        /// </summary>
+        internal static Tuple<string, FSharpOption<AST.TypeReference>> TypedLambdaParameter(AST.Expression expr, string name, FSharpOption<AST.TypeReference> declared, Types.DynamicType expected)
+        {
+            return new Tuple<string, FSharpOption<AST.TypeReference>>(name, declared ?? TypeReferenceOfType(expected, expr.pos));
+        }
+
+        /// <summary>
+        /// A type reference that ResolveTypeReference turns back into t: builtin names as
+        /// Types.BuiltinTypeOf reads them, List/Map/nullable/function forms, and records, traits
+        /// and enums by name. None for unions, generics and the other cases.
+        /// </summary>
+        internal static FSharpOption<AST.TypeReference> TypeReferenceOfType(Types.DynamicType t, SourcePos pos)
+        {
+            FSharpOption<AST.TypeReference> named(string n) => FSharpOption<AST.TypeReference>.Some(new AST.TypeReference(AST.TypeReferenceId.NewTypeId(n), pos));
+            FSharpOption<AST.TypeReference> generic(string n, FSharpList<FSharpOption<AST.TypeReference>> args) =>
+                ListModule.Exists<FSharpOption<AST.TypeReference>>(FuncConvert.FromFunc((FSharpOption<AST.TypeReference> a) => a == null), args) ? null
+                : FSharpOption<AST.TypeReference>.Some(new AST.TypeReference(AST.TypeReferenceId.NewTypeGenericId(named(n).Value, ListModule.Map<FSharpOption<AST.TypeReference>, AST.TypeReference>(FuncConvert.FromFunc((FSharpOption<AST.TypeReference> a) => a.Value), args)), pos));
+            switch (t.Tag)
+            {
+                case Types.DynamicType.Tags.Real32: return named("f32");
+                case Types.DynamicType.Tags.Real64: return named("f64");
+                case Types.DynamicType.Tags.List: return generic("List", FSharpList<FSharpOption<AST.TypeReference>>.Cons(TypeReferenceOfType(((Types.DynamicType.List)t).item, pos), FSharpList<FSharpOption<AST.TypeReference>>.Empty));
+                case Types.DynamicType.Tags.Table:
+                {
+                    Types.DynamicType.Table table = (Types.DynamicType.Table)t;
+                    return generic("Map", FSharpList<FSharpOption<AST.TypeReference>>.Cons(TypeReferenceOfType(table.item1, pos), FSharpList<FSharpOption<AST.TypeReference>>.Cons(TypeReferenceOfType(table.item2, pos), FSharpList<FSharpOption<AST.TypeReference>>.Empty)));
+                }
+                case Types.DynamicType.Tags.Nullable:
+                {
+                    FSharpOption<AST.TypeReference> inner = TypeReferenceOfType(((Types.DynamicType.Nullable)t).item, pos);
+                    return inner == null ? null : FSharpOption<AST.TypeReference>.Some(new AST.TypeReference(AST.TypeReferenceId.NewTypeNullable(inner.Value), pos));
+                }
+                case Types.DynamicType.Tags.Func:
+                {
+                    Types.FunType fun = ((Types.DynamicType.Func)t).item;
+                    FSharpList<FSharpOption<AST.TypeReference>> parameters = ListModule.Map<Types.DynamicType, FSharpOption<AST.TypeReference>>(FuncConvert.FromFunc((Types.DynamicType p) => TypeReferenceOfType(p, pos)), fun.ParamTypes);
+                    FSharpOption<AST.TypeReference> ret = TypeReferenceOfType(fun.RetType, pos);
+                    if (ret == null || fun.TypeParams.Length > 0 || fun.IsVariadic || ListModule.Exists<FSharpOption<AST.TypeReference>>(FuncConvert.FromFunc((FSharpOption<AST.TypeReference> p) => p == null), parameters))
+                        return null;
+                    return FSharpOption<AST.TypeReference>.Some(new AST.TypeReference(AST.TypeReferenceId.NewTypeFunc(ListModule.Map<FSharpOption<AST.TypeReference>, AST.TypeReference>(FuncConvert.FromFunc((FSharpOption<AST.TypeReference> p) => p.Value), parameters), ret.Value), pos));
+                }
+                case Types.DynamicType.Tags.Unit: case Types.DynamicType.Tags.Any: case Types.DynamicType.Tags.String: case Types.DynamicType.Tags.Bool:
+                case Types.DynamicType.Tags.Int8: case Types.DynamicType.Tags.Int16: case Types.DynamicType.Tags.Int32: case Types.DynamicType.Tags.Int64:
+                case Types.DynamicType.Tags.UInt8: case Types.DynamicType.Tags.UInt16: case Types.DynamicType.Tags.UInt32: case Types.DynamicType.Tags.UInt64:
+                case Types.DynamicType.Tags.Record: case Types.DynamicType.Tags.Trait: case Types.DynamicType.Tags.Enum: case Types.DynamicType.Tags.Deferred:
+                    return named(Types.nameOfType(t));
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Checks a record against a trait, member by member and by name, binding the trait's
+        /// generic parameters on the way (Iterable's T from the record's iterator().current()).
+        /// resolve turns deferred type names into their types. Ok carries the bindings; Error
+        /// names the first member that is missing or does not fit.
+        /// </summary>
+        internal static class TraitSemantHelper
+        {
+            internal static FSharpResult<FSharpMap<string, Types.DynamicType>, string> fullfillsTraitContract(FSharpFunc<Types.DynamicType, Types.DynamicType> resolve, Types.TraitTy trait, Types.RecordTy record)
+            {
+                FSharpOption<FSharpMap<string, Types.DynamicType>> bindings = MatchMembers(resolve, trait, record, MapModule.Empty<string, Types.DynamicType>());
+                if (bindings == null)
+                    return FSharpResult<FSharpMap<string, Types.DynamicType>, string>.NewError("Record " + record.qualifiedName + " does not fulfil trait " + trait.qualifiedName);
+                return FSharpResult<FSharpMap<string, Types.DynamicType>, string>.NewOk(bindings.Value);
+            }
+
+            /// <summary>
+            /// The bindings grown by every trait member that the record's member of the same
+            /// name fits, or None at the first member missing or unfit.
+            /// </summary>
+            internal static FSharpOption<FSharpMap<string, Types.DynamicType>> MatchMembers(FSharpFunc<Types.DynamicType, Types.DynamicType> resolve, Types.TraitTy trait, Types.RecordTy record, FSharpMap<string, Types.DynamicType> bindings)
+            {
+                foreach (Types.RecordMemberType expected in trait.members)
+                {
+                    FSharpOption<Types.RecordMemberType> actual = ListModule.TryFind<Types.RecordMemberType>(new RecordMemberNamed(expected.name), record.members);
+                    if (actual == null)
+                        return null;
+                    FSharpOption<FSharpMap<string, Types.DynamicType>> matched = MatchType(resolve, expected.TypeInfo, actual.Value.TypeInfo, bindings);
+                    if (matched == null)
+                        return null;
+                    bindings = matched.Value;
+                }
+                return FSharpOption<FSharpMap<string, Types.DynamicType>>.Some(bindings);
+            }
+
+            /// <summary>
+            /// A generic binds on first sight and must then match exactly; functions match
+            /// parameter by parameter and by return type; a trait matches a record through its
+            /// members; anything else must be assignable.
+            /// </summary>
+            internal static FSharpOption<FSharpMap<string, Types.DynamicType>> MatchType(FSharpFunc<Types.DynamicType, Types.DynamicType> resolve, Types.DynamicType expected, Types.DynamicType actual, FSharpMap<string, Types.DynamicType> bindings)
+            {
+                expected = resolve.Invoke(expected);
+                actual = resolve.Invoke(actual);
+                if (expected is Types.DynamicType.Generic generic)
+                {
+                    FSharpOption<Types.DynamicType> bound = MapModule.TryFind<string, Types.DynamicType>(generic.item, bindings);
+                    if (bound == null)
+                        return FSharpOption<FSharpMap<string, Types.DynamicType>>.Some(bindings.Add(generic.item, actual));
+                    return bound.Value.Equals(actual, LanguagePrimitives.GenericEqualityComparer) ? FSharpOption<FSharpMap<string, Types.DynamicType>>.Some(bindings) : null;
+                }
+                if (expected is Types.DynamicType.Func expectedFun && actual is Types.DynamicType.Func actualFun)
+                {
+                    if (expectedFun.item.ParamTypes.Length != actualFun.item.ParamTypes.Length)
+                        return null;
+                    FSharpOption<FSharpMap<string, Types.DynamicType>> result = FSharpOption<FSharpMap<string, Types.DynamicType>>.Some(bindings);
+                    foreach (Tuple<Types.DynamicType, Types.DynamicType> pair in ListModule.Zip(expectedFun.item.ParamTypes, actualFun.item.ParamTypes))
+                    {
+                        result = MatchType(resolve, pair.Item1, pair.Item2, result.Value);
+                        if (result == null)
+                            return null;
+                    }
+                    return MatchType(resolve, expectedFun.item.RetType, actualFun.item.RetType, result.Value);
+                }
+                if (expected is Types.DynamicType.Trait expectedTrait && actual is Types.DynamicType.Record actualRecord)
+                    return MatchMembers(resolve, expectedTrait.item, actualRecord.item, bindings);
+                return Types.assignable(expected, actual) ? FSharpOption<FSharpMap<string, Types.DynamicType>>.Some(bindings) : null;
+            }
+        }
 
     internal static FSharpFunc<Tuple<DynamicType, DynamicType>, FSharpOption<DynamicType>> GenericBindingMatcher(string n)
     {
@@ -429,20 +566,20 @@ public static partial class SemanticAnalysis
         {
             AST.Expr.Var varExpr = (AST.Expr.Var)lvalue;
             AST.Variable variable = varExpr.item;
-            FSharpOption<EnvVar> found = MapModule.TryFind(variable.name, env.vars);
+            FSharpOption<EnvVar> found = MapModule.TryFind(variable.var, env.EnvVarTable);
             if (found != null)
             {
                 return FSharpResult<EnvVar, string>.NewOk(found.Value);
             }
             else
             {
-                FSharpOption<DynamicType> foundType = MapModule.TryFind(variable.name, env.types);
+                FSharpOption<DynamicType> foundType = MapModule.TryFind(variable.var, env.TypeTable);
                 if (foundType != null)
                 {
                     if (foundType.Value.Tag == DynamicType.Tags.Enum)
                     {
                         EnumType et = ((DynamicType.Enum)foundType.Value).item;
-                        return FSharpResult<EnvVar, string>.NewOk(EnvVar.NewEnumVar(et, variable.name));
+                        return FSharpResult<EnvVar, string>.NewOk(EnvVar.NewEnumVar(et, variable.var));
                     }
                     else
                     {
@@ -451,7 +588,7 @@ public static partial class SemanticAnalysis
                 }
                 else
                 {
-                    return FSharpResult<EnvVar, string>.NewError(PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("Variable %s not found")).Invoke(variable.name));
+                    return FSharpResult<EnvVar, string>.NewError(PrintfModule.PrintFormatToStringThen(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("Variable %s not found")).Invoke(variable.var));
                 }
             }
         }

@@ -33,7 +33,7 @@ public static partial class SemanticAnalysis
             }), ListModule.OfArray(new Types.DynamicType[1]
             {
                     elementType
-            }), resultType, isVarArgs: false));
+            }), resultType, variadic: false));
             // R is declared both on the mapper and on the outer map function, each with only the
             // IsAny constraint, so R places no restriction on the mapper's result.
             FSharpOption<Types.DynamicType> fss = FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(ListModule.OfArray(new Types.ConstrainedType[1]
@@ -45,7 +45,7 @@ public static partial class SemanticAnalysis
             }), ListModule.OfArray(new Types.DynamicType[1]
             {
                     mapper
-            }), Types.DynamicType.NewList(resultType), isVarArgs: false)));
+            }), Types.DynamicType.NewList(resultType), variadic: false)));
             result = new Tuple<FSharpOption<Types.DynamicType>, string>(fss, "core::List@map");
         }
         else if (string.Equals(fld, "filter"))
@@ -55,11 +55,11 @@ public static partial class SemanticAnalysis
             Types.DynamicType predicate = Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.OfArray(new Types.DynamicType[1]
             {
                     elementType
-                }), Types.DynamicType.Bool, isVarArgs: false));
+                }), Types.DynamicType.Bool, variadic: false));
             FSharpOption<Types.DynamicType> fss2 = FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.OfArray(new Types.DynamicType[1]
             {
                     predicate
-                }), Types.DynamicType.NewList(elementType), isVarArgs: false)));
+                }), Types.DynamicType.NewList(elementType), variadic: false)));
             result = new Tuple<FSharpOption<Types.DynamicType>, string>(fss2, "core::List@filter");
         }
         else if (string.Equals(fld, "iterator"))
@@ -67,7 +67,7 @@ public static partial class SemanticAnalysis
             // MapModule.Find throws KeyNotFoundException if no ListIterator type is registered in
             // env.axe, so that record must be present before any list member named iterator is
             // resolved.
-            Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("ListIterator", env.axe);
+            Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("ListIterator", env.TypeTable);
             Types.RecordTy tmp = Types.toRecordType(value);
             // Binds the iterator record's type parameter T to this list's element type, so
             // iterating a list of Int yields an iterator over Int.
@@ -85,49 +85,49 @@ public static partial class SemanticAnalysis
 
             Types.RecordTy resultValue = tmp2.ResultValue;
             // iterator takes no arguments and returns the specialised record type.
-            FSharpOption<Types.DynamicType> fss3 = FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, Types.DynamicType.NewRecord(resultValue), isVarArgs: false)));
+            FSharpOption<Types.DynamicType> fss3 = FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, Types.DynamicType.NewRecord(resultValue), variadic: false)));
             result = new Tuple<FSharpOption<Types.DynamicType>, string>(fss3, "core::List@iterator");
         }
         else if (string.Equals(fld, "add"))
         {
             // The remaining list members take their signatures from aqq, with T bound to the
             // element type, and a runtime name given without the core prefix.
-            result = aqq("List@add", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@add", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
         }
         else if (string.Equals(fld, "remove"))
         {
-            result = aqq("List@remove", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@remove", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
         }
         else if (string.Equals(fld, "length"))
         {
-            result = aqq("List@length", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@length", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
         }
         else if (string.Equals(fld, "clear"))
         {
-            result = aqq("List@clear", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@clear", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
         }
         else if (string.Equals(fld, "concat"))
         {
-            result = aqq("List@concat", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@concat", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
         }
         else if (string.Equals(fld, "insert"))
         {
-            result = aqq("List@insert", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
+            result = CoreMemberSignatureWithTypeParams("List@insert", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
                     new Tuple<string, Types.DynamicType>("T", elementType)
             }));
@@ -152,8 +152,8 @@ public static partial class SemanticAnalysis
         Types.DynamicType value2 = fss5.Value;
         // The member becomes a variable reference to the runtime entry, for example
         // core::List@map, carrying the source position from the receiver expression.
-        SemTree.Variable value3 = new SemTree.Variable(name, expr.ayo);
-        SemTree.Expression value4 = new SemTree.Expression(SemTree.Expr.NewVar(value3), value2, expr.ayo);
+        SemTree.Variable value3 = new SemTree.Variable(name, expr.position);
+        SemTree.Expression value4 = new SemTree.Expression(SemTree.Expr.NewVar(value3), value2, expr.position);
         return new Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(FSharpOption<SemTree.Expression>.Some(value4), hoisted, errors, env);
     }
 
@@ -176,7 +176,7 @@ public static partial class SemanticAnalysis
             result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.OfArray(new Types.DynamicType[1]
             {
                     keyType
-                }), valueType, isVarArgs: false))), "core::Map@get");
+                }), valueType, variadic: false))), "core::Map@get");
         }
         else if (string.Equals(fld, "put"))
         {
@@ -185,19 +185,19 @@ public static partial class SemanticAnalysis
             {
                     keyType,
                     valueType
-                }), Types.DynamicType.Unit, isVarArgs: false))), "core::Map@put");
+                }), Types.DynamicType.Unit, variadic: false))), "core::Map@put");
         }
         else if (string.Equals(fld, "remove"))
         {
             result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.OfArray(new Types.DynamicType[1]
             {
                     keyType
-                }), Types.DynamicType.Unit, isVarArgs: false))), "core::Map@remove");
+                }), Types.DynamicType.Unit, variadic: false))), "core::Map@remove");
         }
         else if (string.Equals(fld, "iterator"))
         {
             // As with lists, a MapIterator type must be registered in env.axe or Find throws.
-            Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("MapIterator", env.axe);
+            Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("MapIterator", env.TypeTable);
             Types.RecordTy tmp = Types.toRecordType(value);
             // Binds K and V of the iterator record to this map's key and value types; for a map
             // from String to Int, K becomes String and V becomes Int.
@@ -214,19 +214,19 @@ public static partial class SemanticAnalysis
             }
 
             Types.RecordTy resultValue = tmp2.ResultValue;
-            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, Types.DynamicType.NewRecord(resultValue), isVarArgs: false))), "core::Map@iterator");
+            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, Types.DynamicType.NewRecord(resultValue), variadic: false))), "core::Map@iterator");
         }
         else if (string.Equals(fld, "keys"))
         {
             // keys and values take no arguments and return lists: for a map from String to Int,
             // keys gives a list of String and values a list of Int.
             Types.DynamicType value2 = Types.DynamicType.NewList(keyType);
-            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, value2, isVarArgs: false))), "core::Map@keys");
+            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, value2, variadic: false))), "core::Map@keys");
         }
         else if (string.Equals(fld, "values"))
         {
             Types.DynamicType value3 = Types.DynamicType.NewList(valueType);
-            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, value3, isVarArgs: false))), "core::Map@values");
+            result = new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, FSharpList<Types.DynamicType>.Empty, value3, variadic: false))), "core::Map@values");
         }
         else
         {
@@ -244,8 +244,8 @@ public static partial class SemanticAnalysis
         }
 
         memberType = fss.Value;
-        SemTree.Variable item = new SemTree.Variable(name, expr.ayo);
-        SemTree.Expression expression = new SemTree.Expression(SemTree.Expr.NewVar(item), memberType, expr.ayo);
+        SemTree.Variable item = new SemTree.Variable(name, expr.position);
+        SemTree.Expression expression = new SemTree.Expression(SemTree.Expr.NewVar(item), memberType, expr.position);
         return new Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(FSharpOption<SemTree.Expression>.Some(expression), hoisted, errors, env);
     }
 
@@ -258,59 +258,59 @@ public static partial class SemanticAnalysis
         Tuple<FSharpOption<Types.DynamicType>, string> result;
         if (string.Equals(fld, "length"))
         {
-            result = aqp("String@length");
+            result = CoreMemberSignature("String@length");
         }
         else if (string.Equals(fld, "trim"))
         {
-            result = aqp("String@trim");
+            result = CoreMemberSignature("String@trim");
         }
         else if (string.Equals(fld, "trimStart"))
         {
-            result = aqp("String@trimStart");
+            result = CoreMemberSignature("String@trimStart");
         }
         else if (string.Equals(fld, "trimEnd"))
         {
-            result = aqp("String@trimEnd");
+            result = CoreMemberSignature("String@trimEnd");
         }
         else if (string.Equals(fld, "toLower"))
         {
-            result = aqp("String@toLower");
+            result = CoreMemberSignature("String@toLower");
         }
         else if (string.Equals(fld, "toUpper"))
         {
-            result = aqp("String@toUpper");
+            result = CoreMemberSignature("String@toUpper");
         }
         else if (string.Equals(fld, "split"))
         {
-            result = aqp("String@split");
+            result = CoreMemberSignature("String@split");
         }
         else if (string.Equals(fld, "replace"))
         {
-            result = aqp("String@replace");
+            result = CoreMemberSignature("String@replace");
         }
         else if (string.Equals(fld, "startsWith"))
         {
-            result = aqp("String@startsWith");
+            result = CoreMemberSignature("String@startsWith");
         }
         else if (string.Equals(fld, "endsWith"))
         {
-            result = aqp("String@endsWith");
+            result = CoreMemberSignature("String@endsWith");
         }
         else if (string.Equals(fld, "contains"))
         {
-            result = aqp("String@contains");
+            result = CoreMemberSignature("String@contains");
         }
         else if (string.Equals(fld, "indexOf"))
         {
-            result = aqp("String@indexOf");
+            result = CoreMemberSignature("String@indexOf");
         }
         else if (string.Equals(fld, "padStart"))
         {
-            result = aqp("String@padStart");
+            result = CoreMemberSignature("String@padStart");
         }
         else if (string.Equals(fld, "padEnd"))
         {
-            result = aqp("String@padEnd");
+            result = CoreMemberSignature("String@padEnd");
         }
         else
         {
@@ -330,8 +330,8 @@ public static partial class SemanticAnalysis
         Types.DynamicType value = fss.Value;
         // The member is resolved to a variable reference named by aqp's result, placed at the
         // receiver's source position.
-        SemTree.Variable item2 = new SemTree.Variable(item, expr.ayo);
-        SemTree.Expression value2 = new SemTree.Expression(SemTree.Expr.NewVar(item2), value, expr.ayo);
+        SemTree.Variable item2 = new SemTree.Variable(item, expr.position);
+        SemTree.Expression value2 = new SemTree.Expression(SemTree.Expr.NewVar(item2), value, expr.position);
         return new Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(FSharpOption<SemTree.Expression>.Some(value2), hoisted, errors, env);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
@@ -18,14 +19,14 @@ public static partial class SemanticAnalysis
     // The target type goes through both the pending and the deferred resolution steps before the
     // switch. A name that still points at an alias or a not-yet-bound type would otherwise land in
     // the default branch and throw.
-    Types.DynamicType recordTy = Environment.resolveDeferredType(env.typesByName, modulesByName, ResolvePendingType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, targetTy));
+    Types.DynamicType recordTy = Environment.resolveDeferredType(env.TypeTable, modulesByName, ResolvePendingType(modulesByName, introduceDynamicVar, dynamicTypes, warnings, targetTy));
     switch(recordTy.Tag)
     {
       case Types.DynamicType.Tags.List:
       {
         return ResolveListMember(fld, expr, hoisted, errors, env, recordTy, null);
       }
-      case Types.DynamicType.Tags.Map:
+      case Types.DynamicType.Tags.Table:
       {
         return ResolveMapMember(fld, expr, hoisted, errors, env, recordTy, null);
       }
@@ -43,7 +44,7 @@ public static partial class SemanticAnalysis
           SemTree.Expr expr2 = SemTree.Expr.NewMemberAccess(expr, fld);
           // Member types may still be deferred names, so they are resolved against the current
           // types before they are attached to the expression.
-          Types.DynamicType fieldType = Environment.resolveDeferredType(env.typesByName, modulesByName, mem.memberType);
+          Types.DynamicType fieldType = Environment.resolveDeferredType(env.TypeTable, modulesByName, mem.memberType);
           return new Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(expr2, fieldType, expr.position)), hoisted, errors, env);
         }
         else
@@ -83,7 +84,7 @@ public static partial class SemanticAnalysis
         {
           Types.RecordMemberType mem2 = fieldType2.Value;
           SemTree.Expr expr3 = SemTree.Expr.NewMemberAccess(expr, fld);
-          Types.DynamicType fieldType3 = Environment.resolveDeferredType(env.typesByName, modulesByName, mem2.memberType);
+          Types.DynamicType fieldType3 = Environment.resolveDeferredType(env.TypeTable, modulesByName, mem2.memberType);
           return new Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env>(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(expr3, fieldType3, expr.position)), hoisted, errors, env);
         }
         else
@@ -106,17 +107,50 @@ public static partial class SemanticAnalysis
     }
   }
 
+        /// <summary>
+        /// Binds one record field for the analysis of the record's methods: a var field becomes a
+        /// MutableField, any other a ConstField, so ResolveIdentifier reads it as self.name. The
+        /// type is resolved in e's type table; the last tuple item (the method flag, false for a
+        /// field) is not needed.
+        /// </summary>
+        internal static Environment.Env BindRecordField(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Environment.Env e, Modifiers.StorageModifier modifier, string name, AST.TypeReference typeRef, bool isMethod)
+        {
+            Types.DynamicType ty = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, typeRef, e.TypeTable);
+            Environment.EnvVar field = modifier.Tag == 1 ? Environment.EnvVar.NewMutableField(ty, name) : Environment.EnvVar.NewConstField(ty, name);
+            return new Environment.Env(e.EnvVarTable.Add(name, field), e.TypeTable, e.typeContext, e.nameContext, e.lambdaCounter, e.anonymousRecordCounter, e.tempVarCounter);
+        }
+
+        /// <summary>
+        /// A function declaration yields no statement, only its function. The signature is bound
+        /// first, as a ConstVar under f.name, so the body can call f and later code reaches it by
+        /// name (BindFunctionDeclaration's ConstField would be read as self.f). An undeclared
+        /// return type is bound Pending, and AnalyseFunction fills it from the body. The env
+        /// with the binding is returned.
+        /// </summary>
+        internal static Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>> AnalyzeFunctionDeclaration(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, AST.FunctionDeclaration f, Environment.Env env)
+        {
+            Types.DynamicType retTy = f.returnType != null
+                ? ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, f.returnType.Value, env.TypeTable)
+                : Types.DynamicType.NewPending(new FSharpRef<Types.PendingType>(new Types.PendingType(null)));
+            FSharpList<Types.DynamicType> paramTys = ListModule.Map<Tuple<string, FSharpOption<AST.TypeReference>>, Types.DynamicType>(new ParameterTypeResolver(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env), f.parameters);
+            Types.DynamicType funTy = Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, paramTys, retTy, f.isVariadic));
+            Environment.Env env2 = new Environment.Env(env.EnvVarTable.Add(f.name, Environment.EnvVar.NewConstVar(funTy, f.name)), env.TypeTable, env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter);
+            Tuple<FSharpOption<SemTree.Function>, FSharpList<SemTree.Function>, FSharpList<string>> analysed = AnalyseFunction(modulesByName, introduceDynamicVar, dynamicTypes, warnings, f.name, f.parameters, f.returnType, f.body, env2);
+            FSharpList<SemTree.Function> functions = analysed.Item1 == null ? analysed.Item2 : FSharpList<SemTree.Function>.Cons(analysed.Item1.Value, analysed.Item2);
+            return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Empty, functions, env2, analysed.Item3);
+        }
+
   /// <summary>
   /// Registers only the signature of `f` as a constant binding. The body is not examined here.
   /// </summary>
   internal static Environment.Env BindFunctionDeclaration(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, Environment.Env env, AST.FunctionDeclaration f)
   {
     Types.DynamicType retTy;
-    FSharpOption<AST.TypeReference> returnTypeOption = f.returnTypeOption;
+    FSharpOption<AST.TypeReference> returnTypeOption = f.returnType;
     if(returnTypeOption != null)
     {
       AST.TypeReference tyRef = returnTypeOption.Value;
-      retTy = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyRef, env.typesByName);
+      retTy = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, tyRef, env.TypeTable);
     }
     else
     {
@@ -125,12 +159,12 @@ public static partial class SemanticAnalysis
     }
     // The signature has no type constraints. Each parameter is resolved in the outer `env`, so
     // parameters cannot refer to one another's types.
-    Types.DynamicType funTy = Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.Map<Tuple<string, FSharpOption<AST.TypeReference>>, Types.DynamicType>(new ParameterTypeResolver(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env), f.parameters), retTy, f.position));
+    Types.DynamicType funTy = Types.DynamicType.NewFunc(new Types.FunType(FSharpList<Types.ConstrainedType>.Empty, ListModule.Map<Tuple<string, FSharpOption<AST.TypeReference>>, Types.DynamicType>(new ParameterTypeResolver(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env), f.parameters), retTy, f.isVariadic));
     string name = f.name;
     Environment.EnvVar funEnvVar = Environment.EnvVar.NewConstField(funTy, f.name);
     // Map.Add replaces any earlier binding with the same name, so a later declaration shadows an
     // earlier one.
-    return new Environment.Env(env.values.Add(name, funEnvVar), env.typesByName, env.modules, env.openModules, env.dynamicVars, env.dynamicTags, env.deferredActions);
+    return new Environment.Env(env.EnvVarTable.Add(name, funEnvVar), env.TypeTable, env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter);
   }
 
   internal static Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>> AnalyseTypeDeclaration(FSharpMap<string, DyModule> modulesByName, FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> introduceDynamicVar, FSharpRef<FSharpMap<string, Types.DynamicType>> dynamicTypes, FSharpRef<FSharpList<string>> warnings, AST.TypeDeclaration d, Environment.Env env)
@@ -144,7 +178,7 @@ public static partial class SemanticAnalysis
           AST.RecordDeclaration rec = recordDecl.item;
           // The record type must already be registered in `typesByName` by an earlier pass. This
           // step only checks members and never creates the type.
-          FSharpOption<Types.DynamicType> matchValue = MapModule.TryFind<string, Types.DynamicType>(rec.name, env.typesByName);
+          FSharpOption<Types.DynamicType> matchValue = MapModule.TryFind<string, Types.DynamicType>(rec.name, env.TypeTable);
           Types.DynamicType recTy;
           if(matchValue != null)
           {
@@ -174,7 +208,7 @@ public static partial class SemanticAnalysis
       case AST.TyDecl.ComplexTraitDecl trait:
         {
           string name = trait.item2;
-          FSharpOption<Types.DynamicType> traitTypeOption = MapModule.TryFind<string, Types.DynamicType>(name, env.typesByName);
+          FSharpOption<Types.DynamicType> traitTypeOption = MapModule.TryFind<string, Types.DynamicType>(name, env.TypeTable);
           Types.DynamicType traitTy;
           if(traitTypeOption != null)
           {
@@ -185,15 +219,15 @@ public static partial class SemanticAnalysis
             throw new System.Exception("Cannot semant trait without type");
           }
           Types.ComplexTraitTy complexTraitTy = Types.toComplexTraitType(traitTy);
-          Types.DynamicType resolvedTraitTy = Types.DynamicType.NewTrait(Types.resolveComplexTrait(env.typesByName, complexTraitTy));
+          Types.DynamicType resolvedTraitTy = Types.DynamicType.NewTrait(Types.resolveComplexTrait(env.TypeTable, complexTraitTy));
           // The trait's entry in `typesByName` is replaced by its resolved form. Later lookups
           // then see the flattened trait, not the complex declaration.
-          return new Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(FSharpList<SemTree.Function>.Empty, new Environment.Env(env.values, env.typesByName.Add(name, resolvedTraitTy), env.modules, env.openModules, env.dynamicVars, env.dynamicTags, env.deferredActions), FSharpList<string>.Empty);
+          return new Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(FSharpList<SemTree.Function>.Empty, new Environment.Env(env.EnvVarTable, env.TypeTable.Add(name, resolvedTraitTy), env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter), FSharpList<string>.Empty);
         }
       case AST.TyDecl.TypeAliasDecl alias:
         {
           string aliasName = alias.item2;
-          FSharpOption<Types.DynamicType> aliasTypeOption = MapModule.TryFind<string, Types.DynamicType>(aliasName, env.typesByName);
+          FSharpOption<Types.DynamicType> aliasTypeOption = MapModule.TryFind<string, Types.DynamicType>(aliasName, env.TypeTable);
           if(aliasTypeOption != null)
           {
             Types.DynamicType val = aliasTypeOption.Value;
@@ -206,9 +240,9 @@ public static partial class SemanticAnalysis
               // that resolve to the same type collapse into one entry.
               FSharpSet<Types.DynamicType> resolvedTypes = SetModule.Map<Types.DynamicType, Types.DynamicType>(new DeferredTypeResolver(modulesByName, env), u);
               FSharpList<SemTree.Function> typedDecls = FSharpList<SemTree.Function>.Empty;
-              FSharpMap<string, Environment.EnvVar> values = env.values;
+              FSharpMap<string, Environment.EnvVar> values = env.EnvVarTable;
               Types.DynamicType resolvedUnionTy = Types.DynamicType.NewUnionType(resolvedTypes);
-              return new Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(typedDecls, new Environment.Env(values, env.typesByName.Add(aliasName, resolvedUnionTy), env.modules, env.openModules, env.dynamicVars, env.dynamicTags, env.deferredActions), FSharpList<string>.Empty);
+              return new Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(typedDecls, new Environment.Env(values, env.TypeTable.Add(aliasName, resolvedUnionTy), env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter), FSharpList<string>.Empty);
             }
           }
           else

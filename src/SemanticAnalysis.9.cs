@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
@@ -14,14 +15,14 @@ namespace DyScriptCompiler
         /// </summary>
         public static FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>> analyse(AST.Program ast, Environment.Env env, FSharpList<DyModule> modules)
         {
-            var envs = MapModule.OfList(ListModule.Map(ModuleNamePairer.Instance, modules));
+            var envs = MapModule.OfList(ListModule.Map(ModuleNamePairer.ModuleNamePairerInstance, modules));
             // tyEnv and dEnv are mutable cells shared with the fold's helpers, which write into
             // them while each item is analysed.
             var tyEnv = new FSharpRef<FSharpMap<string, Types.DynamicType>>(MapModule.Empty<string, Types.DynamicType>());
             var dEnv = new FSharpRef<FSharpMap<string, Environment.EnvVar>>(MapModule.Empty<string, Environment.EnvVar>());
-            FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> addEnvVar = new EnvVarAdder(dEnv);
+            FSharpFunc<string, FSharpFunc<Types.DynamicType, FSharpFunc<bool, Environment.EnvVar>>> addEnvVar = new DynamicVarIntroducer(dEnv);
             var warnings = new FSharpRef<FSharpList<string>>(FSharpList<string>.Empty);
-            var progModuleId = ast.AstModuleName;
+            var progModuleId = ast.moduleName;
             // A program with no module declaration is analysed as module "main".
             var moduleName = progModuleId == null ? "main" : progModuleId.Value;
             Environment.Env env1;
@@ -40,12 +41,12 @@ namespace DyScriptCompiler
                 var loadedEnv = Environment.LoadModule(currentModule, env);
                 // The loaded environment is rebuilt so its module name field holds this program's
                 // module.
-                env1 = new Environment.Env(loadedEnv.env, loadedEnv.types, loadedEnv.members, moduleName,
-                    loadedEnv.types_var, loadedEnv.members_var, loadedEnv.is_borrow);
+                env1 = new Environment.Env(loadedEnv.EnvVarTable, loadedEnv.TypeTable, loadedEnv.typeContext, moduleName,
+                    loadedEnv.lambdaCounter, loadedEnv.anonymousRecordCounter, loadedEnv.tempVarCounter);
             }
             // Imports are applied in declaration order before any top-level item, so declarations
             // can refer to imported names.
-            var importEnv = ListModule.Fold<AST.ImportDirective, Environment.Env>(new ImportApplier(modules), env1, ast.Imports);
+            var importEnv = ListModule.Fold<AST.ImportDirective, Environment.Env>(new ImportApplier(modules), env1, ast.imports);
             var analyseTypeDeclOrStat = new TopLevelDeclFolder(envs, tyEnv, addEnvVar, warnings);
 
             // The fold threads statements, functions, the environment and an error list through
@@ -53,30 +54,30 @@ namespace DyScriptCompiler
             // before it.
             var globalStatementTpl = ListModule.Fold<AST.TypeDeclOrStat, Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>>(analyseTypeDeclOrStat,
                 Tuple.Create(FSharpList<SemTree.Statement>.Empty, FSharpList<SemTree.Function>.Empty, importEnv, FSharpList<string>.Empty),
-                ast.GlobalStatement);
+                ast.program);
             var globalStatementsAndFunctions = globalStatementTpl.Item1;
             var functions = globalStatementTpl.Item2;
             var updateWarnings = globalStatementTpl.Item4;
             // Types collected in tyEnv during the fold are merged into the module's existing type
             // members; this runs after the fold because tyEnv is only complete once every
             // declaration has been visited.
-            var newTypes = MapModule.Fold<string, Types.DynamicType, FSharpMap<string, DyModuleTypeMember>>(TypeMemberAccumulator.Instance, currentModule.TyMembers, tyEnv.contents);
+            var newTypes = MapModule.Fold<string, Types.DynamicType, FSharpMap<string, DyModuleTypeMember>>(TypeMemberAccumulator.Instance, currentModule.types, tyEnv.contents);
             // Members recorded through addEnvVar into dEnv are merged into the existing members
             // the same way, so the exported module reflects both loaded and newly declared
             // members.
-            var newMembers = MapModule.Fold<string, Environment.EnvVar, FSharpMap<string, DyModuleMember>>(ModuleMemberAccumulator.Instance, currentModule.Members, dEnv.contents);
-            var updateModule = new DyModule(currentModule.Name, newTypes, newMembers, currentModule.Deps);
+            var newMembers = MapModule.Fold<string, Environment.EnvVar, FSharpMap<string, DyModuleMember>>(ModuleMemberAccumulator.Instance, currentModule.members, dEnv.contents);
+            var updateModule = new DyModule(currentModule.name, newTypes, newMembers, currentModule.dependencies);
             // Without a module declaration the name comes from the file, e.g. "scripts/foo.dy"
             // gives "module_foo@main"; with one, "Bar" gives "Bar@main".
-            var globalFuncName = $"{(progModuleId == null ? $"module_{System.IO.Path.GetFileNameWithoutExtension(ast.AstFileName)}" : progModuleId.Value)}@main";
+            var globalFuncName = $"{(progModuleId == null ? $"module_{System.IO.Path.GetFileNameWithoutExtension(ast.source)}" : progModuleId.Value)}@main";
             var newGlobalFunction = new SemTree.Function(
-                globalFuncName, FSharpList<Tuple<string, Types.DynamicType>>.Empty, blockTy(globalStatementsAndFunctions),
+                globalFuncName, FSharpList<Tuple<string, Types.DynamicType>>.Empty, returnSemantics(globalStatementsAndFunctions),
                 globalStatementsAndFunctions, true);
             var resultWarning = warnings.contents;
             // Success hinges only on the fold's fourth item; entries in `warnings` never turn the
             // result into an error, they just travel alongside the tree.
             return updateWarnings.Length == 0
-                ? FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewOk(Tuple.Create(new SemTree.Tree(FSharpList<SemTree.Function>.Cons(newGlobalFunction, functions), ast.AstFileName, updateModule), resultWarning))
+                ? FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewOk(Tuple.Create(new SemTree.Tree(FSharpList<SemTree.Function>.Cons(newGlobalFunction, functions), ast.source, updateModule), resultWarning))
                 : FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewError(updateWarnings);
         }
 

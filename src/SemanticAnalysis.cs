@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -299,10 +300,47 @@ namespace DyScriptCompiler
             return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Operators.BinaryOperator>(binaryOperator1, binaryOperator2);
         }
 
+        /// <summary>
+        /// A call of member `name` of `module` on args, reached through the qualified name
+        /// "module::name" (for the core module, "core::String@concat"). The member's generic
+        /// parameters are bound from typeParams first, so List@iterator with T = Int32 returns a
+        /// ListIterator over Int32. MapModule.Find throws when the module has no such member.
+        /// Both nodes take the first argument's position, or dummy_pos when there is none.
+        /// </summary>
+        internal static SemTree.Expression stlcallWithTypeParams(string name, FSharpList<SemTree.Expression> args, DyModule module, FSharpMap<string, Types.DynamicType> typeParams)
+        {
+            DyModuleMember member = MapModule.Find<string, DyModuleMember>(name, module.members);
+            Types.DynamicType memberType = Types.substituteGenericTypeParameter(typeParams, member.ty);
+            SourcePos pos = args.IsEmpty ? dummy_pos : args.Head.position;
+            SemTree.Expression callee = new SemTree.Expression(SemTree.Expr.NewVar(new SemTree.Variable(module.name + "::" + name, pos)), memberType, pos);
+            return new SemTree.Expression(SemTree.Expr.NewFunctionCall(callee, args), Types.toFunType(memberType).RetType, pos);
+        }
+
+        /// <summary>
+        /// The type of core member `name` (e.g. "String@trim") and the qualified name a variable
+        /// reaches it by ("core::String@trim"). MapModule.Find throws for a name the core module
+        /// lacks.
+        /// </summary>
+        internal static Tuple<FSharpOption<Types.DynamicType>, string> CoreMemberSignature(string name)
+        {
+            return CoreMemberSignatureWithTypeParams(name, FSharpList<Tuple<string, Types.DynamicType>>.Empty);
+        }
+
+        /// <summary>
+        /// CoreMemberSignature with the member type's generic parameters bound from typeParams,
+        /// e.g. T bound to a list's element type.
+        /// </summary>
+        internal static Tuple<FSharpOption<Types.DynamicType>, string> CoreMemberSignatureWithTypeParams(string name, FSharpList<Tuple<string, Types.DynamicType>> typeParams)
+        {
+            DyModuleMember member = MapModule.Find<string, DyModuleMember>(name, CORE_MODULE.members);
+            Types.DynamicType memberType = Types.substituteGenericTypeParameter(MapModule.OfList<string, Types.DynamicType>(typeParams), member.ty);
+            return new Tuple<FSharpOption<Types.DynamicType>, string>(FSharpOption<Types.DynamicType>.Some(memberType), CORE_MODULE.name + "::" + name);
+        }
+
         [CompilationArgumentCounts(new int[] { 1, 1 })]
         internal static SemTree.Expression fieldAccess(SemTree.Expression expr, string field)
         {
-            Types.DynamicType dyTy = expr.ayn;
+            Types.DynamicType dyTy = expr.type;
             // Only record types have fields. Any other type stops the analysis with a plain
             // Exception, not a diagnostic.
             if (!(dyTy is Types.DynamicType.Record record))
@@ -310,18 +348,18 @@ namespace DyScriptCompiler
             Types.RecordTy recordTy = record.item;
             // This takes the first member whose name matches, so with duplicate field names the
             // earlier one wins.
-            FSharpOption<Types.RecordMemberType> fsharpOption = ListModule.TryFind<Types.RecordMemberType>((FSharpFunc<Types.RecordMemberType, bool>)new FieldNameMatcher(field), recordTy.bgv);
+            FSharpOption<Types.RecordMemberType> fsharpOption = ListModule.TryFind<Types.RecordMemberType>((FSharpFunc<Types.RecordMemberType, bool>)new FieldNameMatcher(field), recordTy.members);
             if (fsharpOption != null)
             {
                 Types.RecordMemberType recordMemberType = fsharpOption.Value;
                 // The access node carries dummy_pos, not the position of expr, so errors on it
                 // have no real source location.
-                return new SemTree.Expression(SemTree.Expr.NewMemberAccess(expr, field), recordMemberType.bgy, SemanticAnalysis.dummy_pos);
+                return new SemTree.Expression(SemTree.Expr.NewMemberAccess(expr, field), recordMemberType.TypeInfo, SemanticAnalysis.dummy_pos);
             }
             // For a missing field this fails through a formatted failwith message holding the
             // field name and the record's bgw, and returns nothing.
             FSharpFunc<string, FSharpFunc<string, SemTree.Expression>> fsharpFunc1 = PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, SemTree.Expression>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, Unit, string, SemTree.Expression, Tuple<string, string>>("Field '%s' not found in record type %s"));
-            return FSharpFunc<string, string>.InvokeFast<SemTree.Expression>((FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>)new CurriedExpressionFactory(fsharpFunc1), field, recordTy.bgw);
+            return FSharpFunc<string, string>.InvokeFast<SemTree.Expression>((FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>)new CurriedExpressionFactory(fsharpFunc1), field, recordTy.qualifiedName);
         }
 
         /// <summary>
@@ -421,7 +459,7 @@ namespace DyScriptCompiler
         internal static bool isMemberVar(string var, Environment.Env env)
         {
             // A name that is not bound in env.axd is not a member variable.
-            FSharpOption<Environment.EnvVar> fsharpOption = MapModule.TryFind<string, Environment.EnvVar>(var, env.axd);
+            FSharpOption<Environment.EnvVar> fsharpOption = MapModule.TryFind<string, Environment.EnvVar>(var, env.EnvVarTable);
             if (fsharpOption == null)
                 return false;
             FSharpOption<Environment.EnvVar> fsharpOption1 = fsharpOption;

@@ -570,6 +570,30 @@ public static partial class Types
         }
     }
 
+    /// <summary>
+    /// Binds record type parameters by name and substitutes the bound types into every member
+    /// type. Each name in typeParams must be a type parameter of r whose constraints accept the
+    /// type, otherwise an Error names it. Bound parameters leave the list; unbound ones stay.
+    /// Example: binding T of ListIterator to Int32 gives members over Int32 and drops T.
+    /// </summary>
+    public static FSharpResult<RecordTy, string> setRecordTypeParameters(FSharpMap<string, DynamicType> typeParams, RecordTy r)
+    {
+        foreach (KeyValuePair<string, DynamicType> binding in typeParams)
+        {
+            ConstrainedType parameter = r.typeParameterList.FirstOrDefault(p => p.identifierText == binding.Key);
+            if (parameter == null)
+            {
+                return FSharpResult<RecordTy, string>.NewError("Type parameter '" + binding.Key + "' not found in record type " + r.qualifiedNameValue);
+            }
+            if (!validConstraint(binding.Value, parameter))
+            {
+                return FSharpResult<RecordTy, string>.NewError("Type " + nameOfType(binding.Value) + " does not satisfy the constraints of type parameter '" + binding.Key + "' of record type " + r.qualifiedNameValue);
+            }
+        }
+        FSharpList<ConstrainedType> unbound = ListModule.OfSeq(r.typeParameterList.Where(p => !typeParams.ContainsKey(p.identifierText)));
+        return FSharpResult<RecordTy, string>.NewOk(new RecordTy(unbound, ListModule.Map(new RecordMemberTypeSubstitution(typeParams), r.memberList), r.qualifiedNameValue));
+    }
+
     public static FSharpList<string> getRecordFieldNames(RecordTy r)
     {
         return ListModule.Map(RecordMemberNameSelector.Instance, r.memberList);

@@ -67,6 +67,29 @@ namespace DyScriptCompiler {
     }
     
     /// <summary>
+    /// Adds one Nullable layer unless typ already has one, so the result is never doubly
+    /// nullable: Int32 gives Nullable(Int32), Nullable(Int32) is returned as it is.
+    /// </summary>
+    public static global::DyScriptCompiler.Types.DynamicType asNullableIfNotNullable(global::DyScriptCompiler.Types.DynamicType typ) {
+      if (typ is global::DyScriptCompiler.Types.DynamicType.Nullable) {
+        return typ;
+      }
+      return global::DyScriptCompiler.Types.DynamicType.NewNullable(typ);
+    }
+
+    /// <summary>
+    /// Public two-argument form of ResolveComplexTrait: resolves ct's own definition. An
+    /// unresolvable trait (None) throws a plain System.Exception, since callers need a TraitTy.
+    /// </summary>
+    public static global::DyScriptCompiler.Types.TraitTy resolveComplexTrait(global::Microsoft.FSharp.Collections.FSharpMap<string, global::DyScriptCompiler.Types.DynamicType> tenv, global::DyScriptCompiler.Types.ComplexTraitTy ct) {
+      global::Microsoft.FSharp.Core.FSharpOption<global::DyScriptCompiler.Types.TraitTy> resolved = ResolveComplexTrait(tenv, ct, ct.definition);
+      if (resolved == null) {
+        throw new global::System.Exception("Cannot resolve complex trait " + ct.qualifiedName);
+      }
+      return resolved.Value;
+    }
+
+    /// <summary>
     /// Marks the method as taking two curried single arguments for F# callers.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] {1, 1})]
