@@ -11,9 +11,11 @@ namespace DyScriptCompiler;
 public static class SemantErrors
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SemanticError : IEquatable<SemanticError>, IStructuralEquatable, IComparable<SemanticError>,
         System.IComparable, IStructuralComparable
     {
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string message
         {
             get => messageText;
