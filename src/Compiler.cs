@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static DyScriptCompiler.Module;
 
 namespace DyScriptCompiler
 {
@@ -122,7 +123,8 @@ namespace DyScriptCompiler
 
             if (errors.Length > 0)
             {
-                return FSharpResult<FSharpList<AST.Program>, FSharpList<CompilerError>>.NewError(FSharpList<CompilerError>.Empty);
+                return FSharpResult<FSharpList<AST.Program>, FSharpList<CompilerError>>.NewError(
+                    ListModule.OfSeq(errors.Select(error => new CompilerError(error.message))));
             }
 
             return FSharpResult<FSharpList<AST.Program>, FSharpList<CompilerError>>.NewOk(
@@ -134,7 +136,12 @@ namespace DyScriptCompiler
             var externals = ListModule.OfSeq(externalModules.Select(module => new Semant.SemantExternalModule(module.moduleDefinition, module.includeAsCore)));
             var result = Semant.semanticsWithExternalModules(trees, externals);
 
-            if (result.IsError) throw new Exception("Semant errror handling not implemented");
+            // Each semantic error becomes a CompilerError with its message, as Lex maps lexer errors.
+            if (result.IsError)
+            {
+                return FSharpResult<Semant.SemantResult, FSharpList<CompilerError>>.NewError(
+                    ListModule.OfSeq(result.ErrorValue.Select(error => new CompilerError(error.message))));
+            }
 
             return FSharpResult<Semant.SemantResult, FSharpList<CompilerError>>.NewOk(result.ResultValue);
         }
@@ -152,7 +159,8 @@ namespace DyScriptCompiler
 
             if (errors.Length > 0)
             {
-                return FSharpResult<FSharpList<Emitter.EmitModule>, FSharpList<CompilerError>>.NewError(FSharpList<CompilerError>.Empty);
+                return FSharpResult<FSharpList<Emitter.EmitModule>, FSharpList<CompilerError>>.NewError(
+                    ListModule.OfSeq(errors.Select(error => new CompilerError(error))));
             }
 
             return FSharpResult<FSharpList<Emitter.EmitModule>, FSharpList<CompilerError>>.NewOk(

@@ -1,10 +1,11 @@
 namespace DyScriptCompiler;
 
 using System;
+using static DyScriptCompiler.Module;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using InstructionSet;
+using static DyScriptCompiler.InstructionSet;
 
 using ListInst = Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>;
 using ListLoc = Microsoft.FSharp.Collections.FSharpList<Emitter.LayoutEntry>;
@@ -310,7 +311,7 @@ public static partial class Emitter
         }
         public override Tuple<ListInst, Emitter.EmitContext> Invoke(SemTree.Expression x)
         {
-            Tuple<ListInst, Emitter.EmitContext> a = Emitter.EmitSubExpression(this.modules, this.uniqueVarCounter, this.ctxt, x);
+            Tuple<ListInst, Emitter.EmitContext> a = Emitter.EmitValueExpression(this.modules, this.uniqueVarCounter, this.ctxt, x);
             Emitter.EmitContext b = a.Item2;
             ListInst c = a.Item1;
             return new Tuple<ListInst, Emitter.EmitContext>(ListModule.Append(this.Instructions, c), b);
@@ -481,7 +482,7 @@ public static partial class Emitter
             {
                 Tuple<string, Types.DynamicType> tuple = objs.Head;
                 Types.DynamicType b2 = tuple.Item2;
-                Types.DynamicType a3 = c2.valueType;
+                Types.DynamicType a3 = c2.type;
                 Types.DynamicType b3 = Types.DynamicType.NewTable(Types.DynamicType.Any, Types.DynamicType.Any);
                 bool flag = false;
                 // The rewrite applies only when the value is typed Table(Any, Any) and the target
@@ -490,7 +491,7 @@ public static partial class Emitter
                 {
                     if (b2.Tag == Types.DynamicType.Tags.Record)
                     {
-                        a3 = c2.valueType;
+                        a3 = c2.type;
                         flag = (a3.Equals(b2, LanguagePrimitives.GenericEqualityComparer) ^ true);
                     }
                 }

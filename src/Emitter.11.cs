@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
@@ -54,7 +55,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override Emitted Invoke(Expression x)
             {
-                return EmitExpression(modules, uniqueVarCounter, context, x);
+                return EmitValueExpression(modules, uniqueVarCounter, context, x);
             }
         }
 
@@ -210,7 +211,22 @@ namespace DyScriptCompiler
             public override bool Invoke(LayoutEntry x)
             {
                 // string.Equals on strings is ordinal and case sensitive; two nulls compare equal.
-                return string.Equals(x.Symbol, name5);
+                return string.Equals(x.Name, name5);
+            }
+        }
+
+        internal sealed class MethodNameMatch : FSharpFunc<MethodEntry, bool>
+        {
+            public string name;
+
+            internal MethodNameMatch(string name)
+            {
+                this.name = name;
+            }
+
+            public override bool Invoke(MethodEntry x)
+            {
+                return string.Equals(x.name, name);
             }
         }
 
@@ -237,6 +253,16 @@ namespace DyScriptCompiler
                     ListModule.Append(FSharpList<Instruction>.Cons(Instruction.Dup, fieldInstructions),
                         FSharpList<Instruction>.Cons(EmitStoreField(emitType, fieldName), FSharpList<Instruction>.Empty)));
             }
+        }
+
+        /// <summary>
+        /// Emits a map entry's key, then its value with the context the key left.
+        /// </summary>
+        internal static Tuple<InstructionPair, EmitContext> EmitExpressionPair(FSharpList<DyModule> modules, FSharpRef<int> uniqueVarCounter, Expression key, Expression value, EmitContext ctxt)
+        {
+            var keyEmitted = EmitValueExpression(modules, uniqueVarCounter, ctxt, key);
+            var valueEmitted = EmitValueExpression(modules, uniqueVarCounter, keyEmitted.Item2, value);
+            return new Tuple<InstructionPair, EmitContext>(new InstructionPair(keyEmitted.Item1, valueEmitted.Item1), valueEmitted.Item2);
         }
 
         internal sealed class KeyValuePairEmitFunc : FSharpFunc<Tuple<Expression, Expression>, Tuple<FSharpList<InstructionPair>, EmitContext>>

@@ -1,7 +1,8 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Instruction = InstructionSet.Instruction;
+using Instruction = DyScriptCompiler.InstructionSet.Instruction;
 
 namespace DyScriptCompiler;
 
@@ -50,7 +51,7 @@ public static partial class Emitter {
         /// distinct across the sequence.
         /// </summary>
         public override Tuple<FSharpList<Instruction>, EmitContext> Invoke(SemTree.Expression x) {
-            Tuple<FSharpList<Instruction>, EmitContext> emitted = EmitExpression(modules, uniqueVarCounter, Context, x);
+            Tuple<FSharpList<Instruction>, EmitContext> emitted = EmitValueExpression(modules, uniqueVarCounter, Context, x);
             FSharpList<Instruction> instructions = emitted.Item1;
             EmitContext nextContext = emitted.Item2;
             return new Tuple<FSharpList<Instruction>, EmitContext>(Microsoft.FSharp.Core.Operators.op_Append(PrecedingInstructions, instructions), nextContext);
@@ -151,30 +152,30 @@ public static partial class Emitter {
                     // Literals are coerced to the scrutinee's type so that Eq compares like-typed
                     // numbers.
                     test = FSharpList<Instruction>.Cons(getLoadOperation(tmpVar),
-                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(literal.Item, exprInit.Type),
+                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(literal.Item, exprInit.type),
                         FSharpList<Instruction>.Cons(Instruction.Eq, FSharpList<Instruction>.Empty)));
                     break;
                 // Lower bound inclusive (Ge), upper bound exclusive (Lt). With bounds 1 and 5 this
                 // matches 1 through 4.
                 case SemTree.WhenPattern.WhenRange range:
                     test = FSharpList<Instruction>.Cons(getLoadOperation(tmpVar),
-                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(range.Item1, exprInit.Type),
+                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(range.Item1, exprInit.type),
                         FSharpList<Instruction>.Cons(Instruction.Ge,
                         FSharpList<Instruction>.Cons(getLoadOperation(tmpVar),
-                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(range.Item2, exprInit.Type),
+                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(range.Item2, exprInit.type),
                         FSharpList<Instruction>.Cons(Instruction.Lt,
                         FSharpList<Instruction>.Cons(Instruction.And, FSharpList<Instruction>.Empty)))))));
                     break;
                 // The bound is exclusive: with a bound of 5, the value 5 does not match.
                 case SemTree.WhenPattern.WhenUpToRange upTo:
                     test = FSharpList<Instruction>.Cons(getLoadOperation(tmpVar),
-                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(upTo.Item, exprInit.Type),
+                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(upTo.Item, exprInit.type),
                         FSharpList<Instruction>.Cons(Instruction.Lt, FSharpList<Instruction>.Empty)));
                     break;
                 // The bound is inclusive: with a bound of 5, the value 5 matches.
                 case SemTree.WhenPattern.WhenFromRange from:
                     test = FSharpList<Instruction>.Cons(getLoadOperation(tmpVar),
-                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(from.Item, exprInit.Type),
+                        FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(from.Item, exprInit.type),
                         FSharpList<Instruction>.Cons(Instruction.Ge, FSharpList<Instruction>.Empty)));
                     break;
                 case SemTree.WhenPattern.WhenVariable variable:
@@ -195,14 +196,14 @@ public static partial class Emitter {
                     string memberName = member.Item2;
                     // The type is looked up in the enclosing context, not the branch context, so
                     // names bound inside the match do not affect it.
-                    FSharpOption<EmitType> foundType = MapModule.TryFind(typeName, EnclosingContext.Variables);
+                    FSharpOption<EmitType> foundType = MapModule.TryFind(typeName, EnclosingContext.TypeEnvironment);
                     if (foundType == null) {
                         throw new Exception($"Member {memberName} not found in context");
                     }
                     EmitType type = foundType.Value;
                     // The first constant whose name matches is used; with duplicate names, later
                     // entries are never reached.
-                    FSharpOption<ConstSection> section = ListModule.TryFind(new ConstSectionNameMatcher(memberName), type.Constants);
+                    FSharpOption<ConstSection> section = ListModule.TryFind(new ConstSectionNameMatcher(memberName), type.ConstSections);
                     if (section == null) {
                         throw new Exception($"Member {memberName} not found in type {type.Name}");
                     }
@@ -232,12 +233,12 @@ public static partial class Emitter {
             else {
                 // The guard is emitted in the branch context, and the body then uses the context
                 // the guard returns, so names the guard introduces are visible in the body.
-                Tuple<FSharpList<Instruction>, EmitContext> emittedGuard = EmitExpression(modules, uniqueVarCounter, BranchContext, guard.Value);
+                Tuple<FSharpList<Instruction>, EmitContext> emittedGuard = EmitValueExpression(modules, uniqueVarCounter, BranchContext, guard.Value);
                 guardInstructions = Microsoft.FSharp.Core.Operators.op_Append(emittedGuard.Item1, FSharpList<Instruction>.Cons(Instruction.And, FSharpList<Instruction>.Empty));
                 bodyContext = emittedGuard.Item2;
             }
 
-            Tuple<FSharpList<Instruction>, EmitContext> emittedBody = EmitExpression(modules, uniqueVarCounter, bodyContext, @case.Body);
+            Tuple<FSharpList<Instruction>, EmitContext> emittedBody = EmitValueExpression(modules, uniqueVarCounter, bodyContext, @case.Body);
             FSharpList<Instruction> bodyInstructions = emittedBody.Item1;
             // The guard's And sits after both values, so the guard is evaluated even when the
             // pattern test is false; there is no short circuit.
@@ -364,7 +365,7 @@ public static partial class Emitter {
         /// The map key is ignored; the member is entered under its own Name.
         /// </summary>
         public override EmitContext Invoke(EmitContext ctxt, string _, DyModuleMember v) {
-            return enterModule(v.Name, v.Type, ctxt);
+            return enterModule(v.name, v.ty, ctxt);
         }
 
         internal static readonly ModuleMemberEnter EnterMemberInstance = new ModuleMemberEnter();

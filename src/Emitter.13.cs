@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;

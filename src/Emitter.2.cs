@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using DynamicType = DyScriptCompiler.Types.DynamicType;
@@ -17,26 +18,26 @@ public static partial class Emitter
     {
         switch (targetType.Tag)
         {
-            case Tags.I8:
-                return mapIntegerLiteralValue<Instruction>(IntegerToI8.Instance, v);
-            case Tags.I16:
-                return mapIntegerLiteralValue<Instruction>(IntegerToI16.Instance, v);
-            case Tags.I32:
-                return mapIntegerLiteralValue<Instruction>(IntegerToI32.Instance, v);
-            case Tags.I64:
-                return mapIntegerLiteralValue<Instruction>(IntegerToI64.Instance, v);
-            case Tags.U8:
-                return mapIntegerLiteralValue<Instruction>(IntegerToU8.Instance, v);
-            case Tags.U16:
-                return mapIntegerLiteralValue<Instruction>(IntegerToU16.Instance, v);
-            case Tags.U32:
-                return mapIntegerLiteralValue<Instruction>(IntegerToU32.Instance, v);
-            case Tags.U64:
-                return mapIntegerLiteralValue<Instruction>(IntegerToU64.Instance, v);
-            case Tags.F32:
-                return mapIntegerLiteralValue<Instruction>(IntegerToF32.Instance, v);
-            case Tags.F64:
-                return mapIntegerLiteralValue<Instruction>(IntegerToF64.Instance, v);
+            case Tags.Int8:
+                return mapIntegerLiteralValue<Instruction>(LongPushInt8Factory.Instance, v);
+            case Tags.Int16:
+                return mapIntegerLiteralValue<Instruction>(LongPushInt16Factory.Instance, v);
+            case Tags.Int32:
+                return mapIntegerLiteralValue<Instruction>(LongPushInt32Factory.Instance, v);
+            case Tags.Int64:
+                return mapIntegerLiteralValue<Instruction>(LongPushInt64Factory.Instance, v);
+            case Tags.UInt8:
+                return mapIntegerLiteralValue<Instruction>(LongPushUInt8Factory.Instance, v);
+            case Tags.UInt16:
+                return mapIntegerLiteralValue<Instruction>(LongPushUInt16Factory.Instance, v);
+            case Tags.UInt32:
+                return mapIntegerLiteralValue<Instruction>(LongPushUInt32Factory.Instance, v);
+            case Tags.UInt64:
+                return mapIntegerLiteralValue<Instruction>(LongPushUInt64Factory.Instance, v);
+            case Tags.Real32:
+                return mapIntegerLiteralValue<Instruction>(LongPushFloat32Factory.Instance, v);
+            case Tags.Real64:
+                return mapIntegerLiteralValue<Instruction>(LongPushFloat64Factory.Instance, v);
             default:
                 throw new Exception($"Invalid coercion - cannot coerce type of {Types.nameOfType(targetType)} into a numerical primitive");
         }
@@ -62,26 +63,26 @@ public static partial class Emitter
     {
         switch (targetType.Tag)
         {
-            case Tags.I8:
-                return mapRealLiteralValue<Instruction>(RealToI8.Instance, v);
-            case Tags.I16:
-                return mapRealLiteralValue<Instruction>(RealToI16.Instance, v);
-            case Tags.I32:
-                return mapRealLiteralValue<Instruction>(RealToI32.Instance, v);
-            case Tags.I64:
-                return mapRealLiteralValue<Instruction>(RealToI64.Instance, v);
-            case Tags.U8:
-                return mapRealLiteralValue<Instruction>(RealToU8.Instance, v);
-            case Tags.U16:
-                return mapRealLiteralValue<Instruction>(RealToU16.Instance, v);
-            case Tags.U32:
-                return mapRealLiteralValue<Instruction>(RealToU32.Instance, v);
-            case Tags.U64:
-                return mapRealLiteralValue<Instruction>(RealToU64.Instance, v);
-            case Tags.F32:
-                return mapRealLiteralValue<Instruction>(RealToF32.Instance, v);
-            case Tags.F64:
-                return mapRealLiteralValue<Instruction>(RealToF64.Instance, v);
+            case Tags.Int8:
+                return mapRealLiteralValue<Instruction>(DoublePushInt8Factory.Instance, v);
+            case Tags.Int16:
+                return mapRealLiteralValue<Instruction>(DoublePushInt16Factory.Instance, v);
+            case Tags.Int32:
+                return mapRealLiteralValue<Instruction>(DoublePushInt32Factory.Instance, v);
+            case Tags.Int64:
+                return mapRealLiteralValue<Instruction>(DoublePushInt64Factory.Instance, v);
+            case Tags.UInt8:
+                return mapRealLiteralValue<Instruction>(DoublePushUInt8Factory.Instance, v);
+            case Tags.UInt16:
+                return mapRealLiteralValue<Instruction>(DoublePushUInt16Factory.Instance, v);
+            case Tags.UInt32:
+                return mapRealLiteralValue<Instruction>(DoublePushUInt32Factory.Instance, v);
+            case Tags.UInt64:
+                return mapRealLiteralValue<Instruction>(DoublePushUInt64Factory.Instance, v);
+            case Tags.Real32:
+                return mapRealLiteralValue<Instruction>(DoublePushFloat32Factory.Instance, v);
+            case Tags.Real64:
+                return mapRealLiteralValue<Instruction>(DoublePushFloat64Factory.Instance, v);
             default:
                 throw new Exception($"Invalid coercion - cannot coerce type of {Types.nameOfType(targetType)} into a real primitive");
         }
@@ -94,32 +95,32 @@ public static partial class Emitter
             switch (type.Tag)
             {
                 case Tags.Bool:
-                case Tags.I8:
-                case Tags.U8:
+                case Tags.Int8:
+                case Tags.UInt8:
                     return 1;
-                case Tags.I16:
-                case Tags.U16:
+                case Tags.Int16:
+                case Tags.UInt16:
                     return 2;
-                case Tags.I32:
-                case Tags.U32:
-                case Tags.F32:
+                case Tags.Int32:
+                case Tags.UInt32:
+                case Tags.Real32:
                     return 4;
-                case Tags.I64:
-                case Tags.U64:
-                case Tags.F64:
+                case Tags.Int64:
+                case Tags.UInt64:
+                case Tags.Real64:
                     return 8;
                 // Reference-like types occupy one 8-byte slot whatever they point to.
                 case Tags.String:
-                case Tags.Array:
+                case Tags.List:
                 case Tags.Record:
                 case Tags.Trait:
-                case Tags.Function:
-                case Tags.Pointer:
+                case Tags.Func:
+                case Tags.ForeignPtr:
                     return 8;
                 case Tags.Deferred:
                     // A deferred type has no size of its own; the loop follows its resolved target
                     // until a concrete tag is reached, and fails if it is still unresolved.
-                    FSharpOption<DynamicType> resolved = ((DynamicType.Deferred)type).Item.Resolved;
+                    FSharpOption<DynamicType> resolved = ((DynamicType.Deferred)type).Item.ResolvedType;
                     if (resolved == null)
                     {
                         throw new Exception("Deferred type not resolved");
@@ -136,7 +137,7 @@ public static partial class Emitter
     {
         // Fields are searched before methods, so a field and a method with the same name always
         // resolve to the field.
-        FSharpOption<int> fieldIndex = ListModule.TryFindIndex<LayoutEntry>(new FieldNameMatch(f), et.Fields);
+        FSharpOption<int> fieldIndex = ListModule.TryFindIndex<LayoutEntry>(new FieldNameMatcher(f), et.Fields);
         if (fieldIndex != null)
         {
             // The field's position in the layout list is narrowed to sbyte, so only the first 128
@@ -149,10 +150,44 @@ public static partial class Emitter
             MethodEntry entry = method.Value;
             // A method with a linked name is called through that name; otherwise its declared name
             // is used.
-            string name = entry.LinkedName != null ? entry.LinkedName.Value : entry.Name;
+            string name = entry.qualifiedName != null ? entry.qualifiedName.Value : entry.name;
             return EmitTypeMemberInfo.NewMethod(name);
         }
         return EmitTypeMemberInfo.FieldNotFound;
+    }
+
+    /// <summary>
+    /// A field placed at offset, with its type token and its size in bytes.
+    /// </summary>
+    internal static LayoutEntry MakeLayoutEntry(Types.RecordMemberType f, byte offset)
+    {
+        return new LayoutEntry(f.memberName, TypeEmitToken.typeReffromType(f.memberType), offset, sizeOfTypeInBytes(f.memberType));
+    }
+
+    /// <summary>
+    /// A method member's entry; its type must be a function type. FunType has no parameter
+    /// names, so each ParamEntry gets an empty name.
+    /// </summary>
+    internal static MethodEntry MakeMethodEntry(Types.RecordMemberType m, FSharpOption<string> qualifiedName)
+    {
+        if (!(actualSemType(m.memberType) is DynamicType.Func func))
+        {
+            throw new Exception($"Method {m.memberName} does not have a function type");
+        }
+        return new MethodEntry(m.memberName, qualifiedName,
+            ListModule.Map<DynamicType, ParamEntry>(UnnamedParamMapper.Instance, func.Item.parameters),
+            TypeEmitToken.typeReffromType(func.Item.returnType));
+    }
+
+    [Serializable]
+    internal sealed class UnnamedParamMapper : FSharpFunc<DynamicType, ParamEntry>
+    {
+        public override ParamEntry Invoke(DynamicType t)
+        {
+            return new ParamEntry("", TypeEmitToken.typeReffromType(t));
+        }
+
+        internal static readonly UnnamedParamMapper Instance = new UnnamedParamMapper();
     }
 
     internal static string methodQualifiedName(string n, string m)
@@ -179,28 +214,28 @@ public static partial class Emitter
         if (separator != -1)
         {
             string moduleName = n.Substring(0, separator);
-            FSharpOption<DyModule> module = ListModule.TryFind<DyModule>(new ModuleNameMatch(moduleName), modules);
+            FSharpOption<DyModule> module = ListModule.TryFind<DyModule>(new SemanticAnalysis.ModuleNameMatcher(moduleName), modules);
             if (module == null)
             {
                 throw new Exception("Invalid module");
             }
             DyModule foundModule = module.Value;
             string memberName = n.Substring(separator + 2);
-            FSharpOption<DyModuleMember> member = MapModule.TryFind<string, DyModuleMember>(memberName, foundModule.Members);
+            FSharpOption<DyModuleMember> member = MapModule.TryFind<string, DyModuleMember>(memberName, foundModule.members);
             if (member == null)
             {
-                throw new Exception($"Module '{foundModule.Name}' does not contain '{memberName}'");
+                throw new Exception($"Module '{foundModule.name}' does not contain '{memberName}'");
             }
             // The variable keeps the full qualified string so later stages can still see the
             // module prefix.
-            return FSharpOption<ContextVar>.Some(ContextVar.NewQualifiedVar(member.Value.Type, n));
+            return FSharpOption<ContextVar>.Some(ContextVar.NewQualifiedVar(member.Value.ty, n));
         }
-        return MapModule.TryFind<string, ContextVar>(n, ctxt.Variables);
+        return MapModule.TryFind<string, ContextVar>(n, ctxt.VarEnvironment);
     }
 
     internal static Tuple<EmitContext, FSharpList<EmitType>> EmitTypeDefinition(string n, DyModuleTypeMember t, EmitContext ctxt)
     {
-        DynamicType type = t.Type;
+        DynamicType type = t.ty;
         switch (type.Tag)
         {
             case Tags.Record:
@@ -210,32 +245,32 @@ public static partial class Emitter
                 // in the fold state carries the running offset and is dropped once the layout is
                 // built.
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
-                    RecordFieldFolder.Instance,
+                    TraitFieldFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
-                    ListModule.Filter<Types.RecordMemberType>(RecordFieldFilter.Instance, record.MemberTypes));
+                    ListModule.Filter<Types.RecordMemberType>(RecordFieldFilter.UnflaggedMemberFilterInstance, record.members));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(
                     new RecordMethodMapper(record),
-                    ListModule.Filter<Types.RecordMemberType>(RecordMethodFilter.Instance, record.MemberTypes));
+                    ListModule.Filter<Types.RecordMemberType>(RecordMethodFilter.FlaggedMemberFilterInstance, record.members));
                 // The four flags distinguish the kind of type; records set the first, traits the
                 // third and enums the second.
-                EmitType emitType = new EmitType(n, record.RecordName, layout.Item1, methods, true, false, false, false, FSharpList<ConstSection>.Empty);
+                EmitType emitType = new EmitType(n, record.qualifiedName, layout.Item1, methods, true, false, false, false, FSharpList<ConstSection>.Empty);
                 return Tuple.Create(
-                    new EmitContext(ctxt.Variables, ctxt.Types2.Add(record.RecordName, emitType), ctxt.Nesting),
+                    new EmitContext(ctxt.VarEnvironment, ctxt.TypeEnvironment.Add(record.qualifiedName, emitType), ctxt.localVarCount),
                     FSharpList<EmitType>.Cons(emitType, FSharpList<EmitType>.Empty));
             }
             case Tags.Trait:
             {
                 Types.TraitTy trait = ((DynamicType.Trait)type).Item;
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
-                    TraitFieldFolder.Instance,
+                    TraitFieldFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
-                    ListModule.Filter<Types.RecordMemberType>(TraitFieldFilter.Instance, trait.MemberTypes));
+                    ListModule.Filter<Types.RecordMemberType>(TraitFieldFilter.UnflaggedMemberSelectorInstance, trait.MemberTypes));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(
-                    TraitMethodMapper.Instance,
-                    ListModule.Filter<Types.RecordMemberType>(TraitMethodFilter.Instance, trait.MemberTypes));
+                    TraitMethodMapper.UnnamedMethodEntryMapperInstance,
+                    ListModule.Filter<Types.RecordMemberType>(TraitMethodFilter.FlaggedMemberSelectorInstance, trait.MemberTypes));
                 EmitType emitType = new EmitType(n, trait.TraitName, layout.Item1, methods, false, false, true, false, FSharpList<ConstSection>.Empty);
                 return Tuple.Create(
-                    new EmitContext(ctxt.Variables, ctxt.Types2.Add(trait.TraitName, emitType), ctxt.Nesting),
+                    new EmitContext(ctxt.VarEnvironment, ctxt.TypeEnvironment.Add(trait.TraitName, emitType), ctxt.localVarCount),
                     FSharpList<EmitType>.Cons(emitType, FSharpList<EmitType>.Empty));
             }
             case Tags.Enum:
@@ -245,7 +280,7 @@ public static partial class Emitter
                 if (enumType.EnumContents is Types.EnumContents.EnumPaired paired)
                 {
                     // Only paired enums produce constant sections; other enums get none.
-                    constSections = ListModule.Map<Tuple<string, int>, ConstSection>(EnumConstMapper.Instance, paired.Item1);
+                    constSections = ListModule.Map<Tuple<string, int>, ConstSection>(EnumConstMapper.ConstEnumEntryBuilderInstance, paired.Item1);
                 }
                 else
                 {
@@ -255,7 +290,7 @@ public static partial class Emitter
                 // Enums are registered under the member name, whereas records and traits use the
                 // name stored inside their type.
                 return Tuple.Create(
-                    new EmitContext(ctxt.Variables, ctxt.Types2.Add(t.Name, emitType), ctxt.Nesting),
+                    new EmitContext(ctxt.VarEnvironment, ctxt.TypeEnvironment.Add(t.name, emitType), ctxt.localVarCount),
                     FSharpList<EmitType>.Cons(emitType, FSharpList<EmitType>.Empty));
             }
             default:
@@ -272,10 +307,10 @@ public static partial class Emitter
         // Parameters are added as locals on top of the caller's variables; the byte returned is
         // the local count, which becomes the starting nesting value of the body.
         Tuple<FSharpMap<string, ContextVar>, byte> locals = ListModule.Fold<Tuple<string, DynamicType>, Tuple<FSharpMap<string, ContextVar>, byte>>(
-            LocalParamFolder.Instance,
-            Tuple.Create(ctxt.Variables, (byte)0),
+            LocalParamFolder.LocalVarBinderFactoryInstance,
+            Tuple.Create(ctxt.VarEnvironment, (byte)0),
             f.parameters);
-        EmitContext functionContext = new EmitContext(locals.Item1, ctxt.Types2, locals.Item2);
+        EmitContext functionContext = new EmitContext(locals.Item1, ctxt.TypeEnvironment, locals.Item2);
         // Statements are emitted in order and each sees the context left by the one before, so
         // declarations are visible only to later statements.
         Tuple<FSharpList<Instruction>, EmitContext> emitted = ListModule.Fold<SemTree.Statement, Tuple<FSharpList<Instruction>, EmitContext>>(
@@ -297,6 +332,6 @@ public static partial class Emitter
         }
         // The returned context merges module-level variables from the body back into the caller's
         // context, keeping the caller's own locals.
-        return Tuple.Create(new EmitFunction(f.name, instructions, bodyContext.Nesting), unionModuleVars(ctxt, bodyContext));
+        return Tuple.Create(new EmitFunction(f.name, instructions, bodyContext.localVarCount), unionModuleVars(ctxt, bodyContext));
     }
 }

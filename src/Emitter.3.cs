@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using FSharpOperators = Microsoft.FSharp.Core.Operators;
@@ -41,7 +42,7 @@ namespace DyScriptCompiler
                 var j1 = (short)(l3.Length + 1);
                 // Combines the local counts of both branches so that slots declared in either one
                 // are accounted for.
-                var ctx2 = unionLocalCount(ctxElse, ctxElseIf);
+                var ctx2 = unionLocalCount(ctx, unionLocalCount(ctxElse, ctxElseIf));
                 return new Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>(FSharpOperators.op_Append(l, FSharpOperators.op_Append(FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfFalse(i1), FSharpList<InstructionSet.Instruction>.Empty), FSharpOperators.op_Append(l2, FSharpOperators.op_Append(FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmp(j1), FSharpList<InstructionSet.Instruction>.Empty), l3)))), ctx2);
             }
             else
@@ -61,7 +62,7 @@ namespace DyScriptCompiler
         /// </summary>
         internal static Tuple<FSharpList<InstructionSet.Instruction>, EmitContext> EmitStatement(FSharpList<DyModule> modules, FSharpRef<int> uniqueVarCounter, EmitContext ctxt, SemTree.Statement stat, bool ismain)
         {
-            var matchValue = stat.Stat;
+            var matchValue = stat.stat;
             switch (matchValue.Tag)
             {
                 case SemTree.Stat.Tags.LetStatement:
@@ -117,7 +118,7 @@ namespace DyScriptCompiler
                         var identifier = tupledArg1.item1;
                         var arrayExpr = tupledArg1.item3;
                         var stats = tupledArg1.item4;
-                        var matchValue1 = arrayExpr.Expr;
+                        var matchValue1 = arrayExpr.expr;
                         // Only a foreach over a Range binary operation is compiled. Any other
                         // iterable falls through to the exception below.
                         if (matchValue1.Tag == SemTree.Expr.Tags.BinaryOperation)
@@ -128,10 +129,10 @@ namespace DyScriptCompiler
                             var expr3 = tupledArg2.item1;
                             if (expr.Tag == Operators.BinaryOperator.Tags.Range)
                             {
-                                // Note the operand order: item3 is passed as the range start and
-                                // item1 as the range end.
-                                var rangeStart = expr2;
-                                var rangeEnd = expr3;
+                                // BinaryOperation is (left, op, right): item1 is the range start
+                                // and item3 the range end.
+                                var rangeStart = expr3;
+                                var rangeEnd = expr2;
                                 return EmitForRangeLoop(modules, uniqueVarCounter, ctxt, ty, identifier, stats, rangeStart, rangeEnd, null);
                             }
                         }
@@ -177,7 +178,7 @@ namespace DyScriptCompiler
                         }
                     }
                 default:
-                    return PrintfModule.PrintFormatToStringThenFail(new PrintfFormat<FSharpFunc<SemTree.Stat, Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>>, Unit, string, Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>>("Statement type not implemented %A")).Invoke(stat.Stat);
+                    return PrintfModule.PrintFormatToStringThenFail(new PrintfFormat<FSharpFunc<SemTree.Stat, Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>>, Unit, string, Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>>("Statement type not implemented %A")).Invoke(stat.stat);
             }
         }
 
@@ -203,6 +204,43 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
+        /// Fold seed for ScopedVarFolder: the context, empty value and store lists, and every name
+        /// still to be assigned.
+        /// </summary>
+        internal static Tuple<EmitContext, Tuple<FSharpList<T1>, FSharpList<T2>>, FSharpList<Tuple<string, Types.DynamicType>>> InitVarFoldState<T1, T2>(FSharpList<Tuple<string, Types.DynamicType>> vars, EmitContext ctxt)
+        {
+            return new Tuple<EmitContext, Tuple<FSharpList<T1>, FSharpList<T2>>, FSharpList<Tuple<string, Types.DynamicType>>>(ctxt, new Tuple<FSharpList<T1>, FSharpList<T2>>(FSharpList<T1>.Empty, FSharpList<T2>.Empty), vars);
+        }
+
+        /// <summary>
+        /// for (identifier in rangeStart..rangeEnd): the end is evaluated once into a unique local,
+        /// and the loop runs while identifier &lt; end (end exclusive, as in the when range pattern).
+        /// Layout: start, Store i, end, Store end, [Load i, Load end, Lt, JmpIfFalse, body, Load i,
+        /// PushInt32 1, Add, Store i, Jmp back to Load i].
+        /// </summary>
+        internal static Tuple<FSharpList<InstructionSet.Instruction>, EmitContext> EmitForRangeLoop(FSharpList<DyModule> modules, FSharpRef<int> uniqueVarCounter, EmitContext ctxt, Types.DynamicType ty, string identifier, FSharpList<SemTree.Statement> stats, SemTree.Expression rangeStart, SemTree.Expression rangeEnd, Unit unitVar)
+        {
+            var forStart = EmitValueExpression(modules, uniqueVarCounter, ctxt, rangeStart);
+            var forVar = enterLocalAndGetEntry(identifier, ty, forStart.Item2);
+            var loopVar = forVar.Item2;
+            var forEnd = EmitValueExpression(modules, uniqueVarCounter, forVar.Item1, rangeEnd);
+            var forEndVar = EnterUniqueLocal(uniqueVarCounter, "end", ty, forEnd.Item2);
+            var endVar = forEndVar.Item2;
+            var forBody = EmitStatements(modules, uniqueVarCounter, forEndVar.Item1, stats, false);
+            var body = forBody.Item1;
+            var init = FSharpOperators.op_Append(forStart.Item1, FSharpOperators.op_Append(FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(loopVar), FSharpList<InstructionSet.Instruction>.Empty), FSharpOperators.op_Append(forEnd.Item1, FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(endVar), FSharpList<InstructionSet.Instruction>.Empty))));
+            var test = FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(loopVar), FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(endVar), FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Lt, FSharpList<InstructionSet.Instruction>.Empty)));
+            var step = FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(loopVar), FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt32(1), FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Add, FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(loopVar), FSharpList<InstructionSet.Instruction>.Empty))));
+            // JmpIfFalse passes the body, the 4-instruction step and the Jmp; the Jmp goes back over
+            // the step, the body, the JmpIfFalse and the 3-instruction test.
+            var exit = (short)(body.Length + step.Length + 2);
+            var back = (short)(-(test.Length + 1 + body.Length + step.Length));
+            var loop = FSharpOperators.op_Append(test, FSharpOperators.op_Append(FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfFalse(exit), FSharpList<InstructionSet.Instruction>.Empty), FSharpOperators.op_Append(body, FSharpOperators.op_Append(step, FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmp(back), FSharpList<InstructionSet.Instruction>.Empty)))));
+            // The loop variable and the end local go out of scope; their slots stay counted.
+            return new Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>(FSharpOperators.op_Append(init, loop), unionLocalCount(ctxt, forBody.Item2));
+        }
+
+        /// <summary>
         /// Emits a statement list in order, threading the context through each statement. An empty
         /// body yields no instructions and the unchanged context.
         /// </summary>
@@ -218,7 +256,7 @@ namespace DyScriptCompiler
         internal static Tuple<FSharpList<InstructionSet.Instruction>, EmitContext, int> EmitBinaryOperation(SemTree.Expression expr, Operators.BinaryOperator op, FSharpList<InstructionSet.Instruction> l, FSharpList<InstructionSet.Instruction> r, EmitContext ctxt, Unit unitVar)
         {
             FSharpList<InstructionSet.Instruction> instructions;
-            var matchValue = expr.Type;
+            var matchValue = expr.type;
             FSharpList<InstructionSet.Instruction> instructions2;
             switch (op.Tag)
             {
@@ -227,58 +265,58 @@ namespace DyScriptCompiler
                     // type. Any other type throws.
                     switch (matchValue.Tag)
                     {
-                        case Types.DynamicType.Tags.Int:
+                        case Types.DynamicType.Tags.Int32:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Add, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
-                        case Types.DynamicType.Tags.Float:
+                        case Types.DynamicType.Tags.Real64:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Addf, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
                         default:
                             throw new Exception("Operator and type not implemented");
                     }
                     break;
-                case Operators.BinaryOperator.Tags.Subtract:
+                case Operators.BinaryOperator.Tags.Sub:
                     switch (matchValue.Tag)
                     {
-                        case Types.DynamicType.Tags.Int:
+                        case Types.DynamicType.Tags.Int32:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Sub, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
-                        case Types.DynamicType.Tags.Float:
+                        case Types.DynamicType.Tags.Real64:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Subf, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
                         default:
                             throw new Exception("Operator and type not implemented");
                     }
                     break;
-                case Operators.BinaryOperator.Tags.Multiply:
+                case Operators.BinaryOperator.Tags.Mul:
                     switch (matchValue.Tag)
                     {
-                        case Types.DynamicType.Tags.Int:
+                        case Types.DynamicType.Tags.Int32:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Mul, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
-                        case Types.DynamicType.Tags.Float:
+                        case Types.DynamicType.Tags.Real64:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Mulf, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
                         default:
                             throw new Exception("Operator and type not implemented");
                     }
                     break;
-                case Operators.BinaryOperator.Tags.Divide:
+                case Operators.BinaryOperator.Tags.Div:
                     switch (matchValue.Tag)
                     {
-                        case Types.DynamicType.Tags.Int:
+                        case Types.DynamicType.Tags.Int32:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Div, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
-                        case Types.DynamicType.Tags.Float:
+                        case Types.DynamicType.Tags.Real64:
                             instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Divf, FSharpList<InstructionSet.Instruction>.Empty);
                             break;
                         default:
                             throw new Exception("Operator and type not implemented");
                     }
                     break;
-                case Operators.BinaryOperator.Tags.Modulo:
+                case Operators.BinaryOperator.Tags.Mod:
                     // Modulo exists only for ints, and float operands throw.
-                    if (matchValue.Tag == Types.DynamicType.Tags.Int)
+                    if (matchValue.Tag == Types.DynamicType.Tags.Int32)
                     {
                         instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Mod, FSharpList<InstructionSet.Instruction>.Empty);
                     }
@@ -288,23 +326,23 @@ namespace DyScriptCompiler
                     }
 
                     break;
-                case Operators.BinaryOperator.Tags.Equal:
+                case Operators.BinaryOperator.Tags.Eq:
                     // Comparisons do not depend on the operand type and use one instruction each.
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Eq, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
-                case Operators.BinaryOperator.Tags.NotEqual:
+                case Operators.BinaryOperator.Tags.Neq:
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Neq, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
-                case Operators.BinaryOperator.Tags.LessThan:
+                case Operators.BinaryOperator.Tags.Lt:
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Lt, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
-                case Operators.BinaryOperator.Tags.LessOrEqual:
+                case Operators.BinaryOperator.Tags.Le:
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Le, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
-                case Operators.BinaryOperator.Tags.GreaterThan:
+                case Operators.BinaryOperator.Tags.Gt:
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Gt, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
-                case Operators.BinaryOperator.Tags.GreaterOrEqual:
+                case Operators.BinaryOperator.Tags.Ge:
                     instructions2 = FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Ge, FSharpList<InstructionSet.Instruction>.Empty);
                     break;
                 default:

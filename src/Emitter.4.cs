@@ -1,5 +1,6 @@
 using System;
 
+using static DyScriptCompiler.Module;
 namespace DyScriptCompiler
 {
     public static partial class Emitter
@@ -14,17 +15,17 @@ namespace DyScriptCompiler
             SemTree.Expression r = operation.item3;
             Operators.BinaryOperator op = operation.item2;
             SemTree.Expression l = operation.item1;
-            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> leftResult = ajk(modules, uniqueVarCounter, ctxt, l);
+            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> leftResult = EmitValueExpression(modules, uniqueVarCounter, ctxt, l);
             Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> lExpr = leftResult.Item1;
             EmitContext ctxt2 = leftResult.Item2;
             // The right operand is emitted with the context the left operand returned, even though
             // it may never run. Any context changes it makes are kept either way.
-            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> rightResult = ajk(modules, uniqueVarCounter, ctxt2, r);
+            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> rightResult = EmitValueExpression(modules, uniqueVarCounter, ctxt2, r);
             Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> rExpr = rightResult.Item1;
             EmitContext ctxt3 = rightResult.Item2;
             switch (op.Tag)
             {
-                case Operators.BinaryOperator.Tags.Or:
+                case Operators.BinaryOperator.Tags.LOr:
                     {
                         Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> hd = Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Pop, rExpr);
                         // hd is the Pop plus the right operand, so the offset is rExpr.Length + 2.
@@ -40,28 +41,13 @@ namespace DyScriptCompiler
                         return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(lExpr, Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfTrue(zIndex), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty)), hd)), ctxt3, 1);
                     }
 
-                case Operators.BinaryOperator.Tags.And:
+                case Operators.BinaryOperator.Tags.LAnd:
                     {
                         Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> hd = Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Pop, rExpr);
                         short zIndex = (short)(hd.Length + 1);
                         // This is the same layout as Or, but it jumps when the left value is
                         // false. It emits exactly the same code as AndAlso.
                         return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(lExpr, Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfFalse(zIndex), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty)), hd)), ctxt3, 1);
-                    }
-
-                case Operators.BinaryOperator.Tags.OrElse:
-                    {
-                        // The offset covers the Pop, the right operand and one more. It comes to
-                        // the same value as hd.Length + 1 in the Or and And cases, so all four
-                        // operators land on the instruction after the right operand.
-                        short zIndex = (short)(rExpr.Length + 2);
-                        return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(lExpr, Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfTrue(zIndex), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Pop, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))), rExpr)), ctxt3, 1);
-                    }
-
-                case Operators.BinaryOperator.Tags.AndAlso:
-                    {
-                        short zIndex = (short)(rExpr.Length + 2);
-                        return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(lExpr, Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewJmpIfFalse(zIndex), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Pop, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))), rExpr)), ctxt3, 1);
                     }
 
                 default:
@@ -80,9 +66,9 @@ namespace DyScriptCompiler
             SemTree.Expression expr = operation.item2;
             switch (op.Tag)
             {
-                case Operators.UnaryPrefixOperator.Tags.Neg:
+                case Operators.UnaryPrefixOperator.Tags.UnaryMinus:
                     {
-                        SemTree.Expr operand = expr.aym;
+                        SemTree.Expr operand = expr.expr;
                         switch (operand.Tag)
                         {
                             // A literal operand is folded into a single push of the negated
@@ -104,7 +90,7 @@ namespace DyScriptCompiler
                                 {
                                     // Any non-literal operand is emitted normally and then negated
                                     // at run time.
-                                    global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> result = ajk(modules, uniqueVarCounter, ctxt, expr);
+                                    global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> result = EmitValueExpression(modules, uniqueVarCounter, ctxt, expr);
                                     Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> instructions = result.Item1;
                                     EmitContext ctxt2 = result.Item2;
                                     return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(instructions, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Neg, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty)), ctxt2, 1);
@@ -114,7 +100,7 @@ namespace DyScriptCompiler
 
                 case Operators.UnaryPrefixOperator.Tags.Not:
                     {
-                        global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> result = ajk(modules, uniqueVarCounter, ctxt, expr);
+                        global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> result = EmitValueExpression(modules, uniqueVarCounter, ctxt, expr);
                         Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> instructions = result.Item1;
                         EmitContext ctxt2 = result.Item2;
                         // Not compares the value with 0, so the result is true only when the
@@ -122,14 +108,14 @@ namespace DyScriptCompiler
                         return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<InstructionSet.Instruction>(instructions, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt8(0), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Eq, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))), ctxt2, 1);
                     }
 
-                case Operators.UnaryPrefixOperator.Tags.PreInc:
+                case Operators.UnaryPrefixOperator.Tags.PreIncrement:
                     {
-                        SemTree.Expr operand = expr.aym;
+                        SemTree.Expr operand = expr.expr;
                         // Only a plain variable operand is supported. Any other operand throws.
                         if (operand.Tag == SemTree.Expr.Tags.Var)
                         {
                             SemTree.Variable variable = ((SemTree.Expr.Var)operand).item;
-                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.ays, ctxt);
+                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.Name, ctxt);
                             if (found == null)
                             {
                                 throw new global::System.Exception("fff");
@@ -162,13 +148,13 @@ namespace DyScriptCompiler
             SemTree.Expression expr = operation.item1;
             switch (op.Tag)
             {
-                case Operators.UnaryPostfixOperator.Tags.PostInc:
+                case Operators.UnaryPostfixOperator.Tags.Increment:
                     {
-                        SemTree.Expr operand = expr.aym;
+                        SemTree.Expr operand = expr.expr;
                         if (operand.Tag == SemTree.Expr.Tags.Var)
                         {
                             SemTree.Variable variable = ((SemTree.Expr.Var)operand).item;
-                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.ays, ctxt);
+                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.Name, ctxt);
                             // The name is resolved through the modules and the current context. A
                             // name found in neither throws.
                             if (found == null)
@@ -186,13 +172,13 @@ namespace DyScriptCompiler
                         throw new global::System.Exception("Operation not supported");
                     }
 
-                case Operators.UnaryPostfixOperator.Tags.PostDec:
+                case Operators.UnaryPostfixOperator.Tags.Decrement:
                     {
-                        SemTree.Expr operand = expr.aym;
+                        SemTree.Expr operand = expr.expr;
                         if (operand.Tag == SemTree.Expr.Tags.Var)
                         {
                             SemTree.Variable variable = ((SemTree.Expr.Var)operand).item;
-                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.ays, ctxt);
+                            Microsoft.FSharp.Core.FSharpOption<ContextVar> found = ResolveQualifiedName(modules, variable.Name, ctxt);
                             if (found == null)
                             {
                                 throw new global::System.Exception("variable is undefined");
@@ -224,7 +210,7 @@ namespace DyScriptCompiler
             {
                 switch (type.Tag)
                 {
-                    case Types.DynamicType.Tags.Void:
+                    case Types.DynamicType.Tags.Unit:
                         {
                             return 0;
                         }
@@ -243,7 +229,7 @@ namespace DyScriptCompiler
                         {
                             Types.DynamicType.Pending pending = (Types.DynamicType.Pending)type;
                             Microsoft.FSharp.Core.FSharpRef<Types.PendingType> pendingRef = pending.item;
-                            Microsoft.FSharp.Core.FSharpOption<Types.DynamicType> resolved = pendingRef.contents.bhq;
+                            Microsoft.FSharp.Core.FSharpOption<Types.DynamicType> resolved = pendingRef.contents.ResolvedType;
                             // A pending type with no resolution cannot be sized, so sizing fails
                             // instead of guessing.
                             if (resolved == null)
@@ -272,7 +258,7 @@ namespace DyScriptCompiler
             SemTree.Expr.FunctionCall call = (SemTree.Expr.FunctionCall)matchValue;
             SemTree.Expression exp = call.item1;
             Microsoft.FSharp.Collections.FSharpList<SemTree.Expression> args = call.item2;
-            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> calleeResult = ajk(modules, uniqueVarCounter, ctxt, exp);
+            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> calleeResult = EmitValueExpression(modules, uniqueVarCounter, ctxt, exp);
             EmitContext ctxt2 = calleeResult.Item2;
             Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> expInstrs = calleeResult.Item1;
             // Each argument is emitted from ctxt2, the context left by the callee. The arguments
@@ -282,12 +268,12 @@ namespace DyScriptCompiler
             // The count is cast to sbyte in every call instruction. With more than 127 arguments
             // the cast wraps to a negative count.
             int argCount = emittedArgs.Length;
-            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> foldedArgs = Microsoft.FSharp.Collections.ListModule.Fold<global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>, global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>>(Emitter.AccumulateCode.amq, new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty, ctxt2), emittedArgs);
+            global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> foldedArgs = Microsoft.FSharp.Collections.ListModule.Fold<global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>, global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>>(Emitter.AccumulateCode.Instance, new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty, ctxt2), emittedArgs);
             Emitter.EmitContext ctxt3 = foldedArgs.Item2;
             Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> argInstrs = foldedArgs.Item1;
-            // The third item of the result comes from ajq applied to the callee's ayn rather than
-            // being fixed at 1.
-            int stackSize = ajq(exp.ayn);
+            // The third item of the result comes from GetTypeSlotCount applied to the callee's type
+            // rather than being fixed at 1.
+            int stackSize = GetTypeSlotCount(exp.type);
             if (!expInstrs.IsEmpty)
             {
                 Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> rest = expInstrs.Tail;

@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
@@ -7,7 +8,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Reflection;
-using InstructionSet;
+using static DyScriptCompiler.InstructionSet;
 using DyScriptCompiler;
 
 namespace DyScriptCompiler
@@ -77,7 +78,7 @@ namespace DyScriptCompiler
           1
         );
       }
-      else if (expr2.IsBinaryOp == true)
+      else if (expr2.IsBinaryOperation == true)
       {
         return EmitBinaryOperation(
           modules,
@@ -88,7 +89,7 @@ namespace DyScriptCompiler
           null
         );
       }
-      else if (expr2.IsUnaryPrefixOp == true)
+      else if (expr2.IsUnaryPrefixOperation == true)
       {
         return EmitUnaryPrefixOperation(
           modules,
@@ -98,7 +99,7 @@ namespace DyScriptCompiler
           null
         );
       }
-      else if (expr2.IsUnaryPostfixOp == true)
+      else if (expr2.IsUnaryPostfixOperation == true)
       {
         return EmitUnaryPostfixOperation(
           modules,
@@ -127,7 +128,7 @@ namespace DyScriptCompiler
           // Assignment looks up only the current context's variables, while reading a variable
           // goes through qualified-name resolution across modules, so an imported name can be read
           // but not assigned.
-          FSharpOption<ContextVar> fSharpOption = MapModule.TryFind(item12.name, ctxt.Variables);
+          FSharpOption<ContextVar> fSharpOption = MapModule.TryFind(item12.Name, ctxt.VarEnvironment);
           if (fSharpOption == null)
           {
             throw new Exception("variable is undefined");
@@ -154,7 +155,7 @@ namespace DyScriptCompiler
       {
         var expr5 = (SemTree.Expr.Var)expr2;
         SemTree.Variable item12 = expr5.item;
-        FSharpOption<ContextVar> variable = ResolveQualifiedName(modules, item12.name, ctxt);
+        FSharpOption<ContextVar> variable = ResolveQualifiedName(modules, item12.Name, ctxt);
         if (variable == null)
         {
           throw new Exception("variable is undefined");
@@ -214,12 +215,12 @@ namespace DyScriptCompiler
         var expr6 = (SemTree.Expr.RecordLiteral)expr2;
         Types.RecordTy item16 = expr6.item1;
         FSharpList<Tuple<string, SemTree.Expression>> item17 = expr6.item2;
-        FSharpOption<EmitType> fSharpOption3 = MapModule.TryFind(item16.name, ctxt.Types2);
+        FSharpOption<EmitType> fSharpOption3 = MapModule.TryFind(item16.qualifiedName, ctxt.TypeEnvironment);
         if (fSharpOption3 == null)
         {
           return PrintfModule.PrintFormatToStringThenFail(
               new PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>(
-                  "Record type '%s' not found")).Invoke(item16.name);
+                  "Record type '%s' not found")).Invoke(item16.qualifiedName);
         }
 
         FSharpOption<EmitType> fSharpOption4 = fSharpOption3;
@@ -250,7 +251,7 @@ namespace DyScriptCompiler
         return new Tuple<FSharpList<Instruction>, EmitContext, int>(
           FSharpList<Instruction>.Cons(
             Instruction.NewNewObj(
-              TypeEmitToken.TypeRef.NewQualifiedTypeToken(item16.name)),
+              TypeEmitToken.TypeRef.NewQualifiedTypeToken(item16.qualifiedName)),
             item20),
           item19,
           1);
@@ -332,7 +333,7 @@ namespace DyScriptCompiler
 
         throw new Exception("Enum type not implemented");
       }
-      else if (expr2.IsTypeCheck == true)
+      else if (expr2.IsIsTypeCheck == true)
       {
         return EmitTypeCheck(
           modules,
@@ -393,6 +394,20 @@ namespace DyScriptCompiler
           null
         );
       }
+    }
+
+    /// <summary>
+    /// EmitExpression without the stack count: the instructions and the context after emission.
+    /// </summary>
+    internal static Tuple<FSharpList<Instruction>, EmitContext> EmitValueExpression(
+      FSharpList<DyModule> modules,
+      FSharpRef<int> uniqueVarCounter,
+      EmitContext ctxt,
+      SemTree.Expression expr
+    )
+    {
+      Tuple<FSharpList<Instruction>, EmitContext, int> emitted = EmitExpression(modules, uniqueVarCounter, ctxt, expr);
+      return new Tuple<FSharpList<Instruction>, EmitContext>(emitted.Item1, emitted.Item2);
     }
 
     /// <summary>
@@ -476,7 +491,7 @@ namespace DyScriptCompiler
           FSharpList<EmitVar>.Empty,
           MapModule.Filter(
             DeclaredVariableFilter.Instance,
-            item5.Variables));
+            item5.VarEnvironment));
 
         // The entry point is optional; with no matching function the module is emitted without
         // one.
@@ -524,6 +539,102 @@ namespace DyScriptCompiler
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string name => moduleName;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)] public FSharpList<EmitFunction> Functions => functions;
+        [CompilationMapping(SourceConstructFlags.Field, 2)] public FSharpList<EmitType> Types => types;
+        [CompilationMapping(SourceConstructFlags.Field, 3)] public FSharpList<EmitVar> Variables => variables;
+        [CompilationMapping(SourceConstructFlags.Field, 4)] public FSharpOption<string> EntryPoint => entryPoint;
+
+        public EmitModule(string name, FSharpList<EmitFunction> functions, FSharpList<EmitType> types, FSharpList<EmitVar> variables, FSharpOption<string> entryPoint)
+        {
+            moduleName = name;
+            this.functions = functions;
+            this.types = types;
+            this.variables = variables;
+            this.entryPoint = entryPoint;
+        }
+
+        public override string ToString()
+        {
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<EmitModule, string>, Unit, string, string, EmitModule>("%+A")).Invoke(this);
+        }
+
+        public int CompareTo(EmitModule obj)
+        {
+            return CompareTo(obj, LanguagePrimitives.GenericComparer);
+        }
+
+        public int CompareTo(object obj)
+        {
+            return CompareTo((EmitModule)obj);
+        }
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            // Fields in order, the name ordinally; a null other sorts first.
+            EmitModule other = (EmitModule)obj;
+            if (other == null)
+            {
+                return 1;
+            }
+            int num = string.CompareOrdinal(moduleName, other.moduleName);
+            if (num == 0)
+            {
+                num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, functions, other.functions);
+            }
+            if (num == 0)
+            {
+                num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, types, other.types);
+            }
+            if (num == 0)
+            {
+                num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, variables, other.variables);
+            }
+            return (num != 0) ? num : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, entryPoint, other.entryPoint);
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            int num = 0;
+            num = LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, entryPoint) + ((num << 6) + (num >> 2) - 1640531527);
+            num = LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, variables) + ((num << 6) + (num >> 2) - 1640531527);
+            num = LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, types) + ((num << 6) + (num >> 2) - 1640531527);
+            num = LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, functions) + ((num << 6) + (num >> 2) - 1640531527);
+            return LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, moduleName) + ((num << 6) + (num >> 2) - 1640531527);
+        }
+
+        public sealed override int GetHashCode()
+        {
+            return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        public bool Equals(EmitModule obj, IEqualityComparer comp)
+        {
+            return obj != null && string.Equals(moduleName, obj.moduleName)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, functions, obj.functions)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, types, obj.types)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, variables, obj.variables)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, entryPoint, obj.entryPoint);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            return Equals(obj as EmitModule, comp);
+        }
+
+        public bool Equals(EmitModule obj)
+        {
+            return obj != null && string.Equals(moduleName, obj.moduleName)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(functions, obj.functions)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(types, obj.types)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(variables, obj.variables)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(entryPoint, obj.entryPoint);
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            return Equals(obj as EmitModule);
+        }
     }
   }
 }

@@ -14,9 +14,127 @@ using TypeRef = TypeEmitToken.TypeRef;
 
 public static partial class Emitter
 {
+    /// <summary>
+    /// The emitted description of a record, trait or enum. The constructor takes the kind flags in
+    /// the order record, enum, trait, builtin, the order EmitTypeDefinition passes them in.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class EmitType : IEquatable<EmitType>, IStructuralEquatable, IComparable<EmitType>, IComparable, IStructuralComparable
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal string typeName;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal string linkedName;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal FSharpList<LayoutEntry> fields;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal FSharpList<MethodEntry> methods;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal bool isRecord;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal bool isEnum;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal bool isTrait;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal bool isBuiltin;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal FSharpList<ConstSection> constSections;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)] public string Name => typeName;
+        [CompilationMapping(SourceConstructFlags.Field, 1)] public string LinkedName => linkedName;
+        [CompilationMapping(SourceConstructFlags.Field, 2)] public FSharpList<LayoutEntry> Fields => fields;
+        [CompilationMapping(SourceConstructFlags.Field, 3)] public FSharpList<MethodEntry> Methods => methods;
+        [CompilationMapping(SourceConstructFlags.Field, 4)] public bool IsRecord => isRecord;
+        [CompilationMapping(SourceConstructFlags.Field, 5)] public bool IsEnum => isEnum;
+        [CompilationMapping(SourceConstructFlags.Field, 6)] public bool IsTrait => isTrait;
+        [CompilationMapping(SourceConstructFlags.Field, 7)] public bool IsBuiltin => isBuiltin;
+        [CompilationMapping(SourceConstructFlags.Field, 8)] public FSharpList<ConstSection> ConstSections => constSections;
+
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(EmitType))]
+        public EmitType(string name, string linkedName, FSharpList<LayoutEntry> fields, FSharpList<MethodEntry> methods, bool isRecord, bool isEnum, bool isTrait, bool isBuiltin, FSharpList<ConstSection> constSections)
+        {
+            typeName = name;
+            this.linkedName = linkedName;
+            this.fields = fields;
+            this.methods = methods;
+            this.isRecord = isRecord;
+            this.isEnum = isEnum;
+            this.isTrait = isTrait;
+            this.isBuiltin = isBuiltin;
+            this.constSections = constSections;
+        }
+
+        public override string ToString()
+        {
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<EmitType, string>, Unit, string, string, EmitType>("%+A")).Invoke(this);
+        }
+
+        // The six members below delegate to the helpers in Emitter.cs. A null other sorts first.
+        public int CompareTo(EmitType obj)
+        {
+            return (obj == null) ? 1 : Emitter.CompareEmitTypes(this, obj, null);
+        }
+
+        public int CompareTo(object obj)
+        {
+            // Throws InvalidCastException when obj is not an EmitType.
+            return CompareTo((EmitType)obj);
+        }
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            EmitType emitType = (EmitType)obj;
+            return (emitType == null) ? 1 : Emitter.CompareEmitTypesWithComparer(comp, this, emitType, null);
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            return Emitter.GetEmitTypeHashCode(comp, this, null);
+        }
+
+        public sealed override int GetHashCode()
+        {
+            return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        public bool Equals(EmitType obj, IEqualityComparer comp)
+        {
+            // EmitTypesEqual leaves Name out; see its summary.
+            return obj != null && Emitter.EmitTypesEqual(this, obj, comp, null);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            return Equals(obj as EmitType, comp);
+        }
+
+        public bool Equals(EmitType obj)
+        {
+            return obj != null && Emitter.GenericEmitTypesEqual(this, obj, null);
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            return Equals(obj as EmitType);
+        }
+    }
+
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed partial class LayoutEntry 
         : IEquatable<LayoutEntry>, IStructuralEquatable, IComparable<LayoutEntry>, IComparable, IStructuralComparable
     {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal string entryName;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal TypeRef entryType;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal byte entryOffset;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal byte entrySize;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)] public string Name => entryName;
+        [CompilationMapping(SourceConstructFlags.Field, 1)] public TypeRef Type => entryType;
+        [CompilationMapping(SourceConstructFlags.Field, 2)] public byte Offset => entryOffset;
+        [CompilationMapping(SourceConstructFlags.Field, 3)] public byte Size => entrySize;
+
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(LayoutEntry))]
+        public LayoutEntry(string name, TypeRef type, byte offset, byte size)
+        {
+            entryName = name;
+            entryType = type;
+            entryOffset = offset;
+            entrySize = size;
+        }
+
         public override string ToString()
         {
             return ExtraTopLevelOperators.PrintFormatToString(
@@ -52,10 +170,10 @@ public static partial class Emitter
             // compares is hashed, so equal entries always hash equally. Each step adds a fixed
             // constant, the field hash and a shift mix of the running value, wrapping on overflow.
             // num >> 2 is an arithmetic shift on int and keeps the sign.
-            num = -1640531527 + (int)Alignment + ((num << 6) + (num >> 2));
+            num = -1640531527 + (int)Offset + ((num << 6) + (num >> 2));
             num = -1640531527 + (int)Size + ((num << 6) + (num >> 2));
-            num = -1640531527 + Target.GetHashCode(comp) + ((num << 6) + (num >> 2));
-            string? obj = Symbol;
+            num = -1640531527 + Type.GetHashCode(comp) + ((num << 6) + (num >> 2));
+            string? obj = Name;
             // The string is hashed with its own GetHashCode, not comp, which matches the ordinal
             // string.Equals used in Equals. A null Symbol contributes 0. String hashes are
             // randomized per process on .NET, so these values must not be persisted or compared
@@ -91,16 +209,16 @@ public static partial class Emitter
                 {
                     // Checks run Symbol, Target, Size, Alignment and stop at the first mismatch,
                     // with the cheap ordinal string test first.
-                    if (string.Equals(Symbol, obj.Symbol))
+                    if (string.Equals(Name, obj.Name))
                     {
-                        TypeRef item = Target;
-                        TypeRef item2 = obj.Target;
+                        TypeRef item = Type;
+                        TypeRef item2 = obj.Type;
                         // Target equality is delegated to comp, so the outcome depends on the
                         // comparer passed in.
                         if (((IStructuralEquatable)item).Equals(item2, comp))
                         {
                             if (Size == obj.Size)
-                                return Alignment == obj.Alignment;
+                                return Offset == obj.Offset;
 
                             return false;
 
@@ -128,14 +246,14 @@ public static partial class Emitter
             {
                 if (obj != null)
                 {
-                    if (string.Equals(Symbol, obj.Symbol))
+                    if (string.Equals(Name, obj.Name))
                     {
                         // Target is compared with equivalence-relation equality, independent of
                         // any comparer. The comp overload above instead delegates this to comp.
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(Target, obj.Target))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(Type, obj.Type))
                         {
                             if (Size == obj.Size)
-                                return Alignment == obj.Alignment;
+                                return Offset == obj.Offset;
 
                             return false;
                         }

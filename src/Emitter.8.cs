@@ -562,6 +562,98 @@ public static partial class Emitter
         }
     }
 
+    /// <summary>
+    /// One emitted function: its name, its code (ending in Ret) and its local count.
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    [Serializable()]
+    public sealed class EmitFunction : IEquatable<EmitFunction>, IStructuralEquatable, IComparable<EmitFunction>, IComparable, IStructuralComparable
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal string funcName;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal FSharpList<InstructionSet.Instruction> funcCode;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal byte funcLocalCount;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)] public string name => funcName;
+        [CompilationMapping(SourceConstructFlags.Field, 1)] public FSharpList<InstructionSet.Instruction> code => funcCode;
+        [CompilationMapping(SourceConstructFlags.Field, 2)] public byte localCount => funcLocalCount;
+
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(EmitFunction))]
+        public EmitFunction(string name, FSharpList<InstructionSet.Instruction> code, byte localCount)
+        {
+            funcName = name;
+            funcCode = code;
+            funcLocalCount = localCount;
+        }
+
+        public override string ToString()
+        {
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<EmitFunction, string>>(new PrintfFormat<FSharpFunc<EmitFunction, string>, Unit, string, string, EmitFunction>("%+A")).Invoke(this);
+        }
+
+        public int CompareTo(EmitFunction obj)
+        {
+            return CompareTo(obj, GenericComparer);
+        }
+
+        public int CompareTo(object obj)
+        {
+            return CompareTo((EmitFunction)obj);
+        }
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            // Name ordinally, then code, then local count; a null other sorts first.
+            EmitFunction other = (EmitFunction)obj;
+            if (other == null)
+            {
+                return 1;
+            }
+            int num = string.CompareOrdinal(funcName, other.funcName);
+            if (num == 0)
+            {
+                num = GenericComparisonWithComparerIntrinsic(comp, funcCode, other.funcCode);
+            }
+            return (num != 0) ? num : funcLocalCount.CompareTo(other.funcLocalCount);
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            int num = 0;
+            num = GenericHashWithComparerIntrinsic(comp, funcLocalCount) + ((num << 6) + (num >> 2) - 1640531527);
+            num = GenericHashWithComparerIntrinsic(comp, funcCode) + ((num << 6) + (num >> 2) - 1640531527);
+            return GenericHashWithComparerIntrinsic(comp, funcName) + ((num << 6) + (num >> 2) - 1640531527);
+        }
+
+        public sealed override int GetHashCode()
+        {
+            return GetHashCode(GenericEqualityComparer);
+        }
+
+        public bool Equals(EmitFunction obj, IEqualityComparer comp)
+        {
+            return obj != null && string.Equals(funcName, obj.funcName)
+                && GenericEqualityWithComparerIntrinsic(comp, funcCode, obj.funcCode)
+                && funcLocalCount == obj.funcLocalCount;
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            return Equals(obj as EmitFunction, comp);
+        }
+
+        public bool Equals(EmitFunction obj)
+        {
+            return obj != null && string.Equals(funcName, obj.funcName)
+                && GenericEqualityERIntrinsic(funcCode, obj.funcCode)
+                && funcLocalCount == obj.funcLocalCount;
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            return Equals(obj as EmitFunction);
+        }
+    }
+
     [CompilationMapping(SourceConstructFlags.RecordType | SourceConstructFlags.NonPublicRepresentation)]
     [Serializable()]
     internal sealed class EmitContext : IEquatable<EmitContext>, IStructuralEquatable, IComparable<EmitContext>, IComparable, IStructuralComparable

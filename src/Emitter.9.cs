@@ -579,6 +579,123 @@ public static partial class Emitter
             }
         }
 
+        public int CompareTo(EmitTypeMemberInfo obj)
+        {
+            // Cases order by Tag; within a case, Field by index, Method by ordinal name. A null
+            // other sorts first.
+            if (obj == null)
+            {
+                return 1;
+            }
+            if (Tag != obj.Tag)
+            {
+                return Tag - obj.Tag;
+            }
+            if (this is Field field)
+            {
+                return field.item.CompareTo(((Field)obj).item);
+            }
+            return (this is Method method) ? string.CompareOrdinal(method.item, ((Method)obj).item) : 0;
+        }
+
+        public int CompareTo(object obj)
+        {
+            return CompareTo((EmitTypeMemberInfo)obj);
+        }
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            return CompareTo((EmitTypeMemberInfo)obj);
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            // The tag seeds the hash, as in GetContextVarHashCode.
+            int num = Tag;
+            if (this is Field field)
+            {
+                return -1640531527 + (field.item + ((num << 6) + (num >> 2)));
+            }
+            if (this is Method method)
+            {
+                string text = method.item;
+                return -1640531527 + (((text == null) ? 0 : text.GetHashCode()) + ((num << 6) + (num >> 2)));
+            }
+            return num;
+        }
+
+        public sealed override int GetHashCode()
+        {
+            return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        public bool Equals(EmitTypeMemberInfo obj, IEqualityComparer comp)
+        {
+            return Equals(obj);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            return Equals(obj as EmitTypeMemberInfo);
+        }
+
+        public bool Equals(EmitTypeMemberInfo obj)
+        {
+            return obj != null && CompareTo(obj) == 0;
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            return Equals(obj as EmitTypeMemberInfo);
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        internal class Field : EmitTypeMemberInfo
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly sbyte item;
+
+            internal Field(sbyte item)
+            {
+                this.item = item;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
+            internal sbyte Item => item;
+        }
+
+        [Serializable]
+        [SpecialName]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        internal class Method : EmitTypeMemberInfo
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly string item;
+
+            internal Method(string item)
+            {
+                this.item = item;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
+            internal string Item => item;
+        }
+
+        /// <summary>
+        /// The field-less case; its one instance is _unique_FieldNotFound.
+        /// </summary>
+        [Serializable]
+        [SpecialName]
+        [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        internal class _FieldNotFound : EmitTypeMemberInfo
+        {
+            internal _FieldNotFound()
+            {
+            }
+        }
+
         [SpecialName]
         internal object __DebugDisplay()
         {

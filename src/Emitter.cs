@@ -61,6 +61,31 @@ namespace DyScriptCompiler {
     }
 
     /// <summary>
+    /// The rest of the EmitType ordering, in the order EmitTypesEqual checks the same members:
+    /// IsRecord, IsTrait, IsEnum, IsBuiltin (false before true), then ConstSections.
+    /// </summary>
+    internal static int CompareEmitTypeTail(DyScriptCompiler.Emitter.EmitType @this, DyScriptCompiler.Emitter.EmitType obj, Unit unitVar) {
+      return DyScriptCompiler.Emitter.CompareEmitTypeTailWithComparer(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+    }
+
+    internal static int CompareEmitTypeTailWithComparer(IComparer comp, DyScriptCompiler.Emitter.EmitType @this, DyScriptCompiler.Emitter.EmitType objTemp, Unit unitVar) {
+      int num = @this.IsRecord.CompareTo(objTemp.IsRecord);
+      if (num == 0) {
+        num = @this.IsTrait.CompareTo(objTemp.IsTrait);
+      }
+      if (num == 0) {
+        num = @this.IsEnum.CompareTo(objTemp.IsEnum);
+      }
+      if (num == 0) {
+        num = @this.IsBuiltin.CompareTo(objTemp.IsBuiltin);
+      }
+      if (num != 0) {
+        return num;
+      }
+      return @this.ConstSections.CompareTo((object)objTemp.ConstSections, comp);
+    }
+
+    /// <summary>
     /// Same ordering as CompareEmitTypes, but the caller's comparer is used for the nested lists,
     /// so both must agree or sorted collections would disagree with each other.
     /// </summary>
@@ -523,7 +548,7 @@ namespace DyScriptCompiler {
         return t;
       }
       Types.DynamicType.Pending pending = (Types.DynamicType.Pending)(object)t;
-      FSharpOption<Types.DynamicType> resolved = pending.item.contents.Resolved;
+      FSharpOption<Types.DynamicType> resolved = pending.item.contents.ResolvedType;
       if (resolved == null) {
         throw new Exception("unresolved type!");
       }
@@ -536,14 +561,41 @@ namespace DyScriptCompiler {
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCounts(new int[] { 1, 1, 1 })]
     internal static Emitter.EmitContext enterModule(string n, Types.DynamicType t, Emitter.EmitContext ctxt) {
-      if (MapModule.ContainsKey(n, ctxt.Variables) ? true : false) {
+      if (MapModule.ContainsKey(n, ctxt.VarEnvironment) ? true : false) {
         return ctxt;
       }
       // The new index is the result of reducing every variable's index with IndexReducer, or 0
       // when there are no variables yet. For example, if IndexReducer picks the maximum, slots 0
       // and 1 give 1, so the new index depends on that reducer's definition. The types and nesting
       // carry over unchanged.
-      return new Emitter.EmitContext(MapModule.Add(n, Emitter.ContextVar.NewModuleVar(DyScriptCompiler.Emitter.actualSemType(t), (ctxt.Variables.Count <= 0) ? 0 : ListModule.Reduce<int>(DyScriptCompiler.Emitter.IndexReducer.Instance, ListModule.Map<Tuple<string, Emitter.ContextVar>, int>(DyScriptCompiler.Emitter.ModuleVarIndexSelector.Instance, MapModule.ToList<string, Emitter.ContextVar>(ctxt.Variables)))), ctxt.Variables), ctxt.Types2, ctxt.Nesting);
+      return new Emitter.EmitContext(MapModule.Add(n, Emitter.ContextVar.NewModuleVar(DyScriptCompiler.Emitter.actualSemType(t), (ctxt.VarEnvironment.Count <= 0) ? 0 : ListModule.Reduce<int>(DyScriptCompiler.Emitter.IntAdder.Instance, ListModule.Map<Tuple<string, Emitter.ContextVar>, int>(DyScriptCompiler.Emitter.ModuleVarIndicator.Instance, MapModule.ToList<string, Emitter.ContextVar>(ctxt.VarEnvironment)))), ctxt.VarEnvironment), ctxt.TypeEnvironment, ctxt.localVarCount);
+    }
+
+    /// <summary>
+    /// Binds n to the next local slot and returns the new context with the entry.
+    /// </summary>
+    internal static Tuple<Emitter.EmitContext, Emitter.ContextVar> enterLocalAndGetEntry(string n, Types.DynamicType t, Emitter.EmitContext ctxt) {
+      Emitter.ContextVar entry = Emitter.ContextVar.NewLocalVar(t, ctxt.localVarCount);
+      return new Tuple<Emitter.EmitContext, Emitter.ContextVar>(new Emitter.EmitContext(MapModule.Add(n, entry, ctxt.VarEnvironment), ctxt.TypeEnvironment, (byte)(ctxt.localVarCount + 1)), entry);
+    }
+
+    /// <summary>
+    /// Top-level code (ismain) declares module variables, any other body declares locals. The scope
+    /// is not kept in a ContextVar, so it does not change the binding.
+    /// </summary>
+    internal static Emitter.EmitContext enterVar(bool ismain, string n, Types.DynamicType t, Emitter.EmitContext ctxt, Modifiers.ScopeModifier scope) {
+      if (ismain) {
+        return enterModule(n, t, ctxt);
+      }
+      return enterLocalAndGetEntry(n, t, ctxt).Item1;
+    }
+
+    /// <summary>
+    /// Keeps the variables and types of outer and the larger local count of the two, so slots used
+    /// in a branch are not handed out again while names declared there go out of scope.
+    /// </summary>
+    internal static Emitter.EmitContext unionLocalCount(Emitter.EmitContext outer, Emitter.EmitContext branch) {
+      return new Emitter.EmitContext(outer.VarEnvironment, outer.TypeEnvironment, Math.Max(outer.localVarCount, branch.localVarCount));
     }
 
     /// <summary>
@@ -555,7 +607,7 @@ namespace DyScriptCompiler {
     internal static Emitter.EmitContext unionModuleVars(Emitter.EmitContext first, Emitter.EmitContext last) {
       FSharpMap<string, Emitter.ContextVar> fSharpMap;
       FSharpMap<string, Emitter.ContextVar> fSharpMap2;
-      return new Emitter.EmitContext(MapAux.union<string, Emitter.ContextVar>(MapModule.Filter<string, Emitter.ContextVar>(DyScriptCompiler.Emitter.FirstModuleVarFilter.Instance, fSharpMap = first.Variables), MapModule.Filter<string, Emitter.ContextVar>(DyScriptCompiler.Emitter.LastModuleVarFilter.Instance, fSharpMap2 = last.Variables)), last.Types2, last.Nesting);
+      return new Emitter.EmitContext(MapAux.union<string, Emitter.ContextVar>(MapModule.Filter<string, Emitter.ContextVar>(DyScriptCompiler.Emitter.ModuleVarNameFilter.Instance, fSharpMap = first.VarEnvironment), MapModule.Filter<string, Emitter.ContextVar>(DyScriptCompiler.Emitter.ModuleVarSecondFilter.Instance, fSharpMap2 = last.VarEnvironment)), last.TypeEnvironment, last.localVarCount);
     }
 
     /// <summary>
@@ -580,23 +632,23 @@ namespace DyScriptCompiler {
                     AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)(object)_arg1;
                     return InstructionSet.Instruction.NewPushUInt32(obj2.item);
                   }
-                  AST.IntegerLiteralValue.U16 obj3 = (AST.IntegerLiteralValue.U16)(object)_arg1;
-                  return InstructionSet.Instruction.NewPushUInt16(obj3.item);
+                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)(object)_arg1;
+                  return InstructionSet.Instruction.NewPushUInt32(obj3.item);
                 }
-                AST.IntegerLiteralValue.U8 obj4 = (AST.IntegerLiteralValue.U8)(object)_arg1;
-                return InstructionSet.Instruction.NewPushUInt8(obj4.item);
+                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)(object)_arg1;
+                return InstructionSet.Instruction.NewPushUInt16(obj4.item);
               }
-              AST.IntegerLiteralValue.I64 obj5 = (AST.IntegerLiteralValue.I64)(object)_arg1;
-              return InstructionSet.Instruction.NewPushInt64(obj5.item);
+              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)(object)_arg1;
+              return InstructionSet.Instruction.NewPushUInt8(obj5.item);
             }
-            AST.IntegerLiteralValue.I32 obj6 = (AST.IntegerLiteralValue.I32)(object)_arg1;
-            return InstructionSet.Instruction.NewPushInt32(obj6.item);
+            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)(object)_arg1;
+            return InstructionSet.Instruction.NewPushInt64(obj6.item);
           }
-          AST.IntegerLiteralValue.I16 obj7 = (AST.IntegerLiteralValue.I16)(object)_arg1;
-          return InstructionSet.Instruction.NewPushInt16(obj7.item);
+          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)(object)_arg1;
+          return InstructionSet.Instruction.NewPushInt32(obj7.item);
         }
-        AST.IntegerLiteralValue.I8 obj8 = (AST.IntegerLiteralValue.I8)(object)_arg1;
-        return InstructionSet.Instruction.NewPushInt8(obj8.item);
+        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)(object)_arg1;
+        return InstructionSet.Instruction.NewPushInt16(obj8.item);
       }
       // This repeats the I8 case; it is reached when the value is I8.
       AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)(object)_arg1;
@@ -678,22 +730,22 @@ namespace DyScriptCompiler {
                     AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)(object)v;
                     return f.Invoke((long)obj2.item);
                   }
-                  AST.IntegerLiteralValue.U16 obj3 = (AST.IntegerLiteralValue.U16)(object)v;
+                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)(object)v;
                   return f.Invoke((long)obj3.item);
                 }
-                AST.IntegerLiteralValue.U8 obj4 = (AST.IntegerLiteralValue.U8)(object)v;
+                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)(object)v;
                 return f.Invoke((long)obj4.item);
               }
-              AST.IntegerLiteralValue.I64 obj5 = (AST.IntegerLiteralValue.I64)(object)v;
+              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)(object)v;
               return f.Invoke(obj5.item);
             }
-            AST.IntegerLiteralValue.I32 obj6 = (AST.IntegerLiteralValue.I32)(object)v;
+            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)(object)v;
             return f.Invoke((long)obj6.item);
           }
-          AST.IntegerLiteralValue.I16 obj7 = (AST.IntegerLiteralValue.I16)(object)v;
+          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)(object)v;
           return f.Invoke((long)obj7.item);
         }
-        AST.IntegerLiteralValue.I8 obj8 = (AST.IntegerLiteralValue.I8)(object)v;
+        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)(object)v;
         return f.Invoke((long)obj8.item);
       }
       AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)(object)v;

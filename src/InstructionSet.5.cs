@@ -420,7 +420,7 @@ public static partial class InstructionSet
                 // come out.
                 return _tag - obj._tag;
             }
-            return InstructionSet.CompareInstructions(this, obj, null);
+            return InstructionSet.CompareInstructions(LanguagePrimitives.GenericComparer, this, obj, null);
         }
 
         public int CompareTo(object obj)

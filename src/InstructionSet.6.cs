@@ -597,6 +597,400 @@ namespace DyScriptCompiler
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly sbyte item;
       }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class CallDirect : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 46, 0)]
+        [DebuggerNonUserCode]
+        public sbyte Item1 { [DebuggerNonUserCode] get { return this.item1; } }
+        [CompilationMapping(SourceConstructFlags.Field, 46, 1)]
+        [DebuggerNonUserCode]
+        public string Item2 { [DebuggerNonUserCode] get { return this.item2; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal CallDirect(sbyte item1, string item2) : base(46) { this.item1 = item1; this.item2 = item2; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly sbyte item1;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly string item2;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class CallVirtual : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 47, 0)]
+        [DebuggerNonUserCode]
+        public sbyte Item1 { [DebuggerNonUserCode] get { return this.item1; } }
+        [CompilationMapping(SourceConstructFlags.Field, 47, 1)]
+        [DebuggerNonUserCode]
+        public string Item2 { [DebuggerNonUserCode] get { return this.item2; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal CallVirtual(sbyte item1, string item2) : base(47) { this.item1 = item1; this.item2 = item2; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly sbyte item1;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly string item2;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class JmpIfFalse : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 48, 0)]
+        [DebuggerNonUserCode]
+        public short Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal JmpIfFalse(short item) : base(48) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly short item;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class JmpIfTrue : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 49, 0)]
+        [DebuggerNonUserCode]
+        public short Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal JmpIfTrue(short item) : base(49) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly short item;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class Jmp : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 50, 0)]
+        [DebuggerNonUserCode]
+        public short Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal Jmp(short item) : base(50) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly short item;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class NewList : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 51, 0)]
+        [DebuggerNonUserCode]
+        public sbyte Item1 { [DebuggerNonUserCode] get { return this.item1; } }
+        [CompilationMapping(SourceConstructFlags.Field, 51, 1)]
+        [DebuggerNonUserCode]
+        public TypeEmitToken.TypeRef Item2 { [DebuggerNonUserCode] get { return this.item2; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal NewList(sbyte item1, TypeEmitToken.TypeRef item2) : base(51) { this.item1 = item1; this.item2 = item2; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly sbyte item1;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly TypeEmitToken.TypeRef item2;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class NewObj : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 52, 0)]
+        [DebuggerNonUserCode]
+        public TypeEmitToken.TypeRef Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal NewObj(TypeEmitToken.TypeRef item) : base(52) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly TypeEmitToken.TypeRef item;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class IsInstOf : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 54, 0)]
+        [DebuggerNonUserCode]
+        public TypeEmitToken.TypeRef Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal IsInstOf(TypeEmitToken.TypeRef item) : base(54) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly TypeEmitToken.TypeRef item;
+      }
+
+      [Serializable]
+      [SpecialName]
+      [DebuggerDisplay("{__DebugDisplay(),nq}")]
+      public class Convert : Instruction
+      {
+        [CompilationMapping(SourceConstructFlags.Field, 55, 0)]
+        [DebuggerNonUserCode]
+        public TypeEmitToken.TypeRef Item { [DebuggerNonUserCode] get { return this.item; } }
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode]
+        internal Convert(TypeEmitToken.TypeRef item) : base(55) { this.item = item; }
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly TypeEmitToken.TypeRef item;
+      }
+
+      public static class Tags
+      {
+        public const int Nop = 0;
+        public const int Pop = 1;
+        public const int Dup = 2;
+        public const int PopAll = 3;
+        public const int PushNull = 4;
+        public const int PushInt8 = 5;
+        public const int PushInt16 = 6;
+        public const int PushInt32 = 7;
+        public const int PushInt64 = 8;
+        public const int PushUInt8 = 9;
+        public const int PushUInt16 = 10;
+        public const int PushUInt32 = 11;
+        public const int PushUInt64 = 12;
+        public const int PushFloat32 = 13;
+        public const int PushFloat64 = 14;
+        public const int PushString = 15;
+        public const int StoreLocal = 16;
+        public const int StoreModule = 17;
+        public const int StoreField = 18;
+        public const int StoreFieldI = 19;
+        public const int LoadLocal = 20;
+        public const int LoadModule = 21;
+        public const int LoadField = 22;
+        public const int LoadFieldI = 23;
+        public const int LoadMethodI = 24;
+        public const int Load = 25;
+        public const int Add = 26;
+        public const int Sub = 27;
+        public const int Mul = 28;
+        public const int Div = 29;
+        public const int Mod = 30;
+        public const int Addf = 31;
+        public const int Subf = 32;
+        public const int Mulf = 33;
+        public const int Divf = 34;
+        public const int Lt = 35;
+        public const int Le = 36;
+        public const int Gt = 37;
+        public const int Ge = 38;
+        public const int Eq = 39;
+        public const int Neq = 40;
+        public const int And = 41;
+        public const int Or = 42;
+        public const int Not = 43;
+        public const int Neg = 44;
+        public const int Call = 45;
+        public const int CallDirect = 46;
+        public const int CallVirtual = 47;
+        public const int JmpIfFalse = 48;
+        public const int JmpIfTrue = 49;
+        public const int Jmp = 50;
+        public const int NewList = 51;
+        public const int NewObj = 52;
+        public const int Ret = 53;
+        public const int IsInstOf = 54;
+        public const int Convert = 55;
+      }
+
+      internal class PopAllDebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PopAll _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PopAllDebugView(PopAll obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 3, 0)] [DebuggerNonUserCode] public sbyte Item => this._obj.item;
+      }
+
+      internal class PushInt8DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushInt8 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushInt8DebugView(PushInt8 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 5, 0)] [DebuggerNonUserCode] public sbyte Item => this._obj.item;
+      }
+
+      internal class PushInt16DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushInt16 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushInt16DebugView(PushInt16 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 6, 0)] [DebuggerNonUserCode] public short Item => this._obj.item;
+      }
+
+      internal class PushInt32DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushInt32 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushInt32DebugView(PushInt32 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 7, 0)] [DebuggerNonUserCode] public int Item => this._obj.item;
+      }
+
+      internal class PushInt64DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushInt64 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushInt64DebugView(PushInt64 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 8, 0)] [DebuggerNonUserCode] public long Item => this._obj.item;
+      }
+
+      internal class PushUInt8DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushUInt8 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushUInt8DebugView(PushUInt8 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 9, 0)] [DebuggerNonUserCode] public byte Item => this._obj.item;
+      }
+
+      internal class PushUInt16DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushUInt16 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushUInt16DebugView(PushUInt16 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 10, 0)] [DebuggerNonUserCode] public ushort Item => this._obj.item;
+      }
+
+      internal class PushUInt32DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushUInt32 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushUInt32DebugView(PushUInt32 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 11, 0)] [DebuggerNonUserCode] public uint Item => this._obj.item;
+      }
+
+      internal class PushUInt64DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushUInt64 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushUInt64DebugView(PushUInt64 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 12, 0)] [DebuggerNonUserCode] public ulong Item => this._obj.item;
+      }
+
+      internal class PushFloat32DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushFloat32 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushFloat32DebugView(PushFloat32 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 13, 0)] [DebuggerNonUserCode] public float Item => this._obj.item;
+      }
+
+      internal class PushFloat64DebugView
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushFloat64 _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushFloat64DebugView(PushFloat64 obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 14, 0)] [DebuggerNonUserCode] public double Item => this._obj.item;
+      }
+
+      internal class PushStringWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal PushString _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public PushStringWrapper(PushString obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 15, 0)] [DebuggerNonUserCode] public string Item => this._obj.item;
+      }
+
+      internal class StoreLocalWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal StoreLocal _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public StoreLocalWrapper(StoreLocal obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 16, 0)] [DebuggerNonUserCode] public byte Item => this._obj.item;
+      }
+
+      internal class StoreModuleWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal StoreModule _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public StoreModuleWrapper(StoreModule obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 17, 0)] [DebuggerNonUserCode] public int Item => this._obj.item;
+      }
+
+      internal class StoreFieldWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal StoreField _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public StoreFieldWrapper(StoreField obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 18, 0)] [DebuggerNonUserCode] public sbyte Item => this._obj.item;
+      }
+
+      internal class StoreFieldIWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal StoreFieldI _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public StoreFieldIWrapper(StoreFieldI obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 19, 0)] [DebuggerNonUserCode] public string Item => this._obj.item;
+      }
+
+      internal class LoadLocalWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal LoadLocal _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadLocalWrapper(LoadLocal obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 20, 0)] [DebuggerNonUserCode] public byte Item => this._obj.item;
+      }
+
+      internal class LoadModuleWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal LoadModule _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadModuleWrapper(LoadModule obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 21, 0)] [DebuggerNonUserCode] public int Item => this._obj.item;
+      }
+
+      internal class LoadFieldWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal LoadField _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadFieldWrapper(LoadField obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 22, 0)] [DebuggerNonUserCode] public sbyte Item => this._obj.item;
+      }
+
+      internal class LoadFieldIWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal LoadFieldI _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadFieldIWrapper(LoadFieldI obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 23, 0)] [DebuggerNonUserCode] public string Item => this._obj.item;
+      }
+
+      internal class LoadMethodIWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal LoadMethodI _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadMethodIWrapper(LoadMethodI obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 24, 0)] [DebuggerNonUserCode] public string Item => this._obj.item;
+      }
+
+      internal class LoadWrapper
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal Load _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public LoadWrapper(Load obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 25, 0)] [DebuggerNonUserCode] public string Item => this._obj.item;
+      }
+
+      internal class CallDebugProxy
+      {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal Call _obj;
+        [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Instruction))]
+        [DebuggerNonUserCode] public CallDebugProxy(Call obj) : base() => this._obj = obj;
+        [CompilationMapping(SourceConstructFlags.Field, 45, 0)] [DebuggerNonUserCode] public sbyte Item => this._obj.item;
+      }
     }
   }
 }

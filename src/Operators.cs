@@ -72,6 +72,28 @@ namespace DyScriptCompiler {
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
         [CompilationMapping(SourceConstructFlags.SumType)]
         public sealed class BinaryOperator : IEquatable<BinaryOperator>, System.Collections.IStructuralEquatable, IComparable<BinaryOperator>, System.IComparable, System.Collections.IStructuralComparable {
+            /// <summary>
+            /// The case tags by name, as F# emits them for a union.
+            /// </summary>
+            public static class Tags {
+                public const int Add = 0;
+                public const int Sub = 1;
+                public const int Mul = 2;
+                public const int Div = 3;
+                public const int Mod = 4;
+                public const int Eq = 5;
+                public const int Neq = 6;
+                public const int Lt = 7;
+                public const int Le = 8;
+                public const int Gt = 9;
+                public const int Ge = 10;
+                public const int Elvis = 11;
+                public const int InvertedElvis = 12;
+                public const int Range = 13;
+                public const int LAnd = 14;
+                public const int LOr = 15;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Add { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_Add; } }
             
@@ -453,6 +475,15 @@ namespace DyScriptCompiler {
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
         [CompilationMapping(SourceConstructFlags.SumType)]
         public sealed class UnaryPostfixOperator : IEquatable<UnaryPostfixOperator>, System.Collections.IStructuralEquatable, IComparable<UnaryPostfixOperator>, System.IComparable, System.Collections.IStructuralComparable {
+            /// <summary>
+            /// The case tags by name, as F# emits them for a union.
+            /// </summary>
+            public static class Tags {
+                public const int Increment = 0;
+                public const int Decrement = 1;
+                public const int NullCheck = 2;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPostfixOperator Increment { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_Increment; } }
             

@@ -1,4 +1,5 @@
 using System;
+using static DyScriptCompiler.Module;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
@@ -38,12 +39,12 @@ public static partial class Emitter
                         RecordTy fields = ((DynamicType.Record)_arg3).item;
                         // Record types are looked up by the record's bgw key in ctxt.Types2; an
                         // unknown key fails compilation with the key in the message.
-                        FSharpOption<EmitType> matchValue = MapModule.TryFind<string, EmitType>(fields.bgw, ctxt.Types2);
+                        FSharpOption<EmitType> matchValue = MapModule.TryFind<string, EmitType>(fields.qualifiedName, ctxt.TypeEnvironment);
                         if (!(matchValue != null))
                         {
                             return PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
                                 (PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>)new PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>("Record type '%s' not found"))
-                                .Invoke(fields.bgw);
+                                .Invoke(fields.qualifiedName);
                         }
 
                         FSharpOption<EmitType> _ = matchValue;
@@ -61,7 +62,7 @@ public static partial class Emitter
                                 return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>((FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>)new MemberNotFoundFormatter(
                                     PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
                                         (PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>)new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Member %s not found on type %s"))),
-                                f, fields.bgw);
+                                f, fields.qualifiedName);
                             }
 
                             EmitTypeMemberInfo.Method method = ((EmitTypeMemberInfo.Method)_2);
@@ -75,7 +76,7 @@ public static partial class Emitter
                         sbyte index = field.item;
                         // Fields are read from the evaluated receiver by a signed byte index, so a
                         // record can address at most 128 field slots this way.
-                        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, e);
+                        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, e);
                         FSharpList<Instruction> subCode = matchValue_5.Item1;
                         EmitContext ectxt = matchValue_5.Item2;
                         return new Tuple<FSharpList<Instruction>, EmitContext, int>(
@@ -99,24 +100,24 @@ public static partial class Emitter
                             // Trait members go through the interface-style instructions: bha true
                             // selects a method slot load, otherwise a field slot load, both
                             // indexed by bgx on the evaluated receiver.
-                            if (memberType.bha == true)
+                            if (memberType.isMethod == true)
                             {
-                                Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, e);
+                                Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, e);
                                 FSharpList<Instruction> subCode = matchValue_5.Item1;
                                 EmitContext ectxt = matchValue_5.Item2;
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
                                     Microsoft.FSharp.Core.Operators.op_Append<Instruction>(subCode,
-                                        FSharpList<Instruction>.Cons(Instruction.NewLoadMethodI(memberType.bgx), FSharpList<Instruction>.Empty)),
+                                        FSharpList<Instruction>.Cons(Instruction.NewLoadMethodI(memberType.name), FSharpList<Instruction>.Empty)),
                                     ectxt, 1);
                             }
                             else
                             {
-                                Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, e);
+                                Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, e);
                                 FSharpList<Instruction> subCode = matchValue_5.Item1;
                                 EmitContext ectxt = matchValue_5.Item2;
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
                                     Microsoft.FSharp.Core.Operators.op_Append<Instruction>(subCode,
-                                        FSharpList<Instruction>.Cons(Instruction.NewLoadFieldI(memberType.bgx), FSharpList<Instruction>.Empty)),
+                                        FSharpList<Instruction>.Cons(Instruction.NewLoadFieldI(memberType.name), FSharpList<Instruction>.Empty)),
                                     ectxt, 1);
                             }
                         }
@@ -158,7 +159,7 @@ public static partial class Emitter
         FSharpOption<bool> negator = check.item2;
         FSharpOption<string> binding = check.item4;
         Expression expr = check.item1;
-        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, expr);
+        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, expr);
         FSharpList<Instruction> checkedValueCode = matchValue_5.Item1;
         EmitContext ectxt1 = matchValue_5.Item2;
         FSharpList<Instruction> isTypeCheckCode;
@@ -214,11 +215,11 @@ public static partial class Emitter
         Expression expr = cast.item1;
         // Casts of numeric literals fold at compile time into a single push; any other expression
         // is evaluated and followed by a runtime Convert to t.
-        switch (expr.aym.Tag)
+        switch (expr.expr.Tag)
         {
             case 2:
                 {
-                    Expr.Integer integerValue = (Expr.Integer)expr.aym;
+                    Expr.Integer integerValue = (Expr.Integer)expr.expr;
                     IntegerLiteralValue value = integerValue.item;
                     switch (t.Tag)
                     {
@@ -269,7 +270,7 @@ public static partial class Emitter
 
             case 4:
                 {
-                    Expr.Real realValue = (Expr.Real)expr.aym;
+                    Expr.Real realValue = (Expr.Real)expr.expr;
                     RealLiteralValue value = realValue.item;
                     switch (t.Tag)
                     {
@@ -317,7 +318,7 @@ public static partial class Emitter
 
             default:
                 {
-                    Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, expr);
+                    Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, expr);
                     FSharpList<Instruction> code = matchValue_5.Item1;
                     EmitContext ectxt = matchValue_5.Item2;
                     TypeRef treference = TypeEmitToken.typeReffromType(t);
@@ -333,12 +334,12 @@ public static partial class Emitter
         Expr.WhenExpression when = (Expr.WhenExpression)matchValue;
         Expression condition = when.item1;
         FSharpList<WhenClause> matches = when.item2;
-        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = ajk(modules, uniqueVarCounter, ctxt, condition);
+        Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, condition);
         FSharpList<Instruction> conditionCode = matchValue_5.Item1;
         EmitContext ectxt1 = matchValue_5.Item2;
         // The condition's value is stored in a fresh uniquely numbered local so every clause can
         // test it without evaluating the condition again.
-        Tuple<EmitContext, ContextVar> matchValue_7 = EnterUniqueLocal(uniqueVarCounter, "when", condition.ayn, ectxt1);
+        Tuple<EmitContext, ContextVar> matchValue_7 = EnterUniqueLocal(uniqueVarCounter, "when", condition.type, ectxt1);
         ContextVar resVar = matchValue_7.Item2;
         EmitContext ectxt2 = matchValue_7.Item1;
         // Clauses are built from the original ctxt paired with ectxt2, not from ectxt1, so the
@@ -362,7 +363,7 @@ public static partial class Emitter
         FSharpList<Instruction> storeResultCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(conditionCode, FSharpList<Instruction>.Cons(getStoreOperation(resVar), FSharpList<Instruction>.Empty));
         FSharpList<Instruction> allCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(storeResultCode, cases);
         EmitContext ectxt = ectxt2;
-        DynamicType ety = expr.ayn;
+        DynamicType ety = expr.type;
         DynamicType tyVoid = DynamicType.Unit;
         int size;
         // A when expression of Unit type reports a stack size of 0; any other type reports 1 value
