@@ -55,6 +55,11 @@ namespace DyScriptCompiler.Tests
       Assert.Equal(10, reader.ReadInt32());
       Assert.Equal((byte)Instruction.NewPushString("a").Tag, reader.ReadByte());
       Assert.Equal(0, reader.ReadInt32());
+      Assert.Equal((byte)Instruction.NewCallDirect(1, "core::println").Tag, reader.ReadByte());
+      Assert.Equal((1, 1), (reader.ReadSByte(), reader.ReadInt32()));
+      Assert.Equal((byte)Instruction.Pop.Tag, reader.ReadByte());
+      Assert.Equal((byte)Instruction.NewPushString("a").Tag, reader.ReadByte());
+      Assert.Equal(0, reader.ReadInt32());
     }
 
     [Fact]
