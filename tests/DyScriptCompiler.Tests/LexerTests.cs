@@ -8,13 +8,13 @@ namespace DyScriptCompiler.Tests
 {
   public class LexerTests
   {
-    internal static FSharpResultOf Lex(string source)
+    internal static LexResult Lex(string source)
     {
       var result = beginLexing((new MemoryStream(Encoding.UTF8.GetBytes(source)), "t.dy"));
-      return new FSharpResultOf(result.IsOk ? result.ResultValue.tokens.ToArray() : null, result.IsOk ? null : result.ErrorValue.message);
+      return new LexResult(result.IsOk ? result.ResultValue.tokens.ToArray() : null, result.IsOk ? null : result.ErrorValue.message);
     }
 
-    internal record FSharpResultOf(Token[] Tokens, string Error);
+    internal record LexResult(Token[] Tokens, string Error);
 
     static Token[] Tokens(string source)
     {
