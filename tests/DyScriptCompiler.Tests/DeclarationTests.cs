@@ -7,11 +7,7 @@ namespace DyScriptCompiler.Tests
 {
   public class DeclarationTests
   {
-    internal static AST.Program Parse(string source)
-    {
-      var lexed = Lexer.beginLexing((new MemoryStream(Encoding.UTF8.GetBytes(source)), "t.dy"));
-      return Parser.Parse(lexed.ResultValue).ResultValue;
-    }
+    internal static AST.Program Parse(string source) => ParserTests.Parse(source).ResultValue;
 
     [Fact]
     public void AProgramGivesItsModuleMembersAndTypes()

@@ -8,7 +8,7 @@ namespace DyScriptCompiler.Tests
 {
   public class ParserTests
   {
-    static Microsoft.FSharp.Core.FSharpResult<AST.Program, Parser.ParseError> Parse(string source)
+    internal static Microsoft.FSharp.Core.FSharpResult<AST.Program, Parser.ParseError> Parse(string source)
     {
       var lexed = Lexer.beginLexing((new MemoryStream(Encoding.UTF8.GetBytes(source)), "t.dy"));
       return Parser.Parse(lexed.ResultValue);
