@@ -271,9 +271,9 @@ namespace DyScriptCompiler
             global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext> foldedArgs = Microsoft.FSharp.Collections.ListModule.Fold<global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>, global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>>(Emitter.AccumulateCode.Instance, new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty, ctxt2), emittedArgs);
             Emitter.EmitContext ctxt3 = foldedArgs.Item2;
             Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> argInstrs = foldedArgs.Item1;
-            // The third item of the result comes from GetTypeSlotCount applied to the callee's type
-            // rather than being fixed at 1.
-            int stackSize = GetTypeSlotCount(exp.type);
+            // The third item of the result is the number of values the call leaves: GetTypeSlotCount
+            // of the type the callee returns.
+            int stackSize = GetTypeSlotCount(Types.funResultType(exp.type));
             if (!expInstrs.IsEmpty)
             {
                 Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction> rest = expInstrs.Tail;

@@ -118,10 +118,14 @@ public static partial class Types
                 case DynamicType.Tags.Nullable:
                     var n = (DynamicType.Nullable)expected;
                     // Null fits any nullable expected type. Anything else must fit the inner type,
-                    // and nested nullables lose one layer per pass.
+                    // and nested nullables lose one layer per pass, on both sides.
                     if (actual.Equals(DynamicType.Null, LanguagePrimitives.GenericEqualityComparer))
                     {
                         return true;
+                    }
+                    if (actual is DynamicType.Nullable nullableActual)
+                    {
+                        actual = nullableActual.item;
                     }
                     expected = n.item;
                     continue;

@@ -52,14 +52,23 @@ namespace DyScriptCompiler.Tests
       Assert.Equal(1, reader.ReadInt32());
       Assert.Equal("module_e@main", reader.ReadString32());
       reader.ReadByte();
-      Assert.Equal(10, reader.ReadInt32());
+      Assert.Equal(7, reader.ReadInt32());
       Assert.Equal((byte)Instruction.NewPushString("a").Tag, reader.ReadByte());
       Assert.Equal(0, reader.ReadInt32());
       Assert.Equal((byte)Instruction.NewCallDirect(1, "core::println").Tag, reader.ReadByte());
       Assert.Equal((1, 1), (reader.ReadSByte(), reader.ReadInt32()));
-      Assert.Equal((byte)Instruction.Pop.Tag, reader.ReadByte());
       Assert.Equal((byte)Instruction.NewPushString("a").Tag, reader.ReadByte());
       Assert.Equal(0, reader.ReadInt32());
+    }
+
+    [Fact]
+    public void ACallLeavesTheValuesItsFunctionReturns()
+    {
+      var main = Emit("let stock: Map<string, int> = { \"pen\": 3 };\nvar count: int = 0;\nfor (name, n in stock) { count = count + n; }\nprintln(str(count));\nstr(count);\n").Functions.Single(f => f.name == "module_e@main");
+      var code = main.code.Select(i => i.ToString()).ToList();
+      var current = code.IndexOf("CallDirect (1y, \"core::MapIterator@current\")");
+      Assert.Equal(new[] { "StoreLocal 1uy", "StoreLocal 0uy" }, code.Skip(current + 1).Take(2));
+      Assert.Equal(new[] { "CallDirect (1y, \"core::println\")", "LoadModule 0", "CallDirect (1y, \"core::str\")", "Pop", "Ret" }, code.TakeLast(5));
     }
 
     [Fact]

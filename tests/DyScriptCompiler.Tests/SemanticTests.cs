@@ -49,6 +49,12 @@ println(classify(""aaa"") + str(sign(-4)) + str(twice(2)) + who.name);");
     }
 
     [Fact]
+    public void ANullableValueFitsANullablePlace()
+    {
+      Assert.True(Check("let a: int? = 5; let b: int? = a; fun pass(d: f64?): f64? { return d; }").IsOk);
+    }
+
+    [Fact]
     public void AssigningToALetIsRefused()
     {
       var e = Assert.Throws<Exception>(() => Check("let a: int = 1; a = 2;"));
