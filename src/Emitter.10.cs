@@ -336,7 +336,7 @@ public static partial class Emitter
         {
             ListInst a = tupledArg.Item1;
             Emitter.EmitContext b = tupledArg.Item2;
-            return new Emitter.ExpressionEmitAppender(this.modules, this.uniqueVarCounter, this.ctxt, a);
+            return new Emitter.ExpressionEmitAppender(this.modules, this.uniqueVarCounter, b, a);
         }
         public FSharpList<DyModule> modules;
         public FSharpRef<int> uniqueVarCounter;
