@@ -163,10 +163,10 @@ namespace DyScriptCompiler
                             }
 
                             ContextVar contextVar = found.Value;
-                            // The sequence is the same as prefix increment: the variable is stored
-                            // back with the incremented value, and that incremented value is what
+                            // The loaded value is duplicated before 1 is added, so the variable is
+                            // stored back with the incremented value and the original value is what
                             // stays on the stack.
-                            return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt32(1), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Add, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))))), ctxt, 1);
+                            return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt32(1), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Add, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))))), ctxt, 1);
                         }
 
                         throw new global::System.Exception("Operation not supported");
@@ -186,8 +186,8 @@ namespace DyScriptCompiler
 
                             ContextVar contextVar = found.Value;
                             // This is the same as the increment sequence but uses Sub, so the
-                            // decremented value is both stored and left on the stack.
-                            return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt32(1), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Sub, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))))), ctxt, 1);
+                            // decremented value is stored and the original value is left on the stack.
+                            return new global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int>(Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getLoadOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Dup, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.NewPushInt32(1), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Sub, Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Cons(getStoreOperation(contextVar), Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>.Empty))))), ctxt, 1);
                         }
 
                         throw new global::System.Exception("Operation not supported");
