@@ -184,8 +184,13 @@ namespace DyScriptCompiler
       else if (expr2.IsList == true)
       {
         var exprs = ((SemTree.Expr.List)expr2).item;
-        // The element count is narrowed to sbyte, so a list literal longer than 127 elements wraps
-        // to a negative or wrong count in NewList.
+        // The element count must fit in sbyte for NewList, so a list literal longer than 127
+        // elements is rejected.
+        if (exprs.Length > sbyte.MaxValue)
+        {
+          throw new Exception("List literal has too many elements");
+        }
+
         sbyte b = (sbyte)exprs.Length;
         Tuple<FSharpList<Instruction>, EmitContext> tuple2 = ListModule.Fold(
           new ExpressionSequenceStep(modules, uniqueVarCounter),
