@@ -578,6 +578,10 @@ public static partial class SemanWhenExpr
         // Helper lists are concatenated in clause order, so helpers appear in the same order as
         // their patterns.
         FSharpList<SemTree.Function> helperFunctions = ListModule.Fold<FSharpList<SemTree.Function>, FSharpList<SemTree.Function>>(FunctionListAppender.FunctionListAppenderInstance, FSharpList<SemTree.Function>.Empty, patternFunctions);
+        if (bodyMapped.Length != patterns.Length)
+        {
+            return new ExpressionResult(FSharpOption<SemTree.Expression>.None, ListModule.Append(helperFunctions, functions), errors, patternEnv);
+        }
         // Each converted pattern is paired by position with its clause's compiled guard and body.
         FSharpList<SemTree.WhenClause> semanticClauses = ListModule.Map<PatternClauseBody, SemTree.WhenClause>(TupleToWhenClause.TupleToWhenClauseInstance, ListModule.Zip(patterns, bodyMapped));
         FSharpResult<Unit, string> exhaustiveness = patternExhaustCheck(expr, semanticClauses, env, modules);
@@ -1129,7 +1133,7 @@ public static partial class SemanWhenExpr
                 bodyEnv = env;
             } else {
                 ExpressionResult guardResult = FSharpFunc<AST.Expression, Environment.Env>.InvokeFast<ExpressionResult>(expression, guard.Value, env);
-                compiledGuard = FSharpOption<SemTree.Expression>.Some(OptionModule.GetValue(guardResult.Item1));
+                compiledGuard = guardResult.Item1;
                 guardFunctions = guardResult.Item2;
                 guardErrors = guardResult.Item3;
                 // Bindings introduced by the guard are visible in this clause's body only.
