@@ -52,7 +52,11 @@ public static partial class SemanticAnalysis
                 FSharpList<AST.Statement> body = lambda.item3;
                 // Zip pairs each lambda parameter with the expected parameter type at the same
                 // position, so both lists must be the same length. A lambda with a different
-                // parameter count makes Zip throw.
+                // parameter count is analysed as it stands.
+                if (ListModule.Length(parameters) != ListModule.Length(ty.ParamTypes))
+                {
+                    return AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr, env, false);
+                }
                 FSharpList<Tuple<Tuple<string, FSharpOption<AST.TypeReference>>, DynamicType>> paramTys = ListModule.Zip(parameters, ty.ParamTypes);
                 // Maps each (binding, expected type) pair back to a binding. The lambda is rebuilt
                 // with the same return annotation, body and position, so only its parameters
