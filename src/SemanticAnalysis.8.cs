@@ -60,9 +60,10 @@ public static partial class SemanticAnalysis
         Types.EnumContents underlying = enum_.EnumContents;
         if(underlying is Types.EnumContents.EnumPaired paired)
         {
-          // FindIndex returns -1 when no pair carries this name, which is the only "not found"
+          // The index is -1 when no pair carries this name, which is the only "not found"
           // signal checked.
-          int index = ListModule.FindIndex<Tuple<string, int>>(new EnumLiteralNamed(fld), paired.item1);
+          FSharpOption<int> foundIndex = ListModule.TryFindIndex<Tuple<string, int>>(new EnumLiteralNamed(fld), paired.item1);
+          int index = foundIndex != null ? foundIndex.Value : -1;
           if(index == -1)
           {
             // An unknown literal name gives no expression, and this branch adds no error of its
