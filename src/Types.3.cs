@@ -136,13 +136,14 @@ namespace DyScriptCompiler {
         if (expected is global::DyScriptCompiler.Types.DynamicType.UnionType expectedUnion) {
           global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.DynamicType> set1 = actualUnion.Item;
           global::Microsoft.FSharp.Collections.FSharpSet<global::DyScriptCompiler.Types.DynamicType> set2 = expectedUnion.Item;
-          // IsSubset(set2, set1) holds when every member of the expected union also appears in the
-          // actual union. Example: expected {Int32, String} and actual {Int32, String, Bool} give
-          // Some(true); expected {Int32, Bool} and actual {Int32} give Some(false).
-          if (global::Microsoft.FSharp.Collections.SetModule.IsSubset<global::DyScriptCompiler.Types.DynamicType>(set2, set1)) {
+          // IsSubset(set1, set2) holds when every member of the actual union also appears in the
+          // expected union. Example: expected {Int32, String, Bool} and actual {Int32, String} give
+          // Some(true); expected {Int32, String} and actual {Int32, Bool} leave it to the running
+          // value, so give None.
+          if (global::Microsoft.FSharp.Collections.SetModule.IsSubset<global::DyScriptCompiler.Types.DynamicType>(set1, set2)) {
             return global::Microsoft.FSharp.Core.FSharpOption<bool>.Some(true);
           }
-          return global::Microsoft.FSharp.Core.FSharpOption<bool>.Some(false);
+          return null;
         }
         // A union on one side only leaves the question undecided.
         return null;
