@@ -309,9 +309,14 @@ public static partial class Types {
                     // Sets hold no duplicates, so equal counts plus every member of a matching one
                     // in b means the two sets correspond.
                     if (SetModule.Count(areEq2) != SetModule.Count(areEq)) {
+                        visited.Remove(aHash);
+                        visited.Remove(bHash);
                         return false;
                     } else {
-                        return SetModule.ForAll(new AnyReachableCheck(visited, areEq), areEq2);
+                        bool result = SetModule.ForAll(new AnyReachableCheck(visited, areEq), areEq2);
+                        visited.Remove(aHash);
+                        visited.Remove(bHash);
+                        return result;
                     }
                 }
             } else {
