@@ -72,6 +72,31 @@ namespace DyScriptCompiler.Tests
     }
 
     [Fact]
+    public void APostfixStepLeavesTheValueBeforeTheStep()
+    {
+      var main = Emit("var a: int = 1;\nvar b: int = a++;\nvar c: int = a--;\n").Functions.Single(f => f.name == "module_e@main");
+      var code = main.code.Select(i => i.ToString()).ToArray();
+      Assert.Equal(new[] { "LoadModule 0", "Dup", "PushInt32 1", "Add", "StoreModule 0", "StoreModule 1" }, code.Skip(2).Take(6));
+      Assert.Equal(new[] { "LoadModule 0", "Dup", "PushInt32 1", "Sub", "StoreModule 0", "StoreModule 2" }, code.Skip(8).Take(6));
+    }
+
+    [Fact]
+    public void ATypeTestOnAUnionIsSettledOnlyWhenEveryMemberFits()
+    {
+      var main = Emit("type Wide = int | string | bool;\ntype Narrow = int | string;\nvar w: Wide = 1;\nvar n: Narrow = 1;\nprintln(str(w is Narrow));\nprintln(str(n is Wide));\n").Functions.Single(f => f.name == "module_e@main");
+      var code = main.code.Select(i => i.ToString()).ToList();
+      Assert.StartsWith("IsInstOf", code[code.IndexOf("LoadModule 1") + 1]);
+      Assert.Equal("PushInt8 1y", code[code.LastIndexOf("CallDirect (1y, \"core::println\")") - 2]);
+    }
+
+    [Fact]
+    public void AListLiteralLongerThanItsCountByteIsRefused()
+    {
+      var source = "let xs: List<int> = [" + string.Join(", ", Enumerable.Range(0, 128)) + "];";
+      Assert.Equal("List literal has too many elements", Assert.Throws<System.Exception>(() => Emit(source)).Message);
+    }
+
+    [Fact]
     public void AnUnwritablePathIsAnError()
     {
       var result = BinaryEmitter.write_to_file("/nonexistent/dir/x.dybi", "main", Microsoft.FSharp.Collections.MapModule.Empty<string, Emitter.EmitModule>());

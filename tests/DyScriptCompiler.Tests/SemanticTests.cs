@@ -43,6 +43,8 @@ println(classify(""aaa"") + str(sign(-4)) + str(twice(2)) + who.name);");
     [Theory]
     [InlineData("let a: int = \"x\";", "Cannot assign value of type string to variable of type int32")]
     [InlineData("let b: int = 1 + nope;", "Variable nope not found")]
+    [InlineData("let c: int = when (1) { 1 -> nope, _ -> 2 };", "Variable nope not found")]
+    [InlineData("let d: int = when (1) { n if nope > 0 -> 1, _ -> 2 };", "Variable nope not found")]
     public void ErrorsComeBackAsSemanticErrors(string source, string message)
     {
       Assert.Equal(message, Check(source).ErrorValue.Single().message);
