@@ -213,8 +213,8 @@ public static partial class Emitter
         {
             ListInst a = tupledArg.Item1;
             Emitter.EmitContext b = tupledArg.Item2;
-            // Every statement is emitted with the enclosing function's isPublic flag.
-            Tuple<ListInst, Emitter.EmitContext> c = Emitter.EmitStatement(this.modules, this.uniqueVarCounter, b, stat, this.Function.isPublic);
+            // Every statement is emitted with the enclosing function's module-entry flag.
+            Tuple<ListInst, Emitter.EmitContext> c = Emitter.EmitStatement(this.modules, this.uniqueVarCounter, b, stat, this.Function.IsModuleEntryFunction);
             ListInst d = c.Item1;
             Emitter.EmitContext e = c.Item2;
             // Appending copies the accumulated list on every statement.

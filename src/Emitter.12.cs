@@ -342,18 +342,18 @@ public static partial class Emitter {
     }
 
     [Serializable]
-    internal sealed class EmittableFunctionFilter : FSharpFunc<SemTree.Function, bool> {
-        internal EmittableFunctionFilter() {
+    internal sealed class NotEntryFunctionFilter : FSharpFunc<SemTree.Function, bool> {
+        internal NotEntryFunctionFilter() {
         }
 
         /// <summary>
-        /// Keeps only functions whose isPublic is false.
+        /// Keeps every function but the module entry function.
         /// </summary>
         public override bool Invoke(SemTree.Function x) {
-            return !x.isPublic;
+            return !x.IsModuleEntryFunction;
         }
 
-        internal static readonly EmittableFunctionFilter NotInlineInstance = new EmittableFunctionFilter();
+        internal static readonly NotEntryFunctionFilter Instance = new NotEntryFunctionFilter();
     }
 
     [Serializable]

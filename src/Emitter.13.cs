@@ -146,9 +146,8 @@ public static partial class Emitter
         }
         public override bool Invoke(SemTree.Function f)
         {
-            // Only public functions are selected; private ones are excluded even if defined at
-            // module level.
-            return f.isPublic;
+            // Only the module entry function (the one named "...@main") is selected.
+            return f.IsModuleEntryFunction;
         }
         internal static readonly EntryFunctionFinder Instance = new();
     }

@@ -440,8 +440,8 @@ namespace DyScriptCompiler
         // unique across the whole module.
         FSharpRef<int> instance = new FSharpRef<int>(0);
 
-        // Non-inline functions are entered into the context before any body is emitted, so a
-        // function can call one defined later in the file.
+        // Every function but the module entry function is entered into the context before any
+        // body is emitted, so a function can call one defined later in the file.
         EmitContext emitContext = ListModule.Fold(
           FunctionModuleEntry.EnterInstance,
           new EmitContext(
@@ -449,7 +449,7 @@ namespace DyScriptCompiler
             MapModule.Empty<string, EmitType>(),
             0),
           ListModule.Filter(
-            EmittableFunctionFilter.NotInlineInstance,
+            NotEntryFunctionFilter.Instance,
             tree.functionList));
 
         // Module members are entered next so type references to them resolve before the types

@@ -478,7 +478,7 @@ namespace DyScriptCompiler
             internal FSharpList<SemTree.Statement> Body;
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal bool isPublic;
+            internal bool IsModuleEntryFunction;
         }
         /// <summary>
         /// The function type has no constraints, takes the parameter types in declaration order

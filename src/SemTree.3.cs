@@ -14,7 +14,7 @@ namespace DyScriptCompiler {
     public sealed partial class Function : IEquatable<Function>, IStructuralEquatable, IComparable<Function>, IComparable, IStructuralComparable {
       /// <summary>
       /// Function is compared, hashed and equated by value over name, parameters, return type, body
-      /// and the flag stored in isPublic, so two separately built but identical functions are
+      /// and the module-entry flag, so two separately built but identical functions are
       /// interchangeable as dictionary keys.
       /// </summary>
       [CompilationMapping(SourceConstructFlags.Field, 0)]
@@ -26,11 +26,11 @@ namespace DyScriptCompiler {
       [CompilationMapping(SourceConstructFlags.Field, 3)]
       public FSharpList<Statement> body { [DebuggerNonUserCode] get {return this.Body;} }
       /// <summary>
-      /// This property reads the isPublic field, which is what equality, hashing and ordering use
-      /// under the flag.
+      /// This property reads the IsModuleEntryFunction field, which is what equality, hashing and
+      /// ordering use under the flag.
       /// </summary>
       [CompilationMapping(SourceConstructFlags.Field, 4)]
-      public bool isModuleEntryFunction { [DebuggerNonUserCode] get {return this.isPublic;} }
+      public bool isModuleEntryFunction { [DebuggerNonUserCode] get {return this.IsModuleEntryFunction;} }
       /// <summary>
       /// Keeps every field and property of the type when trimming, because "%+A" printing and
       /// structural comparison reach members through reflection.
@@ -41,9 +41,7 @@ namespace DyScriptCompiler {
         this.Parameters = parameters;
         this.ReturnType = returnType;
         this.Body = body;
-        // The isModuleEntryFunction argument lands in isPublic, so a change to one name must keep
-        // the other in step.
-        this.isPublic = isModuleEntryFunction;
+        this.IsModuleEntryFunction = isModuleEntryFunction;
       }
       public override string ToString() {
         // Printing recurses through parameters and the whole body, so the text grows with the tree
@@ -101,7 +99,7 @@ namespace DyScriptCompiler {
           int num = 0;
           // Each step adds the next value to a shifted mix of the running hash. With num at 0 and
           // the flag true, this first step gives -1640531527 + 1 + 0 = -1640531526.
-          num = -1640531527 + (this.isPublic ? 1 : 0) + ((num << 6) + (num >> 2));
+          num = -1640531527 + (this.IsModuleEntryFunction ? 1 : 0) + ((num << 6) + (num >> 2));
           // Values are folded in reverse field order with Name last, and the arithmetic wraps
           // silently on overflow in the default unchecked context.
           num = -1640531527 + this.Body.GetHashCode(comp) + ((num << 6) + (num >> 2));
@@ -144,7 +142,7 @@ namespace DyScriptCompiler {
               FSharpList<Statement> fSharpList2 = this.Body;
               FSharpList<Statement> other2 = obj.Body;
               if (fSharpList2.Equals((object)other2, comp)) {
-                return this.isPublic == obj.isPublic;
+                return this.IsModuleEntryFunction == obj.IsModuleEntryFunction;
               }
               return false;
             }
@@ -175,7 +173,7 @@ namespace DyScriptCompiler {
           if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<string, Types.DynamicType>>>(this.Parameters, obj.Parameters)) {
             if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Types.DynamicType>(this.ReturnType, obj.ReturnType)) {
               if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Statement>>(this.Body, obj.Body)) {
-                return this.isPublic == obj.isPublic;
+                return this.IsModuleEntryFunction == obj.IsModuleEntryFunction;
               }
               return false;
             }

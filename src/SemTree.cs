@@ -48,12 +48,12 @@ namespace DyScriptCompiler
                 if (num > 0)
                     return num;
                 comp = (IComparer)LanguagePrimitives.GenericComparer;
-                bool isPublic = @this.isPublic;
-                bool objTemp3 = obj.isPublic;
+                bool thisIsModuleEntry = @this.IsModuleEntryFunction;
+                bool objTemp3 = obj.IsModuleEntryFunction;
                 // Booleans map to 0 or 1, so the result is only ever -1, 0 or 1. Example: a
                 // private function against a public one gives 0 - 1 = -1, so non-public functions
                 // sort first when all else is equal.
-                return (isPublic ? 1 : 0) - (objTemp3 ? 1 : 0);
+                return (thisIsModuleEntry ? 1 : 0) - (objTemp3 ? 1 : 0);
             }
             return n;
         }
@@ -89,9 +89,9 @@ namespace DyScriptCompiler
                     return num;
                 if (num > 0)
                     return num;
-                bool isPublic = @this.isPublic;
-                bool objTemp3 = objTemp.isPublic;
-                return (isPublic ? 1 : 0) - (objTemp3 ? 1 : 0);
+                bool thisIsModuleEntry = @this.IsModuleEntryFunction;
+                bool objTemp3 = objTemp.IsModuleEntryFunction;
+                return (thisIsModuleEntry ? 1 : 0) - (objTemp3 ? 1 : 0);
             }
             return n;
         }

@@ -298,9 +298,9 @@ public static partial class SemanticAnalysis
                 {
                     var matchValue_9 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, new AST.Expression(expr1, stat.pos), env, true);
                     var exprOption_9 = matchValue_9.Item1;
-                    // Despite its name, Item2 holds the generated functions. It fills the function
+                    // Item2 holds the generated functions. It fills the function
                     // slot of the result, and Item3 fills the message slot.
-                    var warningList_9 = matchValue_9.Item2;
+                    var functions_9 = matchValue_9.Item2;
                     var env2_5 = matchValue_9.Item4;
 
                     if (exprOption_9 != null)
@@ -309,7 +309,7 @@ public static partial class SemanticAnalysis
                         // The env returned by the expression analysis is passed on, so env changes
                         // made while analyzing the expression reach the following statements.
                         return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewExprStatement(expr1_2), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
-                               warningList_9, 
+                               functions_9, 
                                env2_5, 
                                matchValue_9.Item3);
                     }
@@ -317,7 +317,7 @@ public static partial class SemanticAnalysis
                     {
                         // An expression that analyzes to None emits no statement but still returns
                         // its functions, env and messages.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Empty, warningList_9, env2_5, 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Empty, functions_9, env2_5, 
                                matchValue_9.Item3);
                     }
                 }
@@ -331,7 +331,7 @@ public static partial class SemanticAnalysis
                                                             ListModule.Map(apl_expr_childs, returnExprs));
                     // Item2 of the fold result is the generated functions and Item3 the messages.
                     // They are placed in those tuple slots.
-                    var warningList_10 = matchValue_10.Item2;
+                    var functions_10 = matchValue_10.Item2;
                     var exprList = matchValue_10.Item1;
                     var env2_6 = matchValue_10.Item4;
                     // exprsTy folds the analyzed expressions into one type, which is checked
@@ -341,14 +341,14 @@ public static partial class SemanticAnalysis
                     if (Types.assignable(allowedReturnTypes, matchValue_11))
                     {
                         var semStatementList = new SemTree.Statement(SemTree.Stat.NewReturnStatement(exprList), stat.pos, matchValue_11);
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(semStatementList, FSharpList<SemTree.Statement>.Empty), warningList_10, env2_6, 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(semStatementList, FSharpList<SemTree.Statement>.Empty), functions_10, env2_6, 
                                matchValue_10.Item3);
                     } else {
                         // On a mismatch no statement is emitted. The error is appended after the
                         // messages from analyzing the expressions, and the env from the fold is
                         // still returned.
                         var errorMsg = SemantErrors.error_return_statement_type_mismatch(allowedReturnTypes, matchValue_11);
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Empty, warningList_10, env2_6, 
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Empty, functions_10, env2_6, 
                                ListModule.Append(matchValue_10.Item3, FSharpList<string>.Cons(errorMsg, FSharpList<string>.Empty)));
                     }
                 }

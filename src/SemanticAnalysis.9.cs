@@ -57,7 +57,7 @@ namespace DyScriptCompiler
                 ast.program);
             var globalStatementsAndFunctions = globalStatementTpl.Item1;
             var functions = globalStatementTpl.Item2;
-            var updateWarnings = globalStatementTpl.Item4;
+            var errors = globalStatementTpl.Item4;
             // Types collected in tyEnv during the fold are merged into the module's existing type
             // members; this runs after the fold because tyEnv is only complete once every
             // declaration has been visited.
@@ -76,9 +76,9 @@ namespace DyScriptCompiler
             var resultWarning = warnings.contents;
             // Success hinges only on the fold's fourth item; entries in `warnings` never turn the
             // result into an error, they just travel alongside the tree.
-            return updateWarnings.Length == 0
+            return errors.Length == 0
                 ? FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewOk(Tuple.Create(new SemTree.Tree(FSharpList<SemTree.Function>.Cons(newGlobalFunction, functions), ast.source, updateModule), resultWarning))
-                : FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewError(updateWarnings);
+                : FSharpResult<Tuple<SemTree.Tree, FSharpList<string>>, FSharpList<string>>.NewError(errors);
         }
 
         [Serializable]

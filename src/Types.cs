@@ -294,8 +294,8 @@ public static partial class Types {
             DynamicType.UnionType item1 = (DynamicType.UnionType)a;
             if (b.IsUnionType) {
                 DynamicType.UnionType item2 = (DynamicType.UnionType)b;
-                FSharpSet<DynamicType> areEq = item2.item;
-                FSharpSet<DynamicType> areEq2 = item1.item;
+                FSharpSet<DynamicType> bMembers = item2.item;
+                FSharpSet<DynamicType> aMembers = item1.item;
                 int aHash = Types.typeHash(a);
                 int bHash = Types.typeHash(b);
                 // Breaks cycles through recursive unions. A pair already on the path is taken as
@@ -308,12 +308,12 @@ public static partial class Types {
                     visited.Add(bHash);
                     // Sets hold no duplicates, so equal counts plus every member of a matching one
                     // in b means the two sets correspond.
-                    if (SetModule.Count(areEq2) != SetModule.Count(areEq)) {
+                    if (SetModule.Count(aMembers) != SetModule.Count(bMembers)) {
                         visited.Remove(aHash);
                         visited.Remove(bHash);
                         return false;
                     } else {
-                        bool result = SetModule.ForAll(new AnyReachableCheck(visited, areEq), areEq2);
+                        bool result = SetModule.ForAll(new AnyStructurallyEqualCheck(visited, bMembers), aMembers);
                         visited.Remove(aHash);
                         visited.Remove(bHash);
                         return result;

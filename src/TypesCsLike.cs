@@ -391,49 +391,48 @@ namespace DyScriptCompiler
         
         [System.Runtime.CompilerServices.CompilerGenerated]
         [System.Serializable]
-        internal sealed class CyclicReferenceCheck : FSharpFunc<DynamicType, bool>
+        internal sealed class StructurallyEqualCheck : FSharpFunc<DynamicType, bool>
         {
             /// <summary>
-            /// The visited set is shared and mutated across calls, so one traversal records every
-            /// node it has already seen.
+            /// The visited set is shared across calls and holds the hashes of the unions on the
+            /// current comparison path.
             /// </summary>
             public HashSet<int> visited;
             
             public Types.DynamicType x;
             
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal CyclicReferenceCheck(HashSet<int> visited, Types.DynamicType x) {
+            internal StructurallyEqualCheck(HashSet<int> visited, Types.DynamicType x) {
                 this.visited = visited;
                 this.x = x;
             }
             
             /// <summary>
-            /// Tests whether y can be reached from the captured x, passing the shared visited set
-            /// to isReachable.
+            /// Tests whether the captured x is structurally equal to y, passing the shared visited
+            /// set to AreStructurallyEqual.
             /// </summary>
             public override bool Invoke(DynamicType y) { return Types.AreStructurallyEqual(this.x, y, this.visited); }
         }
         
         [System.Runtime.CompilerServices.CompilerGenerated]
         [System.Serializable]
-        internal sealed class AnyReachableCheck : FSharpFunc<DynamicType, bool>
+        internal sealed class AnyStructurallyEqualCheck : FSharpFunc<DynamicType, bool>
         {
             public HashSet<int> visited;
             
             public FSharpSet<Types.DynamicType> elements;
             
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal AnyReachableCheck(HashSet<int> visited, FSharpSet<Types.DynamicType> elements) {
+            internal AnyStructurallyEqualCheck(HashSet<int> visited, FSharpSet<Types.DynamicType> elements) {
                 this.visited = visited;
                 this.elements = elements;
             }
             
             /// <summary>
-            /// True if x can reach any element of the set; an empty set yields false. All checks
-            /// share one visited set, so nodes seen in an earlier check are remembered in later
-            /// ones.
+            /// True if x is structurally equal to any element of the set; an empty set yields false.
+            /// All checks share one visited set.
             /// </summary>
-            public override bool Invoke(DynamicType x) { return SetModule.Exists(new CyclicReferenceCheck(this.visited, x), this.elements); }
+            public override bool Invoke(DynamicType x) { return SetModule.Exists(new StructurallyEqualCheck(this.visited, x), this.elements); }
         }
         
         [System.Runtime.CompilerServices.CompilerGenerated]
