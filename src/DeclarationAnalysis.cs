@@ -1876,7 +1876,7 @@ public static partial class DeclarationAnalysis
             if (_arg11 is ModuleMember.BindingMember bindingMember)
             {
                 DyModuleMember item3 = bindingMember.item;
-                // Bindings are keyed by their own agt field and types by agy, not by qualified
+                // Bindings are keyed by their own name field and types by theirs, not by qualified
                 // names.
                 string key = item3.name;
                 return new Tuple<FSharpMap<string, DyModuleMember>, FSharpMap<string, DyModuleTypeMember>>(item.Add(key, item3), item2);

@@ -5,7 +5,7 @@ using static DyScriptCompiler.Module;
 namespace DyScriptCompiler;
 
 /// <summary>
-/// Exposes the built-in modules and their parts as read-only properties that forward to Build.vo,
+/// Exposes the built-in modules and their parts as read-only properties that forward to Build.BuiltinLibrary,
 /// plus a helper that folds several modules into one.
 /// </summary>
 public static class DyModuleModule
@@ -179,8 +179,8 @@ public static class DyModuleModule
     /// </summary>
     public static DyModule mergeModules(FSharpList<DyModule> modules)
     {
-        // The head is the seed and only the tail is folded. This keeps the first module's agp in
-        // the result, because each merge step copies agp from its left argument.
+        // The head is the seed and only the tail is folded. This keeps the first module's name in
+        // the result, because each merge step copies name from its left argument.
         return ListModule.Fold<DyModule, DyModule>(ModuleMergeClosure.Instance,
                                                    ListModule.Head<DyModule>(modules),
                                                    ListModule.Tail<DyModule>(modules));
@@ -202,11 +202,11 @@ public static class DyModuleModule
         /// </summary>
         public override DyModule Invoke(DyModule x, DyModule y)
         {
-            // agp comes from x alone, so y's agp is dropped. The agq and agr tables are combined
+            // name comes from x alone, so y's name is dropped. The types and members maps are combined
             // with MapAux.union, and when both modules define the same key, the kept entry depends
-            // on that function. The ags lists are concatenated with x's entries first, and
+            // on that function. The dependencies lists are concatenated with x's entries first, and
             // duplicates are not removed. For example, ["a"] merged with ["a"; "b"] gives ["a";
-            // "a"; "b"]. Because Fold feeds the growing result back in as x, the final ags list
+            // "a"; "b"]. Because Fold feeds the growing result back in as x, the final dependencies list
             // follows the order of the input modules.
             return new DyModule(x.name,
                                 MapAux.union<string, DyModuleTypeMember>(x.types, y.types),

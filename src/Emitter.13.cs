@@ -47,7 +47,7 @@ public static partial class Emitter
         }
         public override bool Invoke(DyModule m)
         {
-            // Keeps every module whose agp differs from the tree's own module, so the module being
+            // Keeps every module whose name differs from the tree's own module, so the module being
             // compiled never contributes its own members.
             return !string.Equals(m.name, tree.dyModule.name);
         }

@@ -139,7 +139,7 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
-        /// Only PostInc and PostDec are handled. Any other postfix operator throws.
+        /// Only Increment and Decrement are handled. Any other postfix operator throws.
         /// </summary>
         internal static global::System.Tuple<Microsoft.FSharp.Collections.FSharpList<InstructionSet.Instruction>, Emitter.EmitContext, int> EmitUnaryPostfixOperation(Microsoft.FSharp.Collections.FSharpList<DyModule> modules, Emitter.EmitContext ctxt, SemTree.Expr matchValue, Microsoft.FSharp.Core.Unit unitVar)
         {

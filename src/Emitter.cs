@@ -564,10 +564,9 @@ namespace DyScriptCompiler {
       if (MapModule.ContainsKey(n, ctxt.VarEnvironment) ? true : false) {
         return ctxt;
       }
-      // The new index is the result of reducing every variable's index with IndexReducer, or 0
-      // when there are no variables yet. For example, if IndexReducer picks the maximum, slots 0
-      // and 1 give 1, so the new index depends on that reducer's definition. The types and nesting
-      // carry over unchanged.
+      // The new index is the number of module variables already in the context (ModuleVarIndicator
+      // gives 1 for each and IntAdder sums them), or 0 when there are no variables yet. The types
+      // and local count carry over unchanged.
       return new Emitter.EmitContext(MapModule.Add(n, Emitter.ContextVar.NewModuleVar(DyScriptCompiler.Emitter.actualSemType(t), (ctxt.VarEnvironment.Count <= 0) ? 0 : ListModule.Reduce<int>(DyScriptCompiler.Emitter.IntAdder.Instance, ListModule.Map<Tuple<string, Emitter.ContextVar>, int>(DyScriptCompiler.Emitter.ModuleVarIndicator.Instance, MapModule.ToList<string, Emitter.ContextVar>(ctxt.VarEnvironment)))), ctxt.VarEnvironment), ctxt.TypeEnvironment, ctxt.localVarCount);
     }
 
@@ -600,7 +599,7 @@ namespace DyScriptCompiler {
 
     /// <summary>
     /// Builds a context whose variables are the filtered variables of first merged with the
-    /// filtered variables of last. Types2 and Nesting come from last only. Which side wins on a
+    /// filtered variables of last. TypeEnvironment and localVarCount come from last only. Which side wins on a
     /// duplicate key is decided by MapAux.union.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCounts(new int[] { 1, 1 })]

@@ -1942,7 +1942,7 @@ namespace DyScriptCompiler
 
         /// <summary>
         /// Turns a module member into an environment entry. The qualified name is n, then "::",
-        /// then v.name, so n "Math" and agt "pi" give "Math::pi". A true agv gives MutableVar,
+        /// then v.name, so n "Math" and v.name "pi" give "Math::pi". A true v.isMutable gives MutableVar,
         /// otherwise ConstVar, and both carry v.ty as their type.
         /// </summary>
         [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -1992,7 +1992,7 @@ namespace DyScriptCompiler
 
         /// <summary>
         /// Returns a new Env that adds to s the members of m named in subset. Only value members
-        /// whose agw flag is true and type members whose aha flag is true are eligible. Requested
+        /// whose exported flag is true and type members whose exported flag is true are eligible. Requested
         /// names that m does not have are skipped without error. s itself is not changed, and its
         /// type context, name context and counters are carried over as they are.
         /// </summary>
@@ -2003,7 +2003,7 @@ namespace DyScriptCompiler
             // subset adds nothing, and only unions s with empty maps.
             FSharpSet<string> set = new FSharpSet<string>(Enumerable.AsEnumerable<string>(subset));
             // Keys of the resulting map stay the member names from m.members. Values get qualified
-            // names prefixed with m.name; for example, agp "Math" and member agt "pi" give
+            // names prefixed with m.name; for example, m.name "Math" and member name "pi" give
             // "Math::pi".
             FSharpMap<string, EnvVar> item = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleMember, EnvVar>(new ModuleMemberEnvFunc(m), Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleMember>(new MemberNameFilter(set), m.members));
             FSharpMap<string, Types.DynamicType> item2 = Microsoft.FSharp.Collections.MapModule.Map<string, DyModuleTypeMember, Types.DynamicType>(TypeMemberTypeFuncShared.Instance, Microsoft.FSharp.Collections.MapModule.Filter<string, DyModuleTypeMember>(new TypeMemberNameFilter(set), m.types));
@@ -2051,7 +2051,7 @@ namespace DyScriptCompiler
                     DyModuleMember value3 = fSharpOption3.Value;
                     // Built only to reuse VarType. For a module member that yields v.ty, whether
                     // the entry becomes MutableVar or ConstVar. The qualified name inside uses the
-                    // module name as written in d, not the module's agp.
+                    // module name as written in d, not the module's name.
                     EnvVar env = moduleMemberToEnv(key, value3);
                     d.ResolvedType = FSharpOption<Types.DynamicType>.Some(VarType(env));
                     return VarType(env);
@@ -2135,7 +2135,7 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
-        /// Projects a type member to its agz type and ignores the key. It holds no state, so one
+        /// Projects a type member to its ty and ignores the key. It holds no state, so one
         /// shared Instance serves all callers.
         /// </summary>
         [Serializable]
@@ -2176,8 +2176,8 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
-        /// Keeps a value member only when its agw flag is true and its name is in set. A requested
-        /// name whose agw is false is dropped.
+        /// Keeps a value member only when its exported flag is true and its name is in set. A requested
+        /// name whose exported flag is false is dropped.
         /// </summary>
         [Serializable]
         internal sealed class MemberNameFilter : OptimizedClosures.FSharpFunc<string, DyModuleMember, bool>
@@ -2220,7 +2220,7 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
-        /// Same rule for type members, using the aha flag.
+        /// Same rule for type members, using the exported flag.
         /// </summary>
         [Serializable]
         internal sealed class TypeMemberNameFilter : OptimizedClosures.FSharpFunc<string, DyModuleTypeMember, bool>

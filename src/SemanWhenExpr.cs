@@ -712,7 +712,7 @@ public static partial class SemanWhenExpr
             if (acc.IsEmpty) {
                 return FSharpList<IntervalRange<t>>.Cons(x, FSharpList<IntervalRange<t>>.Empty);
             }
-            // When atv accepts the newest kept interval and x, given plusOne, ats's result
+            // When mayMerge accepts the newest kept interval and x, given plusOne, merge's result
             // replaces that head. Otherwise x is kept as a separate interval, which later makes
             // the check report a gap.
             if (mayMerge(plusOne, acc.Head, x)) {

@@ -10,7 +10,7 @@ namespace DyScriptCompiler;
 public static partial class SemanticAnalysis
 {
     /// <summary>
-    /// Maps a module to a pair keyed by its agp value, with the module itself as the second item.
+    /// Maps a module to a pair keyed by its name, with the module itself as the second item.
     /// </summary>
     [Serializable]
     [CompilerGenerated]
@@ -26,7 +26,7 @@ public static partial class SemanticAnalysis
 
         public override Tuple<string, DyModule> Invoke(DyModule x)
         {
-            // The key is read from the module itself, so two modules with the same agp value give
+            // The key is read from the module itself, so two modules with the same name give
             // pairs with equal keys.
             return new Tuple<string, DyModule>(x.name, x);
         }

@@ -348,7 +348,7 @@ public static partial class SemanticAnalysis
     }
 
     /// <summary>
-    /// Keeps only members whose IsFlagged is false. Flagged members are excluded from whatever this
+    /// Keeps only members whose isMethod is false, so methods are excluded from whatever this
     /// filter is applied to.
     /// </summary>
     public override bool Invoke(Types.RecordMemberType x)

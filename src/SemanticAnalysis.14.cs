@@ -79,7 +79,7 @@ namespace DyScriptCompiler
             }
 
             /// <summary>
-            /// The member type is ignored; each key gets the result of apx for that member name.
+            /// The member type is ignored; each key gets the result of fieldAccess for that member name.
             /// Consing onto acc reverses the fold order, so the list ends up in reverse key order.
             /// </summary>
             public override FSharpList<Tuple<string, SemTree.Expression>> Invoke(FSharpList<Tuple<string, SemTree.Expression>> acc, string k, Types.DynamicType _)
@@ -120,7 +120,7 @@ namespace DyScriptCompiler
             }
 
             /// <summary>
-            /// This pairs each binding with its resolved type and passes both to aqa. The original
+            /// This pairs each binding with its resolved type and passes both to TypedLambdaParameter. The original
             /// expression is included with them.
             /// </summary>
             public override Tuple<string, FSharpOption<AST.TypeReference>> Invoke(Tuple<Tuple<string, FSharpOption<AST.TypeReference>>, Types.DynamicType> tupledArg)
@@ -153,8 +153,8 @@ namespace DyScriptCompiler
             }
 
             /// <summary>
-            /// The binding name and its optional type reference are passed to apm, together with
-            /// env.axe from the captured environment. The shared dynamicTypes and warnings ref
+            /// The binding name and its optional type reference are passed to ResolveOptionalType, together with
+            /// env.TypeTable from the captured environment. The shared dynamicTypes and warnings ref
             /// cells can be updated as a side effect.
             /// </summary>
             public override Tuple<string, Types.DynamicType> Invoke(Tuple<string, FSharpOption<AST.TypeReference>> x)
@@ -594,7 +594,7 @@ namespace DyScriptCompiler
 
             /// <summary>
             /// Only the parameter's optional type reference is resolved; its name is ignored.
-            /// Resolution happens against env.axe.
+            /// Resolution happens against env.TypeTable.
             /// </summary>
             public override Types.DynamicType Invoke(Tuple<string, FSharpOption<AST.TypeReference>> parameter)
             {

@@ -65,7 +65,7 @@ public static partial class SemanticAnalysis
         else if (string.Equals(fld, "iterator"))
         {
             // MapModule.Find throws KeyNotFoundException if no ListIterator type is registered in
-            // env.axe, so that record must be present before any list member named iterator is
+            // env.TypeTable, so that record must be present before any list member named iterator is
             // resolved.
             Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("ListIterator", env.TypeTable);
             Types.RecordTy tmp = Types.toRecordType(value);
@@ -90,7 +90,7 @@ public static partial class SemanticAnalysis
         }
         else if (string.Equals(fld, "add"))
         {
-            // The remaining list members take their signatures from aqq, with T bound to the
+            // The remaining list members take their signatures from CoreMemberSignatureWithTypeParams, with T bound to the
             // element type, and a runtime name given without the core prefix.
             result = CoreMemberSignatureWithTypeParams("List@add", ListModule.OfArray(new Tuple<string, Types.DynamicType>[1]
             {
@@ -196,7 +196,7 @@ public static partial class SemanticAnalysis
         }
         else if (string.Equals(fld, "iterator"))
         {
-            // As with lists, a MapIterator type must be registered in env.axe or Find throws.
+            // As with lists, a MapIterator type must be registered in env.TypeTable or Find throws.
             Types.DynamicType value = MapModule.Find<string, Types.DynamicType>("MapIterator", env.TypeTable);
             Types.RecordTy tmp = Types.toRecordType(value);
             // Binds K and V of the iterator record to this map's key and value types; for a map
@@ -250,7 +250,7 @@ public static partial class SemanticAnalysis
     }
 
     /// <summary>
-    /// String members need no element type, so each runtime name is passed to aqp, which supplies
+    /// String members need no element type, so each runtime name is passed to CoreMemberSignature, which supplies
     /// both the type and the name.
     /// </summary>
     internal static Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Environment.Env> ResolveStringMember(string fld, SemTree.Expression expr, FSharpList<SemTree.Function> hoisted, FSharpList<string> errors, Environment.Env env, Unit unitVar)
@@ -328,7 +328,7 @@ public static partial class SemanticAnalysis
         }
 
         Types.DynamicType value = fss.Value;
-        // The member is resolved to a variable reference named by aqp's result, placed at the
+        // The member is resolved to a variable reference named by CoreMemberSignature's result, placed at the
         // receiver's source position.
         SemTree.Variable item2 = new SemTree.Variable(item, expr.position);
         SemTree.Expression value2 = new SemTree.Expression(SemTree.Expr.NewVar(item2), value, expr.position);

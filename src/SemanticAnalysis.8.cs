@@ -177,7 +177,7 @@ public static partial class SemanticAnalysis
       case AST.TyDecl.RecordDecl recordDecl:
         {
           AST.RecordDeclaration rec = recordDecl.item;
-          // The record type must already be registered in `typesByName` by an earlier pass. This
+          // The record type must already be registered in env.TypeTable by an earlier pass. This
           // step only checks members and never creates the type.
           FSharpOption<Types.DynamicType> matchValue = MapModule.TryFind<string, Types.DynamicType>(rec.name, env.TypeTable);
           Types.DynamicType recTy;
@@ -221,7 +221,7 @@ public static partial class SemanticAnalysis
           }
           Types.ComplexTraitTy complexTraitTy = Types.toComplexTraitType(traitTy);
           Types.DynamicType resolvedTraitTy = Types.DynamicType.NewTrait(Types.resolveComplexTrait(env.TypeTable, complexTraitTy));
-          // The trait's entry in `typesByName` is replaced by its resolved form. Later lookups
+          // The trait's entry in env.TypeTable is replaced by its resolved form. Later lookups
           // then see the flattened trait, not the complex declaration.
           return new Tuple<FSharpList<SemTree.Function>, Environment.Env, FSharpList<string>>(FSharpList<SemTree.Function>.Empty, new Environment.Env(env.EnvVarTable, env.TypeTable.Add(name, resolvedTraitTy), env.typeContext, env.nameContext, env.lambdaCounter, env.anonymousRecordCounter, env.tempVarCounter), FSharpList<string>.Empty);
         }

@@ -357,7 +357,7 @@ namespace DyScriptCompiler
                 return new SemTree.Expression(SemTree.Expr.NewMemberAccess(expr, field), recordMemberType.TypeInfo, SemanticAnalysis.dummy_pos);
             }
             // For a missing field this fails through a formatted failwith message holding the
-            // field name and the record's bgw, and returns nothing.
+            // field name and the record's qualifiedName, and returns nothing.
             FSharpFunc<string, FSharpFunc<string, SemTree.Expression>> fsharpFunc1 = PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, SemTree.Expression>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, Unit, string, SemTree.Expression, Tuple<string, string>>("Field '%s' not found in record type %s"));
             return FSharpFunc<string, string>.InvokeFast<SemTree.Expression>((FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>)new CurriedExpressionFactory(fsharpFunc1), field, recordTy.qualifiedName);
         }
@@ -458,7 +458,7 @@ namespace DyScriptCompiler
         [CompilationArgumentCounts(new int[] { 1, 1 })]
         internal static bool isMemberVar(string var, Environment.Env env)
         {
-            // A name that is not bound in env.axd is not a member variable.
+            // A name that is not bound in env.EnvVarTable is not a member variable.
             FSharpOption<Environment.EnvVar> fsharpOption = MapModule.TryFind<string, Environment.EnvVar>(var, env.EnvVarTable);
             if (fsharpOption == null)
                 return false;

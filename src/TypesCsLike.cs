@@ -291,7 +291,7 @@ namespace DyScriptCompiler
             
             /// <summary>
             /// Converts a syntax-tree type reference to its DynamicType through typeOfAST on the
-            /// reference's dtype; TypeReferenceToDyTyConverter and TypeReferenceToDyTyMapper below
+            /// reference's typeid; TypeReferenceToDyTyConverter and TypeReferenceToDyTyMapper below
             /// do the same thing.
             /// </summary>
             public override Types.DynamicType Invoke(TypeReference t) { return Types.typeOfAST(t.typeid); }

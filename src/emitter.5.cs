@@ -37,7 +37,7 @@ public static partial class Emitter
                 case 15:
                     {
                         RecordTy fields = ((DynamicType.Record)_arg3).item;
-                        // Record types are looked up by the record's bgw key in ctxt.Types2; an
+                        // Record types are looked up by the record's qualifiedName in ctxt.TypeEnvironment; an
                         // unknown key fails compilation with the key in the message.
                         FSharpOption<EmitType> matchValue = MapModule.TryFind<string, EmitType>(fields.qualifiedName, ctxt.TypeEnvironment);
                         if (!(matchValue != null))
@@ -97,9 +97,9 @@ public static partial class Emitter
                         {
                             FSharpOption<RecordMemberType> _3 = matchValue_3;
                             RecordMemberType memberType = _3.Value;
-                            // Trait members go through the interface-style instructions: bha true
+                            // Trait members go through the interface-style instructions: isMethod true
                             // selects a method slot load, otherwise a field slot load, both
-                            // indexed by bgx on the evaluated receiver.
+                            // looked up by the member's name on the evaluated receiver.
                             if (memberType.isMethod == true)
                             {
                                 Tuple<FSharpList<Instruction>, EmitContext> matchValue_5 = EmitValueExpression(modules, uniqueVarCounter, ctxt, e);
