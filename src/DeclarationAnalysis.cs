@@ -1933,14 +1933,14 @@ public static partial class DeclarationAnalysis
 
     internal static Types.DynamicType CreateTypeFromReference(int idx, string q, AST.TypeReference t)
     {
-        AST.TypeReferenceId bqx = t.typeid;
+        AST.TypeReferenceId typeId = t.typeid;
         // Only case 6 (an inline trait-shaped type) is turned into a named record here. Every
         // other reference goes straight through typeOfAST.
-        if (bqx.Tag != 6)
+        if (typeId.Tag != 6)
         {
             return Types.typeOfAST(t.typeid);
         }
-        AST.TypeReferenceId.TypeTrait typeTrait = (AST.TypeReferenceId.TypeTrait)bqx;
+        AST.TypeReferenceId.TypeTrait typeTrait = (AST.TypeReferenceId.TypeTrait)typeId;
         FSharpList<Tuple<Modifiers.StorageModifier, string, AST.TypeReference, bool>> item = typeTrait.item;
         // The inline type gets the name "<q>::anonymous_record@<idx>". For example, field index 2
         // of record "main::Point" yields "main::Point::anonymous_record@2". The index keeps two

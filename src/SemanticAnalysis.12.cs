@@ -244,25 +244,25 @@ namespace DyScriptCompiler
         }
 
         /// <summary>
-        /// Fold step that binds each (name, type) in the env table through varty, which gets the
+        /// Fold step that binds each (name, type) in the env table through makeEnvVar, which gets the
         /// pair as (type, name) and decides the kind of binding (ConstVar for let, MutableVar for
         /// var). Map.Add replaces an existing name, so a redeclared name takes the new binding.
         /// </summary>
         [Serializable]
         internal sealed class EnvironmentMapAdder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<FSharpMap<string, Environment.EnvVar>, Tuple<string, Types.DynamicType>, FSharpMap<string, Environment.EnvVar>>
         {
-            public FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> varty;
+            public FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> makeEnvVar;
 
             [DebuggerNonUserCode]
-            internal EnvironmentMapAdder(FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> varty)
+            internal EnvironmentMapAdder(FSharpFunc<Tuple<Types.DynamicType, string>, Environment.EnvVar> makeEnvVar)
             {
-                this.varty = varty;
+                this.makeEnvVar = makeEnvVar;
             }
 
             public override FSharpMap<string, Environment.EnvVar> Invoke(FSharpMap<string, Environment.EnvVar> e, Tuple<string, Types.DynamicType> tupledArg)
             {
                 string name = tupledArg.Item1;
-                return e.Add(name, varty.Invoke(new Tuple<Types.DynamicType, string>(tupledArg.Item2, name)));
+                return e.Add(name, makeEnvVar.Invoke(new Tuple<Types.DynamicType, string>(tupledArg.Item2, name)));
             }
         }
 

@@ -27,7 +27,7 @@ public static partial class SemanticAnalysis
         // This closure captures the statement's env, so every return expression is analyzed in
         // that same env, never in the env produced by the expression before it. Passing false here
         // differs from the true used for conditions, iterables and expression statements.
-        var apl_expr_childs = FSharpFunc<AST.Expression, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env>>.FromConverter(
+        var analyzeReturnExpr = FSharpFunc<AST.Expression, Tuple<FSharpOption<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env>>.FromConverter(
             expr => AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr, env, false)
         );
         
@@ -73,11 +73,11 @@ public static partial class SemanticAnalysis
                 var ifElseStmtsOpt = matchValue.item3;
                 var n = matchValue.item1;
                 var matchValue_1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, n, env, true);
-                var exprOtion = matchValue_1.Item1;
+                var conditionOpt = matchValue_1.Item1;
                 var funList = matchValue_1.Item2;
-                var warningList = matchValue_1.Item3;
+                var errorList = matchValue_1.Item3;
                 var env2_1 = matchValue_1.Item4;
-                var exprOption2 = exprOtion;
+                var exprOption2 = conditionOpt;
                 if (exprOption2 != null)
                 {
                     var expr2 = exprOption2.Value; // from FSharpOption<'e> to 'e
@@ -88,7 +88,7 @@ public static partial class SemanticAnalysis
                     // env2_1, is handed over with the original env.
                     if (pattern_match.Tag == DynamicType.Tags.Bool)
                     {
-                        return TranslateIfStatement(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, ifStmts, ifElseStmtsOpt, funList, warningList, env2_1, expr2, dynamicTypes, warnings, null);
+                        return TranslateIfStatement(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, ifStmts, ifElseStmtsOpt, funList, errorList, env2_1, expr2, dynamicTypes, warnings, null);
                     }
                     else
                     {
@@ -105,7 +105,7 @@ public static partial class SemanticAnalysis
                 var matchValue_3 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, n_1, env, true);
                 var exprOption = matchValue_3.Item1;
                 var funList_1 = matchValue_3.Item2;
-                var warningList_1 = matchValue_3.Item3;
+                var errorList_1 = matchValue_3.Item3;
                 var env2_2 = matchValue_3.Item4;
                 var exprOption2_1 = exprOption;
                 
@@ -120,14 +120,14 @@ public static partial class SemanticAnalysis
                     {
                         // The body is analyzed in the env produced by the condition analysis.
                         var matchValue_4 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, whileStmts, env2_2, allowedReturnTypes);
-                        var warningList_2 = matchValue_4.Item3;
-                        var funlist_whilestmts = matchValue_4.Item2;
-                        var lst_11stmts = matchValue_4.Item1;
+                        var errorList_2 = matchValue_4.Item3;
+                        var bodyFunctions = matchValue_4.Item2;
+                        var bodyStatements = matchValue_4.Item1;
                         // The original env is returned, so declarations inside the loop body and
                         // any env change from the condition do not leak past the loop.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(expr2_1, lst_11stmts), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
-                               ListModule.Append(funList_1, funlist_whilestmts), env, 
-                               ListModule.Append(warningList_1, warningList_2));
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(expr2_1, bodyStatements), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty), 
+                               ListModule.Append(funList_1, bodyFunctions), env, 
+                               ListModule.Append(errorList_1, errorList_2));
                     } else {
                         throw new Exception("error type not handled");
                     }  
@@ -143,8 +143,8 @@ public static partial class SemanticAnalysis
 
                 var matchValue_6 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, n_2, env, true);
                 var exprOption_1 = matchValue_6.Item1;
-                var cl_2 = matchValue_6.Item2;
-                var warningList_3 = matchValue_6.Item3;
+                var iterableHelperFunctions = matchValue_6.Item2;
+                var errorList_3 = matchValue_6.Item3;
                 var env2_3 = matchValue_6.Item4;
 
                 if (exprOption_1 == null)
@@ -201,7 +201,7 @@ public static partial class SemanticAnalysis
                         var envPlus1 = new Env(env_169_1_2.EnvVarTable.Add(iterVarName, EnvVar.NewConstVar(iteratorItemTy, iterVarName)), env_169_1_2.TypeTable, env_169_1_2.typeContext, env_169_1_2.nameContext, env_169_1_2.lambdaCounter, env_169_1_2.anonymousRecordCounter, env_169_1_2.tempVarCounter);
                         
                         var matchValue_input_173_3_2 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts, envPlus1, allowedReturnTypes);
-                        var warningList_173_3_2_2 = matchValue_input_173_3_2.Item3;
+                        var bodyErrors = matchValue_input_173_3_2.Item3;
                         var funlist_for = matchValue_input_173_3_2.Item2;
                         var lst_4 = matchValue_input_173_3_2.Item1;
                         // The result is "let tmp = List@iterator(xs); while ListIterator@next(tmp)
@@ -209,8 +209,8 @@ public static partial class SemanticAnalysis
                         // first because the while condition reads it. The original env is
                         // returned, so neither tmp nor the loop variable is visible after the
                         // loop.
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall, lst_4), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for), env, 
-                            ListModule.Append(warningList_3, warningList_173_3_2_2));
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall, lst_4), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(iterableHelperFunctions, funlist_for), env, 
+                            ListModule.Append(errorList_3, bodyErrors));
                     }
                     case DynamicType.Tags.Table:{
                         var val_4_1 = ((DynamicType.Table) pattern_169_0).item2;
@@ -243,12 +243,12 @@ public static partial class SemanticAnalysis
                         var envPlus1_1 = new Env(env_169_1_2_2.EnvVarTable.Add(iterVarName_2, EnvVar.NewConstVar(iteratorItemTy2, iterVarName_2)), env_169_1_2_2.TypeTable, env_169_1_2_2.typeContext, env_169_1_2_2.nameContext, env_169_1_2_2.lambdaCounter, env_169_1_2_2.anonymousRecordCounter, env_169_1_2_2.tempVarCounter);
 
                         var matchValue_input_178_3_2_6 = AnalyzeStatements(modulesByName, introduceDynamicVar, dynamicTypes, warnings, forstmts_1, envPlus1_1, allowedReturnTypes);
-                        var warningList_178_3_2_6_2 = matchValue_input_178_3_2_6.Item3;
+                        var bodyErrors2 = matchValue_input_178_3_2_6.Item3;
                         var funlist_for2 = matchValue_input_178_3_2_6.Item2;
                         var lst_4_1 = matchValue_input_178_3_2_6.Item1;
                         
-                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl2, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall2, lst_4_1), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(cl_2, funlist_for2), env, 
-                            ListModule.Append(warningList_3, warningList_178_3_2_6_2));
+                        return new Tuple<FSharpList<SemTree.Statement>, FSharpList<SemTree.Function>, Env, FSharpList<string>>(FSharpList<SemTree.Statement>.Cons(iteratorVarDecl2, FSharpList<SemTree.Statement>.Cons(new SemTree.Statement(SemTree.Stat.NewWhileStatement(iteratorNextCall2, lst_4_1), stat.pos, DynamicType.Unit), FSharpList<SemTree.Statement>.Empty)), ListModule.Append(iterableHelperFunctions, funlist_for2), env, 
+                            ListModule.Append(errorList_3, bodyErrors2));
                     }
                     case DynamicType.Tags.Record:{
                         var recordTyInfo = ((DynamicType.Record) pattern_169_0).item;
@@ -269,7 +269,7 @@ public static partial class SemanticAnalysis
                             // trait match without a T binding throws.
                             if (iterableType_U_V != null)
                             {
-                                return AnalyzeIterableRecordLoop(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, itids, forStmts, cl_2, warningList_3, env2_3, iterableExpr, recordTyInfo, iterableType_U_V, dynamicTypes, warnings, null);
+                                return AnalyzeIterableRecordLoop(modulesByName, introduceDynamicVar, stat, env, allowedReturnTypes, itids, forStmts, iterableHelperFunctions, errorList_3, env2_3, iterableExpr, recordTyInfo, iterableType_U_V, dynamicTypes, warnings, null);
                             } else
                             {
                                 throw new Exception("error handling not implemented for unfound 'T' in iterator case");
@@ -328,7 +328,7 @@ public static partial class SemanticAnalysis
                 {
                     var matchValue_10 = ListModule.Fold(
                                                             GetTupleCombiner<SemTree.Expression, SemTree.Function, string, Env, Env>(), (new Tuple<FSharpList<SemTree.Expression>, FSharpList<SemTree.Function>, FSharpList<string>, Env>(FSharpList<SemTree.Expression>.Empty, FSharpList<SemTree.Function>.Empty, FSharpList<string>.Empty, env)), 
-                                                            ListModule.Map(apl_expr_childs, returnExprs));
+                                                            ListModule.Map(analyzeReturnExpr, returnExprs));
                     // Item2 of the fold result is the generated functions and Item3 the messages.
                     // They are placed in those tuple slots.
                     var functions_10 = matchValue_10.Item2;

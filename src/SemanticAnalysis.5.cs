@@ -22,8 +22,8 @@ namespace DyScriptCompiler
 			var recurse = FuncConvert.FromFunc((AST.Expression _e0, Environment.Env _e1) =>
 				AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, _e0, _e1, saveNull));
 
-			var tmp0001 = expr.Syntax;
-			if (tmp0001.IsNullLiteral) {
+			var syntax = expr.Syntax;
+			if (syntax.IsNullLiteral) {
 				// The void expression is typed as the Null type.
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(
@@ -32,8 +32,8 @@ namespace DyScriptCompiler
 					ListModule.Empty<string>(),
 					env
 				);
-			} else if (tmp0001.IsIntegerLiteral) {
-				var value = ((AST.Expr.IntegerLiteral)tmp0001).item;
+			} else if (syntax.IsIntegerLiteral) {
+				var value = ((AST.Expr.IntegerLiteral)syntax).item;
 				var f = SemTree.Expr.NewInteger(value);
 				var g = expr.pos;
 
@@ -46,8 +46,8 @@ namespace DyScriptCompiler
 					ListModule.Empty<string>(),
 					env
 				);
-			} else if (tmp0001.IsRealLiteral) {
-				var value = ((AST.Expr.RealLiteral)tmp0001).item;
+			} else if (syntax.IsRealLiteral) {
+				var value = ((AST.Expr.RealLiteral)syntax).item;
 				var f = SemTree.Expr.NewReal(value);
 				var g = expr.pos;
 
@@ -58,8 +58,8 @@ namespace DyScriptCompiler
 					ListModule.Empty<string>(),
 					env
 				);
-			} else if (tmp0001.IsStringLiteral) {
-				var value = ((AST.Expr.StringLiteral)tmp0001).item;
+			} else if (syntax.IsStringLiteral) {
+				var value = ((AST.Expr.StringLiteral)syntax).item;
 
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(
@@ -72,8 +72,8 @@ namespace DyScriptCompiler
 					ListModule.Empty<string>(),
 					env
 				);
-			} else if (tmp0001.IsBoolLiteral) {
-				var value = ((AST.Expr.BoolLiteral)tmp0001).item;
+			} else if (syntax.IsBoolLiteral) {
+				var value = ((AST.Expr.BoolLiteral)syntax).item;
 
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(
@@ -86,8 +86,8 @@ namespace DyScriptCompiler
 					ListModule.Empty<string>(),
 					env
 				);
-			} else if (tmp0001.IsAssignment) {
-				var tmp = ((AST.Expr.Assignment)tmp0001);
+			} else if (syntax.IsAssignment) {
+				var tmp = ((AST.Expr.Assignment)syntax);
 				var rhs = tmp.item3;
 				var op = tmp.item2;
 				var lhs = tmp.item1;
@@ -96,9 +96,9 @@ namespace DyScriptCompiler
 				// List@set for lists and Map@put for tables. Any other collection type throws.
 				if (lhs.Syntax.IsSubscriptAccess) {
 					// subscript assignment
-					var tmp99 = ((AST.Expr.SubscriptAccess)lhs.Syntax);
-					var collection = tmp99.item1;
-					var index = tmp99.item2;
+					var subscriptAccess = ((AST.Expr.SubscriptAccess)lhs.Syntax);
+					var collection = subscriptAccess.item1;
+					var index = subscriptAccess.item2;
 					var tmp1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, collection, env, saveNull);
 					var tmp_collection_opt = tmp1.Item1;
 					var ll2 = tmp1.Item2;
@@ -233,8 +233,8 @@ namespace DyScriptCompiler
 						}
 					}
 				}
-			} else if (tmp0001.IsFunctionCall) {
-				var tmp = ((AST.Expr.FunctionCall)tmp0001);
+			} else if (syntax.IsFunctionCall) {
+				var tmp = ((AST.Expr.FunctionCall)syntax);
 				var f = tmp.item1;
 				var args = tmp.item2;
 				var tmp1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, f, env, saveNull);
@@ -316,19 +316,19 @@ namespace DyScriptCompiler
 						// are put in front of those of the arguments.
 						if (calleeItem.IsFieldAccess) {
 							var subject = ((AST.Expr.FieldAccess)calleeItem).item1;
-							var tmp001 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, subject, env, saveNull);
-							var prelude_functions_f = tmp001.Item2;
-							var subjstr = tmp001.Item1;
-							var tmp009 = tmp001.Item3;
-							if (subjstr == null) {
+							var subjectResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, subject, env, saveNull);
+							var prelude_functions_f = subjectResult.Item2;
+							var subjectOpt = subjectResult.Item1;
+							var subjectErrors = subjectResult.Item3;
+							if (subjectOpt == null) {
 								throw new Exception("error handling not implemented");
 							} else {
-								var subj = subjstr.Value;
+								var subj = subjectOpt.Value;
 								var args1 = FSharpList<SemTree.Expression>.Cons(subj, expr_params);
 								var prelude_functions1 = ListModule.Append(prelude_functions_f, prelude_functions_params);
-								var err_acc1 = ListModule.Append(tmp009, err_acc_params);
+								var err_acc1 = ListModule.Append(subjectErrors, err_acc_params);
 
-								var efunwr = new SemTree.Expression(
+								var methodCallExpr = new SemTree.Expression(
 								SemTree.Expr.NewFunctionCall(exprOption.Value, args1),
 								(InstantiateFunctionType(
 									modulesByName,
@@ -340,7 +340,7 @@ namespace DyScriptCompiler
 									env.TypeTable)
 								), expr.pos);
 
-								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(efunwr), ListModule.Append(ll, prelude_functions1), ListModule.Append(errs, err_acc1), env);
+								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(methodCallExpr), ListModule.Append(ll, prelude_functions1), ListModule.Append(errs, err_acc1), env);
 							}
 						} else if (calleeItem.IsVar) {
 							var variable = ((AST.Expr.Var)calleeItem).item;
@@ -359,7 +359,7 @@ namespace DyScriptCompiler
 
 								var args1 = FSharpList<SemTree.Expression>.Cons(selfExpr, expr_params);
 
-								var efunwr = new SemTree.Expression(
+								var methodCallExpr = new SemTree.Expression(
 									SemTree.Expr.NewFunctionCall(exprOption.Value, args1),
 									(InstantiateFunctionType(
 										modulesByName,
@@ -371,11 +371,11 @@ namespace DyScriptCompiler
 										env.TypeTable)
 									), expr.pos);
 
-								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(efunwr), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
+								return Tuple.Create(FSharpOption<SemTree.Expression>.Some(methodCallExpr), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
 							}
 						}
 
-						var ef = new SemTree.Expression(
+						var callExpr = new SemTree.Expression(
 						SemTree.Expr.NewFunctionCall(exprOption.Value, expr_params),
 						(InstantiateFunctionType(
 							modulesByName,
@@ -387,7 +387,7 @@ namespace DyScriptCompiler
 							env.TypeTable)
 						), expr.pos);
 
-						return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ef), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
+						return Tuple.Create(FSharpOption<SemTree.Expression>.Some(callExpr), ListModule.Append(ll, prelude_functions_params), ListModule.Append(errs, err_acc_params), env);
 					} else {
 						// Calling a value that is not of function type is reported as an error
 						// message instead of an exception.
@@ -399,8 +399,8 @@ namespace DyScriptCompiler
 						);
 					}
 				}
-			} else if (tmp0001.IsVar) {
-				var tmp = ((AST.Expr.Var)tmp0001);
+			} else if (syntax.IsVar) {
+				var tmp = ((AST.Expr.Var)syntax);
 				var varData = tmp.item;
 
 				// A variable is first resolved as an lvalue; a resolution failure comes back as a
@@ -436,8 +436,8 @@ namespace DyScriptCompiler
 					FSharpList<string>.Cons(errstr, ListModule.Empty<string>()),
 					env
 					);
-			} else if (tmp0001.IsBinaryOperation) {
-				var tmp = ((AST.Expr.BinaryOperation)tmp0001);
+			} else if (syntax.IsBinaryOperation) {
+				var tmp = ((AST.Expr.BinaryOperation)syntax);
 				var rhs = tmp.item3;
 				var op = tmp.item2;
 				var lhs = tmp.item1;
@@ -705,9 +705,9 @@ namespace DyScriptCompiler
 				// The only remaining case is a not-null comparison. With saveNull set, the named
 				// variable is rebound as a mutable var of the narrowed type, and only in the
 				// returned env. The node itself stays a plain Neq of type Bool.
-				var tmp11 = ((BinaryOpTypeSwitch.ValidBinopNotNull)opTypeSwitch);
-				var varname = tmp11.item1;
-				var vartype = tmp11.item2;
+				var notNullSwitch = ((BinaryOpTypeSwitch.ValidBinopNotNull)opTypeSwitch);
+				var varname = notNullSwitch.item1;
+				var vartype = notNullSwitch.item2;
 				Environment.Env env3;
 				// Env is rebuilt rather than changed, so the narrowed binding reaches only callers
 				// that go on with this result's env.
@@ -737,8 +737,8 @@ namespace DyScriptCompiler
 					ListModule.Append(el1, el2),
 					env3
 				);
-			} else if (tmp0001.IsUnaryPrefixOperation) {
-				var tmp = ((AST.Expr.UnaryPrefixOperation)tmp0001);
+			} else if (syntax.IsUnaryPrefixOperation) {
+				var tmp = ((AST.Expr.UnaryPrefixOperation)syntax);
 				var op = tmp.item1;
 				var expr1 = tmp.item2;
 				var tmp1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
@@ -833,8 +833,8 @@ namespace DyScriptCompiler
 					throw new Exception("Illegal unary action");
 				}
 
-			} else if (tmp0001.IsUnaryPostfixOperation) {
-				var tmp = ((AST.Expr.UnaryPostfixOperation)tmp0001);
+			} else if (syntax.IsUnaryPostfixOperation) {
+				var tmp = ((AST.Expr.UnaryPostfixOperation)syntax);
 				var op = tmp.item2;
 				var x = tmp.item1;
 				var tmp1 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, x, env, saveNull);
@@ -855,19 +855,19 @@ namespace DyScriptCompiler
 					// unchanged.
 					return AnalyzePostfixOperation(saveNull, op, x, ll, exprOption, el, env1, null);
 				}
-			} else if (tmp0001.IsListLiteral) {
-				var items = ((AST.Expr.ListLiteral)tmp0001).item;
+			} else if (syntax.IsListLiteral) {
+				var items = ((AST.Expr.ListLiteral)syntax).item;
 
 				// Elements are analysed in order, each in the env left by the one before, and the
 				// last env is returned.
 				var g = ListModule.Fold(
 						FuncConvert.FromFunc(
-							(ElementAccumulator tmp001, AST.Expression value) => {
+							(ElementAccumulator acc, AST.Expression value) => {
 
-								var prev = tmp001.Item1;
-								var ll = tmp001.Item2;
-								var err_acc = tmp001.Item3;
-								var tmp_env = tmp001.Item4;
+								var prev = acc.Item1;
+								var ll = acc.Item2;
+								var err_acc = acc.Item3;
+								var tmp_env = acc.Item4;
 
 								var out2 = AnalyzeExpression(
 									modulesByName, introduceDynamicVar,
@@ -875,12 +875,12 @@ namespace DyScriptCompiler
 									tmp_env, saveNull);
 
 								var ll2  = out2.Item2;
-								var elmt = out2.Item1;
+								var elementOpt = out2.Item1;
 								var err2 = out2.Item3;
 								var env2 = out2.Item4;
 
 								return Tuple.Create(
-									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())),
+									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elementOpt, ListModule.Empty<FSharpOption<SemTree.Expression>>())),
 									ListModule.Append(ll, ll2),
 									ListModule.Append(err_acc, err2),
 									env2
@@ -914,14 +914,14 @@ namespace DyScriptCompiler
 				var t = Types.DynamicType.NewList(Types.unionTypes(ListModule.Map(FuncConvert.FromFunc((SemTree.Expression elem) => elem.type), evaluatedExprs)));
 
 				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(e, t, expr.pos)), preludeFunctionsList, errsList, envList);
-			} else if (tmp0001.IsLambda) {
-				var tmp = ((AST.Expr.Lambda)tmp0001);
+			} else if (syntax.IsLambda) {
+				var tmp = ((AST.Expr.Lambda)syntax);
 				var returnType = tmp.item2;
 				var parameters = tmp.item1;
 				var body = tmp.item3;
-				var tmp_tmp = Environment.NextLambdaId(env);
-				var tmp1 = tmp_tmp.Item1;
-				var lambdaEnv = tmp_tmp.Item2;
+				var lambdaIdAndEnv = Environment.NextLambdaId(env);
+				var tmp1 = lambdaIdAndEnv.Item1;
+				var lambdaEnv = lambdaIdAndEnv.Item2;
 				// The lambda gets a name that is unique within its module: module "m" with id 3
 				// gives "m_lambda@3".
 				var lambdaName = env.nameContext + "_lambda@" + tmp1;
@@ -942,10 +942,10 @@ namespace DyScriptCompiler
 				var eitherLambdaOrNull = semantParamsAndBody.Value;
 
 				// the lambda is referred to by its name and typed by its function type
-				var lambtpy = FunctionTypeOf(modulesByName, introduceDynamicVar, dynamicTypes, warnings, eitherLambdaOrNull);
+				var lambdaType = FunctionTypeOf(modulesByName, introduceDynamicVar, dynamicTypes, warnings, eitherLambdaOrNull);
 				var narrowedFun = new SemTree.Expression(
 					SemTree.Expr.NewVar(new SemTree.Variable(lambdaName, expr.pos)),
-					lambtpy, expr.pos
+					lambdaType, expr.pos
 				);
 
 				// The lambda function itself is put in front of the helper functions, and the
@@ -955,16 +955,16 @@ namespace DyScriptCompiler
 					FSharpList<SemTree.Function>.Cons(eitherLambdaOrNull, e2),
 					err_acc, lambdaEnv
 				);
-			} else if (tmp0001.IsFieldAccess) {
-				var tmp = ((AST.Expr.FieldAccess)tmp0001);
+			} else if (syntax.IsFieldAccess) {
+				var tmp = ((AST.Expr.FieldAccess)syntax);
 				var fieldname = tmp.item2;
 				var expr1 = tmp.item1;
-				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
+				var operandResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
 
-				var errs = tmp_tmp.Item3;
-				var out1 = tmp_tmp.Item1;
-				var e1 = tmp_tmp.Item4;
-				var preludeFunctions = tmp_tmp.Item2;
+				var errs = operandResult.Item3;
+				var out1 = operandResult.Item1;
+				var e1 = operandResult.Item4;
+				var preludeFunctions = operandResult.Item2;
 
 				if (out1 == null) {
 					return Tuple.Create(
@@ -983,19 +983,19 @@ namespace DyScriptCompiler
 					evaluatedExpr, preludeFunctions, errs,
 					evaluatedExpr.type,
 					e1);
-			} else if (tmp0001.IsNullSafeFieldAccess) {
-				var tmp = ((AST.Expr.NullSafeFieldAccess)tmp0001);
+			} else if (syntax.IsNullSafeFieldAccess) {
+				var tmp = ((AST.Expr.NullSafeFieldAccess)syntax);
 				var fieldname = tmp.item2;
 				var expr1 = tmp.item1;
-				var tmp_tmp = AnalyzeExpression(
+				var operandResult = AnalyzeExpression(
 									modulesByName, introduceDynamicVar,
 									dynamicTypes, warnings, expr1,
 									env, saveNull);
 
-				var errs = tmp_tmp.Item3;
-				var expr1_opt = tmp_tmp.Item1;
-				var env1 = tmp_tmp.Item4;
-				var preludeFunctions = tmp_tmp.Item2;
+				var errs = operandResult.Item3;
+				var expr1_opt = operandResult.Item1;
+				var env1 = operandResult.Item4;
+				var preludeFunctions = operandResult.Item2;
 
 				// A failed subject returns the incoming env, not the subject's env.
 				if (expr1_opt == null) {
@@ -1008,16 +1008,16 @@ namespace DyScriptCompiler
 				// The unwrapped option is not passed on; the null-safe access gets the subject's
 				// option as it stands.
 				return AnalyzeNullSafeMember(modulesByName, introduceDynamicVar, fieldname, expr1, preludeFunctions, expr1_opt, errs, env1, dynamicTypes, warnings, null);
-			} else if (tmp0001.IsSubscriptAccess) {
-				var tmp = ((AST.Expr.SubscriptAccess)tmp0001);
+			} else if (syntax.IsSubscriptAccess) {
+				var tmp = ((AST.Expr.SubscriptAccess)syntax);
 				var index = tmp.item2;
 				var collection = tmp.item1;
-				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, collection, env, saveNull);
+				var operandResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, collection, env, saveNull);
 
-				var preludeFunctions = tmp_tmp.Item2;
-				var collection_opt = tmp_tmp.Item1;
-				var errs = tmp_tmp.Item3;
-				var env1 = tmp_tmp.Item4;
+				var preludeFunctions = operandResult.Item2;
+				var collection_opt = operandResult.Item1;
+				var errs = operandResult.Item3;
+				var env1 = operandResult.Item4;
 
 				if (collection_opt == null) {
 					return Tuple.Create((FSharpOption<SemTree.Expression>)null, preludeFunctions, errs, env);
@@ -1116,8 +1116,8 @@ namespace DyScriptCompiler
 					default:
 						throw new Exception("Not Implemented");
 				}
-			} else if (tmp0001.IsRecordLiteral) {
-				var tmp = ((AST.Expr.RecordLiteral)tmp0001);
+			} else if (syntax.IsRecordLiteral) {
+				var tmp = ((AST.Expr.RecordLiteral)syntax);
 				var name = tmp.item1;
 				var fieldMap = tmp.item2;
 				// A name that resolves to something other than a record gives an error message
@@ -1137,8 +1137,8 @@ namespace DyScriptCompiler
 				} else {
 					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ListModule.Empty<SemTree.Function>(), FSharpList<string>.Cons("Cannot instantiate instance of " + t.ToString() + ". Not a record.", ListModule.Empty<string>()), env);
 				}
-			} else if (tmp0001.IsRecordConstructor) {
-				var tmp = ((AST.Expr.RecordConstructor)tmp0001);
+			} else if (syntax.IsRecordConstructor) {
+				var tmp = ((AST.Expr.RecordConstructor)syntax);
 				var fieldMap = tmp.item;
 				var out_value_a = ListModule.Map(FuncConvert.FromFunc((Tuple<string, AST.Expression> it) => Tuple.Create(it.Item1, AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, it.Item2, env, saveNull))), fieldMap);
 				if (!ListModule.ForAll(FuncConvert.FromFunc((Tuple<string, AnalysisResult> _it_1) => _it_1.Item2.Item1 != null), out_value_a)) {
@@ -1178,25 +1178,25 @@ namespace DyScriptCompiler
 				  expr.pos
 				)), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>(), env
 				);
-			} else if (tmp0001.IsIsTypeOf) {
+			} else if (syntax.IsIsTypeOf) {
 				// The tested type is resolved after the operand is analysed, using the operand's
 				// env.
-				var tmp = ((AST.Expr.IsTypeOf)tmp0001);
+				var tmp = ((AST.Expr.IsTypeOf)syntax);
 				var expr1 = tmp.item1;
 				var type = tmp.item2;
 				var rename = tmp.item3;
-				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
+				var operandResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
 
-				var prelude_functions = tmp_tmp.Item2;
-				var out11 = tmp_tmp.Item1;
-				var errs = tmp_tmp.Item3;
-				var env1 = tmp_tmp.Item4;
+				var prelude_functions = operandResult.Item2;
+				var operandOpt = operandResult.Item1;
+				var errs = operandResult.Item3;
+				var env1 = operandResult.Item4;
 
-				if (out11 == null) {
+				if (operandOpt == null) {
 					throw new Exception("exprsad");
 				}
 
-				var evaluatedExpr = out11.Value;
+				var evaluatedExpr = operandOpt.Value;
 
 				var sourceType = ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env1.TypeTable);
 				Environment.Env env2;
@@ -1215,8 +1215,8 @@ namespace DyScriptCompiler
 				var ret = new SemTree.Expression(SemTree.Expr.NewIsTypeCheck(evaluatedExpr, expr2, sourceType, rename), Types.DynamicType.Bool, expr1.pos);
 
 				return Tuple.Create(FSharpOption<SemTree.Expression>.Some(ret), prelude_functions, errs, env2);
-			} else if (tmp0001.IsCastOperation) {
-				var tmp = ((AST.Expr.CastOperation)tmp0001);
+			} else if (syntax.IsCastOperation) {
+				var tmp = ((AST.Expr.CastOperation)syntax);
 				var type = tmp.item1;
 				var expr1 = tmp.item2;
 
@@ -1224,12 +1224,12 @@ namespace DyScriptCompiler
 				// is analysed, and with the incoming env.
 				var sourceType0 = Environment.resolveDeferredType(env.TypeTable, modulesByName, ResolveTypeReference(modulesByName, introduceDynamicVar, dynamicTypes, warnings, type, env.TypeTable));
 
-				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
+				var operandResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
 
-				var prelude_functions = tmp_tmp.Item2;
-				var out1  = tmp_tmp.Item1;
-				var errs  = tmp_tmp.Item3;
-				var env1  = tmp_tmp.Item4;
+				var prelude_functions = operandResult.Item2;
+				var out1  = operandResult.Item1;
+				var errs  = operandResult.Item3;
+				var env1  = operandResult.Item4;
 
 				if (out1 == null) {
 					return Tuple.Create((FSharpOption<SemTree.Expression>)null, prelude_functions, errs, env);
@@ -1267,8 +1267,8 @@ namespace DyScriptCompiler
 
 				// Casts other than to string or between primitives always throw.
 				throw new Exception("Not implemented");
-			} else if (tmp0001.IsInterpolatedStringLiteral) {
-				var tmp = ((AST.Expr.InterpolatedStringLiteral)tmp0001);
+			} else if (syntax.IsInterpolatedStringLiteral) {
+				var tmp = ((AST.Expr.InterpolatedStringLiteral)syntax);
 				var items = tmp.item2;
 				var stringSegments = tmp.item1;
 
@@ -1276,12 +1276,12 @@ namespace DyScriptCompiler
 				// before.
 				var elmts = ListModule.Fold(
 						FuncConvert.FromFunc(
-							(ElementAccumulator tmp01, AST.Expression expr1) => {
+							(ElementAccumulator acc, AST.Expression expr1) => {
 
-								var prev = tmp01.Item1;
-								var ll = tmp01.Item2;
-								var err_acc = tmp01.Item3;
-								var tmp_env = tmp01.Item4;
+								var prev = acc.Item1;
+								var ll = acc.Item2;
+								var err_acc = acc.Item3;
+								var tmp_env = acc.Item4;
 
 								var out2 = AnalyzeExpression(
 										modulesByName, introduceDynamicVar,
@@ -1289,12 +1289,12 @@ namespace DyScriptCompiler
 										tmp_env, saveNull);
 
 								var ll2  = out2.Item2;
-								var elmt = out2.Item1;
+								var elementOpt = out2.Item1;
 								var err2 = out2.Item3;
 								var env2 = out2.Item4;
 
 								return Tuple.Create(
-									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elmt, ListModule.Empty<FSharpOption<SemTree.Expression>>())), ListModule.Append(ll, ll2), ListModule.Append(err_acc, err2), env2);
+									ListModule.Append(prev, FSharpList<FSharpOption<SemTree.Expression>>.Cons(elementOpt, ListModule.Empty<FSharpOption<SemTree.Expression>>())), ListModule.Append(ll, ll2), ListModule.Append(err_acc, err2), env2);
 							}
 						),
 						Tuple.Create(ListModule.Empty<FSharpOption<SemTree.Expression>>(), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>(), env),
@@ -1321,18 +1321,18 @@ namespace DyScriptCompiler
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(finalExpr),
 					preludeFunctions, err_acc_items, envItems);
-			} else if (tmp0001.IsMapLiteral) {
-				var tmp = ((AST.Expr.MapLiteral)tmp0001);
+			} else if (syntax.IsMapLiteral) {
+				var tmp = ((AST.Expr.MapLiteral)syntax);
 				var entries = tmp.item;
 
 				// Every key and value is analysed with the same incoming env, and the env is
 				// returned unchanged.
-				var tmp_tmp = ListModule.Map<Tuple<AST.Expression, AST.Expression>, Tuple<AnalysisResult, AnalysisResult>>(
+				var entryResults = ListModule.Map<Tuple<AST.Expression, AST.Expression>, Tuple<AnalysisResult, AnalysisResult>>(
 						new AnalyzePairs(modulesByName, introduceDynamicVar, dynamicTypes, warnings, env, saveNull),
 						entries);
 
 				// Any failed key or value makes the whole literal throw.
-				if (ListModule.Exists<Tuple<AnalysisResult, AnalysisResult>>(MapEntryFailed.PairNoneTestInstance, tmp_tmp)) {
+				if (ListModule.Exists<Tuple<AnalysisResult, AnalysisResult>>(MapEntryFailed.PairNoneTestInstance, entryResults)) {
 					throw new Exception("error handling not implemented");
 				}
 
@@ -1356,7 +1356,7 @@ namespace DyScriptCompiler
 							);
 						}),
 						Tuple.Create(ListModule.Empty<Tuple<SemTree.Expression, SemTree.Expression>>(), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>()),
-						tmp_tmp);
+						entryResults);
 
 				var kOpts = tmp_pairs.Item1;
 				var pairFunctions = tmp_pairs.Item2;
@@ -1378,8 +1378,8 @@ namespace DyScriptCompiler
 				return Tuple.Create(
 					FSharpOption<SemTree.Expression>.Some(expr1),
 					pairFunctions, errs, env);
-			} else if (tmp0001.IsWhenExpression) {
-				var tmp = ((AST.Expr.WhenExpression)tmp0001);
+			} else if (syntax.IsWhenExpression) {
+				var tmp = ((AST.Expr.WhenExpression)syntax);
 				var e = tmp.item1;
 				var ws = tmp.item2;
 
@@ -1407,16 +1407,16 @@ namespace DyScriptCompiler
 				return Tuple.Create(expr1,
 							ListModule.Append(preludeFunctions, preludeFunctionsWhenExpr),
 							ListModule.Append(errs, errsWhenExpr), envWhenExpr);
-			} else if (tmp0001.IsWithValues) {
-				var tmp = ((AST.Expr.WithValues)tmp0001);
+			} else if (syntax.IsWithValues) {
+				var tmp = ((AST.Expr.WithValues)syntax);
 				var entries = tmp.item2;
 				var expr1 = tmp.item1;
-				var tmp_tmp = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
+				var operandResult = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, expr1, env, saveNull);
 
-				var ll  = tmp_tmp.Item2;
-				var out1 = tmp_tmp.Item1;
-				var err_acc = tmp_tmp.Item3;
-				var env1 = tmp_tmp.Item4;
+				var ll  = operandResult.Item2;
+				var out1 = operandResult.Item1;
+				var err_acc = operandResult.Item3;
+				var env1 = operandResult.Item4;
 
 				if (out1 == null) {
 					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ll, err_acc, env);
