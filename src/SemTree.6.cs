@@ -49,20 +49,20 @@ namespace DyScriptCompiler
             {
                case 0:
                   {
-                     String castedExpressionString = (String)this;
+                     String thisCase = (String)this;
                      String expression = (String)otherExpr;
                      // Ordinal comparison orders by UTF-16 code units regardless of culture, and
                      // puts null before any non-null string.
-                     return string.CompareOrdinal(castedExpressionString.item, expression.item);
+                     return string.CompareOrdinal(thisCase.item, expression.item);
                   }
                case 1:
                   {
-                     InterpolatedString castedExpressionString = (InterpolatedString)this;
+                     InterpolatedString thisCase = (InterpolatedString)this;
                      InterpolatedString otherInterpolated = (InterpolatedString)otherExpr;
                      // Fields are compared left to right and the first nonzero result wins, so a
                      // later field is consulted only on a tie. Equals checks the same fields in
                      // the same order and stops at the first mismatch.
-                     int comparison = string.CompareOrdinal(castedExpressionString.item1, otherInterpolated.item1);
+                     int comparison = string.CompareOrdinal(thisCase.item1, otherInterpolated.item1);
                      if (comparison < 0)
                      {
                         return comparison;
@@ -71,7 +71,7 @@ namespace DyScriptCompiler
                      {
                         return comparison;
                      }
-                     FSharpList<Expression> item = castedExpressionString.item2;
+                     FSharpList<Expression> item = thisCase.item2;
                      FSharpList<Expression> other = otherInterpolated.item2;
                      // F# lists compare element by element, so a list that is a prefix of a longer
                      // one sorts first. comp is passed down to every element.
@@ -79,34 +79,34 @@ namespace DyScriptCompiler
                   }
                case 2:
                   {
-                     Integer pExpressionString = (Integer)this;
+                     Integer thisCase = (Integer)this;
                      Integer expression = (Integer)otherExpr;
-                     AST.IntegerLiteralValue item = pExpressionString.item;
+                     AST.IntegerLiteralValue item = thisCase.item;
                      AST.IntegerLiteralValue other = expression.item;
                      return item.CompareTo(other, comp);
                   }
                case 3:
                   {
-                     Boolean pExpressionString = (Boolean)this;
+                     Boolean thisCase = (Boolean)this;
                      Boolean expression = (Boolean)otherExpr;
-                     bool item = pExpressionString.item;
+                     bool item = thisCase.item;
                      bool other = expression.item;
                      // false sorts before true: false against true gives 0 - 1 = -1.
                      return (item ? 1 : 0) - (other ? 1 : 0);
                   }
                case 4:
                   {
-                     Real pExpressionString = (Real)this;
+                     Real thisCase = (Real)this;
                      Real expression = (Real)otherExpr;
-                     AST.RealLiteralValue item = pExpressionString.item;
+                     AST.RealLiteralValue item = thisCase.item;
                      AST.RealLiteralValue other = expression.item;
                      return item.CompareTo(other, comp);
                   }
                case 5:
                   {
-                     List pExpressionString = (List)this;
+                     List thisCase = (List)this;
                      List expression = (List)otherExpr;
-                     FSharpList<Expression> item = pExpressionString.item;
+                     FSharpList<Expression> item = thisCase.item;
                      FSharpList<Expression> other = expression.item;
                      return item.CompareTo(other, comp);
                   }
@@ -271,9 +271,9 @@ namespace DyScriptCompiler
                   }
                case 14:
                   {
-                     FunctionCall pExpressionString = (FunctionCall)this;
+                     FunctionCall thisCase = (FunctionCall)this;
                      FunctionCall expression = (FunctionCall)otherExpr;
-                     Expression item = pExpressionString.item1;
+                     Expression item = thisCase.item1;
                      Expression other = expression.item1;
                      int comparison = item.CompareTo(other, comp);
                      if (comparison < 0)
@@ -284,15 +284,15 @@ namespace DyScriptCompiler
                      {
                         return comparison;
                      }
-                     FSharpList<Expression> arguments = pExpressionString.item2;
+                     FSharpList<Expression> arguments = thisCase.item2;
                      FSharpList<Expression> otherArguments = expression.item2;
                      return arguments.CompareTo(otherArguments, comp);
                   }
                case 15:
                   {
-                     MemberAccess memberExpressionString = (MemberAccess)this;
+                     MemberAccess thisCase = (MemberAccess)this;
                      MemberAccess expression = (MemberAccess)otherExpr;
-                     Expression item = memberExpressionString.item1;
+                     Expression item = thisCase.item1;
                      Expression other = expression.item1;
                      int comparison = item.CompareTo(other, comp);
                      if (comparison < 0)
@@ -303,7 +303,7 @@ namespace DyScriptCompiler
                      {
                         return comparison;
                      }
-                     return string.CompareOrdinal(memberExpressionString.item2, expression.item2);
+                     return string.CompareOrdinal(thisCase.item2, expression.item2);
                   }
                case 16:
                   {
@@ -386,7 +386,7 @@ namespace DyScriptCompiler
          /// </summary>
          public int GetHashCode(IEqualityComparer comp)
          {
-            if (!(this is Expr castedExpressionString))
+            if (!(this is Expr thisExpr))
             {
                return 0;
             }
@@ -395,184 +395,184 @@ namespace DyScriptCompiler
             {
                case 0:
                   {
-                     String pExpressionString = (String)castedExpressionString;
+                     String thisCase = (String)thisExpr;
                      hash = 0;
                      // Each step mixes one field into the running hash as constant + fieldHash +
                      // (hash << 6) + (hash >> 2). The seed is the case tag, so two cases with
                      // equal field hashes still tend to hash apart. The sums rely on integer
                      // overflow wrapping rather than throwing.
                      hash = -1640531527 +
-                           ((pExpressionString.item == null) ? 0 : pExpressionString.item.GetHashCode()
+                           ((thisCase.item == null) ? 0 : thisCase.item.GetHashCode()
                            ) +
                            ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 1:
                   {
-                     InterpolatedString pExpressionString = (InterpolatedString)castedExpressionString;
+                     InterpolatedString thisCase = (InterpolatedString)thisExpr;
                      hash = 1;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      // Strings use string.GetHashCode rather than comp. On .NET that value is
                      // randomized per process, so these hashes must not be stored or compared
                      // across runs. A null string hashes as 0, which matches string.Equals
                      // treating two nulls as equal.
-                     hash = -1640531527 + ((pExpressionString.item1 == null) ? 0 : pExpressionString.item1.GetHashCode()
+                     hash = -1640531527 + ((thisCase.item1 == null) ? 0 : thisCase.item1.GetHashCode()
                            ) +
                            ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 2:
                   {
-                     Integer pExpressionString = (Integer)castedExpressionString;
+                     Integer thisCase = (Integer)thisExpr;
                      hash = 2;
-                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 3:
                   {
-                     Boolean pExpressionString = (Boolean)castedExpressionString;
+                     Boolean thisCase = (Boolean)thisExpr;
                      hash = 3;
                      // With the seed 3 and item true: (3 << 6) + (3 >> 2) = 192 + 0, plus 1 gives
                      // 193. Adding the constant gives -1640531334.
-                     hash = -1640531527 + ((pExpressionString.item ? 1 : 0) + ((hash << 6) + (hash >> 2)));
+                     hash = -1640531527 + ((thisCase.item ? 1 : 0) + ((hash << 6) + (hash >> 2)));
                      return hash;
                   }
                case 4:
                   {
-                     Real pExpressionString = (Real)castedExpressionString;
+                     Real thisCase = (Real)thisExpr;
                      hash = 4;
-                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 5:
                   {
-                     List pExpressionString = (List)castedExpressionString;
+                     List thisCase = (List)thisExpr;
                      hash = 5;
-                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 7:
                   {
-                     BinaryOperation pExpressionString = (BinaryOperation)castedExpressionString;
+                     BinaryOperation thisCase = (BinaryOperation)thisExpr;
                      hash = 7;
                      // Fields are mixed last to first. The mix is not symmetric, so swapping the
                      // left and right operands usually changes the hash. A reorder here only needs
                      // to stay consistent with Equals, not with CompareTo.
-                     hash = -1640531527 + pExpressionString.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 8:
                   {
-                     UnaryPrefixOperation pExpressionString = (UnaryPrefixOperation)castedExpressionString;
+                     UnaryPrefixOperation thisCase = (UnaryPrefixOperation)thisExpr;
                      hash = 8;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 9:
                   {
-                     UnaryPostfixOperation pExpressionString = (UnaryPostfixOperation)castedExpressionString;
+                     UnaryPostfixOperation thisCase = (UnaryPostfixOperation)thisExpr;
                      hash = 9;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 10:
                   {
-                     IsTypeCheck pExpressionString = (IsTypeCheck)castedExpressionString;
+                     IsTypeCheck thisCase = (IsTypeCheck)thisExpr;
                      hash = 10;
                      // The fourth and second fields are hashed through F#'s generic hashing with
                      // comp. This matches the generic equality used for them in Equals.
                      hash = -1640531527 +
                            LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(
-                              comp, pExpressionString.item4
+                              comp, thisCase.item4
                            ) +
                            ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      hash = -1640531527 +
                            LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(
-                              comp, pExpressionString.item2
+                              comp, thisCase.item2
                            ) +
                            ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 11:
                   {
-                     TypeCast pExpressionString = (TypeCast)castedExpressionString;
+                     TypeCast thisCase = (TypeCast)thisExpr;
                      hash = 11;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 12:
                   {
-                     Assignment pExpressionString = (Assignment)castedExpressionString;
+                     Assignment thisCase = (Assignment)thisExpr;
                      hash = 12;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 13:
                   {
-                     Var pExpressionString = (Var)castedExpressionString;
+                     Var thisCase = (Var)thisExpr;
                      hash = 13;
-                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 14:
                   {
-                     FunctionCall pExpressionString = (FunctionCall)castedExpressionString;
+                     FunctionCall thisCase = (FunctionCall)thisExpr;
                      hash = 14;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 15:
                   {
-                     MemberAccess pExpressionString = (MemberAccess)castedExpressionString;
+                     MemberAccess thisCase = (MemberAccess)thisExpr;
                      hash = 15;
                      hash = -1640531527 +
-                           ((pExpressionString.item2 == null) ? 0 : pExpressionString.item2.GetHashCode()
+                           ((thisCase.item2 == null) ? 0 : thisCase.item2.GetHashCode()
                            ) +
                            ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 16:
                   {
-                     RecordLiteral pExpressionString = (RecordLiteral)castedExpressionString;
+                     RecordLiteral thisCase = (RecordLiteral)thisExpr;
                      hash = 16;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 17:
                   {
-                     MapLiteral pExpressionString = (MapLiteral)castedExpressionString;
+                     MapLiteral thisCase = (MapLiteral)thisExpr;
                      hash = 17;
-                     hash = -1640531527 + pExpressionString.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 18:
                   {
-                     EnumLiteral pExpressionString = (EnumLiteral)castedExpressionString;
+                     EnumLiteral thisCase = (EnumLiteral)thisExpr;
                      hash = 18;
                      hash = -1640531527 +
-                           ((pExpressionString.item2 == null) ? 0 : pExpressionString.item2.GetHashCode()
+                           ((thisCase.item2 == null) ? 0 : thisCase.item2.GetHashCode()
                            ) +
                            ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                case 19:
                   {
-                     WhenExpression pExpressionString = (WhenExpression)castedExpressionString;
+                     WhenExpression thisCase = (WhenExpression)thisExpr;
                      hash = 19;
-                     hash = -1640531527 + pExpressionString.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
-                     hash = -1640531527 + pExpressionString.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
+                     hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
                default:
@@ -613,19 +613,19 @@ namespace DyScriptCompiler
                {
                   case 0:
                      {
-                        String pExpressionString = (String)expr;
+                        String thisCase = (String)expr;
                         String expression = (String)obj;
                         // Static string.Equals is ordinal and treats two nulls as equal, so it
                         // never throws on null fields.
-                        return string.Equals(pExpressionString.item, expression.item);
+                        return string.Equals(thisCase.item, expression.item);
                      }
                   case 1:
                      {
-                        InterpolatedString pExpressionString = (InterpolatedString)expr;
+                        InterpolatedString thisCase = (InterpolatedString)expr;
                         InterpolatedString otherInterpolated = (InterpolatedString)obj;
-                        if (string.Equals(pExpressionString.item1, otherInterpolated.item1))
+                        if (string.Equals(thisCase.item1, otherInterpolated.item1))
                         {
-                           FSharpList<Expression> item = pExpressionString.item2;
+                           FSharpList<Expression> item = thisCase.item2;
                            FSharpList<Expression> other = otherInterpolated.item2;
                            return item.Equals(other, comp);
                         }
@@ -633,31 +633,31 @@ namespace DyScriptCompiler
                      }
                   case 2:
                      {
-                        Integer pExpressionString = (Integer)expr;
+                        Integer thisCase = (Integer)expr;
                         Integer expression = (Integer)obj;
-                        AST.IntegerLiteralValue item = pExpressionString.item;
+                        AST.IntegerLiteralValue item = thisCase.item;
                         AST.IntegerLiteralValue other = expression.item;
                         return item.Equals(other, comp);
                      }
                   case 3:
                      {
-                        Boolean pExpressionString = (Boolean)expr;
+                        Boolean thisCase = (Boolean)expr;
                         Boolean expression = (Boolean)obj;
-                        return pExpressionString.item == expression.item;
+                        return thisCase.item == expression.item;
                      }
                   case 4:
                      {
-                        Real pExpressionString = (Real)expr;
+                        Real thisCase = (Real)expr;
                         Real expression = (Real)obj;
-                        AST.RealLiteralValue item = pExpressionString.item;
+                        AST.RealLiteralValue item = thisCase.item;
                         AST.RealLiteralValue other = expression.item;
                         return item.Equals(other, comp);
                      }
                   case 5:
                      {
-                        List pExpressionString = (List)expr;
+                        List thisCase = (List)expr;
                         List expression = (List)obj;
-                        FSharpList<Expression> item = pExpressionString.item;
+                        FSharpList<Expression> item = thisCase.item;
                         FSharpList<Expression> other = expression.item;
                         return item.Equals(other, comp);
                      }
@@ -775,13 +775,13 @@ namespace DyScriptCompiler
                      }
                   case 14:
                      {
-                        FunctionCall pExpressionString = (FunctionCall)expr;
+                        FunctionCall thisCase = (FunctionCall)expr;
                         FunctionCall expression = (FunctionCall)obj;
-                        Expression item = pExpressionString.item1;
+                        Expression item = thisCase.item1;
                         Expression other = expression.item1;
                         if (item.Equals(other, comp))
                         {
-                           FSharpList<Expression> arguments = pExpressionString.item2;
+                           FSharpList<Expression> arguments = thisCase.item2;
                            FSharpList<Expression> otherArguments = expression.item2;
                            return arguments.Equals(otherArguments, comp);
                         }
@@ -789,15 +789,15 @@ namespace DyScriptCompiler
                      }
                   case 15:
                      {
-                        MemberAccess memberExpressionString = (MemberAccess)expr;
+                        MemberAccess thisCase = (MemberAccess)expr;
                         MemberAccess expression = (MemberAccess)obj;
-                        Expression item = memberExpressionString.item1;
+                        Expression item = thisCase.item1;
                         Expression other = expression.item1;
                         if (item.Equals(other, comp))
                         {
                            // The member name is compared ordinally and null-safely, the same way
                            // CompareTo orders it.
-                           return string.Equals(memberExpressionString.item2, expression.item2);
+                           return string.Equals(thisCase.item2, expression.item2);
                         }
                         return false;
                      }

@@ -32,9 +32,9 @@ namespace DyScriptCompiler
                 if (num > 0)
                     return num;
                 comp = (IComparer)LanguagePrimitives.GenericComparer;
-                Types.DynamicType retype = @this.returnType;
+                Types.DynamicType thisReturnType = @this.returnType;
                 Types.DynamicType objTemp1 = obj.returnType;
-                num = retype.CompareTo(objTemp1, comp);
+                num = thisReturnType.CompareTo(objTemp1, comp);
                 if (num < 0)
                     return num;
                 if (num > 0)
@@ -75,9 +75,9 @@ namespace DyScriptCompiler
                     return num;
                 if (num > 0)
                     return num;
-                Types.DynamicType retype = @this.returnType;
+                Types.DynamicType thisReturnType = @this.returnType;
                 Types.DynamicType objTemp1 = objTemp.returnType;
-                num = retype.CompareTo(objTemp1, comp);
+                num = thisReturnType.CompareTo(objTemp1, comp);
                 if (num < 0)
                     return num;
                 if (num > 0)
@@ -121,9 +121,9 @@ namespace DyScriptCompiler
             if (num > 0)
                 return num;
             comp = (IComparer)LanguagePrimitives.GenericComparer;
-            Types.DynamicType exceptiontype = exc.item2;
+            Types.DynamicType thisVarType = exc.item2;
             Types.DynamicType excTemp1 = excTemp.item2;
-            num = exceptiontype.CompareTo(excTemp1, comp);
+            num = thisVarType.CompareTo(excTemp1, comp);
             if (num < 0)
                 return num;
             if (num > 0)
@@ -150,45 +150,45 @@ namespace DyScriptCompiler
             {
                 case 0:
                     int retval = 0;
-                    Stat.LetStatement instr = (Stat.LetStatement)@this;
-                    Stat.LetStatement inst = (Stat.LetStatement)obj;
+                    Stat.LetStatement thisLet = (Stat.LetStatement)@this;
+                    Stat.LetStatement otherLet = (Stat.LetStatement)obj;
                     IComparer comp = (IComparer)LanguagePrimitives.GenericComparer;
-                    Modifiers.ScopeModifier modifier = instr.item1;
-                    Modifiers.ScopeModifier objTemp = inst.item1;
+                    Modifiers.ScopeModifier modifier = thisLet.item1;
+                    Modifiers.ScopeModifier objTemp = otherLet.item1;
                     // Let and var statements compare the scope modifier first, then the bound
                     // names with their types, then the initializer expressions.
                     retval = modifier.CompareTo(objTemp, comp);
                     if (retval != 0)
                         return retval;
                     comp = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Tuple<string, Types.DynamicType>> paramList = instr.item2;
-                    FSharpList<Tuple<string, Types.DynamicType>> objTemp1 = inst.item2;
+                    FSharpList<Tuple<string, Types.DynamicType>> paramList = thisLet.item2;
+                    FSharpList<Tuple<string, Types.DynamicType>> objTemp1 = otherLet.item2;
                     retval = paramList.CompareTo(objTemp1, comp);
                     if (retval != 0)
                         return retval;
                     comp = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Expression> body = instr.item3;
-                    FSharpList<Expression> objTemp2 = inst.item3;
+                    FSharpList<Expression> body = thisLet.item3;
+                    FSharpList<Expression> objTemp2 = otherLet.item3;
                     return body.CompareTo(objTemp2, comp);
                 case 1:
                     int retval2 = 0;
-                    Stat.VarStatement outstr = (Stat.VarStatement)@this;
-                    Stat.VarStatement outst = (Stat.VarStatement)obj;
+                    Stat.VarStatement thisVar = (Stat.VarStatement)@this;
+                    Stat.VarStatement otherVar = (Stat.VarStatement)obj;
                     IComparer comp2 = (IComparer)LanguagePrimitives.GenericComparer;
-                    Modifiers.ScopeModifier modifier2 = outstr.item1;
-                    Modifiers.ScopeModifier outobjTemp = outst.item1;
+                    Modifiers.ScopeModifier modifier2 = thisVar.item1;
+                    Modifiers.ScopeModifier outobjTemp = otherVar.item1;
                     retval2 = modifier2.CompareTo(outobjTemp, comp2);
                     if (retval2 != 0)
                         return retval2;
                     comp2 = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Tuple<string, Types.DynamicType>> paramList2 = outstr.item2;
-                    FSharpList<Tuple<string, Types.DynamicType>> outobj1 = outst.item2;
+                    FSharpList<Tuple<string, Types.DynamicType>> paramList2 = thisVar.item2;
+                    FSharpList<Tuple<string, Types.DynamicType>> outobj1 = otherVar.item2;
                     retval2 = paramList2.CompareTo(outobj1, comp2);
                     if (retval2 != 0)
                         return retval2;
                     comp2 = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Expression> body2 = outstr.item3;
-                    FSharpList<Expression> outobj = outst.item3;
+                    FSharpList<Expression> body2 = thisVar.item3;
+                    FSharpList<Expression> outobj = otherVar.item3;
                     return body2.CompareTo(outobj, comp2);
                 case 4:
                     Stat.ReturnStatement temp = (Stat.ReturnStatement)@this;
@@ -198,49 +198,49 @@ namespace DyScriptCompiler
                     FSharpList<Expression> values2 = temp2.item;
                     return values.CompareTo(values2, comp3);
                 case 5:
-                    Stat.ExprStatement renderascomment = (Stat.ExprStatement)@this;
-                    Stat.ExprStatement tempcol = (Stat.ExprStatement)obj;
+                    Stat.ExprStatement thisExprStat = (Stat.ExprStatement)@this;
+                    Stat.ExprStatement otherExprStat = (Stat.ExprStatement)obj;
                     IComparer comp4 = (IComparer)LanguagePrimitives.GenericComparer;
-                    Expression val = renderascomment.item;
-                    Expression val2 = tempcol.item;
+                    Expression val = thisExprStat.item;
+                    Expression val2 = otherExprStat.item;
                     return val.CompareTo(val2, comp4);
                 case 6:
                     // This shares the separate for-each comparer, which always uses the generic
                     // comparer.
                     return CompareForEachItemStatements(@this, obj, null);
                 case 7:
-                    Stat.WhileStatement tempresult = (Stat.WhileStatement)@this;
-                    Stat.WhileStatement tempresult2 = (Stat.WhileStatement)obj;
+                    Stat.WhileStatement thisWhile = (Stat.WhileStatement)@this;
+                    Stat.WhileStatement otherWhile = (Stat.WhileStatement)obj;
                     IComparer comp5 = (IComparer)LanguagePrimitives.GenericComparer;
-                    Expression condexpr = tempresult.item1;
-                    Expression condexpr2 = tempresult2.item1;
-                    int retterny = condexpr.CompareTo(condexpr2, comp5);
-                    if (retterny != 0)
-                        return retterny;
+                    Expression condexpr = thisWhile.item1;
+                    Expression condexpr2 = otherWhile.item1;
+                    int fieldOrder = condexpr.CompareTo(condexpr2, comp5);
+                    if (fieldOrder != 0)
+                        return fieldOrder;
                     comp5 = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Statement> block3 = tempresult.item2;
-                    FSharpList<Statement> block2 = tempresult2.item2;
+                    FSharpList<Statement> block3 = thisWhile.item2;
+                    FSharpList<Statement> block2 = otherWhile.item2;
                     return block3.CompareTo(block2, comp5);
                 case 8:
-                    Stat.IfStatement tempresulthm = (Stat.IfStatement)@this;
-                    Stat.IfStatement tempresult1 = (Stat.IfStatement)obj;
+                    Stat.IfStatement thisIf = (Stat.IfStatement)@this;
+                    Stat.IfStatement otherIf = (Stat.IfStatement)obj;
                     IComparer comp6 = (IComparer)LanguagePrimitives.GenericComparer;
-                    Expression condexpr1 = tempresulthm.item1;
-                    Expression condexpr3 = tempresult1.item1;
-                    int rettermy = condexpr1.CompareTo(condexpr3, comp6);
-                    if (rettermy != 0)
-                        return rettermy;
+                    Expression condexpr1 = thisIf.item1;
+                    Expression condexpr3 = otherIf.item1;
+                    int fieldOrder1 = condexpr1.CompareTo(condexpr3, comp6);
+                    if (fieldOrder1 != 0)
+                        return fieldOrder1;
                     comp6 = (IComparer)LanguagePrimitives.GenericComparer;
-                    FSharpList<Statement> block5 = tempresulthm.item2;
-                    FSharpList<Statement> block6 = tempresult1.item2;
-                    int retterny3 = block5.CompareTo(block6, comp6);
-                    if (retterny3 != 0)
-                        return retterny3;
+                    FSharpList<Statement> block5 = thisIf.item2;
+                    FSharpList<Statement> block6 = otherIf.item2;
+                    int fieldOrder3 = block5.CompareTo(block6, comp6);
+                    if (fieldOrder3 != 0)
+                        return fieldOrder3;
                     comp6 = (IComparer)LanguagePrimitives.GenericComparer;
                     // The third field of an if statement goes through F# generic comparison rather
                     // than a direct CompareTo, so it may be a value whose type is not known here.
                     // Generic comparison also deals with a null there.
-                    return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp6, tempresulthm.item3, tempresult1.item3);
+                    return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp6, thisIf.item3, otherIf.item3);
                 default:
                     // Tags with no fields compare as equal.
                     return 0;
@@ -306,19 +306,19 @@ namespace DyScriptCompiler
                     Stat.ForEachItemStatement inst27 = (Stat.ForEachItemStatement)objTemp;
                     // Ordinal here too, matching the default overload, so both overloads order
                     // loop variable names the same way.
-                    int retterny = string.CompareOrdinal(instr27.item1, inst27.item1);
-                    if (retterny != 0)
-                        return retterny;
-                    Types.DynamicType fromexpr = instr27.item2;
-                    Types.DynamicType isType = inst27.item2;
-                    int retterny2 = fromexpr.CompareTo(isType, comp);
-                    if (retterny2 != 0)
-                        return retterny2;
+                    int fieldOrder = string.CompareOrdinal(instr27.item1, inst27.item1);
+                    if (fieldOrder != 0)
+                        return fieldOrder;
+                    Types.DynamicType thisVarType = instr27.item2;
+                    Types.DynamicType otherVarType = inst27.item2;
+                    int fieldOrder2 = thisVarType.CompareTo(otherVarType, comp);
+                    if (fieldOrder2 != 0)
+                        return fieldOrder2;
                     Expression value27 = instr27.item3;
                     Expression val27 = inst27.item3;
-                    int retterny23 = value27.CompareTo(val27, comp);
-                    if (retterny23 != 0)
-                        return retterny23;
+                    int fieldOrder23 = value27.CompareTo(val27, comp);
+                    if (fieldOrder23 != 0)
+                        return fieldOrder23;
                     FSharpList<Statement> block23 = instr27.item4;
                     FSharpList<Statement> block26 = inst27.item4;
                     return block23.CompareTo(block26, comp);
@@ -327,26 +327,26 @@ namespace DyScriptCompiler
                     Stat.WhileStatement inst28 = (Stat.WhileStatement)objTemp;
                     Expression condexpr = instr28.item1;
                     Expression condexpr23 = inst28.item1;
-                    int retterny27 = condexpr.CompareTo(condexpr23, comp);
-                    if (retterny27 != 0)
-                        return retterny27;
+                    int fieldOrder27 = condexpr.CompareTo(condexpr23, comp);
+                    if (fieldOrder27 != 0)
+                        return fieldOrder27;
                     FSharpList<Statement> block27 = instr28.item2;
                     FSharpList<Statement> block28 = inst28.item2;
                     return block27.CompareTo(block28, comp);
                 case 8:
-                    Stat.IfStatement ifconvert = (Stat.IfStatement)@this;
-                    Stat.IfStatement ifconvert2 = (Stat.IfStatement)objTemp;
-                    Expression condexpr2 = ifconvert.item1;
-                    Expression condexpr24 = ifconvert2.item1;
+                    Stat.IfStatement thisIf = (Stat.IfStatement)@this;
+                    Stat.IfStatement otherIf = (Stat.IfStatement)objTemp;
+                    Expression condexpr2 = thisIf.item1;
+                    Expression condexpr24 = otherIf.item1;
                     int condResult = condexpr2.CompareTo(condexpr24, comp);
                     if (condResult != 0)
                         return condResult;
-                    FSharpList<Statement> block4 = ifconvert.item2;
-                    FSharpList<Statement> block25 = ifconvert2.item2;
+                    FSharpList<Statement> block4 = thisIf.item2;
+                    FSharpList<Statement> block25 = otherIf.item2;
                     int blockResult = block4.CompareTo(block25, comp);
                     if (blockResult != 0)
                         return blockResult;
-                    return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, ifconvert.item3, ifconvert2.item3);
+                    return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, thisIf.item3, otherIf.item3);
                 default:
                     return 0;
             }
@@ -376,12 +376,12 @@ namespace DyScriptCompiler
                     num = -1640531527 + (exc.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
                 case 1:
-                    Stat.VarStatement outstr;
-                    outstr = (Stat.VarStatement)@this;
+                    Stat.VarStatement thisVar;
+                    thisVar = (Stat.VarStatement)@this;
                     num = 1;
-                    num = -1640531527 + (outstr.item3.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (outstr.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (outstr.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (thisVar.item3.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (thisVar.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (thisVar.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
                 case 4:
                     Stat.ReturnStatement expr11;
@@ -471,26 +471,26 @@ namespace DyScriptCompiler
                     }
                     return false;
                 case 1:
-                    Stat.VarStatement outstr;
-                    Stat.VarStatement outst;
+                    Stat.VarStatement thisVar;
+                    Stat.VarStatement otherVar;
                     Modifiers.ScopeModifier modifier3;
                     Modifiers.ScopeModifier outmodifier;
                     FSharpList<Tuple<string, Types.DynamicType>> variables3;
                     FSharpList<Tuple<string, Types.DynamicType>> outvariables;
                     FSharpList<Expression> body3;
                     FSharpList<Expression> outbody;
-                    outstr = (Stat.VarStatement)@this;
-                    outst = (Stat.VarStatement)objTemp;
-                    modifier3 = outstr.item1;
-                    outmodifier = outst.item1;
+                    thisVar = (Stat.VarStatement)@this;
+                    otherVar = (Stat.VarStatement)objTemp;
+                    modifier3 = thisVar.item1;
+                    outmodifier = otherVar.item1;
                     if (modifier3.Equals(outmodifier, comp))
                     {
-                        variables3 = outstr.item2;
-                        outvariables = outst.item2;
+                        variables3 = thisVar.item2;
+                        outvariables = otherVar.item2;
                         if (variables3.Equals(outvariables, comp))
                         {
-                            body3 = outstr.item3;
-                            outbody = outst.item3;
+                            body3 = thisVar.item3;
+                            outbody = otherVar.item3;
                             return body3.Equals(outbody, comp);
                         }
                         return false;
@@ -505,21 +505,21 @@ namespace DyScriptCompiler
                     body2 = temp2.item;
                     return body.Equals(body2, comp);
                 case 5:
-                    Stat.ExprStatement renderascomment;
-                    Stat.ExprStatement tempcol;
+                    Stat.ExprStatement thisExprStat;
+                    Stat.ExprStatement otherExprStat;
                     Expression val;
                     Expression val2;
-                    renderascomment = (Stat.ExprStatement)@this;
-                    tempcol = (Stat.ExprStatement)objTemp;
-                    val = renderascomment.item;
-                    val2 = tempcol.item;
+                    thisExprStat = (Stat.ExprStatement)@this;
+                    otherExprStat = (Stat.ExprStatement)objTemp;
+                    val = thisExprStat.item;
+                    val2 = otherExprStat.item;
                     return val.Equals(val2, comp);
                 case 6:
                     Stat.ForEachItemStatement exc2;
                     Stat.ForEachItemStatement excTemp2;
                     string val3;
                     string val22;
-                    Types.DynamicType exceptiontype;
+                    Types.DynamicType thisVarType;
                     Types.DynamicType excTemp1;
                     Expression iterExpr;
                     Expression iterExprTemp;
@@ -533,9 +533,9 @@ namespace DyScriptCompiler
                     // which agrees with both giving a hash of 0.
                     if (string.Equals(val3, val22))
                     {
-                        exceptiontype = exc2.item2;
+                        thisVarType = exc2.item2;
                         excTemp1 = excTemp2.item2;
-                        if (exceptiontype.Equals(excTemp1, comp))
+                        if (thisVarType.Equals(excTemp1, comp))
                         {
                             iterExpr = exc2.item3;
                             iterExprTemp = excTemp2.item3;
@@ -551,18 +551,18 @@ namespace DyScriptCompiler
                     }
                     return false;
                 case 7:
-                    Stat.WhileStatement tempresult;
-                    Stat.WhileStatement tempresult2;
+                    Stat.WhileStatement thisWhile;
+                    Stat.WhileStatement otherWhile;
                     Expression condexpr;
                     Expression condexpr2;
-                    tempresult = (Stat.WhileStatement)@this;
-                    tempresult2 = (Stat.WhileStatement)objTemp;
-                    condexpr = tempresult.item1;
-                    condexpr2 = tempresult2.item1;
+                    thisWhile = (Stat.WhileStatement)@this;
+                    otherWhile = (Stat.WhileStatement)objTemp;
+                    condexpr = thisWhile.item1;
+                    condexpr2 = otherWhile.item1;
                     if (condexpr.Equals(condexpr2, comp))
                     {
-                        block = tempresult.item2;
-                        excTemp3 = tempresult2.item2;
+                        block = thisWhile.item2;
+                        excTemp3 = otherWhile.item2;
                         return block.Equals(excTemp3, comp);
                     }
                     return false;
@@ -607,22 +607,22 @@ namespace DyScriptCompiler
             switch (@this.Tag)
             {
                 default:
-                    WhenPattern.WhenIntegerLiteral range = (WhenPattern.WhenIntegerLiteral)@this;
-                    WhenPattern.WhenIntegerLiteral numbern = (WhenPattern.WhenIntegerLiteral)obj;
+                    WhenPattern.WhenIntegerLiteral thisLiteral = (WhenPattern.WhenIntegerLiteral)@this;
+                    WhenPattern.WhenIntegerLiteral otherLiteral = (WhenPattern.WhenIntegerLiteral)obj;
                     IComparer retval = (IComparer)LanguagePrimitives.GenericComparer;
-                    AST.IntegerLiteralValue value = range.item;
-                    AST.IntegerLiteralValue value2 = numbern.item;
+                    AST.IntegerLiteralValue value = thisLiteral.item;
+                    AST.IntegerLiteralValue value2 = otherLiteral.item;
                     return value.CompareTo(value2, retval);
                 case 1:
                     int lower;
                     IComparer retval2;
-                    WhenPattern.WhenRange range2;
-                    WhenPattern.WhenRange numbern2;
+                    WhenPattern.WhenRange thisRange;
+                    WhenPattern.WhenRange otherRange;
                     retval2 = (IComparer)LanguagePrimitives.GenericComparer;
-                    range2 = (WhenPattern.WhenRange)@this;
-                    numbern2 = (WhenPattern.WhenRange)obj;
-                    AST.IntegerLiteralValue value1 = range2.item1;
-                    AST.IntegerLiteralValue value22 = numbern2.item1;
+                    thisRange = (WhenPattern.WhenRange)@this;
+                    otherRange = (WhenPattern.WhenRange)obj;
+                    AST.IntegerLiteralValue value1 = thisRange.item1;
+                    AST.IntegerLiteralValue value22 = otherRange.item1;
                     // Ranges order by lower bound first and look at the upper bound only when the
                     // lower bounds are equal. Example: 1..9 sorts before 2..3.
                     lower = value1.CompareTo(value22, retval2);
@@ -631,21 +631,21 @@ namespace DyScriptCompiler
                     if (lower > 0)
                         return lower;
                     retval2 = (IComparer)LanguagePrimitives.GenericComparer;
-                    AST.IntegerLiteralValue upper = range2.item2;
-                    AST.IntegerLiteralValue upper2 = numbern2.item2;
+                    AST.IntegerLiteralValue upper = thisRange.item2;
+                    AST.IntegerLiteralValue upper2 = otherRange.item2;
                     return upper.CompareTo(upper2, retval2);
                 case 2:
                     IComparer retval3 = (IComparer)LanguagePrimitives.GenericComparer;
-                    WhenPattern.WhenUpToRange replacee = (WhenPattern.WhenUpToRange)@this;
-                    WhenPattern.WhenUpToRange replacee2 = (WhenPattern.WhenUpToRange)obj;
-                    AST.IntegerLiteralValue value3 = replacee.item;
-                    AST.IntegerLiteralValue value32 = replacee2.item;
+                    WhenPattern.WhenUpToRange thisUpTo = (WhenPattern.WhenUpToRange)@this;
+                    WhenPattern.WhenUpToRange otherUpTo = (WhenPattern.WhenUpToRange)obj;
+                    AST.IntegerLiteralValue value3 = thisUpTo.item;
+                    AST.IntegerLiteralValue value32 = otherUpTo.item;
                     return value3.CompareTo(value32, retval3);
                 case 3:
                     IComparer retval4 = (IComparer)LanguagePrimitives.GenericComparer;
-                    WhenPattern.WhenFromRange replacee3 = (WhenPattern.WhenFromRange)@this;
+                    WhenPattern.WhenFromRange thisFrom = (WhenPattern.WhenFromRange)@this;
                     WhenPattern.WhenFromRange value4 = (WhenPattern.WhenFromRange)obj;
-                    AST.IntegerLiteralValue value41 = replacee3.item;
+                    AST.IntegerLiteralValue value41 = thisFrom.item;
                     AST.IntegerLiteralValue value42 = value4.item;
                     return value41.CompareTo(value42, retval4);
                 case 4:
@@ -667,7 +667,7 @@ namespace DyScriptCompiler
                     return string.CompareOrdinal(errstr25, errstr26);
                 case 6:
                     IComparer comp3;
-                    int retterny;
+                    int fieldOrder;
                     WhenPattern.WhenMember member;
                     WhenPattern.WhenMember member2;
                     comp3 = (IComparer)LanguagePrimitives.GenericComparer;
@@ -677,11 +677,11 @@ namespace DyScriptCompiler
                     string errstr28 = member2.item1;
                     // A member pattern compares its first name, and its second name decides only
                     // when the first names match.
-                    retterny = string.CompareOrdinal(errstr27, errstr28);
-                    if (retterny < 0)
-                        return retterny;
-                    if (retterny > 0)
-                        return retterny;
+                    fieldOrder = string.CompareOrdinal(errstr27, errstr28);
+                    if (fieldOrder < 0)
+                        return fieldOrder;
+                    if (fieldOrder > 0)
+                        return fieldOrder;
                     comp3 = (IComparer)LanguagePrimitives.GenericComparer;
                     string errstr29 = member.item2;
                     string errstr210 = member2.item2;
