@@ -935,7 +935,7 @@ public static partial class DeclarationAnalysis
 
         public override bool Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return true;
             }
@@ -981,7 +981,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<DeclarationError> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return FSharpOption<DeclarationError>.Some(x.ErrorValue);
             }
@@ -1006,7 +1006,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<Types.DynamicType> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 0)
+            if (x.IsOk)
             {
                 return FSharpOption<Types.DynamicType>.Some(x.ResultValue);
             }
@@ -1059,7 +1059,7 @@ public static partial class DeclarationAnalysis
 
         public override bool Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return true;
             }
@@ -1105,7 +1105,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<DeclarationError> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return FSharpOption<DeclarationError>.Some(x.ErrorValue);
             }
@@ -1130,7 +1130,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<Types.DynamicType> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 0)
+            if (x.IsOk)
             {
                 return FSharpOption<Types.DynamicType>.Some(x.ResultValue);
             }
@@ -1246,7 +1246,7 @@ public static partial class DeclarationAnalysis
 
         public override bool Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return true;
             }
@@ -1292,7 +1292,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<DeclarationError> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return FSharpOption<DeclarationError>.Some(x.ErrorValue);
             }
@@ -1317,7 +1317,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<Types.DynamicType> Invoke(FSharpResult<Types.DynamicType, DeclarationError> x)
         {
-            if (x.Tag == 0)
+            if (x.IsOk)
             {
                 return FSharpOption<Types.DynamicType>.Some(x.ResultValue);
             }
@@ -1438,7 +1438,7 @@ public static partial class DeclarationAnalysis
 
         public override bool Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return true;
             }
@@ -1505,7 +1505,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<FSharpList<DeclarationError>> Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return FSharpOption<FSharpList<DeclarationError>>.Some(x.ErrorValue);
             }
@@ -1530,7 +1530,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<Types.RecordMemberType> Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 0)
+            if (x.IsOk)
             {
                 return FSharpOption<Types.RecordMemberType>.Some(x.ResultValue);
             }
@@ -1611,7 +1611,7 @@ public static partial class DeclarationAnalysis
 
         public override bool Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return true;
             }
@@ -1678,7 +1678,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<FSharpList<DeclarationError>> Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 1)
+            if (x.IsError)
             {
                 return FSharpOption<FSharpList<DeclarationError>>.Some(x.ErrorValue);
             }
@@ -1703,7 +1703,7 @@ public static partial class DeclarationAnalysis
 
         public override FSharpOption<Types.RecordMemberType> Invoke(FSharpResult<Types.RecordMemberType, FSharpList<DeclarationError>> x)
         {
-            if (x.Tag == 0)
+            if (x.IsOk)
             {
                 return FSharpOption<Types.RecordMemberType>.Some(x.ResultValue);
             }
@@ -1934,9 +1934,9 @@ public static partial class DeclarationAnalysis
     internal static Types.DynamicType CreateTypeFromReference(int idx, string q, AST.TypeReference t)
     {
         AST.TypeReferenceId typeId = t.typeid;
-        // Only case 6 (an inline trait-shaped type) is turned into a named record here. Every
+        // Only a TypeTrait (an inline trait-shaped type) is turned into a named record here. Every
         // other reference goes straight through typeOfAST.
-        if (typeId.Tag != 6)
+        if (typeId.Tag != AST.TypeReferenceId.Tags.TypeTrait)
         {
             return Types.typeOfAST(t.typeid);
         }
@@ -2083,17 +2083,17 @@ public static partial class DeclarationAnalysis
         // contributes nothing to the module.
         switch (_arg7.Tag)
         {
-            case 0:
+            case AST.Stat.Tags.VarDecl:
             {
                 AST.Stat.VarDecl varDecl = (AST.Stat.VarDecl)_arg7;
                 return BindingsToModuleMembers(p, varDecl.item2, mut: true, varDecl.item1);
             }
-            case 1:
+            case AST.Stat.Tags.LetDecl:
             {
                 AST.Stat.LetDecl letDecl = (AST.Stat.LetDecl)_arg7;
                 return BindingsToModuleMembers(p, letDecl.item2, mut: false, letDecl.item1);
             }
-            case 2:
+            case AST.Stat.Tags.FunDecl:
                 return FunctionToModuleMembers(constraintType, p, _arg7, null);
         }
         return FSharpList<ModuleMember>.Empty;
@@ -2186,7 +2186,7 @@ public static partial class DeclarationAnalysis
                 // Tag 16 is a trait. An alias of a trait is renamed to the alias's qualified name,
                 // so the alias is a distinct named trait. Any other aliased type is stored
                 // unchanged under the alias name.
-                if (item11.Tag == 16)
+                if (item11.Tag == Types.DynamicType.Tags.Trait)
                 {
                     trait = (Types.DynamicType.Trait)item11;
                     Types.TraitTy item12 = trait.item;

@@ -2088,7 +2088,7 @@ namespace DyScriptCompiler
             Types.DynamicType dyTy;
             switch (_arg1.Tag)
             {
-                case 25:
+                case Types.DynamicType.Tags.Deferred:
                     {
                         Types.DeferredType deferredType = ((Types.DynamicType.Deferred)_arg1).item;
                         FSharpOption<Types.DynamicType> ty = deferredType.tyOption;
@@ -2100,7 +2100,7 @@ namespace DyScriptCompiler
                         }
                         return Environment.ResolveDeferredTypeName(tenv, mods, deferredType, null);
                     }
-                case 20:
+                case Types.DynamicType.Tags.List:
                     {
                         Types.DynamicType.List list = (Types.DynamicType.List)_arg1;
                         // Only an element that is itself Deferred triggers rebuilding, and the
@@ -2114,7 +2114,7 @@ namespace DyScriptCompiler
                         dyTy = _arg1;
                         break;
                     }
-                case 22:
+                case Types.DynamicType.Tags.Nullable:
                     {
                         Types.DynamicType.Nullable nullable = (Types.DynamicType.Nullable)_arg1;
                         // Same rule as for List: only a direct Deferred element is resolved, and a

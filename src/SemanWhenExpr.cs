@@ -304,7 +304,7 @@ public static partial class SemanWhenExpr
         if (Types.isNumericType(type)) {
             // The exact extremes of each width matter, because the merged interval is compared
             // against them to decide coverage.
-            if (type.Tag == 4) {
+            if (type.Tag == Types.DynamicType.Tags.Int8) {
                 sbyte minValue = -128;
                 sbyte maxValue = 127;
                 FSharpFunc<sbyte, sbyte> plusOne = SByteIncrement.SByteIncrementInstance;
@@ -312,7 +312,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, sbyte> conv = LiteralToSByteConverter.LiteralToSByteConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 5) {
+            if (type.Tag == Types.DynamicType.Tags.Int16) {
                 short minValue = -32768;
                 short maxValue = 32767;
                 FSharpFunc<short, short> plusOne = Int16Increment.Int16IncrementInstance;
@@ -320,7 +320,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, short> conv = LiteralToInt16Converter.LiteralToInt16ConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 6) {
+            if (type.Tag == Types.DynamicType.Tags.Int32) {
                 int minValue = int.MinValue;
                 int maxValue = int.MaxValue;
                 FSharpFunc<int, int> plusOne = Int32Increment.Int32IncrementInstance;
@@ -328,7 +328,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, int> conv = LiteralToInt32Converter.LiteralToInt32ConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 7) {
+            if (type.Tag == Types.DynamicType.Tags.Int64) {
                 long minValue = long.MinValue;
                 long maxValue = long.MaxValue;
                 FSharpFunc<long, long> plusOne = Int64Increment.Int64IncrementInstance;
@@ -336,7 +336,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, long> conv = LiteralToInt64Converter.LiteralToInt64ConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 8) {
+            if (type.Tag == Types.DynamicType.Tags.UInt8) {
                 byte minValue = 0;
                 byte maxValue = 255;
                 FSharpFunc<byte, byte> plusOne = ByteIncrement.ByteIncrementInstance;
@@ -344,7 +344,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, byte> conv = LiteralToByteConverter.LiteralToByteConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 9) {
+            if (type.Tag == Types.DynamicType.Tags.UInt16) {
                 ushort minValue = 0;
                 ushort maxValue = 65535;
                 FSharpFunc<ushort, ushort> plusOne = UInt16Increment.UInt16IncrementInstance;
@@ -352,7 +352,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, ushort> conv = LiteralToUInt16Converter.LiteralToUInt16ConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 10) {
+            if (type.Tag == Types.DynamicType.Tags.UInt32) {
                 uint minValue = 0u;
                 uint maxValue = uint.MaxValue;
                 FSharpFunc<uint, uint> plusOne = UInt32Increment.UInt32IncrementInstance;
@@ -360,7 +360,7 @@ public static partial class SemanWhenExpr
                 FSharpFunc<AST.IntegerLiteralValue, uint> conv = LiteralToUInt32Converter.LiteralToUInt32ConverterInstance;
                 return intervalAnalysis(clauses, minValue, maxValue, plusOne, minusOne, conv);
             }
-            if (type.Tag == 11) {
+            if (type.Tag == Types.DynamicType.Tags.UInt64) {
                 ulong minValue = 0uL;
                 ulong maxValue = ulong.MaxValue;
                 FSharpFunc<ulong, ulong> plusOne = UInt64Increment.UInt64IncrementInstance;
@@ -374,13 +374,13 @@ public static partial class SemanWhenExpr
         }
         // This type is always reported non-exhaustive; only a default clause, handled before this
         // call, covers it.
-        if (type.Tag == 3) {
+        if (type.Tag == Types.DynamicType.Tags.String) {
             return FSharpResult<Unit, string>.NewError("Non-exhaustive patterns in when expression");
         }
-        if (type.Tag == 14) {
+        if (type.Tag == Types.DynamicType.Tags.Bool) {
             throw new Exception("Exhaustive check for bool types not implemented");
         }
-        if (type.Tag == 19) {
+        if (type.Tag == Types.DynamicType.Tags.Enum) {
             Types.EnumContents enumContents = ((Types.DynamicType.Enum)type).item.EnumContents;
             // An enum of string constants is covered by string-literal patterns, one per constant.
             if (enumContents is Types.EnumContents.EnumConstants enumConstants) {
@@ -391,7 +391,7 @@ public static partial class SemanWhenExpr
                 // must resolve to a record. Any other resolved type is an error that names that
                 // type.
                 Types.DynamicType keyType = Environment.resolveDeferredType(env.typeTable, modules, enumKeyOf.item1);
-                if (keyType.Tag == 15) {
+                if (keyType.Tag == Types.DynamicType.Tags.Record) {
                     Types.RecordTy record = ((Types.DynamicType.Record)keyType).item;
                     return enumStringConstantCaseAnalysis(clauses, Types.getRecordFieldNames(record));
                 }

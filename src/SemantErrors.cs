@@ -134,16 +134,16 @@ public static class SemantErrors
     /// </summary>
     public static string error_function_returnType(DynamicType expected, DynamicType actual, string message)
     {
-        if (expected.Tag == 0)
+        if (expected.Tag == Types.DynamicType.Tags.Unit)
         {
-            return actual.Tag == 0
+            return actual.Tag == Types.DynamicType.Tags.Unit
                 ? message
                 : ExtraTopLevelOperators
                     .PrintFormatToString(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string>(
                         "Expected no return value but got a return value of type %s")).Invoke(nameOfType(actual));
         }
 
-        return actual.Tag != 0
+        return actual.Tag != Types.DynamicType.Tags.Unit
             ? message
             : ExtraTopLevelOperators
                 .PrintFormatToString(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string>(

@@ -357,7 +357,7 @@ namespace DyScriptCompiler
             /// </summary>
             public override bool Invoke(FSharpResult<bool, string> result)
             {
-                return result.Tag == 1;
+                return result.IsError;
             }
 
             internal static readonly ErrorResultTest Instance = new ErrorResultTest();
@@ -394,7 +394,7 @@ namespace DyScriptCompiler
             {
                 // Any Error result becomes None (null for FSharpOption), so callers cannot tell an
                 // error from a missing value after this step.
-                if (result.Tag != 0)
+                if (result.IsError)
                 {
                     return null;
                 }

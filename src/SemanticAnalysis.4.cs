@@ -15,8 +15,8 @@ public static partial class SemanticAnalysis {
         switch (envVar.Tag) {
             // Tags 2 and 3 name fields, so the identifier is rewritten as self.name. This needs a
             // "self" binding in scope, and analysis aborts with an exception when there is none.
-            case 2:
-            case 3: {
+            case Environment.EnvVar.Tags.MutableField:
+            case Environment.EnvVar.Tags.ConstField: {
                 FSharpOption<Environment.EnvVar> selfVar = MapModule.TryFind<string,Environment.EnvVar>("self", env.envVarTable);
                 if (selfVar == null) {
                     throw new Exception("Cannot access field without self");
@@ -27,7 +27,7 @@ public static partial class SemanticAnalysis {
             }
             // A fixed value is replaced by its stored expression as is, keeping that expression's
             // own type and source position.
-            case 6: {
+            case Environment.EnvVar.Tags.FixedVar: {
                 Environment.EnvVar.FixedVar fixedVar = (Environment.EnvVar.FixedVar)envVar;
                 SemTree.Expression fixedExpr = fixedVar.item1;
                 return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(fixedExpr), FSharpList<SemTree.Function>.Empty, FSharpList<string>.Empty, env);
@@ -44,7 +44,7 @@ public static partial class SemanticAnalysis {
         SemTree.Expr node = expr.expr;
         // Only a plain variable operand gives a not-null switch carrying its name, so a null test
         // can narrow that variable. Any other expression is simply typed Bool.
-        if (node.Tag == 13) {
+        if (node.Tag == SemTree.Expr.Tags.Var) {
             SemTree.Expr.Var varNode = (SemTree.Expr.Var)node;
             SemTree.Variable variable = varNode.item;
             return BinaryOpTypeSwitch.NewValidBinopNotNull(variable.VarName, Types.notNullable(expr.type));
@@ -58,10 +58,10 @@ public static partial class SemanticAnalysis {
         Types.DynamicType operandType = operand.type;
         // Tags 0 and 1 are the step operators, mapped below to Increment and Decrement. Any other
         // postfix operator is treated as a null test.
-        bool isStep = op.Tag == 0 || op.Tag == 1;
+        bool isStep = op.Tag == Operators.UnaryPostfixOperator.Tags.Increment || op.Tag == Operators.UnaryPostfixOperator.Tags.Decrement;
         // A step needs a numeric operand and a null test needs a nullable one. Anything else
         // aborts analysis with an exception, not an entry in the error list.
-        if (isStep ? !Types.isNumericType(operandType) : operandType.Tag != 22) {
+        if (isStep ? !Types.isNumericType(operandType) : operandType.Tag != Types.DynamicType.Tags.Nullable) {
             return PrintfModule.PrintFormatToStringThenFail<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>(new PrintfFormat<FSharpFunc<Types.DynamicType,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>, Unit, string, Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>, Types.DynamicType>("Illegal postfix operation %A")).Invoke(operand.type);
         }
         if (!isStep) {
@@ -82,14 +82,14 @@ public static partial class SemanticAnalysis {
             SemTree.Expression nullCheck = new SemTree.Expression(SemTree.Expr.NewBinaryOperation(operand, Operators.BinaryOperator.Neq, new SemTree.Expression(SemTree.Expr.Null, Types.DynamicType.Null, expr.SourcePosition)), Types.DynamicType.Bool, expr.SourcePosition);
             return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(nullCheck), hoisted, errors, resultEnv);
         }
-        Operators.UnaryPostfixOperator postfixOp = op.Tag == 0 ? Operators.UnaryPostfixOperator.Increment : Operators.UnaryPostfixOperator.Decrement;
+        Operators.UnaryPostfixOperator postfixOp = op.Tag == Operators.UnaryPostfixOperator.Tags.Increment ? Operators.UnaryPostfixOperator.Increment : Operators.UnaryPostfixOperator.Decrement;
         // The step expression keeps the operand's type, e.g. an Int operand gives an Int result.
         SemTree.Expression postfixExpr = new SemTree.Expression(SemTree.Expr.NewUnaryPostfixOperation(operand, postfixOp), operandType, expr.SourcePosition);
         string name = SemTree.identifierOfExpression(operand);
         FSharpOption<Environment.EnvVar> existing = MapModule.TryFind<string,Environment.EnvVar>(name, env.envVarTable);
         // A name bound to anything but tag 0 is reported as not mutable, and no expression is
         // returned. A name not found in the environment passes this check.
-        if (existing != null && existing.Value.Tag != 0) {
+        if (existing != null && existing.Value.Tag != Environment.EnvVar.Tags.MutableVar) {
             return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(null, hoisted, Microsoft.FSharp.Core.Operators.op_Append<string>(errors, FSharpList<string>.Cons(SemantErrors.error_variable_is_not_mutable(name), FSharpList<string>.Empty)), env);
         }
         return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(postfixExpr), hoisted, errors, env);
@@ -99,7 +99,7 @@ public static partial class SemanticAnalysis {
         Types.DynamicType targetType = target.type;
         // Only a nullable target gets the null-safe form. The member is looked up on the inner
         // type, since the access runs only when the target is not null.
-        if (targetType.Tag == 22) {
+        if (targetType.Tag == Types.DynamicType.Tags.Nullable) {
             Types.DynamicType.Nullable nullableType = (Types.DynamicType.Nullable)targetType;
             Types.DynamicType innerType = nullableType.item;
             Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env> member = ResolveMemberAccess(modulesByName, introduceDynamicVar, dynamicTypes, warnings, fld, target, hoisted, errors, innerType, env);

@@ -467,8 +467,8 @@ namespace DyScriptCompiler
             {
                 // Only EnvVar tags 2 and 3 count. Every other tag, including any added later,
                 // falls to false.
-                case 2:
-                case 3:
+                case Environment.EnvVar.Tags.MutableField:
+                case Environment.EnvVar.Tags.ConstField:
                     return true;
                 default:
                     return false;

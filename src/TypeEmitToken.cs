@@ -27,57 +27,57 @@ namespace DyScriptCompiler
             {
                 switch (dynamicType.Tag)
                 {
-                    case 0:
+                    case Types.DynamicType.Tags.Unit:
                         return TypeRef.NewQualifiedTypeToken("unit");
-                    case 1:
+                    case Types.DynamicType.Tags.Any:
                         return TypeRef.NewQualifiedTypeToken("any");
-                    case 3:
+                    case Types.DynamicType.Tags.String:
                         return TypeRef.NewQualifiedTypeToken("string");
-                    case 4:
+                    case Types.DynamicType.Tags.Int8:
                         return TypeRef.NewQualifiedTypeToken("int8");
-                    case 5:
+                    case Types.DynamicType.Tags.Int16:
                         return TypeRef.NewQualifiedTypeToken("int16");
-                    case 6:
+                    case Types.DynamicType.Tags.Int32:
                         return TypeRef.NewQualifiedTypeToken("int32");
-                    case 7:
+                    case Types.DynamicType.Tags.Int64:
                         return TypeRef.NewQualifiedTypeToken("int64");
-                    case 8:
+                    case Types.DynamicType.Tags.UInt8:
                         return TypeRef.NewQualifiedTypeToken("uint8");
-                    case 9:
+                    case Types.DynamicType.Tags.UInt16:
                         return TypeRef.NewQualifiedTypeToken("uint16");
-                    case 10:
+                    case Types.DynamicType.Tags.UInt32:
                         return TypeRef.NewQualifiedTypeToken("uint32");
-                    case 11:
+                    case Types.DynamicType.Tags.UInt64:
                         return TypeRef.NewQualifiedTypeToken("uint64");
-                    case 12:
+                    case Types.DynamicType.Tags.Real32:
                         return TypeRef.NewQualifiedTypeToken("float32");
-                    case 13:
+                    case Types.DynamicType.Tags.Real64:
                         return TypeRef.NewQualifiedTypeToken("float64");
-                    case 14:
+                    case Types.DynamicType.Tags.Bool:
                         return TypeRef.NewQualifiedTypeToken("bool");
-                    case 15:
+                    case Types.DynamicType.Tags.Record:
                         {
                             Types.RecordTy record = ((Types.DynamicType.Record)dynamicType).item;
                             return TypeRef.NewQualifiedTypeToken(record.qualifiedNameValue);
                         }
-                    case 16:
+                    case Types.DynamicType.Tags.Trait:
                         {
                             Types.TraitTy trait = ((Types.DynamicType.Trait)dynamicType).item;
                             return TypeRef.NewQualifiedTypeToken(trait.TraitName);
                         }
-                    case 19:
+                    case Types.DynamicType.Tags.Enum:
                         {
                             Types.EnumType enumType = ((Types.DynamicType.Enum)dynamicType).item;
                             return TypeRef.NewQualifiedTypeToken(enumType.EnumName);
                         }
-                    case 20:
+                    case Types.DynamicType.Tags.List:
                         {
                             Types.DynamicType elementType = ((Types.DynamicType.List)dynamicType).item;
                             // The element type is converted by a recursive call, so each level of
                             // nested element types adds a stack frame.
                             return TypeRef.NewGenericTypeToken("core::List", FSharpList<TypeRef>.Cons(typeReffromType(elementType), FSharpList<TypeRef>.Empty));
                         }
-                    case 21:
+                    case Types.DynamicType.Tags.Table:
                         {
                             Types.DynamicType.Table table = (Types.DynamicType.Table)dynamicType;
                             Types.DynamicType valueType = table.item2;
@@ -86,7 +86,7 @@ namespace DyScriptCompiler
                             // changes the token's equality, ordering and hash.
                             return TypeRef.NewGenericTypeToken("core::Map", FSharpList<TypeRef>.Cons(typeReffromType(keyType), FSharpList<TypeRef>.Cons(typeReffromType(valueType), FSharpList<TypeRef>.Empty)));
                         }
-                    case 23:
+                    case Types.DynamicType.Tags.UnionType:
                         {
                             FSharpSet<Types.DynamicType> members = ((Types.DynamicType.UnionType)dynamicType).item;
                             // Mapping into a set drops members that convert to the same token and
@@ -94,14 +94,14 @@ namespace DyScriptCompiler
                             // 1 type and a tag 28 type gives a set with the single element "any".
                             return TypeRef.NewUnionTypeToken(SetModule.Map<Types.DynamicType, TypeRef>(UnionElementConverter.Instance, members));
                         }
-                    case 24:
+                    case Types.DynamicType.Tags.TupleType:
                         {
                             FSharpList<Types.DynamicType> elements = ((Types.DynamicType.TupleType)dynamicType).item;
                             // Tuple elements keep their order and duplicates, so two tuples with
                             // the same elements in a different order give unequal tokens.
                             return TypeRef.NewTupleTypeToken(ListModule.Map<Types.DynamicType, TypeRef>(TupleElementConverter.Instance, elements));
                         }
-                    case 25:
+                    case Types.DynamicType.Tags.Deferred:
                         {
                             // An option holding None is null, so an unresolved deferred type
                             // becomes a qualified token carrying its own name instead of failing.
@@ -117,11 +117,11 @@ namespace DyScriptCompiler
                             dynamicType = resolved.Value;
                             continue;
                         }
-                    case 27:
+                    case Types.DynamicType.Tags.Generic:
                         // Type parameters get a separate token kind, so a parameter and a
                         // qualified type with the same name never compare equal.
                         return TypeRef.NewTypeParameterToken(((Types.DynamicType.Generic)dynamicType).item);
-                    case 28:
+                    case Types.DynamicType.Tags.ForeignPtr:
                         // Tag 28 produces the same token as tag 1, so the two cannot be told apart
                         // once converted.
                         return TypeRef.NewQualifiedTypeToken("any");

@@ -381,10 +381,9 @@ namespace DyScriptCompiler
             internal DyTyTagFilter() { }
             
             /// <summary>
-            /// Keeps every DynamicType whose Tag is not 23; the filter depends on the tag numbering
-            /// of DynamicType staying the same.
+            /// Keeps every DynamicType that is not a UnionType.
             /// </summary>
-            public override bool Invoke(DynamicType x) { return x.Tag != 23; }
+            public override bool Invoke(DynamicType x) { return x.Tag != Types.DynamicType.Tags.UnionType; }
             
             internal static readonly DyTyTagFilter Instance = new DyTyTagFilter();
         }

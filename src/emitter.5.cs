@@ -34,7 +34,7 @@ public static partial class Emitter
         {
             switch (_arg3.Tag)
             {
-                case 15:
+                case Types.DynamicType.Tags.Record:
                     {
                         RecordTy fields = ((DynamicType.Record)_arg3).item;
                         // Record types are looked up by the record's qualifiedName in ctxt.TypeEnvironment; an
@@ -84,7 +84,7 @@ public static partial class Emitter
                             ectxt,
                             1);
                     }
-                case 16:
+                case Types.DynamicType.Tags.Trait:
                     {
                         TraitTy traitTy = ((DynamicType.Trait)_arg3).item;
                         FSharpOption<RecordMemberType> matchValue_3 = ListModule.TryFind<RecordMemberType>(
@@ -124,7 +124,7 @@ public static partial class Emitter
 
                         throw new Exception("Member not found");
                     }
-                case 22:
+                case Types.DynamicType.Tags.Nullable:
                     {
                         DynamicType internalType = ((DynamicType.Nullable)_arg3).item;
                         FSharpList<DyModule> modules2 = modules;
@@ -165,10 +165,10 @@ public static partial class Emitter
         FSharpList<Instruction> isTypeCheckCode;
         FSharpList<Instruction> _ = checkedValueCode;
         // Constant folding for a type test: when the tested value compiles to exactly one
-        // instruction of tag 20, 21 or 25 and a negator is present, no runtime test is emitted and
-        // the negator flag alone decides the pushed 1 or 0.
+        // LoadLocal, LoadModule or Load instruction and a negator is present, no runtime test is
+        // emitted and the negator flag alone decides the pushed 1 or 0.
         if (!_.IsEmpty && _.Tail.IsEmpty && negator != null
-            && (_.Head.Tag == 20 || _.Head.Tag == 21 || _.Head.Tag == 25))
+            && (_.Head.Tag == InstructionSet.Instruction.Tags.LoadLocal || _.Head.Tag == InstructionSet.Instruction.Tags.LoadModule || _.Head.Tag == InstructionSet.Instruction.Tags.Load))
         {
             // The folded branch drops the value's own code, so nothing from the checked expression
             // is left on the stack.
@@ -217,7 +217,7 @@ public static partial class Emitter
         // is evaluated and followed by a runtime Convert to t.
         switch (expr.expr.Tag)
         {
-            case 2:
+            case SemTree.Expr.Tags.Integer:
                 {
                     Expr.Integer integerValue = (Expr.Integer)expr.expr;
                     IntegerLiteralValue value = integerValue.item;
@@ -226,15 +226,15 @@ public static partial class Emitter
                         // Tags 4 to 13 except 7 are the numeric targets handled by
                         // coerceIntegerNumberOperation; tag 7 and any other tag besides 14 fail
                         // with the literal and target type named in the message.
-                        case 4:
-                        case 5:
-                        case 6:
-                        case 8:
-                        case 9:
-                        case 10:
-                        case 11:
-                        case 12:
-                        case 13:
+                        case Types.DynamicType.Tags.Int8:
+                        case Types.DynamicType.Tags.Int16:
+                        case Types.DynamicType.Tags.Int32:
+                        case Types.DynamicType.Tags.UInt8:
+                        case Types.DynamicType.Tags.UInt16:
+                        case Types.DynamicType.Tags.UInt32:
+                        case Types.DynamicType.Tags.UInt64:
+                        case Types.DynamicType.Tags.Real32:
+                        case Types.DynamicType.Tags.Real64:
                             {
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
                                     FSharpList<Instruction>.Cons(coerceIntegerNumberOperation(value, t),
@@ -243,7 +243,7 @@ public static partial class Emitter
                             }
                         // Tag 14 folds to 0 or 1: zero maps to 0 and every other literal, negative
                         // included, maps to 1.
-                        case 14:
+                        case Types.DynamicType.Tags.Bool:
                             {
                                 Instruction cheapName;
                                 if (IntegerLiteralValueModule.isZero(value))
@@ -268,21 +268,21 @@ public static partial class Emitter
                     }
                 }
 
-            case 4:
+            case SemTree.Expr.Tags.Real:
                 {
                     Expr.Real realValue = (Expr.Real)expr.expr;
                     RealLiteralValue value = realValue.item;
                     switch (t.Tag)
                     {
-                        case 4:
-                        case 5:
-                        case 6:
-                        case 8:
-                        case 9:
-                        case 10:
-                        case 11:
-                        case 12:
-                        case 13:
+                        case Types.DynamicType.Tags.Int8:
+                        case Types.DynamicType.Tags.Int16:
+                        case Types.DynamicType.Tags.Int32:
+                        case Types.DynamicType.Tags.UInt8:
+                        case Types.DynamicType.Tags.UInt16:
+                        case Types.DynamicType.Tags.UInt32:
+                        case Types.DynamicType.Tags.UInt64:
+                        case Types.DynamicType.Tags.Real32:
+                        case Types.DynamicType.Tags.Real64:
                             {
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
                                     FSharpList<Instruction>.Cons(coerceRealNumberOperation(value, t),
@@ -291,7 +291,7 @@ public static partial class Emitter
                             }
                         // Same zero-or-nonzero rule for real literals; a negative zero follows
                         // whatever RealLiteralValueModule.isZero returns.
-                        case 14:
+                        case Types.DynamicType.Tags.Bool:
                             {
                                 ListCollector<Instruction> collector;
                                 collector = new ListCollector<Instruction>();
