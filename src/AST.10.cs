@@ -362,7 +362,7 @@ public static partial class AST
                 {
                     // Any TraitMember that is not a TraitField is treated as a TraitMethod here. A
                     // further subclass would make this cast throw InvalidCastException.
-                    TraitMethod traitMethod = (TraitMethod)(object)this;
+                    TraitMethod traitMethod = (TraitMethod)this;
                     // Seeding with 1 instead of 0 mixes the case tag into the hash. A method and a
                     // field hashing the same payload still start from different values.
                     num = 1;
@@ -397,7 +397,7 @@ public static partial class AST
                     {
                         if (this is TraitField traitField)
                         {
-                            TraitField traitField2 = (TraitField)(object)obj;
+                            TraitField traitField2 = (TraitField)obj;
                             // Fields are tested in declaration order and the first mismatch
                             // returns false.
                             if (traitField.item1.Equals(traitField2.item1, comp))
@@ -416,8 +416,8 @@ public static partial class AST
                             }
                             return false;
                         }
-                        TraitMethod traitMethod = (TraitMethod)(object)this;
-                        TraitMethod traitMethod2 = (TraitMethod)(object)obj;
+                        TraitMethod traitMethod = (TraitMethod)this;
+                        TraitMethod traitMethod2 = (TraitMethod)obj;
                         return traitMethod.item.Equals(traitMethod2.item, comp);
                     }
                     return false;
@@ -450,7 +450,7 @@ public static partial class AST
                     {
                         if (this is TraitField traitField)
                         {
-                            TraitField traitField2 = (TraitField)(object)obj;
+                            TraitField traitField2 = (TraitField)obj;
                             // GenericEqualityERIntrinsic uses FSharp.Core's equivalence-relation
                             // equality, so a value always equals itself. Hash-based collections
                             // depend on this. The comparer overload above leaves that choice to
@@ -469,8 +469,8 @@ public static partial class AST
                             }
                             return false;
                         }
-                        TraitMethod traitMethod = (TraitMethod)(object)this;
-                        TraitMethod traitMethod2 = (TraitMethod)(object)obj;
+                        TraitMethod traitMethod = (TraitMethod)this;
+                        TraitMethod traitMethod2 = (TraitMethod)obj;
                         return traitMethod.item.Equals(traitMethod2.item);
                     }
                     return false;
@@ -562,7 +562,7 @@ public static partial class AST
                     // F# lists compare element by element, and a shorter list that is a prefix of
                     // the other sorts first. Each TraitMember pair is ordered by case before its
                     // contents.
-                    return ((FSharpList<TraitMember>)this.Members).CompareTo(traitDeclaration.Members, comp);
+                    return (this.Members).CompareTo(traitDeclaration.Members, comp);
                 }
                 return 1;
             }
@@ -581,7 +581,7 @@ public static partial class AST
                 // Fields are folded in reverse declaration order: Members first, Name last. Adding
                 // a field to Equals means adding it here too, or equal declarations could hash
                 // differently.
-                num = -1640531527 + (((FSharpList<TraitMember>)this.Members).GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + ((this.Members).GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 num = -1640531527 + (this.Constraints.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 num = -1640531527 + (this.Scope.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 // A null Name contributes 0.
@@ -609,7 +609,7 @@ public static partial class AST
                         {
                             if (this.Constraints.Equals(obj.Constraints, comp))
                             {
-                                return ((FSharpList<TraitMember>)this.Members).Equals(obj.Members, comp);
+                                return (this.Members).Equals(obj.Members, comp);
                             }
                             return false;
                         }
@@ -645,7 +645,7 @@ public static partial class AST
                         {
                             if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this.Constraints, obj.Constraints))
                             {
-                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(((FSharpList<TraitMember>)this.Members), ((FSharpList<TraitMember>)obj.Members));
+                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic((this.Members), (obj.Members));
                             }
                             return false;
                         }

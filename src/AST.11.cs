@@ -91,7 +91,7 @@ namespace DyScriptCompiler {
       [CompilerGenerated]
       [DebuggerNonUserCode]
       internal object __DebugDisplay() {
-        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ComplexTrait, string>>((PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string>)new PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ComplexTrait, string>>(new PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
       }
 
       /// <summary>
@@ -99,7 +99,7 @@ namespace DyScriptCompiler {
       /// tree.
       /// </summary>
       public override string ToString() {
-        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ComplexTrait, string>>((PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string>)new PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string, ComplexTrait>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ComplexTrait, string>>(new PrintfFormat<FSharpFunc<ComplexTrait, string>, Unit, string, string, ComplexTrait>("%+A")).Invoke(this);
       }
 
       /// <summary>

@@ -32,7 +32,6 @@ namespace DyScriptCompiler
             [DebuggerNonUserCode]
             internal object __DebugDisplay() =>
                 Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>>(
-                    (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String>)
                         (new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String, System.String>("%+0.8A"))
                     ).Invoke(this);
 
@@ -42,7 +41,6 @@ namespace DyScriptCompiler
             /// </summary>
             public override string ToString() =>
                 Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>>(
-                    (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String>)
                         (new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<AST.Expr, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String, AST.Expr>("%+A"))
                     ).Invoke(this);
 

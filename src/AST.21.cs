@@ -48,13 +48,13 @@ namespace DyScriptCompiler
                 if (this is global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)obj2;
                     return thisDU.item.CompareTo((object)otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)obj2;
                     // Ordinal comparison works on UTF-16 code units and ignores culture, so "Zed"
                     // sorts before "apple" ('Z' is 90, 'a' is 97). A culture-aware compare would
                     // reorder sorted patterns and make the order depend on the machine's culture.
@@ -63,13 +63,13 @@ namespace DyScriptCompiler
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenVariable)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)obj2;
                     return global::System.String.CompareOrdinal(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenRange)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)obj2;
                     // Ranges compare lexicographically: item1 decides, and item2 only breaks ties.
                     // So (1, 9) sorts before (2, 3), and (1, 5) sorts before (1, 9).
                     var c1 = thisDU.item1.CompareTo((object)otherDU.item1, comp);
@@ -85,25 +85,25 @@ namespace DyScriptCompiler
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)obj2;
                     return thisDU.item.CompareTo((object)otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)obj2;
                     return thisDU.item.CompareTo((object)otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenType)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)obj2;
                     return thisDU.item.CompareTo((object)otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenMember)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)obj2;
                     // Members order by item1, then by item2, both ordinally.
                     var c1 = global::System.String.CompareOrdinal(thisDU.item1, otherDU.item1);
                     if (c1 < 0)
@@ -120,7 +120,7 @@ namespace DyScriptCompiler
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenRegex)
                 {
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)(object)obj2;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)obj2;
                     return global::System.String.CompareOrdinal(thisDU.item, otherDU.item);
                 }
                 else
@@ -263,7 +263,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)obj;
                     return thisDU.item.Equals(otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)
@@ -271,7 +271,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)obj;
                     return global::System.String.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenVariable)
@@ -279,7 +279,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenVariable)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)obj;
                     return global::System.String.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenRange)
@@ -287,7 +287,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)obj;
                     // Both bounds must match. item2 is examined only when item1 is already equal.
                     if (!thisDU.item1.Equals(otherDU.item1, comp)) { return false; }
                     return thisDU.item2.Equals(otherDU.item2, comp);
@@ -297,7 +297,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)obj;
                     return thisDU.item.Equals(otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)
@@ -305,7 +305,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)obj;
                     return thisDU.item.Equals(otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenType)
@@ -313,7 +313,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenType)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)obj;
                     return thisDU.item.Equals(otherDU.item, comp);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenMember)
@@ -321,7 +321,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenMember)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)obj;
                     if (!global::System.String.Equals(thisDU.item1, otherDU.item1)) { return false; }
                     return global::System.String.Equals(thisDU.item2, otherDU.item2);
                 }
@@ -330,7 +330,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenRegex)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)obj;
                     // Regexes compare by source text only, so "a+" and "aa*" are unequal even
                     // though they match the same strings.
                     return global::System.String.Equals(thisDU.item, otherDU.item);
@@ -376,7 +376,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenIntegerLiteral)obj;
                     return global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.IntegerLiteralValue>.Default.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)
@@ -384,7 +384,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenStringLiteral)obj;
                     return global::System.String.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenVariable)
@@ -392,7 +392,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenVariable)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenVariable)obj;
                     return global::System.String.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenRange)
@@ -400,7 +400,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRange)obj;
                     // item1 is checked first. item2 is compared only when item1 is equal.
                     if (!global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.IntegerLiteralValue>.Default.Equals(thisDU.item1, otherDU.item1)) { return false; }
                     return global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.IntegerLiteralValue>.Default.Equals(thisDU.item2, otherDU.item2);
@@ -410,7 +410,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenUpToRange)obj;
                     return global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.IntegerLiteralValue>.Default.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)
@@ -418,7 +418,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenFromRange)obj;
                     return global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.IntegerLiteralValue>.Default.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenType)
@@ -426,7 +426,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenType)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenType)obj;
                     return global::System.Collections.Generic.EqualityComparer<global::DyScriptCompiler.AST.TypeReference>.Default.Equals(thisDU.item, otherDU.item);
                 }
                 else if (this is global::DyScriptCompiler.AST.WhenPattern.WhenMember)
@@ -434,7 +434,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenMember)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenMember)obj;
                     if (!global::System.String.Equals(thisDU.item1, otherDU.item1)) { return false; }
                     return global::System.String.Equals(thisDU.item2, otherDU.item2);
                 }
@@ -443,7 +443,7 @@ namespace DyScriptCompiler
                     if (!(obj is global::DyScriptCompiler.AST.WhenPattern.WhenRegex)) { return false; }
 
                     var thisDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)this;
-                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)(object)obj;
+                    var otherDU = (global::DyScriptCompiler.AST.WhenPattern.WhenRegex)obj;
                     return global::System.String.Equals(thisDU.item, otherDU.item);
                 }
                 else

@@ -345,7 +345,7 @@ namespace DyScriptCompiler
       }
       public bool Equals(TypeReference obj, IEqualityComparer comp)
       {
-         TypeReference typeReference = (TypeReference)obj;
+         TypeReference typeReference = obj;
                 bool result;
                 if (this == null)
                 {

@@ -143,8 +143,8 @@ namespace DyScriptCompiler
                             // cases compare as 0. Casting obj is valid here because equal tags
                             // mean the same case.
                             if ((object)this is TypeConstraintType.TypeImplements) {
-                                TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)(object)this;
-                                TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)(object)obj;
+                                TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)this;
+                                TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)obj;
                                 c = Microsoft.FSharp.Core.Operators.Compare(x.item, y.item);
                                 if (c != 0) {
                                     return c;
@@ -190,8 +190,8 @@ namespace DyScriptCompiler
                         int c1 = (object)(objTyped) is TypeConstraintType._TypeIsNullable ? 2 : (object)(objTyped) is TypeConstraintType.TypeImplements ? 1 : 0;
                         if (c0 == c1) {
                             if ((object)this is TypeConstraintType.TypeImplements) {
-                                TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)(object)this;
-                                TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)(object)objTyped;
+                                TypeConstraintType.TypeImplements x = (TypeConstraintType.TypeImplements)this;
+                                TypeConstraintType.TypeImplements y = (TypeConstraintType.TypeImplements)objTyped;
                                 c = Microsoft.FSharp.Core.Operators.Compare(x.item, y.item);
                                 if (c != 0) {
                                     return c;
@@ -245,7 +245,7 @@ namespace DyScriptCompiler
                         if (tag1 == tag2) {
                             // The item goes through the supplied comparer. The public Equals
                             // overloads pass LanguagePrimitives.GenericEqualityComparer.
-                            if ((object)this is TypeConstraintType.TypeImplements) { return comp.Equals(((TypeConstraintType.TypeImplements)(object)this).item, ((TypeConstraintType.TypeImplements)(object)obj).item); } else {
+                            if ((object)this is TypeConstraintType.TypeImplements) { return comp.Equals(((TypeConstraintType.TypeImplements)this).item, ((TypeConstraintType.TypeImplements)obj).item); } else {
                                 // TypeAny and TypeIsNullable have no fields, so a matching tag is
                                 // enough. This does not depend on the values being the shared
                                 // instances.
@@ -267,7 +267,7 @@ namespace DyScriptCompiler
                 if ((object)this != null) {
                     int combinedHash = 0;
                     if ((object)this is TypeConstraintType.TypeImplements) {
-                        TypeConstraintType.TypeImplements tmp = (TypeConstraintType.TypeImplements)(object)this;
+                        TypeConstraintType.TypeImplements tmp = (TypeConstraintType.TypeImplements)this;
                         combinedHash = 1;
                         // From the seed 1 the mix gives (1 << 6) + (1 >> 2) + -1640531527 =
                         // -1640531463. The item's hash is added to that in unchecked int

@@ -250,13 +250,13 @@ namespace DyScriptCompiler
           double num = F64_.item;
           // The invariant culture always writes "." as the decimal separator, e.g. 1.5 gives "1.5"
           // rather than "1,5".
-          return num.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+          return num.ToString(CultureInfo.InvariantCulture);
         }
 
         // Every value that is not F64 is treated as F32.
         RealLiteralValue.F32 F32_ = (RealLiteralValue.F32)_arg1;
         float f = F32_.item;
-        return f.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+        return f.ToString(CultureInfo.InvariantCulture);
       }
 
       public static bool isZero(RealLiteralValue _arg1)

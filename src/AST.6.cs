@@ -279,14 +279,14 @@ namespace DyScriptCompiler
           return 1;
         // List comparison goes element by element and then by length. A shorter list that is a
         // prefix of a longer one sorts first.
-        int importsOrder = this.importList.CompareTo((object) obj.importList, (IComparer) LanguagePrimitives.GenericComparer);
+        int importsOrder = this.importList.CompareTo((object) obj.importList, LanguagePrimitives.GenericComparer);
         if (importsOrder != 0)
           return importsOrder;
         // F# generic comparison on the option orders an absent module name before any present one.
         int moduleOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, this.moduleNameOption, obj.moduleNameOption);
         if (moduleOrder != 0)
           return moduleOrder;
-        int bodyOrder = this.programBody.CompareTo((object) obj.programBody, (IComparer) LanguagePrimitives.GenericComparer);
+        int bodyOrder = this.programBody.CompareTo((object) obj.programBody, LanguagePrimitives.GenericComparer);
         if (bodyOrder != 0)
           return bodyOrder;
         // Ordinal comparison is culture-independent. A null source sorts before any non-null text.

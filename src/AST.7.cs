@@ -260,7 +260,7 @@ namespace DyScriptCompiler
         /// </summary>
         [CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         [DebuggerNonUserCode]
-        public static AST.TypeDeclOrStat NewProgramDecl(TypeDeclaration item) => (AST.TypeDeclOrStat) new AST.TypeDeclOrStat.ProgramDecl(item);
+        public static AST.TypeDeclOrStat NewProgramDecl(TypeDeclaration item) => new AST.TypeDeclOrStat.ProgramDecl(item);
 
         /// <summary>
         /// Hidden from the debugger so the case test does not clutter the variable view.
@@ -274,7 +274,7 @@ namespace DyScriptCompiler
         /// </summary>
         [CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
         [DebuggerNonUserCode]
-        public static AST.TypeDeclOrStat NewProgramStat(Statement item) => (AST.TypeDeclOrStat) new AST.TypeDeclOrStat.ProgramStat(item);
+        public static AST.TypeDeclOrStat NewProgramStat(Statement item) => new AST.TypeDeclOrStat.ProgramStat(item);
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

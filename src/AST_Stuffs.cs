@@ -159,7 +159,7 @@ namespace DyScriptCompiler
 
             public override int GetHashCode()
             {
-              return this.GetHashCode((IEqualityComparer) LanguagePrimitives.GenericEqualityComparer);
+              return this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
             }
 
             public bool Equals(TypeDeclaration obj, IEqualityComparer comp)
@@ -404,7 +404,7 @@ namespace DyScriptCompiler
 
             public override int GetHashCode()
             {
-              return this.GetHashCode((IEqualityComparer) LanguagePrimitives.GenericEqualityComparer);
+              return this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
             }
 
             public bool Equals(AST.TyDecl obj, IEqualityComparer comp)

@@ -185,7 +185,7 @@ public static partial class Emitter
         {
             // The plain hash goes through the structural hash with the F# generic equality
             // comparer, so both give the same value for one entry.
-            return ((IStructuralEquatable)this).GetHashCode((IEqualityComparer)LanguagePrimitives.GenericEqualityComparer);
+            return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
         }
 
         public bool Equals(object obj, IEqualityComparer comp)
@@ -512,7 +512,7 @@ public static partial class Emitter
         {
             // Same path as the structural hash with the F# generic equality comparer, so both give
             // one value.
-            return ((IStructuralEquatable)this).GetHashCode((IEqualityComparer)LanguagePrimitives.GenericEqualityComparer);
+            return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
         }
 
         public bool Equals(MethodEntry obj, IEqualityComparer comp)
@@ -724,7 +724,7 @@ public static partial class Emitter
         {
             // Plain and structural hashing agree because both use the F# generic equality comparer
             // here.
-            return ((IStructuralEquatable)this).GetHashCode((IEqualityComparer)LanguagePrimitives.GenericEqualityComparer);
+            return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
         }
 
         public bool Equals(ParamEntry obj, IEqualityComparer comp)
@@ -961,7 +961,7 @@ public static partial class Emitter
         {
             // Delegates to the structural hash with the F# generic equality comparer, keeping the
             // two hash paths consistent.
-            return ((IStructuralEquatable)this).GetHashCode((IEqualityComparer)LanguagePrimitives.GenericEqualityComparer);
+            return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
         }
 
         public bool Equals(ConstSection obj, IEqualityComparer comp)

@@ -329,8 +329,8 @@ namespace DyScriptCompiler {
       int num;
       IComparer genericComparer;
       if (contextVar is Emitter.ContextVar.LocalVar) {
-        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)(object)@this;
-        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)(object)obj;
+        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)@this;
+        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)obj;
         genericComparer = LanguagePrimitives.GenericComparer;
         // The type in item1 decides first, and the slot or name only breaks ties.
         num = localVar.item1.CompareTo((object)localVar2.item1, genericComparer);
@@ -346,8 +346,8 @@ namespace DyScriptCompiler {
         return ((item2 > item3) ? 1 : 0) - ((item2 < item3) ? 1 : 0);
       }
       if (contextVar is Emitter.ContextVar.QualifiedVar) {
-        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)(object)@this;
-        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)(object)obj;
+        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)@this;
+        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)obj;
         genericComparer = LanguagePrimitives.GenericComparer;
         num = qualifiedVar.item1.CompareTo((object)qualifiedVar2.item1, genericComparer);
         if (num < 0) {
@@ -360,8 +360,8 @@ namespace DyScriptCompiler {
         return string.CompareOrdinal(qualifiedVar.item2, qualifiedVar2.item2);
       }
       // Anything that is neither LocalVar nor QualifiedVar is treated as ModuleVar.
-      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)(object)@this;
-      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)(object)obj;
+      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)@this;
+      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)obj;
       genericComparer = LanguagePrimitives.GenericComparer;
       num = moduleVar.item1.CompareTo((object)moduleVar2.item1, genericComparer);
       if (num < 0) {
@@ -384,8 +384,8 @@ namespace DyScriptCompiler {
       Emitter.ContextVar contextVar = @this;
       int num;
       if (contextVar is Emitter.ContextVar.LocalVar) {
-        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)(object)@this;
-        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)(object)objTemp;
+        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)@this;
+        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)objTemp;
         num = localVar.item1.CompareTo((object)localVar2.item1, comp);
         if (num < 0) {
           return num;
@@ -398,8 +398,8 @@ namespace DyScriptCompiler {
         return ((item2 > item3) ? 1 : 0) - ((item2 < item3) ? 1 : 0);
       }
       if (contextVar is Emitter.ContextVar.QualifiedVar) {
-        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)(object)@this;
-        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)(object)objTemp;
+        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)@this;
+        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)objTemp;
         num = qualifiedVar.item1.CompareTo((object)qualifiedVar2.item1, comp);
         if (num < 0) {
           return num;
@@ -409,8 +409,8 @@ namespace DyScriptCompiler {
         }
         return string.CompareOrdinal(qualifiedVar.item2, qualifiedVar2.item2);
       }
-      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)(object)@this;
-      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)(object)objTemp;
+      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)@this;
+      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)objTemp;
       num = moduleVar.item1.CompareTo((object)moduleVar2.item1, comp);
       if (num < 0) {
         return num;
@@ -431,21 +431,21 @@ namespace DyScriptCompiler {
       int num = 0;
       Emitter.ContextVar contextVar = @this;
       if (contextVar is Emitter.ContextVar.LocalVar) {
-        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)(object)@this;
+        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)@this;
         num = 1;
         // The slot is mixed in before the type, the reverse of comparison order; the order only
         // has to stay the same from call to call.
         num = -1640531527 + (localVar.item2 + ((num << 6) + (num >> 2)));
         num = -1640531527 + (localVar.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
       } else if (contextVar is Emitter.ContextVar.QualifiedVar) {
-        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)(object)@this;
+        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)@this;
         num = 2;
         int num6 = -1640531527;
         string text = qualifiedVar.item2;
         num = num6 + (((text == null) ? 0 : ((object)text).GetHashCode()) + ((num << 6) + (num >> 2)));
         num = -1640531527 + (qualifiedVar.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
       } else {
-        Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)(object)@this;
+        Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)@this;
         num = 0;
         num = -1640531527 + (moduleVar.item2 + ((num << 6) + (num >> 2)));
         num = -1640531527 + (moduleVar.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
@@ -468,23 +468,23 @@ namespace DyScriptCompiler {
       }
       Emitter.ContextVar contextVar3 = @this;
       if (contextVar3 is Emitter.ContextVar.LocalVar) {
-        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)(object)@this;
-        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)(object)obj;
+        Emitter.ContextVar.LocalVar localVar = (Emitter.ContextVar.LocalVar)@this;
+        Emitter.ContextVar.LocalVar localVar2 = (Emitter.ContextVar.LocalVar)obj;
         if (localVar.item1.Equals(localVar2.item1, comp)) {
           return localVar.item2 == localVar2.item2;
         }
         return false;
       }
       if (contextVar3 is Emitter.ContextVar.QualifiedVar) {
-        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)(object)@this;
-        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)(object)obj;
+        Emitter.ContextVar.QualifiedVar qualifiedVar = (Emitter.ContextVar.QualifiedVar)@this;
+        Emitter.ContextVar.QualifiedVar qualifiedVar2 = (Emitter.ContextVar.QualifiedVar)obj;
         if (qualifiedVar.item1.Equals(qualifiedVar2.item1, comp)) {
           return string.Equals(qualifiedVar.item2, qualifiedVar2.item2);
         }
         return false;
       }
-      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)(object)@this;
-      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)(object)obj;
+      Emitter.ContextVar.ModuleVar moduleVar = (Emitter.ContextVar.ModuleVar)@this;
+      Emitter.ContextVar.ModuleVar moduleVar2 = (Emitter.ContextVar.ModuleVar)obj;
       if (moduleVar.item1.Equals(moduleVar2.item1, comp)) {
         return moduleVar.item2 == moduleVar2.item2;
       }
@@ -498,14 +498,14 @@ namespace DyScriptCompiler {
     internal static InstructionSet.Instruction getLoadOperation(Emitter.ContextVar _arg1) {
       Emitter.ContextVar contextVar = _arg1;
       if (contextVar is Emitter.ContextVar.LocalVar) {
-        Emitter.ContextVar.LocalVar obj = (Emitter.ContextVar.LocalVar)(object)_arg1;
+        Emitter.ContextVar.LocalVar obj = (Emitter.ContextVar.LocalVar)_arg1;
         return InstructionSet.Instruction.NewLoadLocal(obj.item2);
       }
       if (!(contextVar is Emitter.ContextVar.QualifiedVar)) {
-        Emitter.ContextVar.ModuleVar obj2 = (Emitter.ContextVar.ModuleVar)(object)_arg1;
+        Emitter.ContextVar.ModuleVar obj2 = (Emitter.ContextVar.ModuleVar)_arg1;
         return InstructionSet.Instruction.NewLoadModule(obj2.item2);
       }
-      Emitter.ContextVar.QualifiedVar obj3 = (Emitter.ContextVar.QualifiedVar)(object)_arg1;
+      Emitter.ContextVar.QualifiedVar obj3 = (Emitter.ContextVar.QualifiedVar)_arg1;
       return InstructionSet.Instruction.NewLoad(obj3.item2);
     }
 
@@ -519,10 +519,10 @@ namespace DyScriptCompiler {
         if (contextVar is Emitter.ContextVar.QualifiedVar) {
           throw new Exception("Not implemented");
         }
-        Emitter.ContextVar.ModuleVar obj = (Emitter.ContextVar.ModuleVar)(object)_arg1;
+        Emitter.ContextVar.ModuleVar obj = (Emitter.ContextVar.ModuleVar)_arg1;
         return InstructionSet.Instruction.NewStoreModule(obj.item2);
       }
-      Emitter.ContextVar.LocalVar obj2 = (Emitter.ContextVar.LocalVar)(object)_arg1;
+      Emitter.ContextVar.LocalVar obj2 = (Emitter.ContextVar.LocalVar)_arg1;
       return InstructionSet.Instruction.NewStoreLocal(obj2.item2);
     }
 
@@ -547,7 +547,7 @@ namespace DyScriptCompiler {
       if (!(t is Types.DynamicType.Pending)) {
         return t;
       }
-      Types.DynamicType.Pending pending = (Types.DynamicType.Pending)(object)t;
+      Types.DynamicType.Pending pending = (Types.DynamicType.Pending)t;
       FSharpOption<Types.DynamicType> resolved = pending.item.contents.ResolvedType;
       if (resolved == null) {
         throw new Exception("unresolved type!");
@@ -625,32 +625,32 @@ namespace DyScriptCompiler {
                     // Any case not matched earlier falls through to U32 here, and a case that is
                     // not U32 either fails at the cast.
                     if (integerLiteralValue is AST.IntegerLiteralValue.U64) {
-                      AST.IntegerLiteralValue.U64 obj = (AST.IntegerLiteralValue.U64)(object)_arg1;
+                      AST.IntegerLiteralValue.U64 obj = (AST.IntegerLiteralValue.U64)_arg1;
                       return InstructionSet.Instruction.NewPushUInt64(obj.item);
                     }
-                    AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)(object)_arg1;
+                    AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)_arg1;
                     return InstructionSet.Instruction.NewPushUInt32(obj2.item);
                   }
-                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)(object)_arg1;
+                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)_arg1;
                   return InstructionSet.Instruction.NewPushUInt32(obj3.item);
                 }
-                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)(object)_arg1;
+                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)_arg1;
                 return InstructionSet.Instruction.NewPushUInt16(obj4.item);
               }
-              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)(object)_arg1;
+              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)_arg1;
               return InstructionSet.Instruction.NewPushUInt8(obj5.item);
             }
-            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)(object)_arg1;
+            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)_arg1;
             return InstructionSet.Instruction.NewPushInt64(obj6.item);
           }
-          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)(object)_arg1;
+          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)_arg1;
           return InstructionSet.Instruction.NewPushInt32(obj7.item);
         }
-        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)(object)_arg1;
+        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)_arg1;
         return InstructionSet.Instruction.NewPushInt16(obj8.item);
       }
       // This repeats the I8 case; it is reached when the value is I8.
-      AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)(object)_arg1;
+      AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)_arg1;
       return InstructionSet.Instruction.NewPushInt8(obj9.item);
     }
 
@@ -666,20 +666,20 @@ namespace DyScriptCompiler {
               // Unsigned literals have no negated form in this emitter.
               throw new Exception("Cannot negate unsigned integer literals");
             }
-            AST.IntegerLiteralValue.I64 obj = (AST.IntegerLiteralValue.I64)(object)_arg1;
+            AST.IntegerLiteralValue.I64 obj = (AST.IntegerLiteralValue.I64)_arg1;
             // Negating the smallest value wraps to itself in unchecked arithmetic:
             // -(-9223372036854775808) stays -9223372036854775808.
             return InstructionSet.Instruction.NewPushInt64(-obj.item);
           }
-          AST.IntegerLiteralValue.I32 obj2 = (AST.IntegerLiteralValue.I32)(object)_arg1;
+          AST.IntegerLiteralValue.I32 obj2 = (AST.IntegerLiteralValue.I32)_arg1;
           return InstructionSet.Instruction.NewPushInt32(-obj2.item);
         }
-        AST.IntegerLiteralValue.I16 obj3 = (AST.IntegerLiteralValue.I16)(object)_arg1;
+        AST.IntegerLiteralValue.I16 obj3 = (AST.IntegerLiteralValue.I16)_arg1;
         // The byte and short operands are widened to int before negation, so the cast back
         // truncates. For example, -(-128) is 128, which wraps to -128 as an sbyte.
         return InstructionSet.Instruction.NewPushInt16((short)(-obj3.item));
       }
-      AST.IntegerLiteralValue.I8 obj4 = (AST.IntegerLiteralValue.I8)(object)_arg1;
+      AST.IntegerLiteralValue.I8 obj4 = (AST.IntegerLiteralValue.I8)_arg1;
       return InstructionSet.Instruction.NewPushInt8((sbyte)(-obj4.item));
     }
 
@@ -688,10 +688,10 @@ namespace DyScriptCompiler {
     /// </summary>
     internal static InstructionSet.Instruction pushRealLiteral(AST.RealLiteralValue _arg1) {
       if (!(_arg1 is AST.RealLiteralValue.F64)) {
-        AST.RealLiteralValue.F32 obj = (AST.RealLiteralValue.F32)(object)_arg1;
+        AST.RealLiteralValue.F32 obj = (AST.RealLiteralValue.F32)_arg1;
         return InstructionSet.Instruction.NewPushFloat32(obj.item);
       }
-      AST.RealLiteralValue.F64 obj2 = (AST.RealLiteralValue.F64)(object)_arg1;
+      AST.RealLiteralValue.F64 obj2 = (AST.RealLiteralValue.F64)_arg1;
       return InstructionSet.Instruction.NewPushFloat64(obj2.item);
     }
 
@@ -700,10 +700,10 @@ namespace DyScriptCompiler {
     /// </summary>
     internal static InstructionSet.Instruction pushNegatedRealLiteral(AST.RealLiteralValue _arg1) {
       if (!(_arg1 is AST.RealLiteralValue.F64)) {
-        AST.RealLiteralValue.F32 obj = (AST.RealLiteralValue.F32)(object)_arg1;
+        AST.RealLiteralValue.F32 obj = (AST.RealLiteralValue.F32)_arg1;
         return InstructionSet.Instruction.NewPushFloat32(-obj.item);
       }
-      AST.RealLiteralValue.F64 obj2 = (AST.RealLiteralValue.F64)(object)_arg1;
+      AST.RealLiteralValue.F64 obj2 = (AST.RealLiteralValue.F64)_arg1;
       return InstructionSet.Instruction.NewPushFloat64(-obj2.item);
     }
 
@@ -721,33 +721,33 @@ namespace DyScriptCompiler {
                 if (!(integerLiteralValue is AST.IntegerLiteralValue.U16)) {
                   if (!(integerLiteralValue is AST.IntegerLiteralValue.U32)) {
                     if (integerLiteralValue is AST.IntegerLiteralValue.U64) {
-                      AST.IntegerLiteralValue.U64 obj = (AST.IntegerLiteralValue.U64)(object)v;
+                      AST.IntegerLiteralValue.U64 obj = (AST.IntegerLiteralValue.U64)v;
                       // A U64 above Int64.MaxValue wraps to a negative number here. For example,
                       // 18446744073709551615 becomes -1.
                       return f.Invoke((long)obj.item);
                     }
-                    AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)(object)v;
+                    AST.IntegerLiteralValue.U32 obj2 = (AST.IntegerLiteralValue.U32)v;
                     return f.Invoke((long)obj2.item);
                   }
-                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)(object)v;
+                  AST.IntegerLiteralValue.U32 obj3 = (AST.IntegerLiteralValue.U32)v;
                   return f.Invoke((long)obj3.item);
                 }
-                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)(object)v;
+                AST.IntegerLiteralValue.U16 obj4 = (AST.IntegerLiteralValue.U16)v;
                 return f.Invoke((long)obj4.item);
               }
-              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)(object)v;
+              AST.IntegerLiteralValue.U8 obj5 = (AST.IntegerLiteralValue.U8)v;
               return f.Invoke(obj5.item);
             }
-            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)(object)v;
-            return f.Invoke((long)obj6.item);
+            AST.IntegerLiteralValue.I64 obj6 = (AST.IntegerLiteralValue.I64)v;
+            return f.Invoke(obj6.item);
           }
-          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)(object)v;
+          AST.IntegerLiteralValue.I32 obj7 = (AST.IntegerLiteralValue.I32)v;
           return f.Invoke((long)obj7.item);
         }
-        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)(object)v;
+        AST.IntegerLiteralValue.I16 obj8 = (AST.IntegerLiteralValue.I16)v;
         return f.Invoke((long)obj8.item);
       }
-      AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)(object)v;
+      AST.IntegerLiteralValue.I8 obj9 = (AST.IntegerLiteralValue.I8)v;
       return f.Invoke((long)obj9.item);
     }
   }

@@ -280,7 +280,7 @@ namespace DyScriptCompiler {
             /// and cannot overflow. For example, Lt (7) against Ge (10) gives -3. A null argument
             /// sorts before this instance and gives 1.
             /// </summary>
-            public int CompareTo(BinaryOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(int)(this._tag) - (int)(obj._tag); }
+            public int CompareTo(BinaryOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(this._tag) - (obj._tag); }
             
             /// <summary>
             /// A null argument casts to null and gives 1. An argument of any other type throws
@@ -314,7 +314,7 @@ namespace DyScriptCompiler {
             /// null argument gives false.
             /// </summary>
             public bool Equals(BinaryOperator obj, System.Collections.IEqualityComparer comp) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
@@ -326,7 +326,7 @@ namespace DyScriptCompiler {
 
 
             public bool Equals(BinaryOperator obj) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public sealed override bool Equals(object obj) {
@@ -431,7 +431,7 @@ namespace DyScriptCompiler {
             /// Tags span 0 to 5, so the difference stays between -5 and 5. For example, Not (1)
             /// against Invert (5) gives -4.
             /// </summary>
-            public int CompareTo(UnaryPrefixOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(int)(this._tag) - (int)(obj._tag); }
+            public int CompareTo(UnaryPrefixOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(this._tag) - (obj._tag); }
             
             public int CompareTo(object obj) {return CompareTo((UnaryPrefixOperator) obj);}
             public int CompareTo(object obj, System.Collections.IComparer comp) {
@@ -449,7 +449,7 @@ namespace DyScriptCompiler {
             
 
             public bool Equals(UnaryPrefixOperator obj, System.Collections.IEqualityComparer comp) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
@@ -458,7 +458,7 @@ namespace DyScriptCompiler {
 
 
             public bool Equals(UnaryPrefixOperator obj) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public sealed override bool Equals(object obj) {
@@ -530,7 +530,7 @@ namespace DyScriptCompiler {
                 return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<UnaryPostfixOperator, string>>(new PrintfFormat<FSharpFunc<UnaryPostfixOperator, string>, Unit, string, string, UnaryPostfixOperator>("%+A")).Invoke(this);
             }
             
-            public int CompareTo(UnaryPostfixOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(int)(this._tag) - (int)(obj._tag); }
+            public int CompareTo(UnaryPostfixOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(this._tag) - (obj._tag); }
             
             public int CompareTo(object obj) {return CompareTo((UnaryPostfixOperator) obj);}
             public int CompareTo(object obj, System.Collections.IComparer comp) {
@@ -544,7 +544,7 @@ namespace DyScriptCompiler {
             
 
             public bool Equals(UnaryPostfixOperator obj, System.Collections.IEqualityComparer comp) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
@@ -553,7 +553,7 @@ namespace DyScriptCompiler {
 
 
             public bool Equals(UnaryPostfixOperator obj) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public sealed override bool Equals(object obj) {
@@ -645,7 +645,7 @@ namespace DyScriptCompiler {
             /// Tags span 0 to 5. For example, PlusEqual (1) against ModuloEqual (5) gives -4, and a
             /// null argument gives 1.
             /// </summary>
-            public int CompareTo(AssignmentOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(int)(this._tag) - (int)(obj._tag); }
+            public int CompareTo(AssignmentOperator obj) { return this==null?(obj==null?0:-1):(obj==null)?1:(this._tag) - (obj._tag); }
             
             public int CompareTo(object obj) {return CompareTo((AssignmentOperator) obj);}
             public int CompareTo(object obj, System.Collections.IComparer comp) {
@@ -659,7 +659,7 @@ namespace DyScriptCompiler {
             
 
             public bool Equals(AssignmentOperator obj, System.Collections.IEqualityComparer comp) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
@@ -668,7 +668,7 @@ namespace DyScriptCompiler {
 
 
             public bool Equals(AssignmentOperator obj) {
-                return this==null?obj==null:((obj != null) && ((int)this._tag == (int)obj._tag));
+                return this==null?obj==null:((obj != null) && (this._tag == obj._tag));
             }
             
             public sealed override bool Equals(object obj) {

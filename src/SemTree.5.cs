@@ -224,12 +224,12 @@ namespace DyScriptCompiler
                                 // Ordinal comparison depends on char codes, not on culture. For
                                 // example, "B" sorts before "a" because 'B' (66) is less than 'a'
                                 // (97).
-                                return string.CompareOrdinal((((SemTree.Expr.String) (object) this)).item, (((SemTree.Expr.String) (object) obj)).item);
+                                return string.CompareOrdinal((((SemTree.Expr.String)this)).item, (((SemTree.Expr.String)obj)).item);
                             }
                             case 1:
                             {
-                                SemTree.Expr.InterpolatedString interpolatedString = (SemTree.Expr.InterpolatedString) (object) this;
-                                SemTree.Expr.InterpolatedString interpolatedString2 = (SemTree.Expr.InterpolatedString) (object) obj;
+                                SemTree.Expr.InterpolatedString interpolatedString = (SemTree.Expr.InterpolatedString)this;
+                                SemTree.Expr.InterpolatedString interpolatedString2 = (SemTree.Expr.InterpolatedString)obj;
                                 // The literal text is compared first. The second field only breaks
                                 // ties between equal texts.
                                 int result = string.CompareOrdinal(interpolatedString.item1, interpolatedString2.item1);
@@ -251,26 +251,26 @@ namespace DyScriptCompiler
                             }
                             case 2:
                             {
-                                return (((SemTree.Expr.Integer) (object) this)).item.CompareTo((((SemTree.Expr.Integer) (object) obj)).item);
+                                return (((SemTree.Expr.Integer)this)).item.CompareTo((((SemTree.Expr.Integer)obj)).item);
                             }
                             case 3:
                             {
                                 // Maps false to 0 and true to 1, so false sorts first. Comparing
                                 // false with true gives 0 - 1 = -1.
-                                return (((((SemTree.Expr.Boolean) (object) this)).item) ? 1 : 0) - (((((SemTree.Expr.Boolean) (object) obj)).item) ? 1 : 0);
+                                return (((((SemTree.Expr.Boolean)this)).item) ? 1 : 0) - (((((SemTree.Expr.Boolean)obj)).item) ? 1 : 0);
                             }
                             case 4:
                             {
                                 // Double.CompareTo places NaN below every other value and treats
                                 // two NaNs as equal. This keeps the ordering total even when a
                                 // literal is NaN.
-                                return (((SemTree.Expr.Real) (object) this)).item.CompareTo((((SemTree.Expr.Real) (object) obj)).item);
+                                return (((SemTree.Expr.Real)this)).item.CompareTo((((SemTree.Expr.Real)obj)).item);
                             }
                             case 5:
                             {
                                 // The list supplies its own ordering. No element-wise comparison
                                 // happens here.
-                                return (((SemTree.Expr.List) (object) this)).item.CompareTo((((SemTree.Expr.List) (object) obj)).item);
+                                return (((SemTree.Expr.List)this)).item.CompareTo((((SemTree.Expr.List)obj)).item);
                             }
                             case 6:
                             {
@@ -280,8 +280,8 @@ namespace DyScriptCompiler
                             }
                             case 7:
                             {
-                                SemTree.Expr.BinaryOperation binaryOperation = (SemTree.Expr.BinaryOperation) (object) this;
-                                SemTree.Expr.BinaryOperation binaryOperation2 = (SemTree.Expr.BinaryOperation) (object) obj;
+                                SemTree.Expr.BinaryOperation binaryOperation = (SemTree.Expr.BinaryOperation)this;
+                                SemTree.Expr.BinaryOperation binaryOperation2 = (SemTree.Expr.BinaryOperation)obj;
                                 // Comparison order is left operand, then operator, then right
                                 // operand. Reordering these steps changes which pairs sort first.
                                 int result = binaryOperation.item1.CompareTo(binaryOperation2.item1);
@@ -318,8 +318,8 @@ namespace DyScriptCompiler
                             }
                             case 8:
                             {
-                                SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation = (SemTree.Expr.UnaryPrefixOperation) (object) this;
-                                SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation2 = (SemTree.Expr.UnaryPrefixOperation) (object) obj;
+                                SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation = (SemTree.Expr.UnaryPrefixOperation)this;
+                                SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation2 = (SemTree.Expr.UnaryPrefixOperation)obj;
                                 // The first field decides, and the second field only breaks ties.
                                 // The postfix, cast, assignment, call, record, enum and when cases
                                 // below follow the same pattern.
@@ -342,8 +342,8 @@ namespace DyScriptCompiler
                             }
                             case 9:
                             {
-                                SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation = (SemTree.Expr.UnaryPostfixOperation) (object) this;
-                                SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation2 = (SemTree.Expr.UnaryPostfixOperation) (object) obj;
+                                SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation = (SemTree.Expr.UnaryPostfixOperation)this;
+                                SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation2 = (SemTree.Expr.UnaryPostfixOperation)obj;
                                 int result = unaryPostfixOperation.item1.CompareTo(unaryPostfixOperation2.item1);
                                 if (result < 0)
                                 {
@@ -363,8 +363,8 @@ namespace DyScriptCompiler
                             }
                             case 10:
                             {
-                                SemTree.Expr.IsTypeCheck isTypeCheck = (SemTree.Expr.IsTypeCheck) (object) this;
-                                SemTree.Expr.IsTypeCheck isTypeCheck2 = (SemTree.Expr.IsTypeCheck) (object) obj;
+                                SemTree.Expr.IsTypeCheck isTypeCheck = (SemTree.Expr.IsTypeCheck)this;
+                                SemTree.Expr.IsTypeCheck isTypeCheck2 = (SemTree.Expr.IsTypeCheck)obj;
                                 int result = isTypeCheck.item1.CompareTo(isTypeCheck2.item1);
                                 if (result < 0)
                                 {
@@ -422,8 +422,8 @@ namespace DyScriptCompiler
                             }
                             case 11:
                             {
-                                SemTree.Expr.TypeCast typeCast = (SemTree.Expr.TypeCast) (object) this;
-                                SemTree.Expr.TypeCast typeCast2 = (SemTree.Expr.TypeCast) (object) obj;
+                                SemTree.Expr.TypeCast typeCast = (SemTree.Expr.TypeCast)this;
+                                SemTree.Expr.TypeCast typeCast2 = (SemTree.Expr.TypeCast)obj;
                                 int result = typeCast.item1.CompareTo(typeCast2.item1);
                                 if (result < 0)
                                 {
@@ -443,8 +443,8 @@ namespace DyScriptCompiler
                             }
                             case 12:
                             {
-                                SemTree.Expr.Assignment assignment = (SemTree.Expr.Assignment) (object) this;
-                                SemTree.Expr.Assignment assignment2 = (SemTree.Expr.Assignment) (object) obj;
+                                SemTree.Expr.Assignment assignment = (SemTree.Expr.Assignment)this;
+                                SemTree.Expr.Assignment assignment2 = (SemTree.Expr.Assignment)obj;
                                 int result = assignment.item1.CompareTo(assignment2.item1);
                                 if (result < 0)
                                 {
@@ -464,12 +464,12 @@ namespace DyScriptCompiler
                             }
                             case 13:
                             {
-                                return (((SemTree.Expr.Var) (object) this)).item.CompareTo((((SemTree.Expr.Var) (object) obj)).item);
+                                return (((SemTree.Expr.Var)this)).item.CompareTo((((SemTree.Expr.Var)obj)).item);
                             }
                             case 14:
                             {
-                                SemTree.Expr.FunctionCall functionCall = (SemTree.Expr.FunctionCall) (object) this;
-                                SemTree.Expr.FunctionCall functionCall2 = (SemTree.Expr.FunctionCall) (object) obj;
+                                SemTree.Expr.FunctionCall functionCall = (SemTree.Expr.FunctionCall)this;
+                                SemTree.Expr.FunctionCall functionCall2 = (SemTree.Expr.FunctionCall)obj;
                                 int result = functionCall.item1.CompareTo(functionCall2.item1);
                                 if (result < 0)
                                 {
@@ -489,8 +489,8 @@ namespace DyScriptCompiler
                             }
                             case 15:
                             {
-                                SemTree.Expr.MemberAccess memberAccess = (SemTree.Expr.MemberAccess) (object) this;
-                                SemTree.Expr.MemberAccess memberAccess2 = (SemTree.Expr.MemberAccess) (object) obj;
+                                SemTree.Expr.MemberAccess memberAccess = (SemTree.Expr.MemberAccess)this;
+                                SemTree.Expr.MemberAccess memberAccess2 = (SemTree.Expr.MemberAccess)obj;
                                 int result = memberAccess.item1.CompareTo(memberAccess2.item1);
                                 if (result < 0)
                                 {
@@ -513,8 +513,8 @@ namespace DyScriptCompiler
                             }
                             case 16:
                             {
-                                SemTree.Expr.RecordLiteral recordLiteral = (SemTree.Expr.RecordLiteral) (object) this;
-                                SemTree.Expr.RecordLiteral recordLiteral2 = (SemTree.Expr.RecordLiteral) (object) obj;
+                                SemTree.Expr.RecordLiteral recordLiteral = (SemTree.Expr.RecordLiteral)this;
+                                SemTree.Expr.RecordLiteral recordLiteral2 = (SemTree.Expr.RecordLiteral)obj;
                                 int result = recordLiteral.item1.CompareTo(recordLiteral2.item1);
                                 if (result < 0)
                                 {
@@ -536,12 +536,12 @@ namespace DyScriptCompiler
                             }
                             case 17:
                             {
-                                return (((SemTree.Expr.MapLiteral) (object) this)).item.CompareTo((((SemTree.Expr.MapLiteral) (object) obj)).item);
+                                return (((SemTree.Expr.MapLiteral)this)).item.CompareTo((((SemTree.Expr.MapLiteral)obj)).item);
                             }
                             case 18:
                             {
-                                SemTree.Expr.EnumLiteral enumLiteral = (SemTree.Expr.EnumLiteral) (object) this;
-                                SemTree.Expr.EnumLiteral enumLiteral2 = (SemTree.Expr.EnumLiteral) (object) obj;
+                                SemTree.Expr.EnumLiteral enumLiteral = (SemTree.Expr.EnumLiteral)this;
+                                SemTree.Expr.EnumLiteral enumLiteral2 = (SemTree.Expr.EnumLiteral)obj;
                                 int result = enumLiteral.item1.CompareTo(enumLiteral2.item1);
                                 if (result < 0)
                                 {
@@ -564,8 +564,8 @@ namespace DyScriptCompiler
                             }
                             case 19:
                             {
-                                SemTree.Expr.WhenExpression whenExpression = (SemTree.Expr.WhenExpression) (object) this;
-                                SemTree.Expr.WhenExpression whenExpression2 = (SemTree.Expr.WhenExpression) (object) obj;
+                                SemTree.Expr.WhenExpression whenExpression = (SemTree.Expr.WhenExpression)this;
+                                SemTree.Expr.WhenExpression whenExpression2 = (SemTree.Expr.WhenExpression)obj;
                                 int result = whenExpression.item1.CompareTo(whenExpression2.item1);
                                 if (result < 0)
                                 {

@@ -22,7 +22,7 @@ namespace DyScriptCompiler
         // covers both.
         if ((expr = obj as DyScriptCompiler.SemTree.Expr) != null)
         {
-          return this.Equals((DyScriptCompiler.SemTree.Expr)expr, comp);
+          return this.Equals(expr, comp);
         }
         else
         {
@@ -455,7 +455,7 @@ namespace DyScriptCompiler
           // foreign types.
           if ((expr = obj as DyScriptCompiler.SemTree.Expr) != null)
           {
-            return this.Equals((DyScriptCompiler.SemTree.Expr)expr);
+            return this.Equals(expr);
           }
           else
           {

@@ -20,7 +20,7 @@ public static partial class SemTree {
                     t_Item1 = this.Pattern;
                     SemTree.WhenPattern
                     t_Item1_;
-                    t_Item1_ = ((SemTree.WhenClause)(obj_)).Pattern;
+                    t_Item1_ = ((obj_)).Pattern;
                     int num2;
                     // The pattern is compared through the same comparer, so nested values follow
                     // the ordering the caller supplied.
@@ -39,7 +39,7 @@ public static partial class SemTree {
                     t = this.Guard;
                     Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>
                     t_;
-                    t_ = ((SemTree.WhenClause)(obj_)).Guard;
+                    t_ = ((obj_)).Guard;
                     Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>
                     obj_1;
                     obj_1 = t;
@@ -60,7 +60,7 @@ public static partial class SemTree {
                     t_1 = this.Body;
                     SemTree.Expression
                     t__;
-                    t__ = ((SemTree.WhenClause)(obj_)).Body;
+                    t__ = ((obj_)).Body;
                     int num3;
                     // The body decides the order only when pattern and guard both tie.
                     num3 = t_1.CompareTo(((object)(t__)), comp);
@@ -152,13 +152,13 @@ public static partial class SemTree {
                         t_Item1 = this.Pattern;
                         SemTree.WhenPattern
                         t_Item1_;
-                        t_Item1_ = ((SemTree.WhenClause)(obj)).Pattern;
+                        t_Item1_ = ((obj)).Pattern;
                         if (t_Item1.Equals(t_Item1_, comp)) {
                             Microsoft.FSharp.Core.FSharpOption<SemTree.Expression> t;
                             t = this.Guard;
                             Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>
                             t_;
-                            t_ = ((SemTree.WhenClause)(obj)).Guard;
+                            t_ = ((obj)).Guard;
                             // Two absent guards are equal. An absent guard and a present one are
                             // unequal.
                             if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<SemTree.Expression>>(comp, t, t_)) {
@@ -167,7 +167,7 @@ public static partial class SemTree {
                                     t_1 = this.Body;
                                     SemTree.Expression
                                     t__;
-                                    t__ = ((SemTree.WhenClause)(obj)).Body;
+                                    t__ = ((obj)).Body;
                                     return t_1.Equals(t__, comp);
                                 }
                             }

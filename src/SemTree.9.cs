@@ -346,7 +346,7 @@ public static partial class SemTree
                 return false;
             }
 
-            return (Variable)obj == null;
+            return obj == null;
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ public static partial class SemTree
                 return false;
             }
 
-            return (Variable)obj == null;
+            return obj == null;
         }
 
         public sealed override bool Equals(object obj)

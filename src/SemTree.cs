@@ -21,7 +21,7 @@ namespace DyScriptCompiler
             {
                 IComparer comp;
                 int num;
-                comp = (IComparer)LanguagePrimitives.GenericComparer;
+                comp = LanguagePrimitives.GenericComparer;
                 FSharpList<Tuple<string, Types.DynamicType>> l = @this.parameters;
                 FSharpList<Tuple<string, Types.DynamicType>> objTemp = obj.parameters;
                 // Lists compare element by element, and a shorter list that is a prefix of the
@@ -31,7 +31,7 @@ namespace DyScriptCompiler
                     return num;
                 if (num > 0)
                     return num;
-                comp = (IComparer)LanguagePrimitives.GenericComparer;
+                comp = LanguagePrimitives.GenericComparer;
                 Types.DynamicType thisReturnType = @this.returnType;
                 Types.DynamicType objTemp1 = obj.returnType;
                 num = thisReturnType.CompareTo(objTemp1, comp);
@@ -39,7 +39,7 @@ namespace DyScriptCompiler
                     return num;
                 if (num > 0)
                     return num;
-                comp = (IComparer)LanguagePrimitives.GenericComparer;
+                comp = LanguagePrimitives.GenericComparer;
                 FSharpList<Statement> block = @this.body;
                 FSharpList<Statement> objTemp2 = obj.body;
                 num = block.CompareTo(objTemp2, comp);
@@ -47,7 +47,7 @@ namespace DyScriptCompiler
                     return num;
                 if (num > 0)
                     return num;
-                comp = (IComparer)LanguagePrimitives.GenericComparer;
+                comp = LanguagePrimitives.GenericComparer;
                 bool thisIsModuleEntry = @this.IsModuleEntryFunction;
                 bool objTemp3 = obj.IsModuleEntryFunction;
                 // Booleans map to 0 or 1, so the result is only ever -1, 0 or 1. Example: a
@@ -111,7 +111,7 @@ namespace DyScriptCompiler
             Expression iterExprTemp;
             exc = (Stat.ForEachItemStatement)@this;
             excTemp = (Stat.ForEachItemStatement)obj;
-            comp = (IComparer)LanguagePrimitives.GenericComparer;
+            comp = LanguagePrimitives.GenericComparer;
             // Names are compared with ordinal, culture-free ordering, so the result depends only
             // on UTF-16 code units and stays the same on every machine and locale. A null name
             // sorts before any non-null name.
@@ -120,7 +120,7 @@ namespace DyScriptCompiler
                 return num;
             if (num > 0)
                 return num;
-            comp = (IComparer)LanguagePrimitives.GenericComparer;
+            comp = LanguagePrimitives.GenericComparer;
             Types.DynamicType thisVarType = exc.item2;
             Types.DynamicType excTemp1 = excTemp.item2;
             num = thisVarType.CompareTo(excTemp1, comp);
@@ -128,7 +128,7 @@ namespace DyScriptCompiler
                 return num;
             if (num > 0)
                 return num;
-            comp = (IComparer)LanguagePrimitives.GenericComparer;
+            comp = LanguagePrimitives.GenericComparer;
             iterExpr = exc.item3;
             iterExprTemp = excTemp.item3;
             num = iterExpr.CompareTo(iterExprTemp, comp);
@@ -136,7 +136,7 @@ namespace DyScriptCompiler
                 return num;
             if (num > 0)
                 return num;
-            comp = (IComparer)LanguagePrimitives.GenericComparer;
+            comp = LanguagePrimitives.GenericComparer;
             FSharpList<Statement> block = exc.item4;
             FSharpList<Statement> excTemp2 = excTemp.item4;
             // The body comes last, so the usually costly nested statement comparison runs only
@@ -152,7 +152,7 @@ namespace DyScriptCompiler
                     int retval = 0;
                     Stat.LetStatement thisLet = (Stat.LetStatement)@this;
                     Stat.LetStatement otherLet = (Stat.LetStatement)obj;
-                    IComparer comp = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp = LanguagePrimitives.GenericComparer;
                     Modifiers.ScopeModifier modifier = thisLet.item1;
                     Modifiers.ScopeModifier objTemp = otherLet.item1;
                     // Let and var statements compare the scope modifier first, then the bound
@@ -160,13 +160,13 @@ namespace DyScriptCompiler
                     retval = modifier.CompareTo(objTemp, comp);
                     if (retval != 0)
                         return retval;
-                    comp = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp = LanguagePrimitives.GenericComparer;
                     FSharpList<Tuple<string, Types.DynamicType>> paramList = thisLet.item2;
                     FSharpList<Tuple<string, Types.DynamicType>> objTemp1 = otherLet.item2;
                     retval = paramList.CompareTo(objTemp1, comp);
                     if (retval != 0)
                         return retval;
-                    comp = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp = LanguagePrimitives.GenericComparer;
                     FSharpList<Expression> body = thisLet.item3;
                     FSharpList<Expression> objTemp2 = otherLet.item3;
                     return body.CompareTo(objTemp2, comp);
@@ -174,33 +174,33 @@ namespace DyScriptCompiler
                     int retval2 = 0;
                     Stat.VarStatement thisVar = (Stat.VarStatement)@this;
                     Stat.VarStatement otherVar = (Stat.VarStatement)obj;
-                    IComparer comp2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp2 = LanguagePrimitives.GenericComparer;
                     Modifiers.ScopeModifier modifier2 = thisVar.item1;
                     Modifiers.ScopeModifier outobjTemp = otherVar.item1;
                     retval2 = modifier2.CompareTo(outobjTemp, comp2);
                     if (retval2 != 0)
                         return retval2;
-                    comp2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp2 = LanguagePrimitives.GenericComparer;
                     FSharpList<Tuple<string, Types.DynamicType>> paramList2 = thisVar.item2;
                     FSharpList<Tuple<string, Types.DynamicType>> outobj1 = otherVar.item2;
                     retval2 = paramList2.CompareTo(outobj1, comp2);
                     if (retval2 != 0)
                         return retval2;
-                    comp2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp2 = LanguagePrimitives.GenericComparer;
                     FSharpList<Expression> body2 = thisVar.item3;
                     FSharpList<Expression> outobj = otherVar.item3;
                     return body2.CompareTo(outobj, comp2);
                 case 4:
                     Stat.ReturnStatement temp = (Stat.ReturnStatement)@this;
                     Stat.ReturnStatement temp2 = (Stat.ReturnStatement)obj;
-                    IComparer comp3 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp3 = LanguagePrimitives.GenericComparer;
                     FSharpList<Expression> values = temp.item;
                     FSharpList<Expression> values2 = temp2.item;
                     return values.CompareTo(values2, comp3);
                 case 5:
                     Stat.ExprStatement thisExprStat = (Stat.ExprStatement)@this;
                     Stat.ExprStatement otherExprStat = (Stat.ExprStatement)obj;
-                    IComparer comp4 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp4 = LanguagePrimitives.GenericComparer;
                     Expression val = thisExprStat.item;
                     Expression val2 = otherExprStat.item;
                     return val.CompareTo(val2, comp4);
@@ -211,32 +211,32 @@ namespace DyScriptCompiler
                 case 7:
                     Stat.WhileStatement thisWhile = (Stat.WhileStatement)@this;
                     Stat.WhileStatement otherWhile = (Stat.WhileStatement)obj;
-                    IComparer comp5 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp5 = LanguagePrimitives.GenericComparer;
                     Expression condexpr = thisWhile.item1;
                     Expression condexpr2 = otherWhile.item1;
                     int fieldOrder = condexpr.CompareTo(condexpr2, comp5);
                     if (fieldOrder != 0)
                         return fieldOrder;
-                    comp5 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp5 = LanguagePrimitives.GenericComparer;
                     FSharpList<Statement> block3 = thisWhile.item2;
                     FSharpList<Statement> block2 = otherWhile.item2;
                     return block3.CompareTo(block2, comp5);
                 case 8:
                     Stat.IfStatement thisIf = (Stat.IfStatement)@this;
                     Stat.IfStatement otherIf = (Stat.IfStatement)obj;
-                    IComparer comp6 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp6 = LanguagePrimitives.GenericComparer;
                     Expression condexpr1 = thisIf.item1;
                     Expression condexpr3 = otherIf.item1;
                     int fieldOrder1 = condexpr1.CompareTo(condexpr3, comp6);
                     if (fieldOrder1 != 0)
                         return fieldOrder1;
-                    comp6 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp6 = LanguagePrimitives.GenericComparer;
                     FSharpList<Statement> block5 = thisIf.item2;
                     FSharpList<Statement> block6 = otherIf.item2;
                     int fieldOrder3 = block5.CompareTo(block6, comp6);
                     if (fieldOrder3 != 0)
                         return fieldOrder3;
-                    comp6 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp6 = LanguagePrimitives.GenericComparer;
                     // The third field of an if statement goes through F# generic comparison rather
                     // than a direct CompareTo, so it may be a value whose type is not known here.
                     // Generic comparison also deals with a null there.
@@ -609,7 +609,7 @@ namespace DyScriptCompiler
                 default:
                     WhenPattern.WhenIntegerLiteral thisLiteral = (WhenPattern.WhenIntegerLiteral)@this;
                     WhenPattern.WhenIntegerLiteral otherLiteral = (WhenPattern.WhenIntegerLiteral)obj;
-                    IComparer retval = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer retval = LanguagePrimitives.GenericComparer;
                     AST.IntegerLiteralValue value = thisLiteral.item;
                     AST.IntegerLiteralValue value2 = otherLiteral.item;
                     return value.CompareTo(value2, retval);
@@ -618,7 +618,7 @@ namespace DyScriptCompiler
                     IComparer retval2;
                     WhenPattern.WhenRange thisRange;
                     WhenPattern.WhenRange otherRange;
-                    retval2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    retval2 = LanguagePrimitives.GenericComparer;
                     thisRange = (WhenPattern.WhenRange)@this;
                     otherRange = (WhenPattern.WhenRange)obj;
                     AST.IntegerLiteralValue value1 = thisRange.item1;
@@ -630,26 +630,26 @@ namespace DyScriptCompiler
                         return lower;
                     if (lower > 0)
                         return lower;
-                    retval2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    retval2 = LanguagePrimitives.GenericComparer;
                     AST.IntegerLiteralValue upper = thisRange.item2;
                     AST.IntegerLiteralValue upper2 = otherRange.item2;
                     return upper.CompareTo(upper2, retval2);
                 case 2:
-                    IComparer retval3 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer retval3 = LanguagePrimitives.GenericComparer;
                     WhenPattern.WhenUpToRange thisUpTo = (WhenPattern.WhenUpToRange)@this;
                     WhenPattern.WhenUpToRange otherUpTo = (WhenPattern.WhenUpToRange)obj;
                     AST.IntegerLiteralValue value3 = thisUpTo.item;
                     AST.IntegerLiteralValue value32 = otherUpTo.item;
                     return value3.CompareTo(value32, retval3);
                 case 3:
-                    IComparer retval4 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer retval4 = LanguagePrimitives.GenericComparer;
                     WhenPattern.WhenFromRange thisFrom = (WhenPattern.WhenFromRange)@this;
                     WhenPattern.WhenFromRange value4 = (WhenPattern.WhenFromRange)obj;
                     AST.IntegerLiteralValue value41 = thisFrom.item;
                     AST.IntegerLiteralValue value42 = value4.item;
                     return value41.CompareTo(value42, retval4);
                 case 4:
-                    IComparer comp = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp = LanguagePrimitives.GenericComparer;
                     WhenPattern.WhenVariable value8 = (WhenPattern.WhenVariable)@this;
                     WhenPattern.WhenVariable value9 = (WhenPattern.WhenVariable)obj;
                     string errstr = value8.item;
@@ -659,7 +659,7 @@ namespace DyScriptCompiler
                     // used.
                     return string.CompareOrdinal(errstr, errstr24);
                 case 5:
-                    IComparer comp2 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp2 = LanguagePrimitives.GenericComparer;
                     WhenPattern.WhenString value10 = (WhenPattern.WhenString)@this;
                     WhenPattern.WhenString value25 = (WhenPattern.WhenString)obj;
                     string errstr25 = value10.item;
@@ -670,7 +670,7 @@ namespace DyScriptCompiler
                     int fieldOrder;
                     WhenPattern.WhenMember member;
                     WhenPattern.WhenMember member2;
-                    comp3 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp3 = LanguagePrimitives.GenericComparer;
                     member = (WhenPattern.WhenMember)@this;
                     member2 = (WhenPattern.WhenMember)obj;
                     string errstr27 = member.item1;
@@ -682,12 +682,12 @@ namespace DyScriptCompiler
                         return fieldOrder;
                     if (fieldOrder > 0)
                         return fieldOrder;
-                    comp3 = (IComparer)LanguagePrimitives.GenericComparer;
+                    comp3 = LanguagePrimitives.GenericComparer;
                     string errstr29 = member.item2;
                     string errstr210 = member2.item2;
                     return string.CompareOrdinal(errstr29, errstr210);
                 case 7:
-                    IComparer comp4 = (IComparer)LanguagePrimitives.GenericComparer;
+                    IComparer comp4 = LanguagePrimitives.GenericComparer;
                     WhenPattern.WhenCallIsTrue value220 = (WhenPattern.WhenCallIsTrue)@this;
                     WhenPattern.WhenCallIsTrue value21 = (WhenPattern.WhenCallIsTrue)obj;
                     string errstr220 = value220.item;

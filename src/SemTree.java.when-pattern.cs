@@ -177,7 +177,7 @@ public static partial class SemTree {
         [SpecialName]
         [DebuggerNonUserCode]
         internal object __DebugDisplay() {
-            return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>>((global::Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string>)new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string, string>("%+0.8A")).Invoke(this);
+            return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>>(new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string, string>("%+0.8A")).Invoke(this);
         }
         
         /// <summary>
@@ -185,7 +185,7 @@ public static partial class SemTree {
         /// attributes keep those fields and properties in place when the assembly is trimmed.
         /// </summary>
         public override string ToString() {
-            return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>>((global::Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string>)new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string, SemTree.WhenPattern>("%+A")).Invoke(this);
+            return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>>(new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<SemTree.WhenPattern, string>, Microsoft.FSharp.Core.Unit, string, string, SemTree.WhenPattern>("%+A")).Invoke(this);
         }
         
         public int CompareTo(SemTree.WhenPattern obj) {

@@ -303,7 +303,7 @@ public static class Semant {
       var x = this;
       var y = obj as Semant.SemantExternalModule;
       if (y != null) {
-        var y_1 = (Semant.SemantExternalModule)y;
+        var y_1 = y;
         return x.Equals(y_1, comp);
       }
       else
@@ -329,7 +329,7 @@ public static class Semant {
     public sealed override bool Equals(object obj) {
       var y = obj as Semant.SemantExternalModule;
       if (y != null) {
-        var val = (Semant.SemantExternalModule)y;
+        var val = y;
         return Equals(val);
       }
       else
@@ -497,7 +497,7 @@ public static class Semant {
       var x = this;
       var y = obj as Semant.SemantResult;
       if (y != null) {
-        var y_1 = (Semant.SemantResult)y;
+        var y_1 = y;
         return x.Equals(y_1, comp);
       }
       else
@@ -526,7 +526,7 @@ public static class Semant {
     public sealed override bool Equals(object obj) {
       var y = obj as Semant.SemantResult;
       if (y != null) {
-        var val = (Semant.SemantResult)y;
+        var val = y;
         return Equals(val);
       }
       else

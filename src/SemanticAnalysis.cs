@@ -348,7 +348,7 @@ namespace DyScriptCompiler
             Types.RecordTy recordTy = record.item;
             // This takes the first member whose name matches, so with duplicate field names the
             // earlier one wins.
-            FSharpOption<Types.RecordMemberType> fsharpOption = ListModule.TryFind<Types.RecordMemberType>((FSharpFunc<Types.RecordMemberType, bool>)new FieldNameMatcher(field), recordTy.members);
+            FSharpOption<Types.RecordMemberType> fsharpOption = ListModule.TryFind<Types.RecordMemberType>(new FieldNameMatcher(field), recordTy.members);
             if (fsharpOption != null)
             {
                 Types.RecordMemberType recordMemberType = fsharpOption.Value;
@@ -359,7 +359,7 @@ namespace DyScriptCompiler
             // For a missing field this fails through a formatted failwith message holding the
             // field name and the record's qualifiedName, and returns nothing.
             FSharpFunc<string, FSharpFunc<string, SemTree.Expression>> fsharpFunc1 = PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, SemTree.Expression>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>, Unit, string, SemTree.Expression, Tuple<string, string>>("Field '%s' not found in record type %s"));
-            return FSharpFunc<string, string>.InvokeFast<SemTree.Expression>((FSharpFunc<string, FSharpFunc<string, SemTree.Expression>>)new CurriedExpressionFactory(fsharpFunc1), field, recordTy.qualifiedName);
+            return FSharpFunc<string, string>.InvokeFast<SemTree.Expression>(new CurriedExpressionFactory(fsharpFunc1), field, recordTy.qualifiedName);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace DyScriptCompiler
         /// </summary>
         internal static Types.DynamicType exprsTy(FSharpList<SemTree.Expression> es)
         {
-            FSharpList<Types.DynamicType> fsharpList = ListModule.Map<SemTree.Expression, Types.DynamicType>((FSharpFunc<SemTree.Expression, Types.DynamicType>)SemanticAnalysis.ExpressionTypeMapper.Instance, es);
+            FSharpList<Types.DynamicType> fsharpList = ListModule.Map<SemTree.Expression, Types.DynamicType>(SemanticAnalysis.ExpressionTypeMapper.Instance, es);
             FSharpList<Types.DynamicType> dyTys = fsharpList;
             // An empty FSharpList has a null tail, so this test means "no expressions".
             if (dyTys.TailOrNull == null)
@@ -437,7 +437,7 @@ namespace DyScriptCompiler
         /// </summary>
         internal static Types.DynamicType returnSemantics(FSharpList<SemTree.Statement> ls)
         {
-            FSharpList<SemanticAnalysis.ReturnSemantics> fsharpList = ListModule.Map<SemTree.Statement, SemanticAnalysis.ReturnSemantics>((FSharpFunc<SemTree.Statement, SemanticAnalysis.ReturnSemantics>)SemanticAnalysis.StatementReturnMapper.Instance, ls);
+            FSharpList<SemanticAnalysis.ReturnSemantics> fsharpList = ListModule.Map<SemTree.Statement, SemanticAnalysis.ReturnSemantics>(SemanticAnalysis.StatementReturnMapper.Instance, ls);
             if (fsharpList.Length == 0)
                 return Types.DynamicType.Unit;
             SemanticAnalysis.ReturnSemantics returnSemantics = ListModule.Last<SemanticAnalysis.ReturnSemantics>(fsharpList);
@@ -452,7 +452,7 @@ namespace DyScriptCompiler
         internal static FSharpOption<DyModule> getModule(string name, FSharpList<DyModule> modules)
         {
             // The first module whose name matches is returned, or None if there is none.
-            return ListModule.TryFind<DyModule>((FSharpFunc<DyModule, bool>)new ModuleNameMatcher(name), modules);
+            return ListModule.TryFind<DyModule>(new ModuleNameMatcher(name), modules);
         }
 
         [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -514,7 +514,7 @@ namespace DyScriptCompiler
         {
             // Each warning given to the collector is added to the shared warnings ref, so the
             // caller sees it after analysis.
-            return (FSharpFunc<string, Unit>)new WarningCollector(warnings);
+            return new WarningCollector(warnings);
         }
 
         internal static FSharpFunc<Tuple<b, FSharpOption<AST.TypeReference>>, Tuple<b, Types.DynamicType>> CreateTypeRefResolver<b>(
@@ -526,7 +526,7 @@ namespace DyScriptCompiler
         {
             // The resolver shares the dynamicTypes and warnings refs with the caller. Changes it
             // makes through them are visible outside once it runs.
-            return (FSharpFunc<Tuple<b, FSharpOption<AST.TypeReference>>, Tuple<b, Types.DynamicType>>)new TypeRefResolver<b>(modulesByName, introduceDynamicVar, env, dynamicTypes, warnings);
+            return new TypeRefResolver<b>(modulesByName, introduceDynamicVar, env, dynamicTypes, warnings);
         }
     }
 }

@@ -157,7 +157,7 @@ namespace DyScriptCompiler
       {
         // "%+A" uses F# reflection-based structured printing, which includes the field names. It
         // is costly, so keep it out of hot paths.
-        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DeferredType, string>>((PrintfFormat<FSharpFunc<DeferredType, string>, Unit, string, string>) new PrintfFormat<FSharpFunc<DeferredType, string>, Unit, string, string, DeferredType>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DeferredType, string>>(new PrintfFormat<FSharpFunc<DeferredType, string>, Unit, string, string, DeferredType>("%+A")).Invoke(this);
       }
 
       public int CompareTo(DeferredType obj)
@@ -165,18 +165,18 @@ namespace DyScriptCompiler
         // A null reference sorts before any instance, and two nulls compare equal.
         if ((object) this == null)
           return (object) obj == null ? 0 : -1;
-        if ((DeferredType) obj == null)
+        if (obj == null)
           return 1;
         // The resolution is compared first, and None sorts before Some, so unresolved entries come
         // before resolved ones. The name only breaks ties.
-        int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>((IComparer) LanguagePrimitives.GenericComparer, this.tyOption, ((DeferredType) obj).tyOption);
+        int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>(LanguagePrimitives.GenericComparer, this.tyOption, (obj).tyOption);
         if (num < 0)
           return num;
         if (num > 0)
           return num;
         // This comparison is ordinal and ignores culture. A null name sorts before any non-null
         // name.
-        return string.CompareOrdinal(this.nameValue, ((DeferredType) obj).nameValue);
+        return string.CompareOrdinal(this.nameValue, (obj).nameValue);
       }
 
       public int CompareTo(object obj)
@@ -239,10 +239,10 @@ namespace DyScriptCompiler
       public bool Equals(DeferredType obj, IEqualityComparer comp)
       {
         if ((object) this == null)
-          return (DeferredType) obj == null;
-        if ((DeferredType) obj == null || !LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, ((DeferredType) obj).tyOption))
+          return obj == null;
+        if (obj == null || !LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, (obj).tyOption))
           return false;
-        return string.Equals(this.nameValue, ((DeferredType) obj).nameValue);
+        return string.Equals(this.nameValue, (obj).nameValue);
       }
 
       public bool Equals(object obj, IEqualityComparer comp)
@@ -255,12 +255,12 @@ namespace DyScriptCompiler
       public bool Equals(DeferredType obj)
       {
         if ((object) this == null)
-          return (DeferredType) obj == null;
+          return obj == null;
         // The ER intrinsic treats equality as an equivalence relation (for example, NaN equals
         // NaN), which keeps Equals reflexive. The comparer overload may give a different answer.
-        if ((DeferredType) obj == null || !LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DynamicType>>(this.tyOption, ((DeferredType) obj).tyOption))
+        if (obj == null || !LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DynamicType>>(this.tyOption, (obj).tyOption))
           return false;
-        return string.Equals(this.nameValue, ((DeferredType) obj).nameValue);
+        return string.Equals(this.nameValue, (obj).nameValue);
       }
 
       public sealed override bool Equals(object obj)
@@ -293,14 +293,14 @@ namespace DyScriptCompiler
 
       public override string ToString()
       {
-        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PendingType, string>>((PrintfFormat<FSharpFunc<PendingType, string>, Unit, string, string>) new PrintfFormat<FSharpFunc<PendingType, string>, Unit, string, string, PendingType>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PendingType, string>>(new PrintfFormat<FSharpFunc<PendingType, string>, Unit, string, string, PendingType>("%+A")).Invoke(this);
       }
 
       public int CompareTo(PendingType obj)
       {
         // The null ordering matches DeferredType. The resolutions are then compared with None
         // sorting before Some.
-        return (object) this == null ? ((object) obj == null ? 0 : -1) : ((PendingType) obj != null ? LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>((IComparer) LanguagePrimitives.GenericComparer, this.tyOption, ((PendingType) obj).tyOption) : 1);
+        return (object) this == null ? ((object) obj == null ? 0 : -1) : (obj != null ? LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>(LanguagePrimitives.GenericComparer, this.tyOption, (obj).tyOption) : 1);
       }
 
       public int CompareTo(object obj)
@@ -311,7 +311,7 @@ namespace DyScriptCompiler
       public int CompareTo(object obj, IComparer comp)
       {
         // A non-PendingType argument throws InvalidCastException when cast.
-        return (object) this == null ? ((PendingType) obj == null ? 0 : -1) : ((PendingType) obj != null ? LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, ((PendingType) ((PendingType) obj)).tyOption) : 1);
+        return (object) this == null ? ((PendingType) obj == null ? 0 : -1) : ((PendingType) obj != null ? LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, (((PendingType)obj)).tyOption) : 1);
       }
 
       public int GetHashCode(IEqualityComparer comp)
@@ -328,7 +328,7 @@ namespace DyScriptCompiler
 
       public bool Equals(PendingType obj, IEqualityComparer comp)
       {
-        return (object) this == null ? (PendingType) obj == null : !((PendingType) obj == null) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, ((PendingType) obj).tyOption);
+        return (object) this == null ? obj == null : !(obj == null) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DynamicType>>(comp, this.tyOption, (obj).tyOption);
       }
 
       public bool Equals(object obj, IEqualityComparer comp)
@@ -339,7 +339,7 @@ namespace DyScriptCompiler
 
       public bool Equals(PendingType obj)
       {
-        return (object) this == null ? (PendingType) obj == null : !((PendingType) obj == null) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DynamicType>>(this.tyOption, ((PendingType) obj).tyOption);
+        return (object) this == null ? obj == null : !(obj == null) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DynamicType>>(this.tyOption, (obj).tyOption);
       }
 
       public sealed override bool Equals(object obj)
@@ -386,25 +386,25 @@ namespace DyScriptCompiler
 
       public override string ToString()
       {
-        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ConstrainedType, string>>((PrintfFormat<FSharpFunc<ConstrainedType, string>, Unit, string, string>) new PrintfFormat<FSharpFunc<ConstrainedType, string>, Unit, string, string, ConstrainedType>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ConstrainedType, string>>(new PrintfFormat<FSharpFunc<ConstrainedType, string>, Unit, string, string, ConstrainedType>("%+A")).Invoke(this);
       }
 
       public int CompareTo(ConstrainedType obj)
       {
         if ((object) this == null)
           return (object) obj == null ? 0 : -1;
-        if ((ConstrainedType) obj == null)
+        if (obj == null)
           return 1;
         // The identifier is compared ordinally first. The restrictions are compared only on a tie,
         // element by element, and a list that is a prefix of another sorts first.
-        int num = string.CompareOrdinal(this.identifierText, ((ConstrainedType) obj).identifierText);
+        int num = string.CompareOrdinal(this.identifierText, (obj).identifierText);
         if (num < 0)
           return num;
         if (num > 0)
           return num;
         IComparer genericComparer = LanguagePrimitives.GenericComparer;
         FSharpList<ConstraintType> ownRestrictions = this.restrictionList;
-        FSharpList<ConstraintType> restrictions = ((ConstrainedType) obj).restrictions;
+        FSharpList<ConstraintType> restrictions = (obj).restrictions;
         // The generic comparer is used here. The overload that takes IComparer passes the caller's
         // comparer down to the list instead.
         return ((IStructuralComparable) ownRestrictions).CompareTo((object) restrictions, genericComparer);
@@ -461,11 +461,11 @@ namespace DyScriptCompiler
       public bool Equals(ConstrainedType obj, IEqualityComparer comp)
       {
         if ((object) this == null)
-          return (ConstrainedType) obj == null;
-        if ((ConstrainedType) obj == null || !string.Equals(this.identifierText, ((ConstrainedType) obj).identifierText))
+          return obj == null;
+        if (obj == null || !string.Equals(this.identifierText, (obj).identifierText))
           return false;
         FSharpList<ConstraintType> ownRestrictions = this.restrictionList;
-        FSharpList<ConstraintType> restrictions = ((ConstrainedType) obj).restrictions;
+        FSharpList<ConstraintType> restrictions = (obj).restrictions;
         // comp is passed down to the structural equality of each element in the list.
         return ((IStructuralEquatable) ownRestrictions).Equals((object) restrictions, comp);
       }
@@ -479,9 +479,9 @@ namespace DyScriptCompiler
       public bool Equals(ConstrainedType obj)
       {
         if ((object) this == null)
-          return (ConstrainedType) obj == null;
+          return obj == null;
         // Like DeferredType, this uses ER equality on the list so that Equals stays reflexive.
-        return !((ConstrainedType) obj == null) && string.Equals(this.identifierText, ((ConstrainedType) obj).identifierText) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ConstraintType>>(this.restrictionList, ((ConstrainedType) obj).restrictionList);
+        return !(obj == null) && string.Equals(this.identifierText, (obj).identifierText) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ConstraintType>>(this.restrictionList, (obj).restrictionList);
       }
 
       public sealed override bool Equals(object obj)
@@ -500,9 +500,9 @@ namespace DyScriptCompiler
       /// object.
       /// </summary>
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal static readonly ConstraintType _unique_IsAny = (ConstraintType) new ConstraintType._IsAny();
+      internal static readonly ConstraintType _unique_IsAny = new ConstraintType._IsAny();
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal static readonly ConstraintType _unique_IsNullable = (ConstraintType) new ConstraintType._IsNullable();
+      internal static readonly ConstraintType _unique_IsNullable = new ConstraintType._IsNullable();
 
       /// <summary>
       /// The internal constructor limits subclasses to this assembly's own case classes.
@@ -530,7 +530,7 @@ namespace DyScriptCompiler
       {
         // Every call allocates a new case object. Two results with equal items compare equal by
         // structure, not by reference.
-        return (ConstraintType) new Types.ConstraintType.IsImplementing(item);
+        return new Types.ConstraintType.IsImplementing(item);
       }
     }
   }

@@ -43,7 +43,7 @@ public static partial class Emitter
                         if (!(matchValue != null))
                         {
                             return PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
-                                (PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>)new PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>("Record type '%s' not found"))
+                                new PrintfFormat<FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, string>("Record type '%s' not found"))
                                 .Invoke(fields.qualifiedName);
                         }
 
@@ -59,9 +59,9 @@ public static partial class Emitter
                         {
                             if (!(_2 is EmitTypeMemberInfo.Method))
                             {
-                                return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>((FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>)new MemberNotFoundFormatter(
+                                return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>(new MemberNotFoundFormatter(
                                     PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
-                                        (PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>)new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Member %s not found on type %s"))),
+                                        new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Member %s not found on type %s"))),
                                 f, fields.qualifiedName);
                             }
 
@@ -88,7 +88,7 @@ public static partial class Emitter
                     {
                         TraitTy traitTy = ((DynamicType.Trait)_arg3).item;
                         FSharpOption<RecordMemberType> matchValue_3 = ListModule.TryFind<RecordMemberType>(
-                            (FSharpFunc<RecordMemberType, bool>)new MatchRecordMemberName(f),
+                            new MatchRecordMemberName(f),
                             traitTy.MemberTypes);
                         // A trait with no member named f falls through to the generic "Member not
                         // found" failure.
@@ -260,10 +260,9 @@ public static partial class Emitter
                                     ctxt, 1);
                             }
                         default:
-                            return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>((FSharpFunc<string, FSharpFunc<string, Tuple
-                                <FSharpList<Instruction>, EmitContext, int>>>)new IntegerCastErrorFormatter(
+                            return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>(new IntegerCastErrorFormatter(
                                     PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
-                                        (PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>)new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Cannot cast constant value %s to type %s"))),
+                                        new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Cannot cast constant value %s to type %s"))),
                                 IntegerLiteralValueModule.stringOfIntegerLiteralValue(value), Types.qualifiedNameOfType(t));
                     }
                 }
@@ -308,10 +307,9 @@ public static partial class Emitter
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(collector.Close(), ctxt, 1);
                             }
                         default:
-                            return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>((FSharpFunc<string, FSharpFunc<string, Tuple
-                                <FSharpList<Instruction>, EmitContext, int>>>)new CurriedEmitClosure(
+                            return FSharpFunc<string, string>.InvokeFast<Tuple<FSharpList<Instruction>, EmitContext, int>>(new CurriedEmitClosure(
                                     PrintfModule.PrintFormatToStringThenFail<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Tuple<FSharpList<Instruction>, EmitContext, int>>(
-                                        (PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>)new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Cannot cast constant value %s to type %s"))),
+                                        new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Tuple<FSharpList<Instruction>, EmitContext, int>>>, Unit, string, Tuple<FSharpList<Instruction>, EmitContext, int>, Tuple<string, string>>("Cannot cast constant value %s to type %s"))),
                                 RealLiteralValueModule.stringOfRealLiteralValue(value), Types.qualifiedNameOfType(t));
                     }
                 }
@@ -351,12 +349,12 @@ public static partial class Emitter
         int jumpAhead = patternsCode.Length - 1;
         // The value is the sum of all clause lengths, not the longest one; with clause sizes 3, 4
         // and 5 it is 12, cast to short, so a total above 32767 wraps negative.
-        short longestPatternSize = (short)ListModule.Reduce<int>((FSharpFunc<int, FSharpFunc<int, int>>)IntAddition.AddInstance, ListModule.Map<FSharpList<Instruction>, int>((FSharpFunc<FSharpList<Instruction>, int>)InstructionCounter.LengthInstance, patternsCode));
+        short longestPatternSize = (short)ListModule.Reduce<int>(IntAddition.AddInstance, ListModule.Map<FSharpList<Instruction>, int>(InstructionCounter.LengthInstance, patternsCode));
         // Fold seed: instruction list starts empty, the jump distance starts at total clause size
         // plus one per clause boundary (12 + 2 = 14 for three clauses), and the clause countdown
         // starts at clause count minus one.
         Tuple<FSharpList<Instruction>, short, int> matchValue_28 = ListModule.Fold<FSharpList<Instruction>, Tuple<FSharpList<Instruction>, short, int>>(
-            (FSharpFunc<Tuple<FSharpList<Instruction>, short, int>, FSharpFunc<FSharpList<Instruction>, Tuple<FSharpList<Instruction>, short, int>>>)JumpPatchAccumulator.JumpPatchInstance,
+            JumpPatchAccumulator.JumpPatchInstance,
             new Tuple<FSharpList<Instruction>, short, int>(FSharpList<Instruction>.Empty, (short)(longestPatternSize + ((short)jumpAhead)), jumpAhead), patternsCode);
         FSharpList<Instruction> cases = matchValue_28.Item1;
         // The store must precede all clause code because each clause reads resVar.

@@ -10,51 +10,51 @@ namespace Build {
         internal static int CompareTo(DyScriptCompiler.NumberLiteral @this, DyScriptCompiler.NumberLiteral obj, Unit unitVar) {
             switch (@this.Tag) {
                 case 0: {
-                    sbyte left = ((NumberLiteral.I8)(object)@this).item;
-                    sbyte right = ((NumberLiteral.I8)(object)obj).item;
+                    sbyte left = ((NumberLiteral.I8)@this).item;
+                    sbyte right = ((NumberLiteral.I8)obj).item;
                     // Two boolean tests give -1, 0 or 1 with no subtraction, so a long or ulong
                     // pair at the ends of its range cannot wrap. For example, 3 vs 7 gives 0 - 1 =
                     // -1.
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 1: {
-                    short left = ((NumberLiteral.I16)(object)@this).item;
-                    short right = ((NumberLiteral.I16)(object)obj).item;
+                    short left = ((NumberLiteral.I16)@this).item;
+                    short right = ((NumberLiteral.I16)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 2: {
-                    int left = ((NumberLiteral.I32)(object)@this).item;
-                    int right = ((NumberLiteral.I32)(object)obj).item;
+                    int left = ((NumberLiteral.I32)@this).item;
+                    int right = ((NumberLiteral.I32)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 3: {
-                    long left = ((NumberLiteral.I64)(object)@this).item;
-                    long right = ((NumberLiteral.I64)(object)obj).item;
+                    long left = ((NumberLiteral.I64)@this).item;
+                    long right = ((NumberLiteral.I64)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 4: {
-                    byte left = ((NumberLiteral.U8)(object)@this).item;
-                    byte right = ((NumberLiteral.U8)(object)obj).item;
+                    byte left = ((NumberLiteral.U8)@this).item;
+                    byte right = ((NumberLiteral.U8)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 5: {
-                    ushort left = ((NumberLiteral.U16)(object)@this).item;
-                    ushort right = ((NumberLiteral.U16)(object)obj).item;
+                    ushort left = ((NumberLiteral.U16)@this).item;
+                    ushort right = ((NumberLiteral.U16)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 6: {
-                    uint left = ((NumberLiteral.U32)(object)@this).item;
-                    uint right = ((NumberLiteral.U32)(object)obj).item;
+                    uint left = ((NumberLiteral.U32)@this).item;
+                    uint right = ((NumberLiteral.U32)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 7: {
-                    ulong left = ((NumberLiteral.U64)(object)@this).item;
-                    ulong right = ((NumberLiteral.U64)(object)obj).item;
+                    ulong left = ((NumberLiteral.U64)@this).item;
+                    ulong right = ((NumberLiteral.U64)obj).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 8: {
-                    float left = ((NumberLiteral.F32)(object)@this).item;
-                    float right = ((NumberLiteral.F32)(object)obj).item;
+                    float left = ((NumberLiteral.F32)@this).item;
+                    float right = ((NumberLiteral.F32)obj).item;
                     if (left < right) {
                         return -1;
                     }
@@ -74,8 +74,8 @@ namespace Build {
                 // Every tag other than 0 to 8 is treated as F64, so a new case added to
                 // NumberLiteral would fall into this branch.
                 default: {
-                    double left = ((NumberLiteral.F64)(object)@this).item;
-                    double right = ((NumberLiteral.F64)(object)obj).item;
+                    double left = ((NumberLiteral.F64)@this).item;
+                    double right = ((NumberLiteral.F64)obj).item;
                     if (left < right) {
                         return -1;
                     }
@@ -98,48 +98,48 @@ namespace Build {
         internal static int CompareWithComparer(IComparer comp, DyScriptCompiler.NumberLiteral @this, DyScriptCompiler.NumberLiteral objTemp, Unit unitVar) {
             switch (@this.Tag) {
                 case 0: {
-                    sbyte left = ((NumberLiteral.I8)(object)@this).item;
-                    sbyte right = ((NumberLiteral.I8)(object)objTemp).item;
+                    sbyte left = ((NumberLiteral.I8)@this).item;
+                    sbyte right = ((NumberLiteral.I8)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 1: {
-                    short left = ((NumberLiteral.I16)(object)@this).item;
-                    short right = ((NumberLiteral.I16)(object)objTemp).item;
+                    short left = ((NumberLiteral.I16)@this).item;
+                    short right = ((NumberLiteral.I16)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 2: {
-                    int left = ((NumberLiteral.I32)(object)@this).item;
-                    int right = ((NumberLiteral.I32)(object)objTemp).item;
+                    int left = ((NumberLiteral.I32)@this).item;
+                    int right = ((NumberLiteral.I32)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 3: {
-                    long left = ((NumberLiteral.I64)(object)@this).item;
-                    long right = ((NumberLiteral.I64)(object)objTemp).item;
+                    long left = ((NumberLiteral.I64)@this).item;
+                    long right = ((NumberLiteral.I64)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 4: {
-                    byte left = ((NumberLiteral.U8)(object)@this).item;
-                    byte right = ((NumberLiteral.U8)(object)objTemp).item;
+                    byte left = ((NumberLiteral.U8)@this).item;
+                    byte right = ((NumberLiteral.U8)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 5: {
-                    ushort left = ((NumberLiteral.U16)(object)@this).item;
-                    ushort right = ((NumberLiteral.U16)(object)objTemp).item;
+                    ushort left = ((NumberLiteral.U16)@this).item;
+                    ushort right = ((NumberLiteral.U16)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 6: {
-                    uint left = ((NumberLiteral.U32)(object)@this).item;
-                    uint right = ((NumberLiteral.U32)(object)objTemp).item;
+                    uint left = ((NumberLiteral.U32)@this).item;
+                    uint right = ((NumberLiteral.U32)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 7: {
-                    ulong left = ((NumberLiteral.U64)(object)@this).item;
-                    ulong right = ((NumberLiteral.U64)(object)objTemp).item;
+                    ulong left = ((NumberLiteral.U64)@this).item;
+                    ulong right = ((NumberLiteral.U64)objTemp).item;
                     return (left > right ? 1 : 0) - (left < right ? 1 : 0);
                 }
                 case 8: {
-                    float left = ((NumberLiteral.F32)(object)@this).item;
-                    float right = ((NumberLiteral.F32)(object)objTemp).item;
+                    float left = ((NumberLiteral.F32)@this).item;
+                    float right = ((NumberLiteral.F32)objTemp).item;
                     if (left < right) {
                         return -1;
                     }
@@ -156,8 +156,8 @@ namespace Build {
                     }
                 }
                 default: {
-                    double left = ((NumberLiteral.F64)(object)@this).item;
-                    double right = ((NumberLiteral.F64)(object)objTemp).item;
+                    double left = ((NumberLiteral.F64)@this).item;
+                    double right = ((NumberLiteral.F64)objTemp).item;
                     if (left < right) {
                         return -1;
                     }
@@ -187,7 +187,7 @@ namespace Build {
                     // This seed is shared by every case, so only the value term and the tag term
                     // tell cases apart.
                     int seed = -1640531527;
-                    sbyte value = ((NumberLiteral.I8)(object)@this).item;
+                    sbyte value = ((NumberLiteral.I8)@this).item;
                     // The tag term (tag << 6) + (tag >> 2) keeps equal payloads in different cases
                     // apart: tag 3 adds 192, tag 9 adds 578. The I8 value is sign-extended before
                     // shifting, so 1 gives 256 ^ 1 = 257.
@@ -196,7 +196,7 @@ namespace Build {
                 case 1: {
                     tag = 1;
                     int seed = -1640531527;
-                    short value = ((NumberLiteral.I16)(object)@this).item;
+                    short value = ((NumberLiteral.I16)@this).item;
                     // The low half is the value zero-extended and the high half is the value
                     // sign-extended into the top 16 bits: 1 gives 65537, and -1 gives -1.
                     return seed + ((((ushort)value) | (value << 16)) + ((tag << 6) + (tag >> 2)));
@@ -204,13 +204,13 @@ namespace Build {
                 case 2: {
                     tag = 2;
                     int seed = -1640531527;
-                    int value = ((NumberLiteral.I32)(object)@this).item;
+                    int value = ((NumberLiteral.I32)@this).item;
                     return seed + (value + ((tag << 6) + (tag >> 2)));
                 }
                 case 3: {
                     tag = 3;
                     int seed = -1640531527;
-                    long value = ((NumberLiteral.I64)(object)@this).item;
+                    long value = ((NumberLiteral.I64)@this).item;
                     // High and low 32-bit halves are folded by xor, so 1L << 32 and 1L both fold
                     // to 1 before the tag term is added.
                     return seed + (((int)value ^ (int)(value >> 32)) + ((tag << 6) + (tag >> 2)));
@@ -218,31 +218,31 @@ namespace Build {
                 case 4: {
                     tag = 4;
                     int seed = -1640531527;
-                    byte value = ((NumberLiteral.U8)(object)@this).item;
+                    byte value = ((NumberLiteral.U8)@this).item;
                     return seed + (value + ((tag << 6) + (tag >> 2)));
                 }
                 case 5: {
                     tag = 5;
                     int seed = -1640531527;
-                    ushort value = ((NumberLiteral.U16)(object)@this).item;
+                    ushort value = ((NumberLiteral.U16)@this).item;
                     return seed + (value + ((tag << 6) + (tag >> 2)));
                 }
                 case 6: {
                     tag = 6;
                     int seed = -1640531527;
-                    uint value = ((NumberLiteral.U32)(object)@this).item;
+                    uint value = ((NumberLiteral.U32)@this).item;
                     return seed + ((int)value + ((tag << 6) + (tag >> 2)));
                 }
                 case 7: {
                     tag = 7;
                     int seed = -1640531527;
-                    ulong value = ((NumberLiteral.U64)(object)@this).item;
+                    ulong value = ((NumberLiteral.U64)@this).item;
                     return seed + (((int)value ^ (int)(value >> 32)) + ((tag << 6) + (tag >> 2)));
                 }
                 case 8: {
                     tag = 8;
                     int seed = -1640531527;
-                    float value = ((NumberLiteral.F32)(object)@this).item;
+                    float value = ((NumberLiteral.F32)@this).item;
                     // Float hashing goes through the supplied comparer, so callers that pair this
                     // hash with NaN-aware equality depend on the comparer hashing all NaNs alike.
                     return seed + (HashCompare.GenericHashWithComparerIntrinsic(comp, value) + ((tag << 6) + (tag >> 2)));
@@ -250,7 +250,7 @@ namespace Build {
                 default: {
                     tag = 9;
                     int seed = -1640531527;
-                    double value = ((NumberLiteral.F64)(object)@this).item;
+                    double value = ((NumberLiteral.F64)@this).item;
                     return seed + (HashCompare.GenericHashWithComparerIntrinsic(comp, value) + ((tag << 6) + (tag >> 2)));
                 }
             }
@@ -258,27 +258,27 @@ namespace Build {
         internal static bool AreEqual(DyScriptCompiler.NumberLiteral @this, DyScriptCompiler.NumberLiteral obj, Unit unitVar) {
             switch (@this.Tag) {
                 case 0:
-                    return ((NumberLiteral.I8)(object)@this).item == ((NumberLiteral.I8)(object)obj).item;
+                    return ((NumberLiteral.I8)@this).item == ((NumberLiteral.I8)obj).item;
                 case 1:
-                    return ((NumberLiteral.I16)(object)@this).item == ((NumberLiteral.I16)(object)obj).item;
+                    return ((NumberLiteral.I16)@this).item == ((NumberLiteral.I16)obj).item;
                 case 2:
-                    return ((NumberLiteral.I32)(object)@this).item == ((NumberLiteral.I32)(object)obj).item;
+                    return ((NumberLiteral.I32)@this).item == ((NumberLiteral.I32)obj).item;
                 case 3:
-                    return ((NumberLiteral.I64)(object)@this).item == ((NumberLiteral.I64)(object)obj).item;
+                    return ((NumberLiteral.I64)@this).item == ((NumberLiteral.I64)obj).item;
                 case 4:
-                    return ((NumberLiteral.U8)(object)@this).item == ((NumberLiteral.U8)(object)obj).item;
+                    return ((NumberLiteral.U8)@this).item == ((NumberLiteral.U8)obj).item;
                 case 5:
-                    return ((NumberLiteral.U16)(object)@this).item == ((NumberLiteral.U16)(object)obj).item;
+                    return ((NumberLiteral.U16)@this).item == ((NumberLiteral.U16)obj).item;
                 case 6:
-                    return ((NumberLiteral.U32)(object)@this).item == ((NumberLiteral.U32)(object)obj).item;
+                    return ((NumberLiteral.U32)@this).item == ((NumberLiteral.U32)obj).item;
                 case 7:
-                    return ((NumberLiteral.U64)(object)@this).item == ((NumberLiteral.U64)(object)obj).item;
+                    return ((NumberLiteral.U64)@this).item == ((NumberLiteral.U64)obj).item;
                 case 8:
                     // Plain float equality: NaN is never equal to itself, and -0.0 equals 0.0.
                     // This differs from AreEqualNanAware only when NaN is involved.
-                    return ((NumberLiteral.F32)(object)@this).item == ((NumberLiteral.F32)(object)obj).item;
+                    return ((NumberLiteral.F32)@this).item == ((NumberLiteral.F32)obj).item;
                 default:
-                    return ((NumberLiteral.F64)(object)@this).item == ((NumberLiteral.F64)(object)obj).item;
+                    return ((NumberLiteral.F64)@this).item == ((NumberLiteral.F64)obj).item;
             }
         }
         /// <summary>
@@ -288,24 +288,24 @@ namespace Build {
         internal static bool AreEqualNanAware(DyScriptCompiler.NumberLiteral @this, DyScriptCompiler.NumberLiteral obj, Unit unitVar) {
             switch (@this.Tag) {
                 case 0:
-                    return ((NumberLiteral.I8)(object)@this).item == ((NumberLiteral.I8)(object)obj).item;
+                    return ((NumberLiteral.I8)@this).item == ((NumberLiteral.I8)obj).item;
                 case 1:
-                    return ((NumberLiteral.I16)(object)@this).item == ((NumberLiteral.I16)(object)obj).item;
+                    return ((NumberLiteral.I16)@this).item == ((NumberLiteral.I16)obj).item;
                 case 2:
-                    return ((NumberLiteral.I32)(object)@this).item == ((NumberLiteral.I32)(object)obj).item;
+                    return ((NumberLiteral.I32)@this).item == ((NumberLiteral.I32)obj).item;
                 case 3:
-                    return ((NumberLiteral.I64)(object)@this).item == ((NumberLiteral.I64)(object)obj).item;
+                    return ((NumberLiteral.I64)@this).item == ((NumberLiteral.I64)obj).item;
                 case 4:
-                    return ((NumberLiteral.U8)(object)@this).item == ((NumberLiteral.U8)(object)obj).item;
+                    return ((NumberLiteral.U8)@this).item == ((NumberLiteral.U8)obj).item;
                 case 5:
-                    return ((NumberLiteral.U16)(object)@this).item == ((NumberLiteral.U16)(object)obj).item;
+                    return ((NumberLiteral.U16)@this).item == ((NumberLiteral.U16)obj).item;
                 case 6:
-                    return ((NumberLiteral.U32)(object)@this).item == ((NumberLiteral.U32)(object)obj).item;
+                    return ((NumberLiteral.U32)@this).item == ((NumberLiteral.U32)obj).item;
                 case 7:
-                    return ((NumberLiteral.U64)(object)@this).item == ((NumberLiteral.U64)(object)obj).item;
+                    return ((NumberLiteral.U64)@this).item == ((NumberLiteral.U64)obj).item;
                 case 8: {
-                    float left = ((NumberLiteral.F32)(object)@this).item;
-                    float right = ((NumberLiteral.F32)(object)obj).item;
+                    float left = ((NumberLiteral.F32)@this).item;
+                    float right = ((NumberLiteral.F32)obj).item;
                     if (left == right) {
                         return true;
                     }
@@ -317,8 +317,8 @@ namespace Build {
                     }
                 }
                 default: {
-                    double left = ((NumberLiteral.F64)(object)@this).item;
-                    double right = ((NumberLiteral.F64)(object)obj).item;
+                    double left = ((NumberLiteral.F64)@this).item;
+                    double right = ((NumberLiteral.F64)obj).item;
                     if (left == right) {
                         return true;
                     }
