@@ -136,7 +136,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsVarDecl => this._tag == 0;
+        public bool IsVarDecl => this._tag == AST.Stat.Tags.VarDecl;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
@@ -144,7 +144,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsLetDecl => this._tag == 1;
+        public bool IsLetDecl => this._tag == AST.Stat.Tags.LetDecl;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
@@ -152,7 +152,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsFunDecl => this._tag == 2;
+        public bool IsFunDecl => this._tag == AST.Stat.Tags.FunDecl;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
@@ -160,7 +160,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsIfStatement => this._tag == 3;
+        public bool IsIfStatement => this._tag == AST.Stat.Tags.IfStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
@@ -168,7 +168,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsIfLetStatement => this._tag == 4;
+        public bool IsIfLetStatement => this._tag == AST.Stat.Tags.IfLetStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
@@ -176,7 +176,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsIfVarStatement => this._tag == 5;
+        public bool IsIfVarStatement => this._tag == AST.Stat.Tags.IfVarStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
@@ -184,7 +184,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsWhileStatement => this._tag == 6;
+        public bool IsWhileStatement => this._tag == AST.Stat.Tags.WhileStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
@@ -192,7 +192,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsForStatement => this._tag == 7;
+        public bool IsForStatement => this._tag == AST.Stat.Tags.ForStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
@@ -200,7 +200,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsForStepStatement => this._tag == 8;
+        public bool IsForStepStatement => this._tag == AST.Stat.Tags.ForStepStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
@@ -208,7 +208,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsExprStatement => this._tag == 9;
+        public bool IsExprStatement => this._tag == AST.Stat.Tags.ExprStatement;
 
         [DebuggerNonUserCode]
         [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
@@ -216,7 +216,7 @@ namespace DyScriptCompiler
 
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public bool IsReturnStatement => this._tag == 10;
+        public bool IsReturnStatement => this._tag == AST.Stat.Tags.ReturnStatement;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
@@ -229,7 +229,7 @@ namespace DyScriptCompiler
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
-        public bool IsBreakStatement => this._tag == 11;
+        public bool IsBreakStatement => this._tag == AST.Stat.Tags.BreakStatement;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
@@ -242,7 +242,7 @@ namespace DyScriptCompiler
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
-        public bool IsContinueStatement => this._tag == 12;
+        public bool IsContinueStatement => this._tag == AST.Stat.Tags.ContinueStatement;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]

@@ -330,7 +330,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 0;
+                    return this.Tag == AST.Expr.Tags.Assignment;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
@@ -346,7 +346,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 1;
+                    return this.Tag == AST.Expr.Tags.BinaryOperation;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
@@ -362,7 +362,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 2;
+                    return this.Tag == AST.Expr.Tags.UnaryPrefixOperation;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
@@ -378,7 +378,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 3;
+                    return this.Tag == AST.Expr.Tags.UnaryPostfixOperation;
                 }
             }
             /// <summary>
@@ -398,7 +398,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 4;
+                    return this.Tag == AST.Expr.Tags.FunctionCall;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
@@ -414,7 +414,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 5;
+                    return this.Tag == AST.Expr.Tags.FieldAccess;
                 }
             }
             /// <summary>
@@ -434,7 +434,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 6;
+                    return this.Tag == AST.Expr.Tags.NullSafeFieldAccess;
                 }
             }
             /// <summary>
@@ -453,7 +453,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 7;
+                    return this.Tag == AST.Expr.Tags.SubscriptAccess;
                 }
             }
             /// <summary>
@@ -474,7 +474,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 8;
+                    return this.Tag == AST.Expr.Tags.Lambda;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
@@ -490,7 +490,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 9;
+                    return this.Tag == AST.Expr.Tags.List;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
@@ -506,7 +506,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 10;
+                    return this.Tag == AST.Expr.Tags.RecordConstructor;
                 }
             }
             /// <summary>
@@ -526,7 +526,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 11;
+                    return this.Tag == AST.Expr.Tags.RecordLiteral;
                 }
             }
             /// <summary>
@@ -546,7 +546,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 12;
+                    return this.Tag == AST.Expr.Tags.MapLiteral;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 13)]
@@ -562,7 +562,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 13;
+                    return this.Tag == AST.Expr.Tags.Var;
                 }
             }
             /// <summary>
@@ -581,7 +581,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 14;
+                    return this.Tag == AST.Expr.Tags.WithValues;
                 }
             }
             /// <summary>
@@ -600,7 +600,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 15;
+                    return this.Tag == AST.Expr.Tags.IsTypeOf;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 16)]
@@ -616,7 +616,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 16;
+                    return this.Tag == AST.Expr.Tags.CastOperation;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 17)]
@@ -632,7 +632,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 17;
+                    return this.Tag == AST.Expr.Tags.TypeOfExpr;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 18)]
@@ -648,7 +648,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 18;
+                    return this.Tag == AST.Expr.Tags.StringLiteral;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 19)]
@@ -664,7 +664,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 19;
+                    return this.Tag == AST.Expr.Tags.IntegerLiteral;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 20)]
@@ -680,7 +680,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 20;
+                    return this.Tag == AST.Expr.Tags.RealLiteral;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 21)]
@@ -696,7 +696,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 21;
+                    return this.Tag == AST.Expr.Tags.BoolLiteral;
                 }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 22)]
@@ -712,7 +712,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 22;
+                    return this.Tag == AST.Expr.Tags.ListLiteral;
                 }
             }
             /// <summary>
@@ -741,7 +741,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 23;
+                    return this.Tag == AST.Expr.Tags.NullLiteral;
                 }
             }
             /// <summary>
@@ -760,7 +760,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 24;
+                    return this.Tag == AST.Expr.Tags.InterpolatedStringLiteral;
                 }
             }
             /// <summary>

@@ -24,7 +24,7 @@ namespace DyScriptCompiler
             /// as NewWhenExpression.
             /// </summary>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsWhenExpression => Tag == 25;
+            public bool IsWhenExpression => Tag == AST.Expr.Tags.WhenExpression;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public int Tag => _tag;

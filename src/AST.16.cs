@@ -32,7 +32,7 @@ public static partial class AST
                     {
                         switch (Tag)
                         {
-                            case 0:
+                            case AST.Expr.Tags.Assignment:
                                 {
                                     Expr.Assignment assignment = (Expr.Assignment)this;
                                     Expr.Assignment assignment2 = (Expr.Assignment)expr;
@@ -50,7 +50,7 @@ public static partial class AST
                                     return assignment.item3.CompareTo(assignment2.item3, comp);
                                 }
 
-                            case 1:
+                            case AST.Expr.Tags.BinaryOperation:
                                 {
                                     Expr.BinaryOperation binaryOperation = (Expr.BinaryOperation)this;
                                     Expr.BinaryOperation binaryOperation2 = (Expr.BinaryOperation)expr;
@@ -65,7 +65,7 @@ public static partial class AST
                                     return binaryOperation.item3.CompareTo(binaryOperation2.item3, comp);
                                 }
 
-                            case 2:
+                            case AST.Expr.Tags.UnaryPrefixOperation:
                                 {
                                     Expr.UnaryPrefixOperation unaryPrefixOperation = (Expr.UnaryPrefixOperation)this;
                                     Expr.UnaryPrefixOperation unaryPrefixOperation2 = (Expr.UnaryPrefixOperation)expr;
@@ -76,7 +76,7 @@ public static partial class AST
                                     return unaryPrefixOperation.item2.CompareTo(unaryPrefixOperation2.item2, comp);
                                 }
 
-                            case 3:
+                            case AST.Expr.Tags.UnaryPostfixOperation:
                                 {
                                     Expr.UnaryPostfixOperation unaryPostfixOperation = (Expr.UnaryPostfixOperation)this;
                                     Expr.UnaryPostfixOperation unaryPostfixOperation2 = (Expr.UnaryPostfixOperation)expr;
@@ -87,7 +87,7 @@ public static partial class AST
                                     return unaryPostfixOperation.item2.CompareTo(unaryPostfixOperation2.item2, comp);
                                 }
 
-                            case 4:
+                            case AST.Expr.Tags.FunctionCall:
                                 {
                                     Expr.FunctionCall functionCall = (Expr.FunctionCall)this;
                                     Expr.FunctionCall functionCall2 = (Expr.FunctionCall)expr;
@@ -98,7 +98,7 @@ public static partial class AST
                                     return functionCall.item2.CompareTo(functionCall2.item2, comp);
                                 }
 
-                            case 5:
+                            case AST.Expr.Tags.FieldAccess:
                                 {
                                     Expr.FieldAccess fieldAccess = (Expr.FieldAccess)this;
                                     Expr.FieldAccess fieldAccess2 = (Expr.FieldAccess)expr;
@@ -113,7 +113,7 @@ public static partial class AST
                                     return string.CompareOrdinal(fieldAccess.item2, fieldAccess2.item2);
                                 }
 
-                            case 6:
+                            case AST.Expr.Tags.NullSafeFieldAccess:
                                 {
                                     Expr.NullSafeFieldAccess nullSafeFieldAccess = (Expr.NullSafeFieldAccess)this;
                                     Expr.NullSafeFieldAccess nullSafeFieldAccess2 = (Expr.NullSafeFieldAccess)expr;
@@ -124,7 +124,7 @@ public static partial class AST
                                     return string.CompareOrdinal(nullSafeFieldAccess.item2, nullSafeFieldAccess2.item2);
                                 }
 
-                            case 7:
+                            case AST.Expr.Tags.SubscriptAccess:
                                 {
                                     Expr.SubscriptAccess subscriptAccess = (Expr.SubscriptAccess)this;
                                     Expr.SubscriptAccess subscriptAccess2 = (Expr.SubscriptAccess)expr;
@@ -135,7 +135,7 @@ public static partial class AST
                                     return subscriptAccess.item2.CompareTo(subscriptAccess2.item2, comp);
                                 }
 
-                            case 8:
+                            case AST.Expr.Tags.Lambda:
                                 {
                                     Expr.Lambda lambda = (Expr.Lambda)this;
                                     Expr.Lambda lambda2 = (Expr.Lambda)expr;
@@ -154,21 +154,21 @@ public static partial class AST
                                     return lambda.item3.CompareTo(lambda2.item3, comp);
                                 }
 
-                            case 9:
+                            case AST.Expr.Tags.List:
                                 {
                                     Expr.List list = (Expr.List)this;
                                     Expr.List list2 = (Expr.List)expr;
                                     return list.item.CompareTo(list2.item, comp);
                                 }
 
-                            case 10:
+                            case AST.Expr.Tags.RecordConstructor:
                                 {
                                     Expr.RecordConstructor recordConstructor = (Expr.RecordConstructor)this;
                                     Expr.RecordConstructor recordConstructor2 = (Expr.RecordConstructor)expr;
                                     return recordConstructor.item.CompareTo(recordConstructor2.item, comp);
                                 }
 
-                            case 11:
+                            case AST.Expr.Tags.RecordLiteral:
                                 {
                                     Expr.RecordLiteral recordLiteral = (Expr.RecordLiteral)this;
                                     Expr.RecordLiteral recordLiteral2 = (Expr.RecordLiteral)expr;
@@ -179,21 +179,21 @@ public static partial class AST
                                     return recordLiteral.item2.CompareTo(recordLiteral2.item2, comp);
                                 }
 
-                            case 12:
+                            case AST.Expr.Tags.MapLiteral:
                                 {
                                     Expr.MapLiteral mapLiteral = (Expr.MapLiteral)this;
                                     Expr.MapLiteral mapLiteral2 = (Expr.MapLiteral)expr;
                                     return mapLiteral.item.CompareTo(mapLiteral2.item, comp);
                                 }
 
-                            case 13:
+                            case AST.Expr.Tags.Var:
                                 {
                                     Expr.Var var = (Expr.Var)this;
                                     Expr.Var var2 = (Expr.Var)expr;
                                     return var.item.CompareTo(var2.item, comp);
                                 }
 
-                            case 14:
+                            case AST.Expr.Tags.WithValues:
                                 {
                                     Expr.WithValues withValues = (Expr.WithValues)this;
                                     Expr.WithValues withValues2 = (Expr.WithValues)expr;
@@ -205,7 +205,7 @@ public static partial class AST
                                     return withValues.item2.CompareTo(withValues2.item2, comp);
                                 }
 
-                            case 15:
+                            case AST.Expr.Tags.IsTypeOf:
                                 {
                                     Expr.IsTypeOf isTypeOf = (Expr.IsTypeOf)this;
                                     Expr.IsTypeOf isTypeOf2 = (Expr.IsTypeOf)expr;
@@ -224,7 +224,7 @@ public static partial class AST
                                     return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, isTypeOf.item3, isTypeOf2.item3);
                                 }
 
-                            case 16:
+                            case AST.Expr.Tags.CastOperation:
                                 {
                                     Expr.CastOperation castOperation = (Expr.CastOperation)this;
                                     Expr.CastOperation castOperation2 = (Expr.CastOperation)expr;
@@ -235,35 +235,35 @@ public static partial class AST
                                     return castOperation.item2.CompareTo(castOperation2.item2, comp);
                                 }
 
-                            case 17:
+                            case AST.Expr.Tags.TypeOfExpr:
                                 {
                                     Expr.TypeOfExpr typeOfExpr = (Expr.TypeOfExpr)this;
                                     Expr.TypeOfExpr typeOfExpr2 = (Expr.TypeOfExpr)expr;
                                     return typeOfExpr.item.CompareTo(typeOfExpr2.item, comp);
                                 }
 
-                            case 18:
+                            case AST.Expr.Tags.StringLiteral:
                                 {
                                     Expr.StringLiteral stringLiteral = (Expr.StringLiteral)this;
                                     Expr.StringLiteral stringLiteral2 = (Expr.StringLiteral)expr;
                                     return string.CompareOrdinal(stringLiteral.item, stringLiteral2.item);
                                 }
 
-                            case 19:
+                            case AST.Expr.Tags.IntegerLiteral:
                                 {
                                     Expr.IntegerLiteral integerLiteral = (Expr.IntegerLiteral)this;
                                     Expr.IntegerLiteral integerLiteral2 = (Expr.IntegerLiteral)expr;
                                     return integerLiteral.item.CompareTo(integerLiteral2.item, comp);
                                 }
 
-                            case 20:
+                            case AST.Expr.Tags.RealLiteral:
                                 {
                                     Expr.RealLiteral realLiteral = (Expr.RealLiteral)this;
                                     Expr.RealLiteral realLiteral2 = (Expr.RealLiteral)expr;
                                     return realLiteral.item.CompareTo(realLiteral2.item, comp);
                                 }
 
-                            case 21:
+                            case AST.Expr.Tags.BoolLiteral:
                                 {
                                     Expr.BoolLiteral boolLiteral = (Expr.BoolLiteral)this;
                                     Expr.BoolLiteral boolLiteral2 = (Expr.BoolLiteral)expr;
@@ -272,14 +272,14 @@ public static partial class AST
                                     return boolLiteral.item.CompareTo(boolLiteral2.item);
                                 }
 
-                            case 22:
+                            case AST.Expr.Tags.ListLiteral:
                                 {
                                     Expr.ListLiteral listLiteral = (Expr.ListLiteral)this;
                                     Expr.ListLiteral listLiteral2 = (Expr.ListLiteral)expr;
                                     return listLiteral.item.CompareTo(listLiteral2.item, comp);
                                 }
 
-                            case 24:
+                            case AST.Expr.Tags.InterpolatedStringLiteral:
                                 {
                                     Expr.InterpolatedStringLiteral interpolatedStringLiteral = (Expr.InterpolatedStringLiteral)this;
                                     Expr.InterpolatedStringLiteral interpolatedStringLiteral2 = (Expr.InterpolatedStringLiteral)expr;
@@ -295,7 +295,7 @@ public static partial class AST
                                         interpolatedStringLiteral2.item2, comp);
                                 }
 
-                            case 25:
+                            case AST.Expr.Tags.WhenExpression:
                                 {
                                     Expr.WhenExpression whenExpression = (Expr.WhenExpression)this;
                                     Expr.WhenExpression whenExpression2 = (Expr.WhenExpression)expr;
@@ -348,7 +348,7 @@ public static partial class AST
                 int num = 0;
                 switch (Tag)
                 {
-                    case 0:
+                    case AST.Expr.Tags.Assignment:
                         {
                             Expr.Assignment assignment = (Expr.Assignment)this;
                             // The seed is the tag, so two kinds with identical fields still hash
@@ -365,7 +365,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 1:
+                    case AST.Expr.Tags.BinaryOperation:
                         {
                             Expr.BinaryOperation binaryOperation = (Expr.BinaryOperation)this;
                             int num2 = 1;
@@ -375,7 +375,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 2:
+                    case AST.Expr.Tags.UnaryPrefixOperation:
                         {
                             Expr.UnaryPrefixOperation unaryPrefixOperation = (Expr.UnaryPrefixOperation)this;
                             int num2 = 2;
@@ -384,7 +384,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 3:
+                    case AST.Expr.Tags.UnaryPostfixOperation:
                         {
                             Expr.UnaryPostfixOperation unaryPostfixOperation = (Expr.UnaryPostfixOperation)this;
                             int num2 = 3;
@@ -393,7 +393,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 4:
+                    case AST.Expr.Tags.FunctionCall:
                         {
                             Expr.FunctionCall functionCall = (Expr.FunctionCall)this;
                             int num2 = 4;
@@ -402,7 +402,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 5:
+                    case AST.Expr.Tags.FieldAccess:
                         {
                             Expr.FieldAccess fieldAccess = (Expr.FieldAccess)this;
                             int num2 = 5;
@@ -414,7 +414,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 6:
+                    case AST.Expr.Tags.NullSafeFieldAccess:
                         {
                             Expr.NullSafeFieldAccess nullSafeFieldAccess = (Expr.NullSafeFieldAccess)this;
                             int num2 = 6;
@@ -423,7 +423,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 7:
+                    case AST.Expr.Tags.SubscriptAccess:
                         {
                             Expr.SubscriptAccess subscriptAccess = (Expr.SubscriptAccess)this;
                             int num2 = 7;
@@ -432,7 +432,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 8:
+                    case AST.Expr.Tags.Lambda:
                         {
                             Expr.Lambda lambda = (Expr.Lambda)this;
                             int num2 = 8;
@@ -444,7 +444,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 9:
+                    case AST.Expr.Tags.List:
                         {
                             Expr.List list = (Expr.List)this;
                             int num2 = 9;
@@ -452,7 +452,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 10:
+                    case AST.Expr.Tags.RecordConstructor:
                         {
                             Expr.RecordConstructor recordConstructor = (Expr.RecordConstructor)this;
                             int num2 = 10;
@@ -460,7 +460,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 11:
+                    case AST.Expr.Tags.RecordLiteral:
                         {
                             Expr.RecordLiteral recordLiteral = (Expr.RecordLiteral)this;
                             int num2 = 11;
@@ -469,7 +469,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 12:
+                    case AST.Expr.Tags.MapLiteral:
                         {
                             Expr.MapLiteral mapLiteral = (Expr.MapLiteral)this;
                             int num2 = 12;
@@ -477,7 +477,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 13:
+                    case AST.Expr.Tags.Var:
                         {
                             Expr.Var var = (Expr.Var)this;
                             int num2 = 13;
@@ -485,7 +485,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 14:
+                    case AST.Expr.Tags.WithValues:
                         {
                             Expr.WithValues withValues = (Expr.WithValues)this;
                             int num2 = 14;
@@ -494,7 +494,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 15:
+                    case AST.Expr.Tags.IsTypeOf:
                         {
                             Expr.IsTypeOf isTypeOf = (Expr.IsTypeOf)this;
                             int num2 = 15;
@@ -504,7 +504,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 16:
+                    case AST.Expr.Tags.CastOperation:
                         {
                             Expr.CastOperation castOperation = (Expr.CastOperation)this;
                             int num2 = 16;
@@ -513,7 +513,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 17:
+                    case AST.Expr.Tags.TypeOfExpr:
                         {
                             Expr.TypeOfExpr typeOfExpr = (Expr.TypeOfExpr)this;
                             int num2 = 17;
@@ -521,7 +521,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 18:
+                    case AST.Expr.Tags.StringLiteral:
                         {
                             Expr.StringLiteral stringLiteral = (Expr.StringLiteral)this;
                             int num2 = 18;
@@ -531,7 +531,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 19:
+                    case AST.Expr.Tags.IntegerLiteral:
                         {
                             Expr.IntegerLiteral integerLiteral = (Expr.IntegerLiteral)this;
                             int num2 = 19;
@@ -539,7 +539,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 20:
+                    case AST.Expr.Tags.RealLiteral:
                         {
                             Expr.RealLiteral realLiteral = (Expr.RealLiteral)this;
                             int num2 = 20;
@@ -547,7 +547,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 21:
+                    case AST.Expr.Tags.BoolLiteral:
                         {
                             Expr.BoolLiteral boolLiteral = (Expr.BoolLiteral)this;
                             int num2 = 21;
@@ -558,7 +558,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 22:
+                    case AST.Expr.Tags.ListLiteral:
                         {
                             Expr.ListLiteral listLiteral = (Expr.ListLiteral)this;
                             int num2 = 22;
@@ -566,7 +566,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 24:
+                    case AST.Expr.Tags.InterpolatedStringLiteral:
                         {
                             Expr.InterpolatedStringLiteral interpolatedStringLiteral = (Expr.InterpolatedStringLiteral)this;
                             int num2 = 24;
@@ -577,7 +577,7 @@ public static partial class AST
                             return num2;
                         }
 
-                    case 25:
+                    case AST.Expr.Tags.WhenExpression:
                         {
                             Expr.WhenExpression whenExpression = (Expr.WhenExpression)this;
                             int num2 = 25;

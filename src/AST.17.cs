@@ -119,7 +119,7 @@ namespace DyScriptCompiler {
             // change here too.
             if (_tag == objTag) {
               switch(Tag){
-                case 0: {
+                case AST.Expr.Tags.Assignment: {
                   var self = (Expr.Assignment)this;
                   var other = (Expr.Assignment)obj;
                   // Fields are checked left operand, operator, then right operand, and the first
@@ -132,7 +132,7 @@ namespace DyScriptCompiler {
                   if (!self.item3.Equals(other.item3, comp)) { return false; };
                   return true;
                 }
-                case 1: {
+                case AST.Expr.Tags.BinaryOperation: {
                   var self = (Expr.BinaryOperation)this;
                   var other = (Expr.BinaryOperation)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
@@ -140,21 +140,21 @@ namespace DyScriptCompiler {
                   if (!self.item3.Equals(other.item3, comp)) { return false; };
                   return true;
                 }
-                case 2: {
+                case AST.Expr.Tags.UnaryPrefixOperation: {
                   var self = (Expr.UnaryPrefixOperation)this;
                   var other = (Expr.UnaryPrefixOperation)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Operators.UnaryPrefixOperator>(comp, self.item1, other.item1)) { return false; };
                   if (!self.item2.Equals(other.item2, comp)) { return false; };
                   return true;
                 }
-                case 3: {
+                case AST.Expr.Tags.UnaryPostfixOperation: {
                   var self = (Expr.UnaryPostfixOperation)this;
                   var other = (Expr.UnaryPostfixOperation)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Operators.UnaryPostfixOperator>(comp, self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 4: {
+                case AST.Expr.Tags.FunctionCall: {
                   var self = (Expr.FunctionCall)this;
                   var other = (Expr.FunctionCall)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
@@ -163,7 +163,7 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Expression>>(comp, self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 5: {
+                case AST.Expr.Tags.FieldAccess: {
                   var self = (Expr.FieldAccess)this;
                   var other = (Expr.FieldAccess)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
@@ -173,21 +173,21 @@ namespace DyScriptCompiler {
                   if (!string.Equals(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 6: {
+                case AST.Expr.Tags.NullSafeFieldAccess: {
                   var self = (Expr.NullSafeFieldAccess)this;
                   var other = (Expr.NullSafeFieldAccess)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!string.Equals(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 7: {
+                case AST.Expr.Tags.SubscriptAccess: {
                   var self = (Expr.SubscriptAccess)this;
                   var other = (Expr.SubscriptAccess)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!self.item2.Equals(other.item2, comp)) { return false; };
                   return true;
                 }
-                case 8: {
+                case AST.Expr.Tags.Lambda: {
                   var self = (Expr.Lambda)this;
                   var other = (Expr.Lambda)obj;
                   // Parameter lists compare element by element in order, with each name and its
@@ -198,14 +198,14 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Statement>>(comp, self.item3, other.item3)) { return false; };
                   return true;
                 }
-                case 9: {
+                case AST.Expr.Tags.List: {
                   var self = (Expr.List)this;
                   var other = (Expr.List)obj;
                   // List items compare in order, so a reordered list is unequal.
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Expression>>(comp, self.item, other.item)) { return false; };
                   return true;
                 }
-                case 10: {
+                case AST.Expr.Tags.RecordConstructor: {
                   var self = (Expr.RecordConstructor)this;
                   var other = (Expr.RecordConstructor)obj;
                   // Field pairs compare in list order, so the same fields written in a different
@@ -213,14 +213,14 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<string, Expression>>>(comp, self.item, other.item)) { return false; };
                   return true;
                 }
-                case 11: {
+                case AST.Expr.Tags.RecordLiteral: {
                   var self = (Expr.RecordLiteral)this;
                   var other = (Expr.RecordLiteral)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<string, Expression>>>(comp, self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 12: {
+                case AST.Expr.Tags.MapLiteral: {
                   var self = (Expr.MapLiteral)this;
                   var other = (Expr.MapLiteral)obj;
                   // Key and value pairs compare in list order, so a map literal with the same
@@ -228,20 +228,20 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<Expression, Expression>>>(comp, self.item, other.item)) { return false; };
                   return true;
                 }
-                case 13: {
+                case AST.Expr.Tags.Var: {
                   var self = (Expr.Var)this;
                   var other = (Expr.Var)obj;
                   if (!self.item.Equals(other.item, comp)) { return false; };
                   return true;
                 }
-                case 14: {
+                case AST.Expr.Tags.WithValues: {
                   var self = (Expr.WithValues)this;
                   var other = (Expr.WithValues)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<string, Expression>>>(comp, self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 15: {
+                case AST.Expr.Tags.IsTypeOf: {
                   var self = (Expr.IsTypeOf)this;
                   var other = (Expr.IsTypeOf)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
@@ -251,52 +251,52 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, self.item3, other.item3)) { return false; };
                   return true;
                 }
-                case 16: {
+                case AST.Expr.Tags.CastOperation: {
                   var self = (Expr.CastOperation)this;
                   var other = (Expr.CastOperation)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
                   if (!self.item2.Equals(other.item2, comp)) { return false; };
                   return true;
                 }
-                case 17: {
+                case AST.Expr.Tags.TypeOfExpr: {
                   var self = (Expr.TypeOfExpr)this;
                   var other = (Expr.TypeOfExpr)obj;
                   if (!self.item.Equals(other.item, comp)) { return false; };
                   return true;
                 }
-                case 18: {
+                case AST.Expr.Tags.StringLiteral: {
                   var self = (Expr.StringLiteral)this;
                   var other = (Expr.StringLiteral)obj;
                   // The string comparison is the whole result here, because this case has no other
                   // field.
                   return string.Equals(self.item, other.item);
                 }
-                case 19: {
+                case AST.Expr.Tags.IntegerLiteral: {
                   var self = (Expr.IntegerLiteral)this;
                   var other = (Expr.IntegerLiteral)obj;
                   if (!self.item.Equals(other.item, comp)) { return false; };
                   return true;
                 }
-                case 20: {
+                case AST.Expr.Tags.RealLiteral: {
                   var self = (Expr.RealLiteral)this;
                   var other = (Expr.RealLiteral)obj;
                   if (!self.item.Equals(other.item, comp)) { return false; };
                   return true;
                 }
-                case 21: {
+                case AST.Expr.Tags.BoolLiteral: {
                   var self = (Expr.BoolLiteral)this;
                   var other = (Expr.BoolLiteral)obj;
                   // Booleans compare by value, and comp plays no part.
                   if (self.item != other.item) { return false; };
                   return true;
                 }
-                case 22: {
+                case AST.Expr.Tags.ListLiteral: {
                   var self = (Expr.ListLiteral)this;
                   var other = (Expr.ListLiteral)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Expression>>(comp, self.item, other.item)) { return false; };
                   return true;
                 }
-                case 24: {
+                case AST.Expr.Tags.InterpolatedStringLiteral: {
                   var self = (Expr.InterpolatedStringLiteral)this;
                   var other = (Expr.InterpolatedStringLiteral)obj;
                   // The literal text is compared first, and the embedded expressions are then
@@ -305,7 +305,7 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Expression>>(comp, self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 25: {
+                case AST.Expr.Tags.WhenExpression: {
                   var self = (Expr.WhenExpression)this;
                   var other = (Expr.WhenExpression)obj;
                   if (!self.item1.Equals(other.item1, comp)) { return false; };
@@ -349,7 +349,7 @@ namespace DyScriptCompiler {
             // As in the comparer overload, matching tags are what make the casts below valid.
             if (_tag == objTag) {
               switch(Tag){
-                case 0: {
+                case AST.Expr.Tags.Assignment: {
                   var self = (Expr.Assignment)this;
                   var other = (Expr.Assignment)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
@@ -359,7 +359,7 @@ namespace DyScriptCompiler {
                   if (!self.item3.Equals(other.item3)) { return false; };
                   return true;
                 }
-                case 1: {
+                case AST.Expr.Tags.BinaryOperation: {
                   var self = (Expr.BinaryOperation)this;
                   var other = (Expr.BinaryOperation)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
@@ -367,49 +367,49 @@ namespace DyScriptCompiler {
                   if (!self.item3.Equals(other.item3)) { return false; };
                   return true;
                 }
-                case 2: {
+                case AST.Expr.Tags.UnaryPrefixOperation: {
                   var self = (Expr.UnaryPrefixOperation)this;
                   var other = (Expr.UnaryPrefixOperation)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Operators.UnaryPrefixOperator>(self.item1, other.item1)) { return false; };
                   if (!self.item2.Equals(other.item2)) { return false; };
                   return true;
                 }
-                case 3: {
+                case AST.Expr.Tags.UnaryPostfixOperation: {
                   var self = (Expr.UnaryPostfixOperation)this;
                   var other = (Expr.UnaryPostfixOperation)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Operators.UnaryPostfixOperator>(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 4: {
+                case AST.Expr.Tags.FunctionCall: {
                   var self = (Expr.FunctionCall)this;
                   var other = (Expr.FunctionCall)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Expression>>(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 5: {
+                case AST.Expr.Tags.FieldAccess: {
                   var self = (Expr.FieldAccess)this;
                   var other = (Expr.FieldAccess)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!string.Equals(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 6: {
+                case AST.Expr.Tags.NullSafeFieldAccess: {
                   var self = (Expr.NullSafeFieldAccess)this;
                   var other = (Expr.NullSafeFieldAccess)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!string.Equals(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 7: {
+                case AST.Expr.Tags.SubscriptAccess: {
                   var self = (Expr.SubscriptAccess)this;
                   var other = (Expr.SubscriptAccess)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!self.item2.Equals(other.item2)) { return false; };
                   return true;
                 }
-                case 8: {
+                case AST.Expr.Tags.Lambda: {
                   var self = (Expr.Lambda)this;
                   var other = (Expr.Lambda)obj;
                   // Parameter order matters here as well, so the same parameters in a different
@@ -419,26 +419,26 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Statement>>(self.item3, other.item3)) { return false; };
                   return true;
                 }
-                case 9: {
+                case AST.Expr.Tags.List: {
                   var self = (Expr.List)this;
                   var other = (Expr.List)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Expression>>(self.item, other.item)) { return false; };
                   return true;
                 }
-                case 10: {
+                case AST.Expr.Tags.RecordConstructor: {
                   var self = (Expr.RecordConstructor)this;
                   var other = (Expr.RecordConstructor)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<string, Expression>>>(self.item, other.item)) { return false; };
                   return true;
                 }
-                case 11: {
+                case AST.Expr.Tags.RecordLiteral: {
                   var self = (Expr.RecordLiteral)this;
                   var other = (Expr.RecordLiteral)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<string, Expression>>>(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 12: {
+                case AST.Expr.Tags.MapLiteral: {
                   var self = (Expr.MapLiteral)this;
                   var other = (Expr.MapLiteral)obj;
                   // Entry order matters here too, so equal entries in a different order are
@@ -446,20 +446,20 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<Expression, Expression>>>(self.item, other.item)) { return false; };
                   return true;
                 }
-                case 13: {
+                case AST.Expr.Tags.Var: {
                   var self = (Expr.Var)this;
                   var other = (Expr.Var)obj;
                   if (!self.item.Equals(other.item)) { return false; };
                   return true;
                 }
-                case 14: {
+                case AST.Expr.Tags.WithValues: {
                   var self = (Expr.WithValues)this;
                   var other = (Expr.WithValues)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<string, Expression>>>(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 15: {
+                case AST.Expr.Tags.IsTypeOf: {
                   var self = (Expr.IsTypeOf)this;
                   var other = (Expr.IsTypeOf)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
@@ -467,56 +467,56 @@ namespace DyScriptCompiler {
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(self.item3, other.item3)) { return false; };
                   return true;
                 }
-                case 16: {
+                case AST.Expr.Tags.CastOperation: {
                   var self = (Expr.CastOperation)this;
                   var other = (Expr.CastOperation)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };
                   if (!self.item2.Equals(other.item2)) { return false; };
                   return true;
                 }
-                case 17: {
+                case AST.Expr.Tags.TypeOfExpr: {
                   var self = (Expr.TypeOfExpr)this;
                   var other = (Expr.TypeOfExpr)obj;
                   if (!self.item.Equals(other.item)) { return false; };
                   return true;
                 }
-                case 18: {
+                case AST.Expr.Tags.StringLiteral: {
                   var self = (Expr.StringLiteral)this;
                   var other = (Expr.StringLiteral)obj;
                   return string.Equals(self.item, other.item);
                 }
-                case 19: {
+                case AST.Expr.Tags.IntegerLiteral: {
                   var self = (Expr.IntegerLiteral)this;
                   var other = (Expr.IntegerLiteral)obj;
                   if (!self.item.Equals(other.item)) { return false; };
                   return true;
                 }
-                case 20: {
+                case AST.Expr.Tags.RealLiteral: {
                   var self = (Expr.RealLiteral)this;
                   var other = (Expr.RealLiteral)obj;
                   if (!self.item.Equals(other.item)) { return false; };
                   return true;
                 }
-                case 21: {
+                case AST.Expr.Tags.BoolLiteral: {
                   var self = (Expr.BoolLiteral)this;
                   var other = (Expr.BoolLiteral)obj;
                   if (self.item != other.item) { return false; };
                   return true;
                 }
-                case 22: {
+                case AST.Expr.Tags.ListLiteral: {
                   var self = (Expr.ListLiteral)this;
                   var other = (Expr.ListLiteral)obj;
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Expression>>(self.item, other.item)) { return false; };
                   return true;
                 }
-                case 24: {
+                case AST.Expr.Tags.InterpolatedStringLiteral: {
                   var self = (Expr.InterpolatedStringLiteral)this;
                   var other = (Expr.InterpolatedStringLiteral)obj;
                   if (!string.Equals(self.item1, other.item1)) { return false; };
                   if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Expression>>(self.item2, other.item2)) { return false; };
                   return true;
                 }
-                case 25: {
+                case AST.Expr.Tags.WhenExpression: {
                   var self = (Expr.WhenExpression)this;
                   var other = (Expr.WhenExpression)obj;
                   if (!self.item1.Equals(other.item1)) { return false; };

@@ -456,7 +456,7 @@ namespace DyScriptCompiler
         [System.Diagnostics.DebuggerNonUserCode]
         get
         {
-          return this.Tag == 0;
+          return this.Tag == AST.TypeReferenceId.Tags.TypeId;
         }
       }
 
@@ -474,7 +474,7 @@ namespace DyScriptCompiler
         [System.Diagnostics.DebuggerNonUserCode]
         get
         {
-          return Tag == 1;
+          return Tag == AST.TypeReferenceId.Tags.TypeMember;
         }
       }
 
@@ -492,7 +492,7 @@ namespace DyScriptCompiler
         [System.Diagnostics.DebuggerNonUserCode]
         get
         {
-          return Tag == 2;
+          return Tag == AST.TypeReferenceId.Tags.TypeList;
         }
       }
     }

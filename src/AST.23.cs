@@ -71,7 +71,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return _tag == 3;
+                    return _tag == AST.TypeReferenceId.Tags.TypeGenericId;
                 }
             }
 
@@ -89,7 +89,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return _tag == 4;
+                    return _tag == AST.TypeReferenceId.Tags.TypeUnion;
                 }
             }
 
@@ -107,7 +107,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return _tag == 5;
+                    return _tag == AST.TypeReferenceId.Tags.TypeNullable;
                 }
             }
 
@@ -125,7 +125,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return _tag == 6;
+                    return _tag == AST.TypeReferenceId.Tags.TypeTrait;
                 }
             }
 
@@ -143,7 +143,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return _tag == 7;
+                    return _tag == AST.TypeReferenceId.Tags.TypeFunc;
                 }
             }
 
@@ -197,7 +197,7 @@ namespace DyScriptCompiler
 
                             switch (Tag)
                             {
-                                case 1:
+                                case AST.TypeReferenceId.Tags.TypeMember:
                                 { //TypeMember
                                     TypeMember x = (TypeMember)this;
                                     TypeMember y = (TypeMember)obj;
@@ -214,7 +214,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 2:
+                                case AST.TypeReferenceId.Tags.TypeList:
                                 { //TypeList
                                     TypeList x = (TypeList)this;
                                     TypeList y = (TypeList)obj;
@@ -226,7 +226,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 3:
+                                case AST.TypeReferenceId.Tags.TypeGenericId:
                                 { //TypeGenericId
                                     TypeGenericId x = (TypeGenericId)this;
                                     TypeGenericId y = (TypeGenericId)obj;
@@ -242,7 +242,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 4:
+                                case AST.TypeReferenceId.Tags.TypeUnion:
                                 { //TypeUnion
                                     TypeUnion x = (TypeUnion)this;
                                     TypeUnion y = (TypeUnion)obj;
@@ -252,7 +252,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 5:
+                                case AST.TypeReferenceId.Tags.TypeNullable:
                                 { //TypeNullable
                                     TypeNullable x = (TypeNullable)this;
                                     TypeNullable y = (TypeNullable)obj;
@@ -262,7 +262,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 6:
+                                case AST.TypeReferenceId.Tags.TypeTrait:
                                 { //TypeTrait
                                     TypeTrait x = (TypeTrait)this;
                                     TypeTrait y = (TypeTrait)obj;
@@ -274,7 +274,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 7:
+                                case AST.TypeReferenceId.Tags.TypeFunc:
                                 { //TypeFunc
                                     TypeFunc x = (TypeFunc)this;
                                     TypeFunc y = (TypeFunc)obj;
@@ -350,7 +350,7 @@ namespace DyScriptCompiler
                         {
                             switch (Tag)
                             {
-                                case 1:
+                                case AST.TypeReferenceId.Tags.TypeMember:
                                 { //TypeMember
                                     TypeMember x = (TypeMember)this;
                                     TypeMember y = (TypeMember)other;
@@ -365,7 +365,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 2:
+                                case AST.TypeReferenceId.Tags.TypeList:
                                 { //TypeList
                                     TypeList x = (TypeList)this;
                                     TypeList y = (TypeList)other;
@@ -375,7 +375,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 3:
+                                case AST.TypeReferenceId.Tags.TypeGenericId:
                                 { //TypeGenericId
                                     TypeGenericId x = (TypeGenericId)this;
                                     TypeGenericId y = (TypeGenericId)other;
@@ -390,7 +390,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 4:
+                                case AST.TypeReferenceId.Tags.TypeUnion:
                                 { //TypeUnion
                                     TypeUnion x = (TypeUnion)this;
                                     TypeUnion y = (TypeUnion)other;
@@ -400,7 +400,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 5:
+                                case AST.TypeReferenceId.Tags.TypeNullable:
                                 { //TypeNullable
                                     TypeNullable x = (TypeNullable)this;
                                     TypeNullable y = (TypeNullable)other;
@@ -410,7 +410,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 6:
+                                case AST.TypeReferenceId.Tags.TypeTrait:
                                 { //TypeTrait
                                     TypeTrait x = (TypeTrait)this;
                                     TypeTrait y = (TypeTrait)other;
@@ -420,7 +420,7 @@ namespace DyScriptCompiler
                                     return c;
                                 }
 
-                                case 7:
+                                case AST.TypeReferenceId.Tags.TypeFunc:
                                 { //TypeFunc
                                     TypeFunc x = (TypeFunc)this;
                                     TypeFunc y = (TypeFunc)other;
@@ -469,7 +469,7 @@ namespace DyScriptCompiler
 
                     switch (Tag)
                     {
-                        case 1:
+                        case AST.TypeReferenceId.Tags.TypeMember:
                         { //TypeMember
                             TypeMember x = (TypeMember)this;
 
@@ -485,7 +485,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 2:
+                        case AST.TypeReferenceId.Tags.TypeList:
                         { //TypeList
                             TypeList x = (TypeList)this;
 
@@ -497,7 +497,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 3:
+                        case AST.TypeReferenceId.Tags.TypeGenericId:
                         { //TypeGenericId
                             TypeGenericId x = (TypeGenericId)this;
 
@@ -510,7 +510,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 4:
+                        case AST.TypeReferenceId.Tags.TypeUnion:
                         { //TypeUnion
                             TypeUnion x = (TypeUnion)this;
 
@@ -520,7 +520,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 5:
+                        case AST.TypeReferenceId.Tags.TypeNullable:
                         { //TypeNullable
                             TypeNullable x = (TypeNullable)this;
 
@@ -530,7 +530,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 6:
+                        case AST.TypeReferenceId.Tags.TypeTrait:
                         { //TypeTrait
                             TypeTrait x = (TypeTrait)this;
 
@@ -540,7 +540,7 @@ namespace DyScriptCompiler
                             return num;
                         }
 
-                        case 7:
+                        case AST.TypeReferenceId.Tags.TypeFunc:
                         { //TypeFunc
                             TypeFunc x = (TypeFunc)this;
 
@@ -591,7 +591,7 @@ namespace DyScriptCompiler
                         {
                             switch (Tag)
                             {
-                                case 1:
+                                case AST.TypeReferenceId.Tags.TypeMember:
                                 { //TypeMember
                                     TypeMember x = (TypeMember)this;
 
@@ -607,7 +607,7 @@ namespace DyScriptCompiler
                                     return false;
                                 }
 
-                                case 2:
+                                case AST.TypeReferenceId.Tags.TypeList:
                                 { //TypeList
                                     TypeList x = (TypeList)this;
 
@@ -616,7 +616,7 @@ namespace DyScriptCompiler
                                     return x.item.Equals(y.item, comp);
                                 }
 
-                                case 3:
+                                case AST.TypeReferenceId.Tags.TypeGenericId:
                                 { //TypeGenericId
                                     TypeGenericId x = (TypeGenericId)this;
 
@@ -630,7 +630,7 @@ namespace DyScriptCompiler
                                     return false;
                                 }
 
-                                case 4:
+                                case AST.TypeReferenceId.Tags.TypeUnion:
                                 { //TypeUnion
                                     TypeUnion x = (TypeUnion)this;
 
@@ -639,7 +639,7 @@ namespace DyScriptCompiler
                                     return x.item.Equals(y.item, comp);
                                 }
 
-                                case 5:
+                                case AST.TypeReferenceId.Tags.TypeNullable:
                                 { //TypeNullable
                                     TypeNullable x = (TypeNullable)this;
 
@@ -648,7 +648,7 @@ namespace DyScriptCompiler
                                     return x.item.Equals(y.item, comp);
                                 }
 
-                                case 6:
+                                case AST.TypeReferenceId.Tags.TypeTrait:
                                 { //TypeTrait
                                     TypeTrait x = (TypeTrait)this;
 
@@ -657,7 +657,7 @@ namespace DyScriptCompiler
                                     return x.item.Equals(y.item, comp);
                                 }
 
-                                case 7:
+                                case AST.TypeReferenceId.Tags.TypeFunc:
                                 { //TypeFunc
                                     TypeFunc x = (TypeFunc)this;
 
@@ -717,7 +717,7 @@ namespace DyScriptCompiler
                         {
                             switch (Tag)
                             {
-                                case 1:
+                                case AST.TypeReferenceId.Tags.TypeMember:
                                 { //TypeMember
                                     TypeMember x = (TypeMember)this;
 
@@ -731,7 +731,7 @@ namespace DyScriptCompiler
                                     return false;
                                 }
 
-                                case 2:
+                                case AST.TypeReferenceId.Tags.TypeList:
                                 { //TypeList
                                     TypeList x = (TypeList)this;
 
@@ -744,7 +744,7 @@ namespace DyScriptCompiler
                                     return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(x.item, y.item);
                                 }
 
-                                case 3:
+                                case AST.TypeReferenceId.Tags.TypeGenericId:
                                 { //TypeGenericId
                                     TypeGenericId x = (TypeGenericId)this;
 
@@ -758,7 +758,7 @@ namespace DyScriptCompiler
                                     return false;
                                 }
 
-                                case 4:
+                                case AST.TypeReferenceId.Tags.TypeUnion:
                                 { //TypeUnion
                                     TypeUnion x = (TypeUnion)this;
 
@@ -767,7 +767,7 @@ namespace DyScriptCompiler
                                     return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(x.item, y.item);
                                 }
 
-                                case 5:
+                                case AST.TypeReferenceId.Tags.TypeNullable:
                                 { //TypeNullable
                                     TypeNullable x = (TypeNullable)this;
 
@@ -776,7 +776,7 @@ namespace DyScriptCompiler
                                     return x.item.Equals(y.item);
                                 }
 
-                                case 6:
+                                case AST.TypeReferenceId.Tags.TypeTrait:
                                 { //TypeTrait
                                     TypeTrait x = (TypeTrait)this;
 
@@ -785,7 +785,7 @@ namespace DyScriptCompiler
                                     return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(x.item, y.item);
                                 }
 
-                                case 7:
+                                case AST.TypeReferenceId.Tags.TypeFunc:
                                 { //TypeFunc
                                     TypeFunc x = (TypeFunc)this;
 

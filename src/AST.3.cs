@@ -230,7 +230,7 @@ namespace DyScriptCompiler
       int result;
       switch (@this.Tag)
       {
-        case 0:
+        case AST.Stat.Tags.VarDecl:
         {
           Stat.VarDecl thisDecl = (Stat.VarDecl)@this;
           Stat.VarDecl objDecl = (Stat.VarDecl)obj;
@@ -246,7 +246,7 @@ namespace DyScriptCompiler
           }
           return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, thisDecl.item3, objDecl.item3);
         }
-        case 1:
+        case AST.Stat.Tags.LetDecl:
         {
           Stat.LetDecl thisDecl = (Stat.LetDecl)@this;
           Stat.LetDecl objDecl = (Stat.LetDecl)obj;
@@ -262,7 +262,7 @@ namespace DyScriptCompiler
           }
           return thisDecl.item3.CompareTo(objDecl.item3, comparer);
         }
-        case 2:
+        case AST.Stat.Tags.FunDecl:
         {
           Stat.FunDecl thisDecl = (Stat.FunDecl)@this;
           Stat.FunDecl objDecl = (Stat.FunDecl)obj;
@@ -273,7 +273,7 @@ namespace DyScriptCompiler
           }
           return thisDecl.item2.CompareTo(objDecl.item2, comparer);
         }
-        case 3:
+        case AST.Stat.Tags.IfStatement:
         {
           Stat.IfStatement thisIf = (Stat.IfStatement)@this;
           Stat.IfStatement objIf = (Stat.IfStatement)obj;
@@ -289,7 +289,7 @@ namespace DyScriptCompiler
           }
           return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, thisIf.item3, objIf.item3);
         }
-        case 4:
+        case AST.Stat.Tags.IfLetStatement:
         {
           Stat.IfLetStatement thisIfLet = (Stat.IfLetStatement)@this;
           Stat.IfLetStatement objIfLet = (Stat.IfLetStatement)obj;
@@ -304,7 +304,7 @@ namespace DyScriptCompiler
           // The null argument fills the Unit parameter, which is not read.
           return CompareIfLet(thisIfLet, objIfLet, result, null);
         }
-        case 5:
+        case AST.Stat.Tags.IfVarStatement:
         {
           Stat.IfVarStatement thisIfVar = (Stat.IfVarStatement)@this;
           Stat.IfVarStatement objIfVar = (Stat.IfVarStatement)obj;
@@ -315,7 +315,7 @@ namespace DyScriptCompiler
           }
           return CompareIfVar(thisIfVar, objIfVar, result, null);
         }
-        case 6:
+        case AST.Stat.Tags.WhileStatement:
         {
           Stat.WhileStatement thisWhile = (Stat.WhileStatement)@this;
           Stat.WhileStatement objWhile = (Stat.WhileStatement)obj;
@@ -326,7 +326,7 @@ namespace DyScriptCompiler
           }
           return thisWhile.item2.CompareTo(objWhile.item2, comparer);
         }
-        case 7:
+        case AST.Stat.Tags.ForStatement:
         {
           Stat.ForStatement thisFor = (Stat.ForStatement)@this;
           Stat.ForStatement objFor = (Stat.ForStatement)obj;
@@ -343,11 +343,11 @@ namespace DyScriptCompiler
           return thisFor.item3.CompareTo(objFor.item3, comparer);
         }
         // ForStep has a nested tuple, so its comparison lives in a separate helper.
-        case 8:
+        case AST.Stat.Tags.ForStepStatement:
           return CompareForStep(@this, obj, null);
-        case 9:
+        case AST.Stat.Tags.ExprStatement:
           return ((Stat.ExprStatement)@this).Value.CompareTo(((Stat.ExprStatement)obj).Value, comparer);
-        case 10:
+        case AST.Stat.Tags.ReturnStatement:
           return ((Stat.ReturnStatement)@this).Values.CompareTo(((Stat.ReturnStatement)obj).Values, comparer);
         // Cases not listed carry no fields, so two statements with the same such tag always
         // compare equal.
@@ -452,17 +452,17 @@ namespace DyScriptCompiler
     {
       switch (@this.Tag)
       {
-        case 0: { Stat.VarDecl s = (Stat.VarDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
-        case 1: { Stat.LetDecl s = (Stat.LetDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
-        case 2: { Stat.FunDecl s = (Stat.FunDecl)@this; return new object[] { s.item1, s.item2 }; }
-        case 3: { Stat.IfStatement s = (Stat.IfStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
-        case 4: { Stat.IfLetStatement s = (Stat.IfLetStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
-        case 5: { Stat.IfVarStatement s = (Stat.IfVarStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
-        case 6: { Stat.WhileStatement s = (Stat.WhileStatement)@this; return new object[] { s.item1, s.item2 }; }
-        case 7: { Stat.ForStatement s = (Stat.ForStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
-        case 8: { Stat.ForStepStatement s = (Stat.ForStepStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4 }; }
-        case 9: return new object[] { ((Stat.ExprStatement)@this).Value };
-        case 10: return new object[] { ((Stat.ReturnStatement)@this).Values };
+        case AST.Stat.Tags.VarDecl: { Stat.VarDecl s = (Stat.VarDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case AST.Stat.Tags.LetDecl: { Stat.LetDecl s = (Stat.LetDecl)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case AST.Stat.Tags.FunDecl: { Stat.FunDecl s = (Stat.FunDecl)@this; return new object[] { s.item1, s.item2 }; }
+        case AST.Stat.Tags.IfStatement: { Stat.IfStatement s = (Stat.IfStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case AST.Stat.Tags.IfLetStatement: { Stat.IfLetStatement s = (Stat.IfLetStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
+        case AST.Stat.Tags.IfVarStatement: { Stat.IfVarStatement s = (Stat.IfVarStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4, s.item5 }; }
+        case AST.Stat.Tags.WhileStatement: { Stat.WhileStatement s = (Stat.WhileStatement)@this; return new object[] { s.item1, s.item2 }; }
+        case AST.Stat.Tags.ForStatement: { Stat.ForStatement s = (Stat.ForStatement)@this; return new object[] { s.item1, s.item2, s.item3 }; }
+        case AST.Stat.Tags.ForStepStatement: { Stat.ForStepStatement s = (Stat.ForStepStatement)@this; return new object[] { s.item1, s.item2, s.item3, s.item4 }; }
+        case AST.Stat.Tags.ExprStatement: return new object[] { ((Stat.ExprStatement)@this).Value };
+        case AST.Stat.Tags.ReturnStatement: return new object[] { ((Stat.ReturnStatement)@this).Values };
         default: return new object[0];
       }
     }
@@ -474,21 +474,21 @@ namespace DyScriptCompiler
     {
       switch (@this.Tag)
       {
-        case 4:
+        case AST.Stat.Tags.IfLetStatement:
         {
           Stat.IfLetStatement thisIfLet = (Stat.IfLetStatement)@this;
           Stat.IfLetStatement objIfLet = (Stat.IfLetStatement)obj;
           int result = thisIfLet.item1.CompareTo(objIfLet.item1, comp);
           return result < 0 ? result : CompareIfLetWithComparer(comp, thisIfLet, objIfLet, result, null);
         }
-        case 5:
+        case AST.Stat.Tags.IfVarStatement:
         {
           Stat.IfVarStatement thisIfVar = (Stat.IfVarStatement)@this;
           Stat.IfVarStatement objIfVar = (Stat.IfVarStatement)obj;
           int result = thisIfVar.item1.CompareTo(objIfVar.item1, comp);
           return result < 0 ? result : CompareIfVarWithComparer(comp, thisIfVar, objIfVar, result, null);
         }
-        case 8:
+        case AST.Stat.Tags.ForStepStatement:
           return CompareForStepWithComparer(comp, @this, obj, null);
         default:
         {

@@ -20,7 +20,7 @@ namespace DyScriptCompiler
             // ForStepStatement, 9 ExprStatement, 10 ReturnStatement.
             switch (@this.Tag)
             {
-                case 0:
+                case AST.Stat.Tags.VarDecl:
                 {
                     Stat.VarDecl self = (Stat.VarDecl)@this;
                     // If obj is a different case, this cast throws InvalidCastException instead of
@@ -33,7 +33,7 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item2, other.item2)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item3, other.item3);
                 }
-                case 1:
+                case AST.Stat.Tags.LetDecl:
                 {
                     Stat.LetDecl self = (Stat.LetDecl)@this;
                     Stat.LetDecl other = (Stat.LetDecl)obj;
@@ -41,7 +41,7 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item2, other.item2)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item3, other.item3);
                 }
-                case 2:
+                case AST.Stat.Tags.FunDecl:
                 {
                     Stat.FunDecl self = (Stat.FunDecl)@this;
                     Stat.FunDecl other = (Stat.FunDecl)obj;
@@ -52,7 +52,7 @@ namespace DyScriptCompiler
                     return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item1, other.item1)
                         && self.item2.Equals(other.item2);
                 }
-                case 3:
+                case AST.Stat.Tags.IfStatement:
                 {
                     Stat.IfStatement self = (Stat.IfStatement)@this;
                     Stat.IfStatement other = (Stat.IfStatement)obj;
@@ -60,7 +60,7 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item2, other.item2)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item3, other.item3);
                 }
-                case 4:
+                case AST.Stat.Tags.IfLetStatement:
                 {
                     Stat.IfLetStatement self = (Stat.IfLetStatement)@this;
                     Stat.IfLetStatement other = (Stat.IfLetStatement)obj;
@@ -70,7 +70,7 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item4, other.item4)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item5, other.item5);
                 }
-                case 5:
+                case AST.Stat.Tags.IfVarStatement:
                 {
                     Stat.IfVarStatement self = (Stat.IfVarStatement)@this;
                     Stat.IfVarStatement other = (Stat.IfVarStatement)obj;
@@ -80,14 +80,14 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item4, other.item4)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item5, other.item5);
                 }
-                case 6:
+                case AST.Stat.Tags.WhileStatement:
                 {
                     Stat.WhileStatement self = (Stat.WhileStatement)@this;
                     Stat.WhileStatement other = (Stat.WhileStatement)obj;
                     return self.item1.Equals(other.item1)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item2, other.item2);
                 }
-                case 7:
+                case AST.Stat.Tags.ForStatement:
                 {
                     Stat.ForStatement self = (Stat.ForStatement)@this;
                     Stat.ForStatement other = (Stat.ForStatement)obj;
@@ -95,7 +95,7 @@ namespace DyScriptCompiler
                         && self.item2.Equals(other.item2)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item3, other.item3);
                 }
-                case 8:
+                case AST.Stat.Tags.ForStepStatement:
                 {
                     Stat.ForStepStatement self = (Stat.ForStepStatement)@this;
                     Stat.ForStepStatement other = (Stat.ForStepStatement)obj;
@@ -104,14 +104,14 @@ namespace DyScriptCompiler
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item3, other.item3)
                         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(self.item4, other.item4);
                 }
-                case 9:
+                case AST.Stat.Tags.ExprStatement:
                 {
                     Stat.ExprStatement self = (Stat.ExprStatement)@this;
                     Stat.ExprStatement other = (Stat.ExprStatement)obj;
                     // self.Value must be non-null for this call to succeed.
                     return self.Value.Equals(other.Value);
                 }
-                case 10:
+                case AST.Stat.Tags.ReturnStatement:
                 {
                     Stat.ReturnStatement self = (Stat.ReturnStatement)@this;
                     Stat.ReturnStatement other = (Stat.ReturnStatement)obj;

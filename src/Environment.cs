@@ -72,7 +72,7 @@ namespace DyScriptCompiler
             public bool IsMutableVar
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 0; }
+                get { return _tag == Environment.EnvVar.Tags.MutableVar; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
             [DebuggerNonUserCode]
@@ -85,7 +85,7 @@ namespace DyScriptCompiler
             public bool IsConstVar
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 1; }
+                get { return _tag == Environment.EnvVar.Tags.ConstVar; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
             [DebuggerNonUserCode]
@@ -98,7 +98,7 @@ namespace DyScriptCompiler
             public bool IsMutableField
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 2; }
+                get { return _tag == Environment.EnvVar.Tags.MutableField; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
             [DebuggerNonUserCode]
@@ -111,7 +111,7 @@ namespace DyScriptCompiler
             public bool IsConstField
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 3; }
+                get { return _tag == Environment.EnvVar.Tags.ConstField; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
             [DebuggerNonUserCode]
@@ -124,7 +124,7 @@ namespace DyScriptCompiler
             public bool IsEnumVar
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 4; }
+                get { return _tag == Environment.EnvVar.Tags.EnumVar; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
             [DebuggerNonUserCode]
@@ -137,7 +137,7 @@ namespace DyScriptCompiler
             public bool IsModuleVar
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 5; }
+                get { return _tag == Environment.EnvVar.Tags.ModuleVar; }
             }
             [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
             [DebuggerNonUserCode]
@@ -150,7 +150,7 @@ namespace DyScriptCompiler
             public bool IsFixedVar
             {
                 [DebuggerNonUserCode]
-                get { return _tag == 6; }
+                get { return _tag == Environment.EnvVar.Tags.FixedVar; }
             }
 
             [DebuggerNonUserCode]
@@ -1253,7 +1253,7 @@ namespace DyScriptCompiler
             int result;
             switch (@this.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     EnvVar.MutableVar mutableVar = (EnvVar.MutableVar)@this;
                     EnvVar.MutableVar mutableVar2 = (EnvVar.MutableVar)obj;
                     IComparer genericComparer = LanguagePrimitives.GenericComparer;
@@ -1276,7 +1276,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(mutableVar.item2, mutableVar2.item2);
                     }
                     break;
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     EnvVar.ConstVar constVar = (EnvVar.ConstVar)@this;
                     EnvVar.ConstVar constVar2 = (EnvVar.ConstVar)obj;
                     genericComparer = LanguagePrimitives.GenericComparer;
@@ -1297,7 +1297,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(constVar.item2, constVar2.item2);
                     }
                     break;
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     EnvVar.MutableField mutable = (EnvVar.MutableField)@this;
                     EnvVar.MutableField mutable2 = (EnvVar.MutableField)obj;
                     genericComparer = LanguagePrimitives.GenericComparer;
@@ -1318,7 +1318,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(mutable.item2, mutable2.item2);
                     }
                     break;
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     EnvVar.ConstField const_ = (EnvVar.ConstField)@this;
                     EnvVar.ConstField const_2 = (EnvVar.ConstField)obj;
                     genericComparer = LanguagePrimitives.GenericComparer;
@@ -1339,7 +1339,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(const_.item2, const_2.item2);
                     }
                     break;
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     EnvVar.EnumVar enumVar = (EnvVar.EnumVar)@this;
                     EnvVar.EnumVar enumVar2 = (EnvVar.EnumVar)obj;
                     genericComparer = LanguagePrimitives.GenericComparer;
@@ -1360,7 +1360,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(enumVar.item2, enumVar2.item2);
                     }
                     break;
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     EnvVar.ModuleVar module = (EnvVar.ModuleVar)@this;
                     EnvVar.ModuleVar module2 = (EnvVar.ModuleVar)obj;
                     genericComparer = LanguagePrimitives.GenericComparer;
@@ -1417,7 +1417,7 @@ namespace DyScriptCompiler
             int result;
             switch (@this.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     EnvVar.MutableVar mutableVar = (EnvVar.MutableVar)@this;
                     EnvVar.MutableVar mutableVar2 = (EnvVar.MutableVar)objTemp;
                     Types.DynamicType left = mutableVar.item1;
@@ -1437,7 +1437,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(mutableVar.item2, mutableVar2.item2);
                     }
                     break;
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     EnvVar.ConstVar constVar = (EnvVar.ConstVar)@this;
                     EnvVar.ConstVar constVar2 = (EnvVar.ConstVar)objTemp;
                     left = constVar.item1;
@@ -1457,7 +1457,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(constVar.item2, constVar2.item2);
                     }
                     break;
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     EnvVar.MutableField mutable = (EnvVar.MutableField)@this;
                     EnvVar.MutableField mutable2 = (EnvVar.MutableField)objTemp;
                     left = mutable.item1;
@@ -1477,7 +1477,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(mutable.item2, mutable2.item2);
                     }
                     break;
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     EnvVar.ConstField const_ = (EnvVar.ConstField)@this;
                     EnvVar.ConstField const_2 = (EnvVar.ConstField)objTemp;
                     left = const_.item1;
@@ -1498,7 +1498,7 @@ namespace DyScriptCompiler
                     }
 
                     break;
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     EnvVar.EnumVar enumVar = (EnvVar.EnumVar)@this;
                     EnvVar.EnumVar enumVar2 = (EnvVar.EnumVar)objTemp;
                     Types.EnumType left2 = enumVar.item1;
@@ -1518,7 +1518,7 @@ namespace DyScriptCompiler
                         result = string.CompareOrdinal(enumVar.item2, enumVar2.item2);
                     }
                     break;
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     EnvVar.ModuleVar module = (EnvVar.ModuleVar)@this;
                     EnvVar.ModuleVar module2 = (EnvVar.ModuleVar)objTemp;
                     DyModule left3 = module.item1;
@@ -1574,7 +1574,7 @@ namespace DyScriptCompiler
             int result;
             switch (@this.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     {
                         EnvVar.MutableVar mut = (EnvVar.MutableVar)@this;
                         int num = 0;
@@ -1586,7 +1586,7 @@ namespace DyScriptCompiler
                         result = -1640531527 + (mut.item1.GetHashCode(comp) + (num << 6) + (num >> 2));
                         break;
                     }
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     {
                         EnvVar.ConstVar const_ = (EnvVar.ConstVar)@this;
                         int num2 = 1;
@@ -1594,7 +1594,7 @@ namespace DyScriptCompiler
                         result = -1640531527 + (const_.item1.GetHashCode(comp) + (num2 << 6) + (num2 >> 2));
                         break;
                     }
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     {
                         EnvVar.MutableField mutable = (EnvVar.MutableField)@this;
                         int num3 = 2;
@@ -1602,7 +1602,7 @@ namespace DyScriptCompiler
                         result = -1640531527 + (mutable.item1.GetHashCode(comp) + (num3 << 6) + (num3 >> 2));
                         break;
                     }
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     {
                         EnvVar.ConstField const_2 = (EnvVar.ConstField)@this;
                         int num4 = 3;
@@ -1610,7 +1610,7 @@ namespace DyScriptCompiler
                         result = -1640531527 + (const_2.item1.GetHashCode(comp) + (num4 << 6) + (num4 >> 2));
                         break;
                     }
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     {
                         EnvVar.EnumVar enumVar = (EnvVar.EnumVar)@this;
                         int num5 = 4;
@@ -1618,7 +1618,7 @@ namespace DyScriptCompiler
                         result = -1640531527 + (enumVar.item1.GetHashCode(comp) + (num5 << 6) + (num5 >> 2));
                         break;
                     }
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     {
                         EnvVar.ModuleVar module = (EnvVar.ModuleVar)@this;
                         int num6 = 5;
@@ -1649,7 +1649,7 @@ namespace DyScriptCompiler
             bool flag;
             switch (@this.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     {
                         EnvVar.MutableVar mut = (EnvVar.MutableVar)@this;
                         EnvVar.MutableVar mut2 = (EnvVar.MutableVar)obj;
@@ -1664,7 +1664,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     {
                         EnvVar.ConstVar const_ = (EnvVar.ConstVar)@this;
                         EnvVar.ConstVar const2 = (EnvVar.ConstVar)obj;
@@ -1679,7 +1679,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     {
                         EnvVar.MutableField mutable = (EnvVar.MutableField)@this;
                         EnvVar.MutableField mutable2 = (EnvVar.MutableField)obj;
@@ -1694,7 +1694,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     {
                         EnvVar.ConstField const_2 = (EnvVar.ConstField)@this;
                         EnvVar.ConstField const_3 = (EnvVar.ConstField)obj;
@@ -1709,7 +1709,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     {
                         EnvVar.EnumVar enumVar = (EnvVar.EnumVar)@this;
                         EnvVar.EnumVar enumVar2 = (EnvVar.EnumVar)obj;
@@ -1724,7 +1724,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     {
                         EnvVar.ModuleVar module = (EnvVar.ModuleVar)@this;
                         EnvVar.ModuleVar module2 = (EnvVar.ModuleVar)obj;
@@ -1765,7 +1765,7 @@ namespace DyScriptCompiler
             bool flag;
             switch (@this.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     {
                         EnvVar.MutableVar mut = (EnvVar.MutableVar)@this;
                         EnvVar.MutableVar mut2 = (EnvVar.MutableVar)obj;
@@ -1780,7 +1780,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     {
                         EnvVar.ConstVar const_ = (EnvVar.ConstVar)@this;
                         EnvVar.ConstVar const2 = (EnvVar.ConstVar)obj;
@@ -1795,7 +1795,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     {
                         EnvVar.MutableField mutable = (EnvVar.MutableField)@this;
                         EnvVar.MutableField mutable2 = (EnvVar.MutableField)obj;
@@ -1810,7 +1810,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     {
                         EnvVar.ConstField const_2 = (EnvVar.ConstField)@this;
                         EnvVar.ConstField const_3 = (EnvVar.ConstField)obj;
@@ -1825,7 +1825,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     {
                         EnvVar.EnumVar enumVar = (EnvVar.EnumVar)@this;
                         EnvVar.EnumVar enumVar2 = (EnvVar.EnumVar)obj;
@@ -1840,7 +1840,7 @@ namespace DyScriptCompiler
                         return flag;
                     }
 
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     {
                         EnvVar.ModuleVar module = (EnvVar.ModuleVar)@this;
                         EnvVar.ModuleVar module2 = (EnvVar.ModuleVar)obj;
@@ -1894,18 +1894,18 @@ namespace DyScriptCompiler
         {
             switch (_arg1.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     return ((EnvVar.MutableVar)_arg1).item1;
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     return ((EnvVar.ConstVar)_arg1).item1;
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     return ((EnvVar.MutableField)_arg1).item1;
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     return ((EnvVar.ConstField)_arg1).item1;
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     EnvVar.EnumVar enumVar = (EnvVar.EnumVar)_arg1;
                     return Types.DynamicType.NewEnum(enumVar.item1);
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     // Throws a plain Exception. Check IsModuleVar before calling if the entry may
                     // be a module.
                     throw new Exception("ModuleVar is not a type");
@@ -1923,17 +1923,17 @@ namespace DyScriptCompiler
         {
             switch (_arg1.Tag)
             {
-                case 0:
+                case Environment.EnvVar.Tags.MutableVar:
                     return ((EnvVar.MutableVar)_arg1).item2;
-                case 1:
+                case Environment.EnvVar.Tags.ConstVar:
                     return ((EnvVar.ConstVar)_arg1).item2;
-                case 2:
+                case Environment.EnvVar.Tags.MutableField:
                     return ((EnvVar.MutableField)_arg1).item2;
-                case 3:
+                case Environment.EnvVar.Tags.ConstField:
                     return ((EnvVar.ConstField)_arg1).item2;
-                case 4:
+                case Environment.EnvVar.Tags.EnumVar:
                     return ((EnvVar.EnumVar)_arg1).item2;
-                case 5:
+                case Environment.EnvVar.Tags.ModuleVar:
                     return ((EnvVar.ModuleVar)_arg1).item2;
                 default:
                     return ((EnvVar.FixedVar)_arg1).item2;

@@ -5,61 +5,61 @@ public static partial class InstructionSet {
     switch (@this.Tag) {
         // Only cases that carry a payload are listed. Every other tag falls through to the default
         // at the bottom and compares equal.
-        case 3:
+        case InstructionSet.Instruction.Tags.PopAll:
         {
           Instruction.PopAll self = (Instruction.PopAll)@this;
           Instruction.PopAll other = (Instruction.PopAll)obj;
           return self.item == other.item;
         }
-        case 5:
+        case InstructionSet.Instruction.Tags.PushInt8:
         {
           Instruction.PushInt8 self = (Instruction.PushInt8)@this;
           Instruction.PushInt8 other = (Instruction.PushInt8)obj;
           return self.item == other.item;
         }
-        case 6:
+        case InstructionSet.Instruction.Tags.PushInt16:
         {
           Instruction.PushInt16 self = (Instruction.PushInt16)@this;
           Instruction.PushInt16 other = (Instruction.PushInt16)obj;
           return self.item == other.item;
         }
-        case 7:
+        case InstructionSet.Instruction.Tags.PushInt32:
         {
           Instruction.PushInt32 self = (Instruction.PushInt32)@this;
           Instruction.PushInt32 other = (Instruction.PushInt32)obj;
           return self.item == other.item;
         }
-        case 8:
+        case InstructionSet.Instruction.Tags.PushInt64:
         {
           Instruction.PushInt64 self = (Instruction.PushInt64)@this;
           Instruction.PushInt64 other = (Instruction.PushInt64)obj;
           return self.item == other.item;
         }
-        case 9:
+        case InstructionSet.Instruction.Tags.PushUInt8:
         {
           Instruction.PushUInt8 self = (Instruction.PushUInt8)@this;
           Instruction.PushUInt8 other = (Instruction.PushUInt8)obj;
           return self.item == other.item;
         }
-        case 10:
+        case InstructionSet.Instruction.Tags.PushUInt16:
         {
           Instruction.PushUInt16 self = (Instruction.PushUInt16)@this;
           Instruction.PushUInt16 other = (Instruction.PushUInt16)obj;
           return self.item == other.item;
         }
-        case 11:
+        case InstructionSet.Instruction.Tags.PushUInt32:
         {
           Instruction.PushUInt32 self = (Instruction.PushUInt32)@this;
           Instruction.PushUInt32 other = (Instruction.PushUInt32)obj;
           return self.item == other.item;
         }
-        case 12:
+        case InstructionSet.Instruction.Tags.PushUInt64:
         {
           Instruction.PushUInt64 self = (Instruction.PushUInt64)@this;
           Instruction.PushUInt64 other = (Instruction.PushUInt64)obj;
           return self.item == other.item;
         }
-        case 13:
+        case InstructionSet.Instruction.Tags.PushFloat32:
         {
           // The float == here makes NaN unequal to itself. GenericallyEquals treats two NaNs as
           // equal instead, so the two methods can disagree on the same pair.
@@ -67,13 +67,13 @@ public static partial class InstructionSet {
           Instruction.PushFloat32 other = (Instruction.PushFloat32)obj;
           return self.item == other.item;
         }
-        case 14:
+        case InstructionSet.Instruction.Tags.PushFloat64:
         {
           Instruction.PushFloat64 self = (Instruction.PushFloat64)@this;
           Instruction.PushFloat64 other = (Instruction.PushFloat64)obj;
           return self.item == other.item;
         }
-        case 15:
+        case InstructionSet.Instruction.Tags.PushString:
         {
           Instruction.PushString self = (Instruction.PushString)@this;
           Instruction.PushString other = (Instruction.PushString)obj;
@@ -81,73 +81,73 @@ public static partial class InstructionSet {
           // null never equals a non-null name.
           return global::System.String.Equals(self.item, other.item);
         }
-        case 16:
+        case InstructionSet.Instruction.Tags.StoreLocal:
         {
           Instruction.StoreLocal self = (Instruction.StoreLocal)@this;
           Instruction.StoreLocal other = (Instruction.StoreLocal)obj;
           return self.item == other.item;
         }
-        case 17:
+        case InstructionSet.Instruction.Tags.StoreModule:
         {
           Instruction.StoreModule self = (Instruction.StoreModule)@this;
           Instruction.StoreModule other = (Instruction.StoreModule)obj;
           return self.item == other.item;
         }
-        case 18:
+        case InstructionSet.Instruction.Tags.StoreField:
         {
           Instruction.StoreField self = (Instruction.StoreField)@this;
           Instruction.StoreField other = (Instruction.StoreField)obj;
           return self.item == other.item;
         }
-        case 19:
+        case InstructionSet.Instruction.Tags.StoreFieldI:
         {
           Instruction.StoreFieldI self = (Instruction.StoreFieldI)@this;
           Instruction.StoreFieldI other = (Instruction.StoreFieldI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 20:
+        case InstructionSet.Instruction.Tags.LoadLocal:
         {
           Instruction.LoadLocal self = (Instruction.LoadLocal)@this;
           Instruction.LoadLocal other = (Instruction.LoadLocal)obj;
           return self.item == other.item;
         }
-        case 21:
+        case InstructionSet.Instruction.Tags.LoadModule:
         {
           Instruction.LoadModule self = (Instruction.LoadModule)@this;
           Instruction.LoadModule other = (Instruction.LoadModule)obj;
           return self.item == other.item;
         }
-        case 22:
+        case InstructionSet.Instruction.Tags.LoadField:
         {
           Instruction.LoadField self = (Instruction.LoadField)@this;
           Instruction.LoadField other = (Instruction.LoadField)obj;
           return self.item == other.item;
         }
-        case 23:
+        case InstructionSet.Instruction.Tags.LoadFieldI:
         {
           Instruction.LoadFieldI self = (Instruction.LoadFieldI)@this;
           Instruction.LoadFieldI other = (Instruction.LoadFieldI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 24:
+        case InstructionSet.Instruction.Tags.LoadMethodI:
         {
           Instruction.LoadMethodI self = (Instruction.LoadMethodI)@this;
           Instruction.LoadMethodI other = (Instruction.LoadMethodI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 25:
+        case InstructionSet.Instruction.Tags.Load:
         {
           Instruction.Load self = (Instruction.Load)@this;
           Instruction.Load other = (Instruction.Load)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 45:
+        case InstructionSet.Instruction.Tags.Call:
         {
           Instruction.Call self = (Instruction.Call)@this;
           Instruction.Call other = (Instruction.Call)obj;
           return self.item == other.item;
         }
-        case 46:
+        case InstructionSet.Instruction.Tags.CallDirect:
         {
           Instruction.CallDirect self = (Instruction.CallDirect)@this;
           Instruction.CallDirect other = (Instruction.CallDirect)obj;
@@ -162,7 +162,7 @@ public static partial class InstructionSet {
               return global::System.String.Equals(self.item2, other.item2);
           }
         }
-        case 47:
+        case InstructionSet.Instruction.Tags.CallVirtual:
         {
           Instruction.CallVirtual self = (Instruction.CallVirtual)@this;
           Instruction.CallVirtual other = (Instruction.CallVirtual)obj;
@@ -175,25 +175,25 @@ public static partial class InstructionSet {
               return global::System.String.Equals(self.item2, other.item2);
           }
         }
-        case 48:
+        case InstructionSet.Instruction.Tags.JmpIfFalse:
         {
           Instruction.JmpIfFalse self = (Instruction.JmpIfFalse)@this;
           Instruction.JmpIfFalse other = (Instruction.JmpIfFalse)obj;
           return self.item == other.item;
         }
-        case 49:
+        case InstructionSet.Instruction.Tags.JmpIfTrue:
         {
           Instruction.JmpIfTrue self = (Instruction.JmpIfTrue)@this;
           Instruction.JmpIfTrue other = (Instruction.JmpIfTrue)obj;
           return self.item == other.item;
         }
-        case 50:
+        case InstructionSet.Instruction.Tags.Jmp:
         {
           Instruction.Jmp self = (Instruction.Jmp)@this;
           Instruction.Jmp other = (Instruction.Jmp)obj;
           return self.item == other.item;
         }
-        case 51:
+        case InstructionSet.Instruction.Tags.NewList:
         {
           Instruction.NewList self = (Instruction.NewList)@this;
           Instruction.NewList other = (Instruction.NewList)obj;
@@ -211,7 +211,7 @@ public static partial class InstructionSet {
               return selfType.Equals(otherType, comp);
           }
         }
-        case 52:
+        case InstructionSet.Instruction.Tags.NewObj:
         {
           Instruction.NewObj self = (Instruction.NewObj)@this;
           Instruction.NewObj other = (Instruction.NewObj)obj;
@@ -219,7 +219,7 @@ public static partial class InstructionSet {
           TypeEmitToken.TypeRef otherType = other.item;
           return selfType.Equals(otherType, comp);
         }
-        case 54:
+        case InstructionSet.Instruction.Tags.IsInstOf:
         {
           Instruction.IsInstOf self = (Instruction.IsInstOf)@this;
           Instruction.IsInstOf other = (Instruction.IsInstOf)obj;
@@ -227,7 +227,7 @@ public static partial class InstructionSet {
           TypeEmitToken.TypeRef otherType = other.item;
           return selfType.Equals(otherType, comp);
         }
-        case 55:
+        case InstructionSet.Instruction.Tags.Convert:
         {
           Instruction.Convert self = (Instruction.Convert)@this;
           Instruction.Convert other = (Instruction.Convert)obj;
@@ -249,55 +249,55 @@ public static partial class InstructionSet {
   /// </summary>
   internal static bool GenericallyEquals(Instruction @this, Instruction obj, Microsoft.FSharp.Core.Unit unitVar) {
     switch (@this.Tag) {
-        case 3:
+        case InstructionSet.Instruction.Tags.PopAll:
         {
           Instruction.PopAll self = (Instruction.PopAll)@this;
           Instruction.PopAll other = (Instruction.PopAll)obj;
           return self.item == other.item;
         }
-        case 5:
+        case InstructionSet.Instruction.Tags.PushInt8:
         {
           Instruction.PushInt8 self = (Instruction.PushInt8)@this;
           Instruction.PushInt8 other = (Instruction.PushInt8)obj;
           return self.item == other.item;
         }
-        case 6:
+        case InstructionSet.Instruction.Tags.PushInt16:
         {
           Instruction.PushInt16 self = (Instruction.PushInt16)@this;
           Instruction.PushInt16 other = (Instruction.PushInt16)obj;
           return self.item == other.item;
         }
-        case 7:
+        case InstructionSet.Instruction.Tags.PushInt32:
         {
           Instruction.PushInt32 self = (Instruction.PushInt32)@this;
           Instruction.PushInt32 other = (Instruction.PushInt32)obj;
           return self.item == other.item;
         }
-        case 8:
+        case InstructionSet.Instruction.Tags.PushInt64:
         {
           Instruction.PushInt64 self = (Instruction.PushInt64)@this;
           Instruction.PushInt64 other = (Instruction.PushInt64)obj;
           return self.item == other.item;
         }
-        case 9:
+        case InstructionSet.Instruction.Tags.PushUInt8:
         {
           Instruction.PushUInt8 self = (Instruction.PushUInt8)@this;
           Instruction.PushUInt8 other = (Instruction.PushUInt8)obj;
           return self.item == other.item;
         }
-        case 10:
+        case InstructionSet.Instruction.Tags.PushUInt16:
         {
           Instruction.PushUInt16 self = (Instruction.PushUInt16)@this;
           Instruction.PushUInt16 other = (Instruction.PushUInt16)obj;
           return self.item == other.item;
         }
-        case 11:
+        case InstructionSet.Instruction.Tags.PushUInt32:
         {
           Instruction.PushUInt32 self = (Instruction.PushUInt32)@this;
           Instruction.PushUInt32 other = (Instruction.PushUInt32)obj;
           return self.item == other.item;
         }
-        case 12:
+        case InstructionSet.Instruction.Tags.PushUInt64:
         {
           Instruction.PushUInt64 self = (Instruction.PushUInt64)@this;
           Instruction.PushUInt64 other = (Instruction.PushUInt64)obj;
@@ -305,7 +305,7 @@ public static partial class InstructionSet {
         }
         // This check returns true when both values are ordinary and equal. It also returns true
         // for 0.0 against -0.0, because == treats them as the same value.
-        case 13:
+        case InstructionSet.Instruction.Tags.PushFloat32:
         {
           Instruction.PushFloat32 self = (Instruction.PushFloat32)@this;
           Instruction.PushFloat32 other = (Instruction.PushFloat32)obj;
@@ -323,7 +323,7 @@ public static partial class InstructionSet {
               return false;
           }
         }
-        case 14:
+        case InstructionSet.Instruction.Tags.PushFloat64:
         {
           Instruction.PushFloat64 self = (Instruction.PushFloat64)@this;
           Instruction.PushFloat64 other = (Instruction.PushFloat64)obj;
@@ -341,79 +341,79 @@ public static partial class InstructionSet {
               return false;
           }
         }
-        case 15:
+        case InstructionSet.Instruction.Tags.PushString:
         {
           Instruction.PushString self = (Instruction.PushString)@this;
           Instruction.PushString other = (Instruction.PushString)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 16:
+        case InstructionSet.Instruction.Tags.StoreLocal:
         {
           Instruction.StoreLocal self = (Instruction.StoreLocal)@this;
           Instruction.StoreLocal other = (Instruction.StoreLocal)obj;
           return self.item == other.item;
         }
-        case 17:
+        case InstructionSet.Instruction.Tags.StoreModule:
         {
           Instruction.StoreModule self = (Instruction.StoreModule)@this;
           Instruction.StoreModule other = (Instruction.StoreModule)obj;
           return self.item == other.item;
         }
-        case 18:
+        case InstructionSet.Instruction.Tags.StoreField:
         {
           Instruction.StoreField self = (Instruction.StoreField)@this;
           Instruction.StoreField other = (Instruction.StoreField)obj;
           return self.item == other.item;
         }
-        case 19:
+        case InstructionSet.Instruction.Tags.StoreFieldI:
         {
           Instruction.StoreFieldI self = (Instruction.StoreFieldI)@this;
           Instruction.StoreFieldI other = (Instruction.StoreFieldI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 20:
+        case InstructionSet.Instruction.Tags.LoadLocal:
         {
           Instruction.LoadLocal self = (Instruction.LoadLocal)@this;
           Instruction.LoadLocal other = (Instruction.LoadLocal)obj;
           return self.item == other.item;
         }
-        case 21:
+        case InstructionSet.Instruction.Tags.LoadModule:
         {
           Instruction.LoadModule self = (Instruction.LoadModule)@this;
           Instruction.LoadModule other = (Instruction.LoadModule)obj;
           return self.item == other.item;
         }
-        case 22:
+        case InstructionSet.Instruction.Tags.LoadField:
         {
           Instruction.LoadField self = (Instruction.LoadField)@this;
           Instruction.LoadField other = (Instruction.LoadField)obj;
           return self.item == other.item;
         }
-        case 23:
+        case InstructionSet.Instruction.Tags.LoadFieldI:
         {
           Instruction.LoadFieldI self = (Instruction.LoadFieldI)@this;
           Instruction.LoadFieldI other = (Instruction.LoadFieldI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 24:
+        case InstructionSet.Instruction.Tags.LoadMethodI:
         {
           Instruction.LoadMethodI self = (Instruction.LoadMethodI)@this;
           Instruction.LoadMethodI other = (Instruction.LoadMethodI)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 25:
+        case InstructionSet.Instruction.Tags.Load:
         {
           Instruction.Load self = (Instruction.Load)@this;
           Instruction.Load other = (Instruction.Load)obj;
           return global::System.String.Equals(self.item, other.item);
         }
-        case 45:
+        case InstructionSet.Instruction.Tags.Call:
         {
           Instruction.Call self = (Instruction.Call)@this;
           Instruction.Call other = (Instruction.Call)obj;
           return self.item == other.item;
         }
-        case 46:
+        case InstructionSet.Instruction.Tags.CallDirect:
         {
           Instruction.CallDirect self = (Instruction.CallDirect)@this;
           Instruction.CallDirect other = (Instruction.CallDirect)obj;
@@ -426,7 +426,7 @@ public static partial class InstructionSet {
               return global::System.String.Equals(self.item2, other.item2);
           }
         }
-        case 47:
+        case InstructionSet.Instruction.Tags.CallVirtual:
         {
           Instruction.CallVirtual self = (Instruction.CallVirtual)@this;
           Instruction.CallVirtual other = (Instruction.CallVirtual)obj;
@@ -439,25 +439,25 @@ public static partial class InstructionSet {
               return global::System.String.Equals(self.item2, other.item2);
           }
         }
-        case 48:
+        case InstructionSet.Instruction.Tags.JmpIfFalse:
         {
           Instruction.JmpIfFalse self = (Instruction.JmpIfFalse)@this;
           Instruction.JmpIfFalse other = (Instruction.JmpIfFalse)obj;
           return self.item == other.item;
         }
-        case 49:
+        case InstructionSet.Instruction.Tags.JmpIfTrue:
         {
           Instruction.JmpIfTrue self = (Instruction.JmpIfTrue)@this;
           Instruction.JmpIfTrue other = (Instruction.JmpIfTrue)obj;
           return self.item == other.item;
         }
-        case 50:
+        case InstructionSet.Instruction.Tags.Jmp:
         {
           Instruction.Jmp self = (Instruction.Jmp)@this;
           Instruction.Jmp other = (Instruction.Jmp)obj;
           return self.item == other.item;
         }
-        case 51:
+        case InstructionSet.Instruction.Tags.NewList:
         {
           Instruction.NewList self = (Instruction.NewList)@this;
           Instruction.NewList other = (Instruction.NewList)obj;
@@ -472,19 +472,19 @@ public static partial class InstructionSet {
               return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypeEmitToken.TypeRef>(self.item2, other.item2);
           }
         }
-        case 52:
+        case InstructionSet.Instruction.Tags.NewObj:
         {
           Instruction.NewObj self = (Instruction.NewObj)@this;
           Instruction.NewObj other = (Instruction.NewObj)obj;
           return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypeEmitToken.TypeRef>(self.item, other.item);
         }
-        case 54:
+        case InstructionSet.Instruction.Tags.IsInstOf:
         {
           Instruction.IsInstOf self = (Instruction.IsInstOf)@this;
           Instruction.IsInstOf other = (Instruction.IsInstOf)obj;
           return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypeEmitToken.TypeRef>(self.item, other.item);
         }
-        case 55:
+        case InstructionSet.Instruction.Tags.Convert:
         {
           Instruction.Convert self = (Instruction.Convert)@this;
           Instruction.Convert other = (Instruction.Convert)obj;
@@ -501,172 +501,172 @@ public static partial class InstructionSet {
   /// </summary>
   public static byte byteid(Instruction _arg1) {
     switch (_arg1.Tag) {
-        case 0:
+        case InstructionSet.Instruction.Tags.Nop:
           return 0;
         
-        case 1:
+        case InstructionSet.Instruction.Tags.Pop:
           return 1;
         
-        case 2:
+        case InstructionSet.Instruction.Tags.Dup:
           return 2;
         
-        case 3:
+        case InstructionSet.Instruction.Tags.PopAll:
           return 3;
         
-        case 4:
+        case InstructionSet.Instruction.Tags.PushNull:
           return 4;
         
-        case 5:
+        case InstructionSet.Instruction.Tags.PushInt8:
           return 5;
         
-        case 6:
+        case InstructionSet.Instruction.Tags.PushInt16:
           return 6;
         
-        case 7:
+        case InstructionSet.Instruction.Tags.PushInt32:
           return 7;
         
-        case 8:
+        case InstructionSet.Instruction.Tags.PushInt64:
           return 8;
         
-        case 9:
+        case InstructionSet.Instruction.Tags.PushUInt8:
           return 9;
         
-        case 10:
+        case InstructionSet.Instruction.Tags.PushUInt16:
           return 10;
         
-        case 11:
+        case InstructionSet.Instruction.Tags.PushUInt32:
           return 11;
         
-        case 12:
+        case InstructionSet.Instruction.Tags.PushUInt64:
           return 12;
         
-        case 13:
+        case InstructionSet.Instruction.Tags.PushFloat32:
           return 13;
         
-        case 14:
+        case InstructionSet.Instruction.Tags.PushFloat64:
           return 14;
         
-        case 15:
+        case InstructionSet.Instruction.Tags.PushString:
           return 15;
         
-        case 16:
+        case InstructionSet.Instruction.Tags.StoreLocal:
           return 16;
         
-        case 17:
+        case InstructionSet.Instruction.Tags.StoreModule:
           return 17;
         
-        case 18:
+        case InstructionSet.Instruction.Tags.StoreField:
           return 18;
         
-        case 19:
+        case InstructionSet.Instruction.Tags.StoreFieldI:
           return 19;
         
-        case 20:
+        case InstructionSet.Instruction.Tags.LoadLocal:
           return 20;
         
-        case 21:
+        case InstructionSet.Instruction.Tags.LoadModule:
           return 21;
         
-        case 22:
+        case InstructionSet.Instruction.Tags.LoadField:
           return 22;
         
-        case 23:
+        case InstructionSet.Instruction.Tags.LoadFieldI:
           return 23;
         
-        case 24:
+        case InstructionSet.Instruction.Tags.LoadMethodI:
           return 24;
         
-        case 25:
+        case InstructionSet.Instruction.Tags.Load:
           return 25;
         
-        case 26:
+        case InstructionSet.Instruction.Tags.Add:
           return 26;
         
-        case 27:
+        case InstructionSet.Instruction.Tags.Sub:
           return 27;
         
-        case 28:
+        case InstructionSet.Instruction.Tags.Mul:
           return 28;
         
-        case 29:
+        case InstructionSet.Instruction.Tags.Div:
           return 29;
         
-        case 30:
+        case InstructionSet.Instruction.Tags.Mod:
           return 30;
         
-        case 31:
+        case InstructionSet.Instruction.Tags.Addf:
           return 31;
         
-        case 32:
+        case InstructionSet.Instruction.Tags.Subf:
           return 32;
         
-        case 33:
+        case InstructionSet.Instruction.Tags.Mulf:
           return 33;
         
-        case 34:
+        case InstructionSet.Instruction.Tags.Divf:
           return 34;
         
-        case 35:
+        case InstructionSet.Instruction.Tags.Lt:
           return 35;
         
-        case 36:
+        case InstructionSet.Instruction.Tags.Le:
           return 36;
         
-        case 37:
+        case InstructionSet.Instruction.Tags.Gt:
           return 37;
         
-        case 38:
+        case InstructionSet.Instruction.Tags.Ge:
           return 38;
         
-        case 39:
+        case InstructionSet.Instruction.Tags.Eq:
           return 39;
         
-        case 40:
+        case InstructionSet.Instruction.Tags.Neq:
           return 40;
         
-        case 41:
+        case InstructionSet.Instruction.Tags.And:
           return 41;
         
-        case 42:
+        case InstructionSet.Instruction.Tags.Or:
           return 42;
         
-        case 43:
+        case InstructionSet.Instruction.Tags.Not:
           return 43;
         
-        case 44:
+        case InstructionSet.Instruction.Tags.Neg:
           return 44;
         
-        case 45:
+        case InstructionSet.Instruction.Tags.Call:
           return 45;
         
-        case 46:
+        case InstructionSet.Instruction.Tags.CallDirect:
           return 46;
         
-        case 47:
+        case InstructionSet.Instruction.Tags.CallVirtual:
           return 47;
         
-        case 48:
+        case InstructionSet.Instruction.Tags.JmpIfFalse:
           return 48;
         
-        case 49:
+        case InstructionSet.Instruction.Tags.JmpIfTrue:
           return 49;
         
-        case 50:
+        case InstructionSet.Instruction.Tags.Jmp:
           return 50;
         
-        case 51:
+        case InstructionSet.Instruction.Tags.NewList:
           return 51;
         
-        case 52:
+        case InstructionSet.Instruction.Tags.NewObj:
           return 52;
         
-        case 53:
+        case InstructionSet.Instruction.Tags.Ret:
           return 53;
         
-        case 54:
+        case InstructionSet.Instruction.Tags.IsInstOf:
           return 54;
         
-        case 55:
+        case InstructionSet.Instruction.Tags.Convert:
           return 55;
         
         // Any tag outside 0–55 also yields 0.

@@ -117,7 +117,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return Tag == 0;
+                    return Tag == InstructionSet.Instruction.Tags.Nop;
                 }
             }
 
@@ -140,7 +140,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return Tag == 1;
+                    return Tag == InstructionSet.Instruction.Tags.Pop;
                 }
             }
 
@@ -163,7 +163,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return Tag == 2;
+                    return Tag == InstructionSet.Instruction.Tags.Dup;
                 }
             }
 
@@ -190,7 +190,7 @@ namespace DyScriptCompiler
                 [DebuggerNonUserCode]
                 get
                 {
-                    return Tag == 3;
+                    return Tag == InstructionSet.Instruction.Tags.PopAll;
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushNull => Tag == 4;
+            public bool IsPushNull => Tag == InstructionSet.Instruction.Tags.PushNull;
 
             /// <summary>
             /// PushInt8 {item}
@@ -41,7 +41,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushInt8 => Tag == 5;
+            public bool IsPushInt8 => Tag == InstructionSet.Instruction.Tags.PushInt8;
 
             /// <summary>
             /// PushInt16 {item}
@@ -57,7 +57,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushInt16 => Tag == 6;
+            public bool IsPushInt16 => Tag == InstructionSet.Instruction.Tags.PushInt16;
 
             /// <summary>
             /// PushInt32 {item}
@@ -73,7 +73,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushInt32 => Tag == 7;
+            public bool IsPushInt32 => Tag == InstructionSet.Instruction.Tags.PushInt32;
 
             /// <summary>
             /// PushInt64 {item}
@@ -89,7 +89,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushInt64 => Tag == 8;
+            public bool IsPushInt64 => Tag == InstructionSet.Instruction.Tags.PushInt64;
 
             /// <summary>
             /// PushUInt8 {item}
@@ -105,7 +105,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushUInt8 => Tag == 9;
+            public bool IsPushUInt8 => Tag == InstructionSet.Instruction.Tags.PushUInt8;
 
             /// <summary>
             /// PushUInt16 {item}
@@ -121,7 +121,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushUInt16 => Tag == 10;
+            public bool IsPushUInt16 => Tag == InstructionSet.Instruction.Tags.PushUInt16;
 
             /// <summary>
             /// PushUInt32 {item}
@@ -137,7 +137,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushUInt32 => Tag == 11;
+            public bool IsPushUInt32 => Tag == InstructionSet.Instruction.Tags.PushUInt32;
 
             /// <summary>
             /// PushUInt64 {item}
@@ -153,7 +153,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushUInt64 => Tag == 12;
+            public bool IsPushUInt64 => Tag == InstructionSet.Instruction.Tags.PushUInt64;
 
             /// <summary>
             /// PushFloat32 {item}
@@ -169,7 +169,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushFloat32 => Tag == 13;
+            public bool IsPushFloat32 => Tag == InstructionSet.Instruction.Tags.PushFloat32;
 
             /// <summary>
             /// PushFloat64 {item}
@@ -185,7 +185,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushFloat64 => Tag == 14;
+            public bool IsPushFloat64 => Tag == InstructionSet.Instruction.Tags.PushFloat64;
 
             /// <summary>
             /// PushString {item}
@@ -201,7 +201,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsPushString => Tag == 15;
+            public bool IsPushString => Tag == InstructionSet.Instruction.Tags.PushString;
 
             /// <summary>
             /// StoreLocal {item}
@@ -217,7 +217,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsStoreLocal => Tag == 16;
+            public bool IsStoreLocal => Tag == InstructionSet.Instruction.Tags.StoreLocal;
 
             /// <summary>
             /// StoreModule {item}
@@ -233,7 +233,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsStoreModule => Tag == 17;
+            public bool IsStoreModule => Tag == InstructionSet.Instruction.Tags.StoreModule;
 
             /// <summary>
             /// StoreField {item}
@@ -249,7 +249,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsStoreField => Tag == 18;
+            public bool IsStoreField => Tag == InstructionSet.Instruction.Tags.StoreField;
 
             /// <summary>
             /// StoreFieldI {item}
@@ -265,7 +265,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsStoreFieldI => Tag == 19;
+            public bool IsStoreFieldI => Tag == InstructionSet.Instruction.Tags.StoreFieldI;
 
             /// <summary>
             /// LoadLocal {item}
@@ -281,7 +281,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoadLocal => Tag == 20;
+            public bool IsLoadLocal => Tag == InstructionSet.Instruction.Tags.LoadLocal;
 
             /// <summary>
             /// LoadModule {item}
@@ -297,7 +297,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoadModule => Tag == 21;
+            public bool IsLoadModule => Tag == InstructionSet.Instruction.Tags.LoadModule;
 
             /// <summary>
             /// LoadField {item}
@@ -313,7 +313,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoadField => Tag == 22;
+            public bool IsLoadField => Tag == InstructionSet.Instruction.Tags.LoadField;
 
             /// <summary>
             /// LoadFieldI {item}
@@ -329,7 +329,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoadFieldI => Tag == 23;
+            public bool IsLoadFieldI => Tag == InstructionSet.Instruction.Tags.LoadFieldI;
 
             /// <summary>
             /// LoadMethodI {item}
@@ -345,7 +345,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoadMethodI => Tag == 24;
+            public bool IsLoadMethodI => Tag == InstructionSet.Instruction.Tags.LoadMethodI;
 
             /// <summary>
             /// Load {item}
@@ -361,7 +361,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsLoad => Tag == 25;
+            public bool IsLoad => Tag == InstructionSet.Instruction.Tags.Load;
 
             /// <summary>
             /// Add 
@@ -377,7 +377,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsAdd => Tag == 26;
+            public bool IsAdd => Tag == InstructionSet.Instruction.Tags.Add;
 
             /// <summary>
             /// Sub 
@@ -393,7 +393,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsSub => Tag == 27;
+            public bool IsSub => Tag == InstructionSet.Instruction.Tags.Sub;
 
             /// <summary>
             /// Mul 
@@ -409,7 +409,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsMul => Tag == 28;
+            public bool IsMul => Tag == InstructionSet.Instruction.Tags.Mul;
 
             /// <summary>
             /// Div 
@@ -425,7 +425,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsDiv => Tag == 29;
+            public bool IsDiv => Tag == InstructionSet.Instruction.Tags.Div;
 
             /// <summary>
             /// Mod 
@@ -441,7 +441,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsMod => Tag == 30;
+            public bool IsMod => Tag == InstructionSet.Instruction.Tags.Mod;
 
             /// <summary>
             /// Addf 
@@ -457,7 +457,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsAddf => Tag == 31;
+            public bool IsAddf => Tag == InstructionSet.Instruction.Tags.Addf;
 
             /// <summary>
             /// Subf 
@@ -473,7 +473,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsSubf => Tag == 32;
+            public bool IsSubf => Tag == InstructionSet.Instruction.Tags.Subf;
 
             /// <summary>
             /// Mulf 
@@ -489,7 +489,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsMulf => Tag == 33;
+            public bool IsMulf => Tag == InstructionSet.Instruction.Tags.Mulf;
 
             /// <summary>
             /// Divf 
@@ -505,7 +505,7 @@ namespace DyScriptCompiler
             /// <returns>bool</returns>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             [DebuggerNonUserCode]
-            public bool IsDivf => Tag == 34;
+            public bool IsDivf => Tag == InstructionSet.Instruction.Tags.Divf;
         }
     }
 }

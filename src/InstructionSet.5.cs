@@ -29,7 +29,7 @@ public static partial class InstructionSet
         public bool IsLt
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 35;
+            get => _tag == InstructionSet.Instruction.Tags.Lt;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -47,7 +47,7 @@ public static partial class InstructionSet
         public bool IsLe
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 36;
+            get => _tag == InstructionSet.Instruction.Tags.Le;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -65,7 +65,7 @@ public static partial class InstructionSet
         public bool IsGt
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 37;
+            get => _tag == InstructionSet.Instruction.Tags.Gt;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -83,7 +83,7 @@ public static partial class InstructionSet
         public bool IsGe
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 38;
+            get => _tag == InstructionSet.Instruction.Tags.Ge;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -101,7 +101,7 @@ public static partial class InstructionSet
         public bool IsEq
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 39;
+            get => _tag == InstructionSet.Instruction.Tags.Eq;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -119,7 +119,7 @@ public static partial class InstructionSet
         public bool IsNeq
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 40;
+            get => _tag == InstructionSet.Instruction.Tags.Neq;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -137,7 +137,7 @@ public static partial class InstructionSet
         public bool IsAnd
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 41;
+            get => _tag == InstructionSet.Instruction.Tags.And;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -155,7 +155,7 @@ public static partial class InstructionSet
         public bool IsOr
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 42;
+            get => _tag == InstructionSet.Instruction.Tags.Or;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -173,7 +173,7 @@ public static partial class InstructionSet
         public bool IsNot
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 43;
+            get => _tag == InstructionSet.Instruction.Tags.Not;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -191,7 +191,7 @@ public static partial class InstructionSet
         public bool IsNeg
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 44;
+            get => _tag == InstructionSet.Instruction.Tags.Neg;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -208,7 +208,7 @@ public static partial class InstructionSet
         public bool IsCall
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 45;
+            get => _tag == InstructionSet.Instruction.Tags.Call;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -225,7 +225,7 @@ public static partial class InstructionSet
         public bool IsCallDirect
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 46;
+            get => _tag == InstructionSet.Instruction.Tags.CallDirect;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -242,7 +242,7 @@ public static partial class InstructionSet
         public bool IsCallVirtual
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 47;
+            get => _tag == InstructionSet.Instruction.Tags.CallVirtual;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -259,7 +259,7 @@ public static partial class InstructionSet
         public bool IsJmpIfFalse
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 48;
+            get => _tag == InstructionSet.Instruction.Tags.JmpIfFalse;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -276,7 +276,7 @@ public static partial class InstructionSet
         public bool IsJmpIfTrue
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 49;
+            get => _tag == InstructionSet.Instruction.Tags.JmpIfTrue;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -293,7 +293,7 @@ public static partial class InstructionSet
         public bool IsJmp
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 50;
+            get => _tag == InstructionSet.Instruction.Tags.Jmp;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -310,7 +310,7 @@ public static partial class InstructionSet
         public bool IsNewList
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 51;
+            get => _tag == InstructionSet.Instruction.Tags.NewList;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -325,7 +325,7 @@ public static partial class InstructionSet
         public bool IsNewObj
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 52;
+            get => _tag == InstructionSet.Instruction.Tags.NewObj;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -343,7 +343,7 @@ public static partial class InstructionSet
         public bool IsRet
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 53;
+            get => _tag == InstructionSet.Instruction.Tags.Ret;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -360,7 +360,7 @@ public static partial class InstructionSet
         public bool IsIsInstOf
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 54;
+            get => _tag == InstructionSet.Instruction.Tags.IsInstOf;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -377,7 +377,7 @@ public static partial class InstructionSet
         public bool IsConvert
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            get => _tag == 55;
+            get => _tag == InstructionSet.Instruction.Tags.Convert;
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode]

@@ -14,7 +14,7 @@ public static partial class InstructionSet
     {
         switch (@this.Tag)
         {
-            case 3:
+            case InstructionSet.Instruction.Tags.PopAll:
             {
                 Instruction.PopAll popAll = (Instruction.PopAll)@this;
                 Instruction.PopAll popAll2 = (Instruction.PopAll)objTemp;
@@ -25,7 +25,7 @@ public static partial class InstructionSet
                 // would wrap.
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 5:
+            case InstructionSet.Instruction.Tags.PushInt8:
             {
                 Instruction.PushInt8 pushInt = (Instruction.PushInt8)@this;
                 Instruction.PushInt8 pushInt2 = (Instruction.PushInt8)objTemp;
@@ -33,7 +33,7 @@ public static partial class InstructionSet
                 sbyte item2 = pushInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 6:
+            case InstructionSet.Instruction.Tags.PushInt16:
             {
                 Instruction.PushInt16 pushInt = (Instruction.PushInt16)@this;
                 Instruction.PushInt16 pushInt2 = (Instruction.PushInt16)objTemp;
@@ -41,7 +41,7 @@ public static partial class InstructionSet
                 short item2 = pushInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 7:
+            case InstructionSet.Instruction.Tags.PushInt32:
             {
                 Instruction.PushInt32 pushInt = (Instruction.PushInt32)@this;
                 Instruction.PushInt32 pushInt2 = (Instruction.PushInt32)objTemp;
@@ -49,7 +49,7 @@ public static partial class InstructionSet
                 int item2 = pushInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 8:
+            case InstructionSet.Instruction.Tags.PushInt64:
             {
                 Instruction.PushInt64 pushInt = (Instruction.PushInt64)@this;
                 Instruction.PushInt64 pushInt2 = (Instruction.PushInt64)objTemp;
@@ -57,7 +57,7 @@ public static partial class InstructionSet
                 long item2 = pushInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 9:
+            case InstructionSet.Instruction.Tags.PushUInt8:
             {
                 Instruction.PushUInt8 pushUInt = (Instruction.PushUInt8)@this;
                 Instruction.PushUInt8 pushUInt2 = (Instruction.PushUInt8)objTemp;
@@ -67,7 +67,7 @@ public static partial class InstructionSet
                 // order -1 below 1.
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 10:
+            case InstructionSet.Instruction.Tags.PushUInt16:
             {
                 Instruction.PushUInt16 pushUInt = (Instruction.PushUInt16)@this;
                 Instruction.PushUInt16 pushUInt2 = (Instruction.PushUInt16)objTemp;
@@ -75,7 +75,7 @@ public static partial class InstructionSet
                 ushort item2 = pushUInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 11:
+            case InstructionSet.Instruction.Tags.PushUInt32:
             {
                 Instruction.PushUInt32 pushUInt = (Instruction.PushUInt32)@this;
                 Instruction.PushUInt32 pushUInt2 = (Instruction.PushUInt32)objTemp;
@@ -83,7 +83,7 @@ public static partial class InstructionSet
                 uint item2 = pushUInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 12:
+            case InstructionSet.Instruction.Tags.PushUInt64:
             {
                 Instruction.PushUInt64 pushUInt = (Instruction.PushUInt64)@this;
                 Instruction.PushUInt64 pushUInt2 = (Instruction.PushUInt64)objTemp;
@@ -91,7 +91,7 @@ public static partial class InstructionSet
                 ulong item2 = pushUInt2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 13:
+            case InstructionSet.Instruction.Tags.PushFloat32:
             {
                 Instruction.PushFloat32 pushFloat = (Instruction.PushFloat32)@this;
                 Instruction.PushFloat32 pushFloat2 = (Instruction.PushFloat32)objTemp;
@@ -114,7 +114,7 @@ public static partial class InstructionSet
                 // its rules.
                 return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, item, item2);
             }
-            case 14:
+            case InstructionSet.Instruction.Tags.PushFloat64:
             {
                 Instruction.PushFloat64 pushFloat = (Instruction.PushFloat64)@this;
                 Instruction.PushFloat64 pushFloat2 = (Instruction.PushFloat64)objTemp;
@@ -136,7 +136,7 @@ public static partial class InstructionSet
                 // comparer passed in.
                 return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, item, item2);
             }
-            case 15:
+            case InstructionSet.Instruction.Tags.PushString:
             {
                 Instruction.PushString pushString = (Instruction.PushString)@this;
                 Instruction.PushString pushString2 = (Instruction.PushString)objTemp;
@@ -144,7 +144,7 @@ public static partial class InstructionSet
                 // every machine. A null operand orders before any string.
                 return string.CompareOrdinal(pushString.item, pushString2.item);
             }
-            case 16:
+            case InstructionSet.Instruction.Tags.StoreLocal:
             {
                 Instruction.StoreLocal storeLocal = (Instruction.StoreLocal)@this;
                 Instruction.StoreLocal storeLocal2 = (Instruction.StoreLocal)objTemp;
@@ -152,7 +152,7 @@ public static partial class InstructionSet
                 byte item2 = storeLocal2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 17:
+            case InstructionSet.Instruction.Tags.StoreModule:
             {
                 Instruction.StoreModule storeModule = (Instruction.StoreModule)@this;
                 Instruction.StoreModule storeModule2 = (Instruction.StoreModule)objTemp;
@@ -160,7 +160,7 @@ public static partial class InstructionSet
                 int item2 = storeModule2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 18:
+            case InstructionSet.Instruction.Tags.StoreField:
             {
                 Instruction.StoreField storeField = (Instruction.StoreField)@this;
                 Instruction.StoreField storeField2 = (Instruction.StoreField)objTemp;
@@ -168,13 +168,13 @@ public static partial class InstructionSet
                 sbyte item2 = storeField2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 19:
+            case InstructionSet.Instruction.Tags.StoreFieldI:
             {
                 Instruction.StoreFieldI storeFieldI = (Instruction.StoreFieldI)@this;
                 Instruction.StoreFieldI storeFieldI2 = (Instruction.StoreFieldI)objTemp;
                 return string.CompareOrdinal(storeFieldI.item, storeFieldI2.item);
             }
-            case 20:
+            case InstructionSet.Instruction.Tags.LoadLocal:
             {
                 Instruction.LoadLocal loadLocal = (Instruction.LoadLocal)@this;
                 Instruction.LoadLocal loadLocal2 = (Instruction.LoadLocal)objTemp;
@@ -182,7 +182,7 @@ public static partial class InstructionSet
                 byte item2 = loadLocal2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 21:
+            case InstructionSet.Instruction.Tags.LoadModule:
             {
                 Instruction.LoadModule loadModule = (Instruction.LoadModule)@this;
                 Instruction.LoadModule loadModule2 = (Instruction.LoadModule)objTemp;
@@ -190,7 +190,7 @@ public static partial class InstructionSet
                 int item2 = loadModule2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 22:
+            case InstructionSet.Instruction.Tags.LoadField:
             {
                 Instruction.LoadField loadField = (Instruction.LoadField)@this;
                 Instruction.LoadField loadField2 = (Instruction.LoadField)objTemp;
@@ -198,25 +198,25 @@ public static partial class InstructionSet
                 sbyte item2 = loadField2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 23:
+            case InstructionSet.Instruction.Tags.LoadFieldI:
             {
                 Instruction.LoadFieldI loadFieldI = (Instruction.LoadFieldI)@this;
                 Instruction.LoadFieldI loadFieldI2 = (Instruction.LoadFieldI)objTemp;
                 return string.CompareOrdinal(loadFieldI.item, loadFieldI2.item);
             }
-            case 24:
+            case InstructionSet.Instruction.Tags.LoadMethodI:
             {
                 Instruction.LoadMethodI loadMethodI = (Instruction.LoadMethodI)@this;
                 Instruction.LoadMethodI loadMethodI2 = (Instruction.LoadMethodI)objTemp;
                 return string.CompareOrdinal(loadMethodI.item, loadMethodI2.item);
             }
-            case 25:
+            case InstructionSet.Instruction.Tags.Load:
             {
                 Instruction.Load load = (Instruction.Load)@this;
                 Instruction.Load load2 = (Instruction.Load)objTemp;
                 return string.CompareOrdinal(load.item, load2.item);
             }
-            case 45:
+            case InstructionSet.Instruction.Tags.Call:
             {
                 Instruction.Call call = (Instruction.Call)@this;
                 Instruction.Call call2 = (Instruction.Call)objTemp;
@@ -224,7 +224,7 @@ public static partial class InstructionSet
                 sbyte item2 = call2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 46:
+            case InstructionSet.Instruction.Tags.CallDirect:
             {
                 Instruction.CallDirect callDirect = (Instruction.CallDirect)@this;
                 Instruction.CallDirect callDirect2 = (Instruction.CallDirect)objTemp;
@@ -243,7 +243,7 @@ public static partial class InstructionSet
                 // Reached only when item1 is equal on both sides.
                 return string.CompareOrdinal(callDirect.item2, callDirect2.item2);
             }
-            case 47:
+            case InstructionSet.Instruction.Tags.CallVirtual:
             {
                 Instruction.CallVirtual callVirtual = (Instruction.CallVirtual)@this;
                 Instruction.CallVirtual callVirtual2 = (Instruction.CallVirtual)objTemp;
@@ -260,7 +260,7 @@ public static partial class InstructionSet
                 }
                 return string.CompareOrdinal(callVirtual.item2, callVirtual2.item2);
             }
-            case 48:
+            case InstructionSet.Instruction.Tags.JmpIfFalse:
             {
                 Instruction.JmpIfFalse jmpIfFalse = (Instruction.JmpIfFalse)@this;
                 Instruction.JmpIfFalse jmpIfFalse2 = (Instruction.JmpIfFalse)objTemp;
@@ -268,7 +268,7 @@ public static partial class InstructionSet
                 short item2 = jmpIfFalse2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 49:
+            case InstructionSet.Instruction.Tags.JmpIfTrue:
             {
                 Instruction.JmpIfTrue jmpIfTrue = (Instruction.JmpIfTrue)@this;
                 Instruction.JmpIfTrue jmpIfTrue2 = (Instruction.JmpIfTrue)objTemp;
@@ -276,7 +276,7 @@ public static partial class InstructionSet
                 short item2 = jmpIfTrue2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 50:
+            case InstructionSet.Instruction.Tags.Jmp:
             {
                 Instruction.Jmp jmp = (Instruction.Jmp)@this;
                 Instruction.Jmp jmp2 = (Instruction.Jmp)objTemp;
@@ -284,7 +284,7 @@ public static partial class InstructionSet
                 short item2 = jmp2.item;
                 return (item > item2) ? 1 : ((item < item2) ? (-1) : 0);
             }
-            case 51:
+            case InstructionSet.Instruction.Tags.NewList:
             {
                 Instruction.NewList newList = (Instruction.NewList)@this;
                 Instruction.NewList newList2 = (Instruction.NewList)objTemp;
@@ -306,7 +306,7 @@ public static partial class InstructionSet
                 // TypeRef.
                 return typeRef.CompareTo(typeRef2, comp);
             }
-            case 52:
+            case InstructionSet.Instruction.Tags.NewObj:
             {
                 Instruction.NewObj newObj = (Instruction.NewObj)@this;
                 Instruction.NewObj newObj2 = (Instruction.NewObj)objTemp;
@@ -314,7 +314,7 @@ public static partial class InstructionSet
                 TypeEmitToken.TypeRef typeRef2 = newObj2.item;
                 return typeRef.CompareTo(typeRef2, comp);
             }
-            case 54:
+            case InstructionSet.Instruction.Tags.IsInstOf:
             {
                 Instruction.IsInstOf isInstOf = (Instruction.IsInstOf)@this;
                 Instruction.IsInstOf isInstOf2 = (Instruction.IsInstOf)objTemp;
@@ -322,7 +322,7 @@ public static partial class InstructionSet
                 TypeEmitToken.TypeRef typeRef2 = isInstOf2.item;
                 return typeRef.CompareTo(typeRef2, comp);
             }
-            case 55:
+            case InstructionSet.Instruction.Tags.Convert:
             {
                 Instruction.Convert convert = (Instruction.Convert)@this;
                 Instruction.Convert convert2 = (Instruction.Convert)objTemp;
@@ -350,7 +350,7 @@ public static partial class InstructionSet
         int num = 0;
         switch (@this.Tag)
         {
-            case 3:
+            case InstructionSet.Instruction.Tags.PopAll:
             {
                 Instruction.PopAll popAll = (Instruction.PopAll)@this;
                 num = 3;
@@ -360,7 +360,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 5:
+            case InstructionSet.Instruction.Tags.PushInt8:
             {
                 Instruction.PushInt8 pushInt = (Instruction.PushInt8)@this;
                 num = 5;
@@ -368,7 +368,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 6:
+            case InstructionSet.Instruction.Tags.PushInt16:
             {
                 Instruction.PushInt16 pushInt = (Instruction.PushInt16)@this;
                 num = 6;
@@ -378,14 +378,14 @@ public static partial class InstructionSet
                 num = -1640531527 + (((ushort)item | item << 16) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 7:
+            case InstructionSet.Instruction.Tags.PushInt32:
             {
                 Instruction.PushInt32 pushInt = (Instruction.PushInt32)@this;
                 num = 7;
                 num = -1640531527 + (pushInt.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 8:
+            case InstructionSet.Instruction.Tags.PushInt64:
             {
                 Instruction.PushInt64 pushInt = (Instruction.PushInt64)@this;
                 num = 8;
@@ -396,21 +396,21 @@ public static partial class InstructionSet
                 num = -1640531527 + (((int)item ^ (int)(item >> 32)) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 9:
+            case InstructionSet.Instruction.Tags.PushUInt8:
             {
                 Instruction.PushUInt8 pushUInt = (Instruction.PushUInt8)@this;
                 num = 9;
                 num = -1640531527 + (pushUInt.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 10:
+            case InstructionSet.Instruction.Tags.PushUInt16:
             {
                 Instruction.PushUInt16 pushUInt = (Instruction.PushUInt16)@this;
                 num = 10;
                 num = -1640531527 + (pushUInt.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 11:
+            case InstructionSet.Instruction.Tags.PushUInt32:
             {
                 Instruction.PushUInt32 pushUInt = (Instruction.PushUInt32)@this;
                 num = 11;
@@ -418,7 +418,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((int)pushUInt.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 12:
+            case InstructionSet.Instruction.Tags.PushUInt64:
             {
                 Instruction.PushUInt64 pushUInt = (Instruction.PushUInt64)@this;
                 num = 12;
@@ -427,7 +427,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (((int)item ^ (int)(item >> 32)) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 13:
+            case InstructionSet.Instruction.Tags.PushFloat32:
             {
                 Instruction.PushFloat32 pushFloat = (Instruction.PushFloat32)@this;
                 num = 13;
@@ -436,14 +436,14 @@ public static partial class InstructionSet
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, pushFloat.item) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 14:
+            case InstructionSet.Instruction.Tags.PushFloat64:
             {
                 Instruction.PushFloat64 pushFloat = (Instruction.PushFloat64)@this;
                 num = 14;
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, pushFloat.item) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 15:
+            case InstructionSet.Instruction.Tags.PushString:
             {
                 Instruction.PushString pushString = (Instruction.PushString)@this;
                 num = 15;
@@ -455,21 +455,21 @@ public static partial class InstructionSet
                 num = -1640531527 + (stringHash + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 16:
+            case InstructionSet.Instruction.Tags.StoreLocal:
             {
                 Instruction.StoreLocal storeLocal = (Instruction.StoreLocal)@this;
                 num = 16;
                 num = -1640531527 + (storeLocal.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 17:
+            case InstructionSet.Instruction.Tags.StoreModule:
             {
                 Instruction.StoreModule storeModule = (Instruction.StoreModule)@this;
                 num = 17;
                 num = -1640531527 + (storeModule.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 18:
+            case InstructionSet.Instruction.Tags.StoreField:
             {
                 Instruction.StoreField storeField = (Instruction.StoreField)@this;
                 num = 18;
@@ -477,7 +477,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 19:
+            case InstructionSet.Instruction.Tags.StoreFieldI:
             {
                 Instruction.StoreFieldI storeFieldI = (Instruction.StoreFieldI)@this;
                 num = 19;
@@ -486,21 +486,21 @@ public static partial class InstructionSet
                 num = -1640531527 + (stringHash + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 20:
+            case InstructionSet.Instruction.Tags.LoadLocal:
             {
                 Instruction.LoadLocal loadLocal = (Instruction.LoadLocal)@this;
                 num = 20;
                 num = -1640531527 + (loadLocal.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 21:
+            case InstructionSet.Instruction.Tags.LoadModule:
             {
                 Instruction.LoadModule loadModule = (Instruction.LoadModule)@this;
                 num = 21;
                 num = -1640531527 + (loadModule.item + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 22:
+            case InstructionSet.Instruction.Tags.LoadField:
             {
                 Instruction.LoadField loadField = (Instruction.LoadField)@this;
                 num = 22;
@@ -508,7 +508,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 23:
+            case InstructionSet.Instruction.Tags.LoadFieldI:
             {
                 Instruction.LoadFieldI loadFieldI = (Instruction.LoadFieldI)@this;
                 num = 23;
@@ -517,7 +517,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (stringHash + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 24:
+            case InstructionSet.Instruction.Tags.LoadMethodI:
             {
                 Instruction.LoadMethodI loadMethodI = (Instruction.LoadMethodI)@this;
                 num = 24;
@@ -526,7 +526,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (stringHash + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 25:
+            case InstructionSet.Instruction.Tags.Load:
             {
                 Instruction.Load load = (Instruction.Load)@this;
                 num = 25;
@@ -535,7 +535,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (stringHash + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 45:
+            case InstructionSet.Instruction.Tags.Call:
             {
                 Instruction.Call call = (Instruction.Call)@this;
                 num = 45;
@@ -543,7 +543,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 46:
+            case InstructionSet.Instruction.Tags.CallDirect:
             {
                 Instruction.CallDirect callDirect = (Instruction.CallDirect)@this;
                 num = 46;
@@ -557,7 +557,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 47:
+            case InstructionSet.Instruction.Tags.CallVirtual:
             {
                 Instruction.CallVirtual callVirtual = (Instruction.CallVirtual)@this;
                 num = 47;
@@ -568,7 +568,7 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 48:
+            case InstructionSet.Instruction.Tags.JmpIfFalse:
             {
                 Instruction.JmpIfFalse jmpIfFalse = (Instruction.JmpIfFalse)@this;
                 num = 48;
@@ -576,7 +576,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (((ushort)item | item << 16) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 49:
+            case InstructionSet.Instruction.Tags.JmpIfTrue:
             {
                 Instruction.JmpIfTrue jmpIfTrue = (Instruction.JmpIfTrue)@this;
                 num = 49;
@@ -584,7 +584,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (((ushort)item | item << 16) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 50:
+            case InstructionSet.Instruction.Tags.Jmp:
             {
                 Instruction.Jmp jmp = (Instruction.Jmp)@this;
                 num = 50;
@@ -592,7 +592,7 @@ public static partial class InstructionSet
                 num = -1640531527 + (((ushort)item | item << 16) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 51:
+            case InstructionSet.Instruction.Tags.NewList:
             {
                 Instruction.NewList newList = (Instruction.NewList)@this;
                 num = 51;
@@ -603,21 +603,21 @@ public static partial class InstructionSet
                 num = -1640531527 + ((b << 8 ^ b) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 52:
+            case InstructionSet.Instruction.Tags.NewObj:
             {
                 Instruction.NewObj newObj = (Instruction.NewObj)@this;
                 num = 52;
                 num = -1640531527 + (newObj.item.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 54:
+            case InstructionSet.Instruction.Tags.IsInstOf:
             {
                 Instruction.IsInstOf isInstOf = (Instruction.IsInstOf)@this;
                 num = 54;
                 num = -1640531527 + (isInstOf.item.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 return num;
             }
-            case 55:
+            case InstructionSet.Instruction.Tags.Convert:
             {
                 Instruction.Convert convert = (Instruction.Convert)@this;
                 num = 55;

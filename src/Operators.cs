@@ -98,7 +98,7 @@ namespace DyScriptCompiler {
             public static BinaryOperator Add { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_Add; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsAdd { [DebuggerNonUserCode] get { return this.Tag == 0; } }
+            public bool IsAdd { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Add; } }
             
 
             /// <summary>
@@ -128,67 +128,67 @@ namespace DyScriptCompiler {
             public static BinaryOperator Sub { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get { return _unique_Sub; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsSub { [DebuggerNonUserCode] get { return this.Tag == 1; } }
+            public bool IsSub { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Sub; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Mul { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get { return _unique_Mul; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsMul { [DebuggerNonUserCode] get { return this.Tag == 2; } }
+            public bool IsMul { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Mul; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Div { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get { return _unique_Div; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsDiv { [DebuggerNonUserCode] get { return this.Tag == 3; } }
+            public bool IsDiv { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Div; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Mod { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get { return _unique_Mod; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsMod { [DebuggerNonUserCode] get { return this.Tag == 4; } }
+            public bool IsMod { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Mod; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Eq { [CompilationMapping(SourceConstructFlags.UnionCase, 5)] get { return _unique_Eq; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsEq { [DebuggerNonUserCode] get { return this.Tag == 5; } }
+            public bool IsEq { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Eq; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Neq { [CompilationMapping(SourceConstructFlags.UnionCase, 6)] get { return _unique_Neq; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsNeq { [DebuggerNonUserCode] get { return this.Tag == 6; } }
+            public bool IsNeq { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Neq; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Lt { [CompilationMapping(SourceConstructFlags.UnionCase, 7)] get { return _unique_Lt; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsLt { [DebuggerNonUserCode] get { return this.Tag == 7; } }
+            public bool IsLt { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Lt; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Le { [CompilationMapping(SourceConstructFlags.UnionCase, 8)] get { return _unique_Le; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsLe { [DebuggerNonUserCode] get { return this.Tag == 8; } }
+            public bool IsLe { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Le; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Gt { [CompilationMapping(SourceConstructFlags.UnionCase, 9)] get { return _unique_Gt; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsGt { [DebuggerNonUserCode] get { return this.Tag == 9; } }
+            public bool IsGt { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Gt; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Ge { [CompilationMapping(SourceConstructFlags.UnionCase, 10)] get { return _unique_Ge; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsGe { [DebuggerNonUserCode] get { return this.Tag == 10; } }
+            public bool IsGe { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Ge; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Elvis { [CompilationMapping(SourceConstructFlags.UnionCase, 11)] get { return _unique_Elvis; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsElvis { [DebuggerNonUserCode] get { return this.Tag == 11; } }
+            public bool IsElvis { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Elvis; } }
             
             /// <summary>
             /// InvertedElvis has a tag, equality and ordering like any other case, but
@@ -198,25 +198,25 @@ namespace DyScriptCompiler {
             public static BinaryOperator InvertedElvis { [CompilationMapping(SourceConstructFlags.UnionCase, 12)] get { return _unique_InvertedElvis; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsInvertedElvis { [DebuggerNonUserCode] get { return this.Tag == 12; } }
+            public bool IsInvertedElvis { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.InvertedElvis; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator Range { [CompilationMapping(SourceConstructFlags.UnionCase, 13)] get { return _unique_Range; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsRange { [DebuggerNonUserCode] get { return this.Tag == 13; } }
+            public bool IsRange { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.Range; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator LAnd { [CompilationMapping(SourceConstructFlags.UnionCase, 14)] get { return _unique_LAnd; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsLAnd { [DebuggerNonUserCode] get { return this.Tag == 14; } }
+            public bool IsLAnd { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.LAnd; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static BinaryOperator LOr { [CompilationMapping(SourceConstructFlags.UnionCase, 15)] get { return _unique_LOr; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsLOr { [DebuggerNonUserCode] get { return this.Tag == 15; } }
+            public bool IsLOr { [DebuggerNonUserCode] get { return this.Tag == Operators.BinaryOperator.Tags.LOr; } }
             
             /// <summary>
             /// Static readonly fields are set once, in declaration order, when the type is first
@@ -361,7 +361,7 @@ namespace DyScriptCompiler {
             public static UnaryPrefixOperator UnaryMinus { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_UnaryMinus; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsUnaryMinus { [DebuggerNonUserCode] get { return this.Tag == 0; } }
+            public bool IsUnaryMinus { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.UnaryMinus; } }
             
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -378,31 +378,31 @@ namespace DyScriptCompiler {
             public static UnaryPrefixOperator Not { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get { return _unique_Not; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsNot { [DebuggerNonUserCode] get { return this.Tag == 1; } }
+            public bool IsNot { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.Not; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPrefixOperator Length { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get { return _unique_Length; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsLength { [DebuggerNonUserCode] get { return this.Tag == 2; } }
+            public bool IsLength { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.Length; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPrefixOperator PreIncrement { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get { return _unique_PreIncrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsPreIncrement { [DebuggerNonUserCode] get { return this.Tag == 3; } }
+            public bool IsPreIncrement { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.PreIncrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPrefixOperator PreDecrement { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get { return _unique_PreDecrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsPreDecrement { [DebuggerNonUserCode] get { return this.Tag == 4; } }
+            public bool IsPreDecrement { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.PreDecrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPrefixOperator Invert { [CompilationMapping(SourceConstructFlags.UnionCase, 5)] get { return _unique_Invert; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsInvert { [DebuggerNonUserCode] get { return this.Tag == 5; } }
+            public bool IsInvert { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPrefixOperator.Tags.Invert; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal static readonly UnaryPrefixOperator _unique_UnaryMinus = new UnaryPrefixOperator(0);
@@ -488,7 +488,7 @@ namespace DyScriptCompiler {
             public static UnaryPostfixOperator Increment { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_Increment; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsIncrement { [DebuggerNonUserCode] get { return this.Tag == 0; } }
+            public bool IsIncrement { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPostfixOperator.Tags.Increment; } }
             
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -505,13 +505,13 @@ namespace DyScriptCompiler {
             public static UnaryPostfixOperator Decrement { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get { return _unique_Decrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsDecrement { [DebuggerNonUserCode] get { return this.Tag == 1; } }
+            public bool IsDecrement { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPostfixOperator.Tags.Decrement; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public static UnaryPostfixOperator NullCheck { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get { return _unique_NullCheck; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsNullCheck { [DebuggerNonUserCode] get { return this.Tag == 2; } }
+            public bool IsNullCheck { [DebuggerNonUserCode] get { return this.Tag == Operators.UnaryPostfixOperator.Tags.NullCheck; } }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal static readonly UnaryPostfixOperator _unique_Increment = new UnaryPostfixOperator(0);

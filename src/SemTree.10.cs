@@ -67,64 +67,64 @@ namespace DyScriptCompiler
             public static Expr NewString(string item) => new String(item);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsString => _tag == 0;
+            public bool IsString => _tag == SemTree.Expr.Tags.String;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
             public static Expr NewInterpolatedString(string item1, FSharpList<SemTree.Expression> item2) => new InterpolatedString(item1, item2);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsInterpolatedString => _tag == 1;
+            public bool IsInterpolatedString => _tag == SemTree.Expr.Tags.InterpolatedString;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
             public static Expr NewInteger(AST.IntegerLiteralValue item) => new Integer(item);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsInteger => _tag == 2;
+            public bool IsInteger => _tag == SemTree.Expr.Tags.Integer;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
             public static Expr NewBoolean(bool item) => new Boolean(item);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsBoolean => _tag == 3;
+            public bool IsBoolean => _tag == SemTree.Expr.Tags.Boolean;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
             public static Expr NewReal(AST.RealLiteralValue item) => new Real(item);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsReal => _tag == 4;
+            public bool IsReal => _tag == SemTree.Expr.Tags.Real;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
             public static Expr NewList(FSharpList<SemTree.Expression> item) => new List(item);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsList => _tag == 5;
+            public bool IsList => _tag == SemTree.Expr.Tags.List;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsNull => _tag == 6;
+            public bool IsNull => _tag == SemTree.Expr.Tags.Null;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
             public static Expr NewBinaryOperation(SemTree.Expression item1, Operators.BinaryOperator item2, SemTree.Expression item3) => new BinaryOperation(item1, item2, item3);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsBinaryOperation => _tag == 7;
+            public bool IsBinaryOperation => _tag == SemTree.Expr.Tags.BinaryOperation;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
             public static Expr NewUnaryPrefixOperation(Operators.UnaryPrefixOperator item1, SemTree.Expression item2) => new UnaryPrefixOperation(item1, item2);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsUnaryPrefixOperation => _tag == 8;
+            public bool IsUnaryPrefixOperation => _tag == SemTree.Expr.Tags.UnaryPrefixOperation;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
             public static Expr NewUnaryPostfixOperation(SemTree.Expression item1, Operators.UnaryPostfixOperator item2) => new UnaryPostfixOperation(item1, item2);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsUnaryPostfixOperation => _tag == 9;
+            public bool IsUnaryPostfixOperation => _tag == SemTree.Expr.Tags.UnaryPostfixOperation;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
             public static Expr NewIsTypeCheck(SemTree.Expression item1, FSharpOption<bool> item2, Types.DynamicType item3, FSharpOption<string> item4) => new IsTypeCheck(item1, item2, item3, item4);
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bool IsIsTypeCheck => _tag == 10;
+            public bool IsIsTypeCheck => _tag == SemTree.Expr.Tags.IsTypeCheck;
 
             [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
             public static Expr NewTypeCast(SemTree.Expression item1, Types.DynamicType item2) => new TypeCast(item1, item2);

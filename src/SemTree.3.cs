@@ -412,7 +412,7 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsLetStatement { [DebuggerNonUserCode] get {return this.Tag == 0;} }
+      public bool IsLetStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.LetStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
       [DebuggerNonUserCode]
       public static Stat NewVarStatement(Modifiers.ScopeModifier item1, FSharpList<Tuple<string, Types.DynamicType>> item2, FSharpList<Expression> item3) {
@@ -420,19 +420,19 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsVarStatement { [DebuggerNonUserCode] get {return this.Tag == 1;} }
+      public bool IsVarStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.VarStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public static Stat BreakStatement { [CompilationMapping(SourceConstructFlags.UnionCase, 2), DebuggerNonUserCode] get {return _unique_BreakStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsBreakStatement { [DebuggerNonUserCode] get {return this.Tag == 2;} }
+      public bool IsBreakStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.BreakStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public static Stat ContinueStatement { [CompilationMapping(SourceConstructFlags.UnionCase, 3), DebuggerNonUserCode] get {return _unique_ContinueStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsContinueStatement { [DebuggerNonUserCode] get {return this.Tag == 3;} }
+      public bool IsContinueStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.ContinueStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
       [DebuggerNonUserCode]
       public static Stat NewReturnStatement(FSharpList<Expression> item) {
@@ -440,7 +440,7 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsReturnStatement { [DebuggerNonUserCode] get {return this.Tag == 4;} }
+      public bool IsReturnStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.ReturnStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
       [DebuggerNonUserCode]
       public static Stat NewExprStatement(Expression item) {
@@ -448,7 +448,7 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsExprStatement { [DebuggerNonUserCode] get {return this.Tag == 5;} }
+      public bool IsExprStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.ExprStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
       [DebuggerNonUserCode]
       public static Stat NewForEachItemStatement(string item1, Types.DynamicType item2, Expression item3, FSharpList<Statement> item4) {
@@ -456,7 +456,7 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsForEachItemStatement { [DebuggerNonUserCode] get {return this.Tag == 6;} }
+      public bool IsForEachItemStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.ForEachItemStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
       [DebuggerNonUserCode]
       public static Stat NewWhileStatement(Expression item1, FSharpList<Statement> item2) {
@@ -464,7 +464,7 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsWhileStatement { [DebuggerNonUserCode] get {return this.Tag == 7;} }
+      public bool IsWhileStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.WhileStatement;} }
       [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
       [DebuggerNonUserCode]
       public static Stat NewIfStatement(Expression item1, FSharpList<Statement> item2, FSharpOption<FSharpList<Statement>> item3) {
@@ -472,19 +472,19 @@ namespace DyScriptCompiler {
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsIfStatement { [DebuggerNonUserCode] get {return this.Tag == 8;} }
+      public bool IsIfStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.IfStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public static Stat IfLetStatement { [CompilationMapping(SourceConstructFlags.UnionCase, 9), DebuggerNonUserCode] get {return _unique_IfLetStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsIfLetStatement { [DebuggerNonUserCode] get {return this.Tag == 9;} }
+      public bool IsIfLetStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.IfLetStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public static Stat IfVarStatement { [CompilationMapping(SourceConstructFlags.UnionCase, 10), DebuggerNonUserCode] get {return _unique_IfVarStatement;} }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public bool IsIfVarStatement { [DebuggerNonUserCode] get {return this.Tag == 10;} }
+      public bool IsIfVarStatement { [DebuggerNonUserCode] get {return this.Tag == SemTree.Stat.Tags.IfVarStatement;} }
     }
   }
 }

@@ -14,7 +14,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 11;
+                    return this.Tag == SemTree.Expr.Tags.TypeCast;
                 }
             }
 
@@ -36,7 +36,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 12;
+                    return this.Tag == SemTree.Expr.Tags.Assignment;
                 }
             }
 
@@ -54,7 +54,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 13;
+                    return this.Tag == SemTree.Expr.Tags.Var;
                 }
             }
 
@@ -72,7 +72,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 14;
+                    return this.Tag == SemTree.Expr.Tags.FunctionCall;
                 }
             }
 
@@ -90,7 +90,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 15;
+                    return this.Tag == SemTree.Expr.Tags.MemberAccess;
                 }
             }
 
@@ -108,7 +108,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 16;
+                    return this.Tag == SemTree.Expr.Tags.RecordLiteral;
                 }
             }
 
@@ -126,7 +126,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 17;
+                    return this.Tag == SemTree.Expr.Tags.MapLiteral;
                 }
             }
 
@@ -144,7 +144,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 18;
+                    return this.Tag == SemTree.Expr.Tags.EnumLiteral;
                 }
             }
 
@@ -162,7 +162,7 @@ namespace DyScriptCompiler
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return this.Tag == 19;
+                    return this.Tag == SemTree.Expr.Tags.WhenExpression;
                 }
             }
 
@@ -219,14 +219,14 @@ namespace DyScriptCompiler
                     {
                         switch (this.Tag)
                         {
-                            case 0:
+                            case SemTree.Expr.Tags.String:
                             {
                                 // Ordinal comparison depends on char codes, not on culture. For
                                 // example, "B" sorts before "a" because 'B' (66) is less than 'a'
                                 // (97).
                                 return string.CompareOrdinal((((SemTree.Expr.String)this)).item, (((SemTree.Expr.String)obj)).item);
                             }
-                            case 1:
+                            case SemTree.Expr.Tags.InterpolatedString:
                             {
                                 SemTree.Expr.InterpolatedString interpolatedString = (SemTree.Expr.InterpolatedString)this;
                                 SemTree.Expr.InterpolatedString interpolatedString2 = (SemTree.Expr.InterpolatedString)obj;
@@ -249,36 +249,36 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 2:
+                            case SemTree.Expr.Tags.Integer:
                             {
                                 return (((SemTree.Expr.Integer)this)).item.CompareTo((((SemTree.Expr.Integer)obj)).item);
                             }
-                            case 3:
+                            case SemTree.Expr.Tags.Boolean:
                             {
                                 // Maps false to 0 and true to 1, so false sorts first. Comparing
                                 // false with true gives 0 - 1 = -1.
                                 return (((((SemTree.Expr.Boolean)this)).item) ? 1 : 0) - (((((SemTree.Expr.Boolean)obj)).item) ? 1 : 0);
                             }
-                            case 4:
+                            case SemTree.Expr.Tags.Real:
                             {
                                 // Double.CompareTo places NaN below every other value and treats
                                 // two NaNs as equal. This keeps the ordering total even when a
                                 // literal is NaN.
                                 return (((SemTree.Expr.Real)this)).item.CompareTo((((SemTree.Expr.Real)obj)).item);
                             }
-                            case 5:
+                            case SemTree.Expr.Tags.List:
                             {
                                 // The list supplies its own ordering. No element-wise comparison
                                 // happens here.
                                 return (((SemTree.Expr.List)this)).item.CompareTo((((SemTree.Expr.List)obj)).item);
                             }
-                            case 6:
+                            case SemTree.Expr.Tags.Null:
                             {
                                 // This case has no fields to compare, so any two nodes of it are
                                 // equal.
                                 return 0;
                             }
-                            case 7:
+                            case SemTree.Expr.Tags.BinaryOperation:
                             {
                                 SemTree.Expr.BinaryOperation binaryOperation = (SemTree.Expr.BinaryOperation)this;
                                 SemTree.Expr.BinaryOperation binaryOperation2 = (SemTree.Expr.BinaryOperation)obj;
@@ -316,7 +316,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 8:
+                            case SemTree.Expr.Tags.UnaryPrefixOperation:
                             {
                                 SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation = (SemTree.Expr.UnaryPrefixOperation)this;
                                 SemTree.Expr.UnaryPrefixOperation unaryPrefixOperation2 = (SemTree.Expr.UnaryPrefixOperation)obj;
@@ -340,7 +340,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 9:
+                            case SemTree.Expr.Tags.UnaryPostfixOperation:
                             {
                                 SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation = (SemTree.Expr.UnaryPostfixOperation)this;
                                 SemTree.Expr.UnaryPostfixOperation unaryPostfixOperation2 = (SemTree.Expr.UnaryPostfixOperation)obj;
@@ -361,7 +361,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 10:
+                            case SemTree.Expr.Tags.IsTypeCheck:
                             {
                                 SemTree.Expr.IsTypeCheck isTypeCheck = (SemTree.Expr.IsTypeCheck)this;
                                 SemTree.Expr.IsTypeCheck isTypeCheck2 = (SemTree.Expr.IsTypeCheck)obj;
@@ -420,7 +420,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 11:
+                            case SemTree.Expr.Tags.TypeCast:
                             {
                                 SemTree.Expr.TypeCast typeCast = (SemTree.Expr.TypeCast)this;
                                 SemTree.Expr.TypeCast typeCast2 = (SemTree.Expr.TypeCast)obj;
@@ -441,7 +441,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 12:
+                            case SemTree.Expr.Tags.Assignment:
                             {
                                 SemTree.Expr.Assignment assignment = (SemTree.Expr.Assignment)this;
                                 SemTree.Expr.Assignment assignment2 = (SemTree.Expr.Assignment)obj;
@@ -462,11 +462,11 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 13:
+                            case SemTree.Expr.Tags.Var:
                             {
                                 return (((SemTree.Expr.Var)this)).item.CompareTo((((SemTree.Expr.Var)obj)).item);
                             }
-                            case 14:
+                            case SemTree.Expr.Tags.FunctionCall:
                             {
                                 SemTree.Expr.FunctionCall functionCall = (SemTree.Expr.FunctionCall)this;
                                 SemTree.Expr.FunctionCall functionCall2 = (SemTree.Expr.FunctionCall)obj;
@@ -487,7 +487,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 15:
+                            case SemTree.Expr.Tags.MemberAccess:
                             {
                                 SemTree.Expr.MemberAccess memberAccess = (SemTree.Expr.MemberAccess)this;
                                 SemTree.Expr.MemberAccess memberAccess2 = (SemTree.Expr.MemberAccess)obj;
@@ -511,7 +511,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 16:
+                            case SemTree.Expr.Tags.RecordLiteral:
                             {
                                 SemTree.Expr.RecordLiteral recordLiteral = (SemTree.Expr.RecordLiteral)this;
                                 SemTree.Expr.RecordLiteral recordLiteral2 = (SemTree.Expr.RecordLiteral)obj;
@@ -534,11 +534,11 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 17:
+                            case SemTree.Expr.Tags.MapLiteral:
                             {
                                 return (((SemTree.Expr.MapLiteral)this)).item.CompareTo((((SemTree.Expr.MapLiteral)obj)).item);
                             }
-                            case 18:
+                            case SemTree.Expr.Tags.EnumLiteral:
                             {
                                 SemTree.Expr.EnumLiteral enumLiteral = (SemTree.Expr.EnumLiteral)this;
                                 SemTree.Expr.EnumLiteral enumLiteral2 = (SemTree.Expr.EnumLiteral)obj;
@@ -562,7 +562,7 @@ namespace DyScriptCompiler
                                     }
                                 }
                             }
-                            case 19:
+                            case SemTree.Expr.Tags.WhenExpression:
                             {
                                 SemTree.Expr.WhenExpression whenExpression = (SemTree.Expr.WhenExpression)this;
                                 SemTree.Expr.WhenExpression whenExpression2 = (SemTree.Expr.WhenExpression)obj;

@@ -47,7 +47,7 @@ namespace DyScriptCompiler
             }
             switch (Tag)
             {
-               case 0:
+               case SemTree.Expr.Tags.String:
                   {
                      String thisCase = (String)this;
                      String expression = (String)otherExpr;
@@ -55,7 +55,7 @@ namespace DyScriptCompiler
                      // puts null before any non-null string.
                      return string.CompareOrdinal(thisCase.item, expression.item);
                   }
-               case 1:
+               case SemTree.Expr.Tags.InterpolatedString:
                   {
                      InterpolatedString thisCase = (InterpolatedString)this;
                      InterpolatedString otherInterpolated = (InterpolatedString)otherExpr;
@@ -77,7 +77,7 @@ namespace DyScriptCompiler
                      // one sorts first. comp is passed down to every element.
                      return item.CompareTo(other, comp);
                   }
-               case 2:
+               case SemTree.Expr.Tags.Integer:
                   {
                      Integer thisCase = (Integer)this;
                      Integer expression = (Integer)otherExpr;
@@ -85,7 +85,7 @@ namespace DyScriptCompiler
                      AST.IntegerLiteralValue other = expression.item;
                      return item.CompareTo(other, comp);
                   }
-               case 3:
+               case SemTree.Expr.Tags.Boolean:
                   {
                      Boolean thisCase = (Boolean)this;
                      Boolean expression = (Boolean)otherExpr;
@@ -94,7 +94,7 @@ namespace DyScriptCompiler
                      // false sorts before true: false against true gives 0 - 1 = -1.
                      return (item ? 1 : 0) - (other ? 1 : 0);
                   }
-               case 4:
+               case SemTree.Expr.Tags.Real:
                   {
                      Real thisCase = (Real)this;
                      Real expression = (Real)otherExpr;
@@ -102,7 +102,7 @@ namespace DyScriptCompiler
                      AST.RealLiteralValue other = expression.item;
                      return item.CompareTo(other, comp);
                   }
-               case 5:
+               case SemTree.Expr.Tags.List:
                   {
                      List thisCase = (List)this;
                      List expression = (List)otherExpr;
@@ -110,7 +110,7 @@ namespace DyScriptCompiler
                      FSharpList<Expression> other = expression.item;
                      return item.CompareTo(other, comp);
                   }
-               case 7:
+               case SemTree.Expr.Tags.BinaryOperation:
                   {
                      BinaryOperation operation = (BinaryOperation)this;
                      BinaryOperation newOperator = (BinaryOperation)otherExpr;
@@ -142,7 +142,7 @@ namespace DyScriptCompiler
                      Expression otherRight = newOperator.item3;
                      return right.CompareTo(otherRight, comp);
                   }
-               case 8:
+               case SemTree.Expr.Tags.UnaryPrefixOperation:
                   {
                      UnaryPrefixOperation newOperation = (UnaryPrefixOperation)this;
                      UnaryPrefixOperation otherOperation = (UnaryPrefixOperation)otherExpr;
@@ -161,7 +161,7 @@ namespace DyScriptCompiler
                      Expression otherOperand = otherOperation.item2;
                      return operand.CompareTo(otherOperand, comp);
                   }
-               case 9:
+               case SemTree.Expr.Tags.UnaryPostfixOperation:
                   {
                      UnaryPostfixOperation operation = (UnaryPostfixOperation)this;
                      UnaryPostfixOperation newOperator = (UnaryPostfixOperation)otherExpr;
@@ -180,7 +180,7 @@ namespace DyScriptCompiler
                      Operators.UnaryPostfixOperator otherOperator = newOperator.item2;
                      return item.CompareTo(otherOperator, comp);
                   }
-               case 10:
+               case SemTree.Expr.Tags.IsTypeCheck:
                   {
                      IsTypeCheck isTypeCheck = (IsTypeCheck)this;
                      IsTypeCheck typeExpression = (IsTypeCheck)otherExpr;
@@ -223,7 +223,7 @@ namespace DyScriptCompiler
                              comp, isTypeCheck.item4, typeExpression.item4
                         );
                   }
-               case 11:
+               case SemTree.Expr.Tags.TypeCast:
                   {
                      TypeCast cast = (TypeCast)this;
                      TypeCast typedCast = (TypeCast)otherExpr;
@@ -242,7 +242,7 @@ namespace DyScriptCompiler
                      Types.DynamicType otherType = typedCast.item2;
                      return item.CompareTo(otherType, comp);
                   }
-               case 12:
+               case SemTree.Expr.Tags.Assignment:
                   {
                      Assignment assignment = (Assignment)this;
                      Assignment otherAssignment = (Assignment)otherExpr;
@@ -261,7 +261,7 @@ namespace DyScriptCompiler
                      Expression otherValue = otherAssignment.item2;
                      return item.CompareTo(otherValue, comp);
                   }
-               case 13:
+               case SemTree.Expr.Tags.Var:
                   {
                      Var variable = (Var)this;
                      Var otherVariable = (Var)otherExpr;
@@ -269,7 +269,7 @@ namespace DyScriptCompiler
                      Variable other = otherVariable.item;
                      return item.CompareTo(other, comp);
                   }
-               case 14:
+               case SemTree.Expr.Tags.FunctionCall:
                   {
                      FunctionCall thisCase = (FunctionCall)this;
                      FunctionCall expression = (FunctionCall)otherExpr;
@@ -288,7 +288,7 @@ namespace DyScriptCompiler
                      FSharpList<Expression> otherArguments = expression.item2;
                      return arguments.CompareTo(otherArguments, comp);
                   }
-               case 15:
+               case SemTree.Expr.Tags.MemberAccess:
                   {
                      MemberAccess thisCase = (MemberAccess)this;
                      MemberAccess expression = (MemberAccess)otherExpr;
@@ -305,7 +305,7 @@ namespace DyScriptCompiler
                      }
                      return string.CompareOrdinal(thisCase.item2, expression.item2);
                   }
-               case 16:
+               case SemTree.Expr.Tags.RecordLiteral:
                   {
                      RecordLiteral recordInstantiation = (RecordLiteral)this;
                      RecordLiteral otherRecord = (RecordLiteral)otherExpr;
@@ -326,7 +326,7 @@ namespace DyScriptCompiler
                      FSharpList<Tuple<string, Expression>> otherFields = otherRecord.item2;
                      return fields.CompareTo(otherFields, comp);
                   }
-               case 17:
+               case SemTree.Expr.Tags.MapLiteral:
                   {
                      MapLiteral mapInstantiation = (MapLiteral)this;
                      MapLiteral otherMap = (MapLiteral)otherExpr;
@@ -336,7 +336,7 @@ namespace DyScriptCompiler
                      FSharpList<Tuple<Expression, Expression>> other = otherMap.item;
                      return item.CompareTo(other, comp);
                   }
-               case 18:
+               case SemTree.Expr.Tags.EnumLiteral:
                   {
                      EnumLiteral enumLiteral = (EnumLiteral)this;
                      EnumLiteral enumInstantiation = (EnumLiteral)otherExpr;
@@ -353,7 +353,7 @@ namespace DyScriptCompiler
                      }
                      return string.CompareOrdinal(enumLiteral.item2, enumInstantiation.item2);
                   }
-               case 19:
+               case SemTree.Expr.Tags.WhenExpression:
                   {
                      WhenExpression whenExpression = (WhenExpression)this;
                      WhenExpression otherWhen = (WhenExpression)otherExpr;
@@ -393,7 +393,7 @@ namespace DyScriptCompiler
             int hash = 0;
             switch (Tag)
             {
-               case 0:
+               case SemTree.Expr.Tags.String:
                   {
                      String thisCase = (String)thisExpr;
                      hash = 0;
@@ -407,7 +407,7 @@ namespace DyScriptCompiler
                            ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 1:
+               case SemTree.Expr.Tags.InterpolatedString:
                   {
                      InterpolatedString thisCase = (InterpolatedString)thisExpr;
                      hash = 1;
@@ -421,14 +421,14 @@ namespace DyScriptCompiler
                            ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 2:
+               case SemTree.Expr.Tags.Integer:
                   {
                      Integer thisCase = (Integer)thisExpr;
                      hash = 2;
                      hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 3:
+               case SemTree.Expr.Tags.Boolean:
                   {
                      Boolean thisCase = (Boolean)thisExpr;
                      hash = 3;
@@ -437,21 +437,21 @@ namespace DyScriptCompiler
                      hash = -1640531527 + ((thisCase.item ? 1 : 0) + ((hash << 6) + (hash >> 2)));
                      return hash;
                   }
-               case 4:
+               case SemTree.Expr.Tags.Real:
                   {
                      Real thisCase = (Real)thisExpr;
                      hash = 4;
                      hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 5:
+               case SemTree.Expr.Tags.List:
                   {
                      List thisCase = (List)thisExpr;
                      hash = 5;
                      hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 7:
+               case SemTree.Expr.Tags.BinaryOperation:
                   {
                      BinaryOperation thisCase = (BinaryOperation)thisExpr;
                      hash = 7;
@@ -463,7 +463,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 8:
+               case SemTree.Expr.Tags.UnaryPrefixOperation:
                   {
                      UnaryPrefixOperation thisCase = (UnaryPrefixOperation)thisExpr;
                      hash = 8;
@@ -471,7 +471,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 9:
+               case SemTree.Expr.Tags.UnaryPostfixOperation:
                   {
                      UnaryPostfixOperation thisCase = (UnaryPostfixOperation)thisExpr;
                      hash = 9;
@@ -479,7 +479,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 10:
+               case SemTree.Expr.Tags.IsTypeCheck:
                   {
                      IsTypeCheck thisCase = (IsTypeCheck)thisExpr;
                      hash = 10;
@@ -499,7 +499,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 11:
+               case SemTree.Expr.Tags.TypeCast:
                   {
                      TypeCast thisCase = (TypeCast)thisExpr;
                      hash = 11;
@@ -507,7 +507,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 12:
+               case SemTree.Expr.Tags.Assignment:
                   {
                      Assignment thisCase = (Assignment)thisExpr;
                      hash = 12;
@@ -515,14 +515,14 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 13:
+               case SemTree.Expr.Tags.Var:
                   {
                      Var thisCase = (Var)thisExpr;
                      hash = 13;
                      hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 14:
+               case SemTree.Expr.Tags.FunctionCall:
                   {
                      FunctionCall thisCase = (FunctionCall)thisExpr;
                      hash = 14;
@@ -530,7 +530,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 15:
+               case SemTree.Expr.Tags.MemberAccess:
                   {
                      MemberAccess thisCase = (MemberAccess)thisExpr;
                      hash = 15;
@@ -541,7 +541,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 16:
+               case SemTree.Expr.Tags.RecordLiteral:
                   {
                      RecordLiteral thisCase = (RecordLiteral)thisExpr;
                      hash = 16;
@@ -549,14 +549,14 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 17:
+               case SemTree.Expr.Tags.MapLiteral:
                   {
                      MapLiteral thisCase = (MapLiteral)thisExpr;
                      hash = 17;
                      hash = -1640531527 + thisCase.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 18:
+               case SemTree.Expr.Tags.EnumLiteral:
                   {
                      EnumLiteral thisCase = (EnumLiteral)thisExpr;
                      hash = 18;
@@ -567,7 +567,7 @@ namespace DyScriptCompiler
                      hash = -1640531527 + thisCase.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2));
                      return hash;
                   }
-               case 19:
+               case SemTree.Expr.Tags.WhenExpression:
                   {
                      WhenExpression thisCase = (WhenExpression)thisExpr;
                      hash = 19;
@@ -611,7 +611,7 @@ namespace DyScriptCompiler
                }
                switch (Tag)
                {
-                  case 0:
+                  case SemTree.Expr.Tags.String:
                      {
                         String thisCase = (String)expr;
                         String expression = (String)obj;
@@ -619,7 +619,7 @@ namespace DyScriptCompiler
                         // never throws on null fields.
                         return string.Equals(thisCase.item, expression.item);
                      }
-                  case 1:
+                  case SemTree.Expr.Tags.InterpolatedString:
                      {
                         InterpolatedString thisCase = (InterpolatedString)expr;
                         InterpolatedString otherInterpolated = (InterpolatedString)obj;
@@ -631,7 +631,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 2:
+                  case SemTree.Expr.Tags.Integer:
                      {
                         Integer thisCase = (Integer)expr;
                         Integer expression = (Integer)obj;
@@ -639,13 +639,13 @@ namespace DyScriptCompiler
                         AST.IntegerLiteralValue other = expression.item;
                         return item.Equals(other, comp);
                      }
-                  case 3:
+                  case SemTree.Expr.Tags.Boolean:
                      {
                         Boolean thisCase = (Boolean)expr;
                         Boolean expression = (Boolean)obj;
                         return thisCase.item == expression.item;
                      }
-                  case 4:
+                  case SemTree.Expr.Tags.Real:
                      {
                         Real thisCase = (Real)expr;
                         Real expression = (Real)obj;
@@ -653,7 +653,7 @@ namespace DyScriptCompiler
                         AST.RealLiteralValue other = expression.item;
                         return item.Equals(other, comp);
                      }
-                  case 5:
+                  case SemTree.Expr.Tags.List:
                      {
                         List thisCase = (List)expr;
                         List expression = (List)obj;
@@ -661,7 +661,7 @@ namespace DyScriptCompiler
                         FSharpList<Expression> other = expression.item;
                         return item.Equals(other, comp);
                      }
-                  case 7:
+                  case SemTree.Expr.Tags.BinaryOperation:
                      {
                         BinaryOperation operation = (BinaryOperation)expr;
                         BinaryOperation newOperator = (BinaryOperation)obj;
@@ -681,7 +681,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 8:
+                  case SemTree.Expr.Tags.UnaryPrefixOperation:
                      {
                         UnaryPrefixOperation newOperation = (UnaryPrefixOperation)expr;
                         UnaryPrefixOperation otherOperation = (UnaryPrefixOperation)obj;
@@ -695,7 +695,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 9:
+                  case SemTree.Expr.Tags.UnaryPostfixOperation:
                      {
                         UnaryPostfixOperation operation = (UnaryPostfixOperation)expr;
                         UnaryPostfixOperation newOperator = (UnaryPostfixOperation)obj;
@@ -709,7 +709,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 10:
+                  case SemTree.Expr.Tags.IsTypeCheck:
                      {
                         IsTypeCheck isTypeCheck = (IsTypeCheck)expr;
                         IsTypeCheck typeExpression = (IsTypeCheck)obj;
@@ -737,7 +737,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 11:
+                  case SemTree.Expr.Tags.TypeCast:
                      {
                         TypeCast cast = (TypeCast)expr;
                         TypeCast typedCast = (TypeCast)obj;
@@ -751,7 +751,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 12:
+                  case SemTree.Expr.Tags.Assignment:
                      {
                         Assignment assignment = (Assignment)expr;
                         Assignment otherAssignment = (Assignment)obj;
@@ -765,7 +765,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 13:
+                  case SemTree.Expr.Tags.Var:
                      {
                         Var variable = (Var)expr;
                         Var otherVariable = (Var)obj;
@@ -773,7 +773,7 @@ namespace DyScriptCompiler
                         Variable other = otherVariable.item;
                         return item.Equals(other, comp);
                      }
-                  case 14:
+                  case SemTree.Expr.Tags.FunctionCall:
                      {
                         FunctionCall thisCase = (FunctionCall)expr;
                         FunctionCall expression = (FunctionCall)obj;
@@ -787,7 +787,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 15:
+                  case SemTree.Expr.Tags.MemberAccess:
                      {
                         MemberAccess thisCase = (MemberAccess)expr;
                         MemberAccess expression = (MemberAccess)obj;
@@ -801,7 +801,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 16:
+                  case SemTree.Expr.Tags.RecordLiteral:
                      {
                         RecordLiteral recordInstantiation = (RecordLiteral)expr;
                         RecordLiteral otherRecord = (RecordLiteral)obj;
@@ -817,7 +817,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 17:
+                  case SemTree.Expr.Tags.MapLiteral:
                      {
                         MapLiteral mapInstantiation = (MapLiteral)expr;
                         MapLiteral otherMap = (MapLiteral)obj;
@@ -825,7 +825,7 @@ namespace DyScriptCompiler
                         FSharpList<Tuple<Expression, Expression>> other = otherMap.item;
                         return item.Equals(other, comp);
                      }
-                  case 18:
+                  case SemTree.Expr.Tags.EnumLiteral:
                      {
                         EnumLiteral enumLiteral = (EnumLiteral)expr;
                         EnumLiteral enumInstantiation = (EnumLiteral)obj;
@@ -837,7 +837,7 @@ namespace DyScriptCompiler
                         }
                         return false;
                      }
-                  case 19:
+                  case SemTree.Expr.Tags.WhenExpression:
                      {
                         WhenExpression whenExpression = (WhenExpression)expr;
                         WhenExpression otherWhen = (WhenExpression)obj;

@@ -57,7 +57,7 @@ namespace DyScriptCompiler
                 // default branch.
                 switch (this.Tag)
                 {
-                  case 0:
+                  case SemTree.Expr.Tags.String:
                     {
                       Expr.String obj_ = (Expr.String)this;
                       Expr.String item = ((Expr.String)expr);
@@ -67,7 +67,7 @@ namespace DyScriptCompiler
                       // strings are equal, and one null against a non-null string is not.
                       return string.Equals(item1, item1_);
                     }
-                  case 1:
+                  case SemTree.Expr.Tags.InterpolatedString:
                     {
                       Expr.InterpolatedString obj_ = (Expr.InterpolatedString)this;
                       Expr.InterpolatedString item = ((Expr.InterpolatedString)expr);
@@ -87,7 +87,7 @@ namespace DyScriptCompiler
                         return false;
                       }
                     }
-                  case 2:
+                  case SemTree.Expr.Tags.Integer:
                     {
                       Expr.Integer obj_ = (Expr.Integer)this;
                       Expr.Integer item = ((Expr.Integer)expr);
@@ -98,7 +98,7 @@ namespace DyScriptCompiler
                       // wherever one sits inside the compared value.
                       return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<AST.IntegerLiteralValue>(item1, item1_);
                     }
-                  case 3:
+                  case SemTree.Expr.Tags.Boolean:
                     {
                       Expr.Boolean obj_ = (Expr.Boolean)this;
                       Expr.Boolean item = ((Expr.Boolean)expr);
@@ -107,7 +107,7 @@ namespace DyScriptCompiler
                       // The two flags are compared directly as bools.
                       return item1 == item1_;
                     }
-                  case 4:
+                  case SemTree.Expr.Tags.Real:
                     {
                       Expr.Real obj_ = (Expr.Real)this;
                       Expr.Real item = ((Expr.Real)expr);
@@ -117,7 +117,7 @@ namespace DyScriptCompiler
                       // values built from the same NaN therefore still compare equal.
                       return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<AST.RealLiteralValue>(item1, item1_);
                     }
-                  case 5:
+                  case SemTree.Expr.Tags.List:
                     {
                       Expr.List obj_ = (Expr.List)this;
                       Expr.List item = ((Expr.List)expr);
@@ -126,7 +126,7 @@ namespace DyScriptCompiler
                       // Element order matters: [a; b] and [b; a] are different list nodes.
                       return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Expression>>(item1, item1_);
                     }
-                  case 7:
+                  case SemTree.Expr.Tags.BinaryOperation:
                     {
                       Expr.BinaryOperation obj_ = (Expr.BinaryOperation)this;
                       Expr.BinaryOperation item = ((Expr.BinaryOperation)expr);
@@ -162,7 +162,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 8:
+                  case SemTree.Expr.Tags.UnaryPrefixOperation:
                     {
                       Expr.UnaryPrefixOperation obj_ = (Expr.UnaryPrefixOperation)this;
                       Expr.UnaryPrefixOperation item = ((Expr.UnaryPrefixOperation)expr);
@@ -181,7 +181,7 @@ namespace DyScriptCompiler
                         return false;
                       }
                     }
-                  case 9:
+                  case SemTree.Expr.Tags.UnaryPostfixOperation:
                     {
                       Expr.UnaryPostfixOperation obj_ = (Expr.UnaryPostfixOperation)this;
                       Expr.UnaryPostfixOperation item = ((Expr.UnaryPostfixOperation)expr);
@@ -202,7 +202,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 10:
+                  case SemTree.Expr.Tags.IsTypeCheck:
                     {
                       Expr.IsTypeCheck obj_ = (Expr.IsTypeCheck)this;
                       Expr.IsTypeCheck item = ((Expr.IsTypeCheck)expr);
@@ -248,7 +248,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 11:
+                  case SemTree.Expr.Tags.TypeCast:
                     {
                       Expr.TypeCast obj_ = (Expr.TypeCast)this;
                       Expr.TypeCast item = ((Expr.TypeCast)expr);
@@ -269,7 +269,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 12:
+                  case SemTree.Expr.Tags.Assignment:
                     {
                       Expr.Assignment obj_ = (Expr.Assignment)this;
                       Expr.Assignment item = ((Expr.Assignment)expr);
@@ -290,7 +290,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 13:
+                  case SemTree.Expr.Tags.Var:
                     {
                       Expr.Var obj_ = (Expr.Var)this;
                       Expr.Var item = ((Expr.Var)expr);
@@ -300,7 +300,7 @@ namespace DyScriptCompiler
                       // would throw rather than compare.
                       return item1.Equals(item1_);
                     }
-                  case 14:
+                  case SemTree.Expr.Tags.FunctionCall:
                     {
                       Expr.FunctionCall obj_ = (Expr.FunctionCall)this;
                       Expr.FunctionCall item = ((Expr.FunctionCall)expr);
@@ -321,7 +321,7 @@ namespace DyScriptCompiler
                         }
                       }
                     }
-                  case 15:
+                  case SemTree.Expr.Tags.MemberAccess:
                     {
                       Expr.MemberAccess obj_ = (Expr.MemberAccess)this;
                       Expr.MemberAccess item = ((Expr.MemberAccess)expr);
@@ -341,7 +341,7 @@ namespace DyScriptCompiler
                         return false;
                       }
                     }
-                  case 16:
+                  case SemTree.Expr.Tags.RecordLiteral:
                     {
                       Expr.RecordLiteral obj_ = (Expr.RecordLiteral)this;
                       Expr.RecordLiteral item = ((Expr.RecordLiteral)expr);
@@ -364,7 +364,7 @@ namespace DyScriptCompiler
                         return false;
                       }
                     }
-                  case 17:
+                  case SemTree.Expr.Tags.MapLiteral:
                     {
                       Expr.MapLiteral obj_ = (Expr.MapLiteral)this;
                       Expr.MapLiteral item = ((Expr.MapLiteral)expr);
@@ -374,7 +374,7 @@ namespace DyScriptCompiler
                       // Reordered entries or duplicate keys make two literals unequal.
                       return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<Tuple<Expression, Expression>>>(item1, item1_);
                     }
-                  case 18:
+                  case SemTree.Expr.Tags.EnumLiteral:
                     {
                       Expr.EnumLiteral obj_ = (Expr.EnumLiteral)this;
                       Expr.EnumLiteral item = ((Expr.EnumLiteral)expr);
@@ -393,7 +393,7 @@ namespace DyScriptCompiler
                         return false;
                       }
                     }
-                  case 19:
+                  case SemTree.Expr.Tags.WhenExpression:
                     {
                       Expr.WhenExpression obj_ = (Expr.WhenExpression)this;
                       Expr.WhenExpression item = ((Expr.WhenExpression)expr);

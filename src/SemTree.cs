@@ -148,7 +148,7 @@ namespace DyScriptCompiler
         {
             switch (@this.Tag)
             {
-                case 0:
+                case SemTree.Stat.Tags.LetStatement:
                     int retval = 0;
                     Stat.LetStatement thisLet = (Stat.LetStatement)@this;
                     Stat.LetStatement otherLet = (Stat.LetStatement)obj;
@@ -170,7 +170,7 @@ namespace DyScriptCompiler
                     FSharpList<Expression> body = thisLet.item3;
                     FSharpList<Expression> objTemp2 = otherLet.item3;
                     return body.CompareTo(objTemp2, comp);
-                case 1:
+                case SemTree.Stat.Tags.VarStatement:
                     int retval2 = 0;
                     Stat.VarStatement thisVar = (Stat.VarStatement)@this;
                     Stat.VarStatement otherVar = (Stat.VarStatement)obj;
@@ -190,25 +190,25 @@ namespace DyScriptCompiler
                     FSharpList<Expression> body2 = thisVar.item3;
                     FSharpList<Expression> outobj = otherVar.item3;
                     return body2.CompareTo(outobj, comp2);
-                case 4:
+                case SemTree.Stat.Tags.ReturnStatement:
                     Stat.ReturnStatement temp = (Stat.ReturnStatement)@this;
                     Stat.ReturnStatement temp2 = (Stat.ReturnStatement)obj;
                     IComparer comp3 = LanguagePrimitives.GenericComparer;
                     FSharpList<Expression> values = temp.item;
                     FSharpList<Expression> values2 = temp2.item;
                     return values.CompareTo(values2, comp3);
-                case 5:
+                case SemTree.Stat.Tags.ExprStatement:
                     Stat.ExprStatement thisExprStat = (Stat.ExprStatement)@this;
                     Stat.ExprStatement otherExprStat = (Stat.ExprStatement)obj;
                     IComparer comp4 = LanguagePrimitives.GenericComparer;
                     Expression val = thisExprStat.item;
                     Expression val2 = otherExprStat.item;
                     return val.CompareTo(val2, comp4);
-                case 6:
+                case SemTree.Stat.Tags.ForEachItemStatement:
                     // This shares the separate for-each comparer, which always uses the generic
                     // comparer.
                     return CompareForEachItemStatements(@this, obj, null);
-                case 7:
+                case SemTree.Stat.Tags.WhileStatement:
                     Stat.WhileStatement thisWhile = (Stat.WhileStatement)@this;
                     Stat.WhileStatement otherWhile = (Stat.WhileStatement)obj;
                     IComparer comp5 = LanguagePrimitives.GenericComparer;
@@ -221,7 +221,7 @@ namespace DyScriptCompiler
                     FSharpList<Statement> block3 = thisWhile.item2;
                     FSharpList<Statement> block2 = otherWhile.item2;
                     return block3.CompareTo(block2, comp5);
-                case 8:
+                case SemTree.Stat.Tags.IfStatement:
                     Stat.IfStatement thisIf = (Stat.IfStatement)@this;
                     Stat.IfStatement otherIf = (Stat.IfStatement)obj;
                     IComparer comp6 = LanguagePrimitives.GenericComparer;
@@ -255,7 +255,7 @@ namespace DyScriptCompiler
         {
             switch (@this.Tag)
             {
-                case 0:
+                case SemTree.Stat.Tags.LetStatement:
                     int retval23 = 0;
                     Stat.LetStatement instr23 = (Stat.LetStatement)@this;
                     Stat.LetStatement inst23 = (Stat.LetStatement)objTemp;
@@ -272,7 +272,7 @@ namespace DyScriptCompiler
                     FSharpList<Expression> body23 = instr23.item3;
                     FSharpList<Expression> targetBody23 = inst23.item3;
                     return body23.CompareTo(targetBody23, comp);
-                case 1:
+                case SemTree.Stat.Tags.VarStatement:
                     int retval24 = 0;
                     Stat.VarStatement instr24 = (Stat.VarStatement)@this;
                     Stat.VarStatement inst24 = (Stat.VarStatement)objTemp;
@@ -289,19 +289,19 @@ namespace DyScriptCompiler
                     FSharpList<Expression> body24 = instr24.item3;
                     FSharpList<Expression> targetBody24 = inst24.item3;
                     return body24.CompareTo(targetBody24, comp);
-                case 4:
+                case SemTree.Stat.Tags.ReturnStatement:
                     Stat.ReturnStatement instr25 = (Stat.ReturnStatement)@this;
                     Stat.ReturnStatement inst25 = (Stat.ReturnStatement)objTemp;
                     FSharpList<Expression> values25 = instr25.item;
                     FSharpList<Expression> inVal25 = inst25.item;
                     return values25.CompareTo(inVal25, comp);
-                case 5:
+                case SemTree.Stat.Tags.ExprStatement:
                     Stat.ExprStatement instr26 = (Stat.ExprStatement)@this;
                     Stat.ExprStatement inst26 = (Stat.ExprStatement)objTemp;
                     Expression value26 = instr26.item;
                     Expression val26 = inst26.item;
                     return value26.CompareTo(val26, comp);
-                case 6:
+                case SemTree.Stat.Tags.ForEachItemStatement:
                     Stat.ForEachItemStatement instr27 = (Stat.ForEachItemStatement)@this;
                     Stat.ForEachItemStatement inst27 = (Stat.ForEachItemStatement)objTemp;
                     // Ordinal here too, matching the default overload, so both overloads order
@@ -322,7 +322,7 @@ namespace DyScriptCompiler
                     FSharpList<Statement> block23 = instr27.item4;
                     FSharpList<Statement> block26 = inst27.item4;
                     return block23.CompareTo(block26, comp);
-                case 7:
+                case SemTree.Stat.Tags.WhileStatement:
                     Stat.WhileStatement instr28 = (Stat.WhileStatement)@this;
                     Stat.WhileStatement inst28 = (Stat.WhileStatement)objTemp;
                     Expression condexpr = instr28.item1;
@@ -333,7 +333,7 @@ namespace DyScriptCompiler
                     FSharpList<Statement> block27 = instr28.item2;
                     FSharpList<Statement> block28 = inst28.item2;
                     return block27.CompareTo(block28, comp);
-                case 8:
+                case SemTree.Stat.Tags.IfStatement:
                     Stat.IfStatement thisIf = (Stat.IfStatement)@this;
                     Stat.IfStatement otherIf = (Stat.IfStatement)objTemp;
                     Expression condexpr2 = thisIf.item1;
@@ -362,7 +362,7 @@ namespace DyScriptCompiler
             int num;
             switch (@this.Tag)
             {
-                case 0:
+                case SemTree.Stat.Tags.LetStatement:
                     Stat.LetStatement exc;
                     exc = (Stat.LetStatement)@this;
                     num = 0;
@@ -375,7 +375,7 @@ namespace DyScriptCompiler
                     num = -1640531527 + (exc.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (exc.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
-                case 1:
+                case SemTree.Stat.Tags.VarStatement:
                     Stat.VarStatement thisVar;
                     thisVar = (Stat.VarStatement)@this;
                     num = 1;
@@ -383,19 +383,19 @@ namespace DyScriptCompiler
                     num = -1640531527 + (thisVar.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (thisVar.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
-                case 4:
+                case SemTree.Stat.Tags.ReturnStatement:
                     Stat.ReturnStatement expr11;
                     expr11 = (Stat.ReturnStatement)@this;
                     num = 4;
                     num = -1640531527 + (expr11.item.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
-                case 5:
+                case SemTree.Stat.Tags.ExprStatement:
                     Stat.ExprStatement expr12;
                     expr12 = (Stat.ExprStatement)@this;
                     num = 5;
                     num = -1640531527 + (expr12.item.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
-                case 6:
+                case SemTree.Stat.Tags.ForEachItemStatement:
                     int num2;
                     Stat.ForEachItemStatement expr10;
                     expr10 = (Stat.ForEachItemStatement)@this;
@@ -415,14 +415,14 @@ namespace DyScriptCompiler
                         num3 = variable.GetHashCode();
                     num = num2 + (num3 + ((num << 6) + (num >> 2)));
                     return num;
-                case 7:
+                case SemTree.Stat.Tags.WhileStatement:
                     Stat.WhileStatement expr8;
                     expr8 = (Stat.WhileStatement)@this;
                     num = 7;
                     num = -1640531527 + (expr8.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (expr8.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
-                case 8:
+                case SemTree.Stat.Tags.IfStatement:
                     Stat.IfStatement expr9;
                     expr9 = (Stat.IfStatement)@this;
                     num = 8;
@@ -444,7 +444,7 @@ namespace DyScriptCompiler
         {
             switch (@this.Tag)
             {
-                case 0:
+                case SemTree.Stat.Tags.LetStatement:
                     Stat.LetStatement exc;
                     Stat.LetStatement excTemp;
                     Modifiers.ScopeModifier modifier;
@@ -470,7 +470,7 @@ namespace DyScriptCompiler
                         return false;
                     }
                     return false;
-                case 1:
+                case SemTree.Stat.Tags.VarStatement:
                     Stat.VarStatement thisVar;
                     Stat.VarStatement otherVar;
                     Modifiers.ScopeModifier modifier3;
@@ -496,7 +496,7 @@ namespace DyScriptCompiler
                         return false;
                     }
                     return false;
-                case 4:
+                case SemTree.Stat.Tags.ReturnStatement:
                     Stat.ReturnStatement temp;
                     Stat.ReturnStatement temp2;
                     temp = (Stat.ReturnStatement)@this;
@@ -504,7 +504,7 @@ namespace DyScriptCompiler
                     body = temp.item;
                     body2 = temp2.item;
                     return body.Equals(body2, comp);
-                case 5:
+                case SemTree.Stat.Tags.ExprStatement:
                     Stat.ExprStatement thisExprStat;
                     Stat.ExprStatement otherExprStat;
                     Expression val;
@@ -514,7 +514,7 @@ namespace DyScriptCompiler
                     val = thisExprStat.item;
                     val2 = otherExprStat.item;
                     return val.Equals(val2, comp);
-                case 6:
+                case SemTree.Stat.Tags.ForEachItemStatement:
                     Stat.ForEachItemStatement exc2;
                     Stat.ForEachItemStatement excTemp2;
                     string val3;
@@ -550,7 +550,7 @@ namespace DyScriptCompiler
                         return false;
                     }
                     return false;
-                case 7:
+                case SemTree.Stat.Tags.WhileStatement:
                     Stat.WhileStatement thisWhile;
                     Stat.WhileStatement otherWhile;
                     Expression condexpr;
@@ -566,7 +566,7 @@ namespace DyScriptCompiler
                         return block.Equals(excTemp3, comp);
                     }
                     return false;
-                case 8:
+                case SemTree.Stat.Tags.IfStatement:
                     Stat.IfStatement convert;
                     Stat.IfStatement convert2;
                     Expression condexpr3;

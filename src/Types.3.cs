@@ -329,7 +329,7 @@ namespace DyScriptCompiler {
       public bool IsUnit {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 0;
+          return Tag == Types.DynamicType.Tags.Unit;
         }
       }
       
@@ -351,7 +351,7 @@ namespace DyScriptCompiler {
       public bool IsAny {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 1;
+          return Tag == Types.DynamicType.Tags.Any;
         }
       }
       
@@ -373,7 +373,7 @@ namespace DyScriptCompiler {
       public bool IsNull {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 2;
+          return Tag == Types.DynamicType.Tags.Null;
         }
       }
       
@@ -395,7 +395,7 @@ namespace DyScriptCompiler {
       public bool IsString {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 3;
+          return Tag == Types.DynamicType.Tags.String;
         }
       }
       
@@ -417,7 +417,7 @@ namespace DyScriptCompiler {
       public bool IsInt8 {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 4;
+          return Tag == Types.DynamicType.Tags.Int8;
         }
       }
       
@@ -439,7 +439,7 @@ namespace DyScriptCompiler {
       public bool IsInt16 {
         [global::System.Diagnostics.DebuggerNonUserCode]
         get {
-          return Tag == 5;
+          return Tag == Types.DynamicType.Tags.Int16;
         }
       }
       

@@ -31,7 +31,7 @@ namespace DyScriptCompiler {
         {
           // Case tests compare only the tag, so they never cast or touch a payload. The tag
           // numbers must stay in step with the UnionCase indexes on the case accessors.
-          return Tag == 6;
+          return Tag == Types.DynamicType.Tags.Int32;
         }
       }
 
@@ -54,7 +54,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 7;
+          return Tag == Types.DynamicType.Tags.Int64;
         }
       }
 
@@ -77,7 +77,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 8;
+          return Tag == Types.DynamicType.Tags.UInt8;
         }
       }
 
@@ -100,7 +100,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 9;
+          return Tag == Types.DynamicType.Tags.UInt16;
         }
       }
 
@@ -123,7 +123,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 10;
+          return Tag == Types.DynamicType.Tags.UInt32;
         }
       }
 
@@ -146,7 +146,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 11;
+          return Tag == Types.DynamicType.Tags.UInt64;
         }
       }
 
@@ -169,7 +169,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 12;
+          return Tag == Types.DynamicType.Tags.Real32;
         }
       }
 
@@ -192,7 +192,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 13;
+          return Tag == Types.DynamicType.Tags.Real64;
         }
       }
 
@@ -215,7 +215,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 14;
+          return Tag == Types.DynamicType.Tags.Bool;
         }
       }
 
@@ -233,7 +233,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 15;
+          return Tag == Types.DynamicType.Tags.Record;
         }
       }
 
@@ -251,7 +251,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 16;
+          return Tag == Types.DynamicType.Tags.Trait;
         }
       }
 
@@ -269,7 +269,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 17;
+          return Tag == Types.DynamicType.Tags.ComplexTrait;
         }
       }
 
@@ -287,7 +287,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 18;
+          return Tag == Types.DynamicType.Tags.Func;
         }
       }
 
@@ -305,7 +305,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 19;
+          return Tag == Types.DynamicType.Tags.Enum;
         }
       }
 
@@ -325,7 +325,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 20;
+          return Tag == Types.DynamicType.Tags.List;
         }
       }
 
@@ -345,7 +345,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 21;
+          return Tag == Types.DynamicType.Tags.Table;
         }
       }
 
@@ -363,7 +363,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 22;
+          return Tag == Types.DynamicType.Tags.Nullable;
         }
       }
 
@@ -383,7 +383,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 23;
+          return Tag == Types.DynamicType.Tags.UnionType;
         }
       }
 
@@ -403,7 +403,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 24;
+          return Tag == Types.DynamicType.Tags.TupleType;
         }
       }
 
@@ -421,7 +421,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 25;
+          return Tag == Types.DynamicType.Tags.Deferred;
         }
       }
 
@@ -441,7 +441,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 26;
+          return Tag == Types.DynamicType.Tags.Pending;
         }
       }
 
@@ -460,7 +460,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 27;
+          return Tag == Types.DynamicType.Tags.Generic;
         }
       }
 
@@ -483,7 +483,7 @@ namespace DyScriptCompiler {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         get
         {
-          return Tag == 28;
+          return Tag == Types.DynamicType.Tags.ForeignPtr;
         }
       }
 
@@ -577,7 +577,7 @@ namespace DyScriptCompiler {
           int hash = 0;
           switch (Tag)
           {
-            case 15:
+            case Types.DynamicType.Tags.Record:
               {
                 Record record = (Record)this;
                 hash = 15;
@@ -588,42 +588,42 @@ namespace DyScriptCompiler {
                 hash = -1640531527 + (record.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 16:
+            case Types.DynamicType.Tags.Trait:
               {
                 Trait trait = (Trait)this;
                 hash = 16;
                 hash = -1640531527 + (trait.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 17:
+            case Types.DynamicType.Tags.ComplexTrait:
               {
                 ComplexTrait complexTrait = (ComplexTrait)this;
                 hash = 17;
                 hash = -1640531527 + (complexTrait.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 18:
+            case Types.DynamicType.Tags.Func:
               {
                 Func func = (Func)this;
                 hash = 18;
                 hash = -1640531527 + (func.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 19:
+            case Types.DynamicType.Tags.Enum:
               {
                 global::DyScriptCompiler.Types.DynamicType.Enum @enum = (global::DyScriptCompiler.Types.DynamicType.Enum)this;
                 hash = 19;
                 hash = -1640531527 + (@enum.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 20:
+            case Types.DynamicType.Tags.List:
               {
                 List list = (List)this;
                 hash = 20;
                 hash = -1640531527 + (list.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 21:
+            case Types.DynamicType.Tags.Table:
               {
                 Table table = (Table)this;
                 hash = 21;
@@ -634,14 +634,14 @@ namespace DyScriptCompiler {
                 hash = -1640531527 + (table.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 22:
+            case Types.DynamicType.Tags.Nullable:
               {
                 Nullable nullable = (Nullable)this;
                 hash = 22;
                 hash = -1640531527 + (nullable.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 23:
+            case Types.DynamicType.Tags.UnionType:
               {
                 UnionType unionType = (UnionType)this;
                 hash = 23;
@@ -651,21 +651,21 @@ namespace DyScriptCompiler {
                 hash = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, unionType.item) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 24:
+            case Types.DynamicType.Tags.TupleType:
               {
                 TupleType tupleType = (TupleType)this;
                 hash = 24;
                 hash = -1640531527 + (tupleType.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 25:
+            case Types.DynamicType.Tags.Deferred:
               {
                 Deferred deferred = (Deferred)this;
                 hash = 25;
                 hash = -1640531527 + (deferred.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 26:
+            case Types.DynamicType.Tags.Pending:
               {
                 Pending pending = (Pending)this;
                 hash = 26;
@@ -675,7 +675,7 @@ namespace DyScriptCompiler {
                 hash = -1640531527 + (pending.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
               }
-            case 27:
+            case Types.DynamicType.Tags.Generic:
               {
                 Generic generic = (Generic)this;
                 hash = 27;
