@@ -22,7 +22,7 @@ public static class DyModuleModule
 
     internal static Types.TraitTy TraitTypeValue => Build.BuiltinLibrary.IteratorTrait;
 
-    internal static Types.DynamicType DyTypeValue => Build.BuiltinLibrary.IterableType;
+    internal static Types.DynamicType DyTypeValue => Build.BuiltinLibrary.IteratorType;
 
     internal static Types.TraitTy TraitTypeAlias => Build.BuiltinLibrary.IterableTrait;
 

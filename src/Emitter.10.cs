@@ -102,14 +102,14 @@ public static partial class Emitter
         
 
     /// <summary>
-    /// Curried folder for the trait field layout. It unpacks the (layout, offset) state into a
+    /// Curried folder for a record or trait field layout. It unpacks the (layout, offset) state into a
     /// FieldLayoutStep for the next field.
     /// </summary>
     [Serializable]
-    internal class TraitFieldFolder: FSharpFunc<Tuple<ListLoc, byte>, FSharpFunc<Types.RecordMemberType, Tuple<ListLoc, byte>>>
+    internal class FieldLayoutFolder: FSharpFunc<Tuple<ListLoc, byte>, FSharpFunc<Types.RecordMemberType, Tuple<ListLoc, byte>>>
     {
         [DebuggerNonUserCode]
-        internal TraitFieldFolder()
+        internal FieldLayoutFolder()
         {
         }
         public override FSharpFunc<Types.RecordMemberType, Tuple<ListLoc, byte>> Invoke(Tuple<ListLoc, byte> tupledArg)
@@ -118,7 +118,7 @@ public static partial class Emitter
             byte b = tupledArg.Item2;
             return new Emitter.FieldLayoutStep(a, b);
         }
-        internal static readonly Emitter.TraitFieldFolder LayoutStepFactoryInstance = new Emitter.TraitFieldFolder();
+        internal static readonly Emitter.FieldLayoutFolder LayoutStepFactoryInstance = new Emitter.FieldLayoutFolder();
     }
 
         

@@ -23,17 +23,17 @@ public static partial class Emitter
         internal static readonly ContextTypesCurried Instance = new();
     }
 
-    internal sealed class ModuleMemberSelector : FSharpFunc<DyModule, FSharpMap<string, DyModuleTypeMember>>
+    internal sealed class ModuleTypesSelector : FSharpFunc<DyModule, FSharpMap<string, DyModuleTypeMember>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal ModuleMemberSelector()
+        internal ModuleTypesSelector()
         {
         }
         public override FSharpMap<string, DyModuleTypeMember> Invoke(DyModule m)
         {
             return m.types;
         }
-        internal static readonly ModuleMemberSelector Instance = new();
+        internal static readonly ModuleTypesSelector Instance = new();
     }
 
     internal sealed class ModuleNameMismatch : FSharpFunc<DyModule, bool>

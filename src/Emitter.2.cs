@@ -245,7 +245,7 @@ public static partial class Emitter
                 // in the fold state carries the running offset and is dropped once the layout is
                 // built.
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
-                    TraitFieldFolder.LayoutStepFactoryInstance,
+                    FieldLayoutFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
                     ListModule.Filter<Types.RecordMemberType>(RecordFieldFilter.UnflaggedMemberFilterInstance, record.members));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(
@@ -262,7 +262,7 @@ public static partial class Emitter
             {
                 Types.TraitTy trait = ((DynamicType.Trait)type).Item;
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
-                    TraitFieldFolder.LayoutStepFactoryInstance,
+                    FieldLayoutFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
                     ListModule.Filter<Types.RecordMemberType>(TraitFieldFilter.UnflaggedMemberSelectorInstance, trait.MemberTypes));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(

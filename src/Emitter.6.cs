@@ -438,7 +438,7 @@ namespace DyScriptCompiler
     {
         // Shared counter threaded through every function emission so generated variable names stay
         // unique across the whole module.
-        FSharpRef<int> instance = new FSharpRef<int>(0);
+        FSharpRef<int> uniqueVarCounter = new FSharpRef<int>(0);
 
         // Every function but the module entry function is entered into the context before any
         // body is emitted, so a function can call one defined later in the file.
@@ -467,7 +467,7 @@ namespace DyScriptCompiler
             forwardRefTypesCtxt,
             FSharpList<EmitType>.Empty),
           ListModule.Map<DyModule, FSharpMap<string, DyModuleTypeMember>>(
-            ModuleMemberSelector.Instance,
+            ModuleTypesSelector.Instance,
             ListModule.Filter(
               new ModuleNameMismatch(tree),
               modules)));
@@ -481,7 +481,7 @@ namespace DyScriptCompiler
         Tuple<EmitContext, FSharpList<EmitFunction> > tuple2 = ListModule.Fold(
           new FunctionEmitStep(
             modules,
-            instance),
+            uniqueVarCounter),
           new Tuple<EmitContext, FSharpList<EmitFunction> >(
             item3,
             FSharpList<EmitFunction>.Empty),

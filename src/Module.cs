@@ -584,7 +584,7 @@ public static class Module
     internal static Types.TraitTy probablyCall => Build.BuiltinLibrary.IteratorTrait;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static Types.DynamicType probablyCallTy => Build.BuiltinLibrary.IterableType;
+    internal static Types.DynamicType probablyCallTy => Build.BuiltinLibrary.IteratorType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static Types.TraitTy str => Build.BuiltinLibrary.IterableTrait;

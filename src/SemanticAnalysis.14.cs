@@ -65,13 +65,13 @@ namespace DyScriptCompiler
             }
         }
 
-        internal sealed class ApxFolder : OptimizedClosures.FSharpFunc<FSharpList<Tuple<string, SemTree.Expression>>, string, Types.DynamicType, FSharpList<Tuple<string, SemTree.Expression>>>
+        internal sealed class FieldAccessFolder : OptimizedClosures.FSharpFunc<FSharpList<Tuple<string, SemTree.Expression>>, string, Types.DynamicType, FSharpList<Tuple<string, SemTree.Expression>>>
         {
             public AST.Expression expr;
             public SemTree.Expression replacement;
             public FSharpMap<string, Types.DynamicType> members;
 
-            internal ApxFolder(AST.Expression expr, SemTree.Expression replacement, FSharpMap<string, Types.DynamicType> members)
+            internal FieldAccessFolder(AST.Expression expr, SemTree.Expression replacement, FSharpMap<string, Types.DynamicType> members)
             {
                 this.expr = expr;
                 this.replacement = replacement;
@@ -101,7 +101,7 @@ namespace DyScriptCompiler
 
             /// <summary>
             /// Appending a one-element list copies acc each time, so folding n entries costs O(n²).
-            /// Unlike ApxFolder, it keeps the fold order, so entries come out in ascending key
+            /// Unlike FieldAccessFolder, it keeps the fold order, so entries come out in ascending key
             /// order for an F# map.
             /// </summary>
             public override FSharpList<Tuple<string, SemTree.Expression>> Invoke(FSharpList<Tuple<string, SemTree.Expression>> acc, string k, SemTree.Expression v)

@@ -1468,7 +1468,7 @@ namespace DyScriptCompiler
 				var impliedSubexpressions_1 = MapModule.Filter(FuncConvert.FromFunc((string k, Types.DynamicType v) => !values.ContainsKey(k)), impliedSubexpressions);
 				// add them if they're not present
 				var impliedMembers = MapModule.Fold<string, Types.DynamicType, FSharpList<Tuple<string, SemTree.Expression>>>(
-					new ApxFolder(expr1, recordValue, impliedSubexpressions),
+					new FieldAccessFolder(expr1, recordValue, impliedSubexpressions),
 					ListModule.Empty<Tuple<string, SemTree.Expression>>(),
 					impliedSubexpressions_1);
 				var givenMembers = MapModule.Fold(

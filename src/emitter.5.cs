@@ -241,22 +241,22 @@ public static partial class Emitter
                                         FSharpList<Instruction>.Empty),
                                     ctxt, 1);
                             }
-                        // Tag 14 folds to 0 or 1: zero maps to 0 and every other literal, negative
+                        // A Bool folds to 0 or 1: zero maps to 0 and every other literal, negative
                         // included, maps to 1.
                         case Types.DynamicType.Tags.Bool:
                             {
-                                Instruction cheapName;
+                                Instruction boolPush;
                                 if (IntegerLiteralValueModule.isZero(value))
                                 {
-                                    cheapName = Instruction.NewPushInt8(0);
+                                    boolPush = Instruction.NewPushInt8(0);
                                 }
                                 else
                                 {
-                                    cheapName = Instruction.NewPushInt8(1);
+                                    boolPush = Instruction.NewPushInt8(1);
                                 }
 
                                 return new Tuple<FSharpList<Instruction>, EmitContext, int>(
-                                    FSharpList<Instruction>.Cons(cheapName, FSharpList<Instruction>.Empty),
+                                    FSharpList<Instruction>.Cons(boolPush, FSharpList<Instruction>.Empty),
                                     ctxt, 1);
                             }
                         default:
@@ -349,13 +349,13 @@ public static partial class Emitter
         int jumpAhead = patternsCode.Length - 1;
         // The value is the sum of all clause lengths, not the longest one; with clause sizes 3, 4
         // and 5 it is 12, cast to short, so a total above 32767 wraps negative.
-        short longestPatternSize = (short)ListModule.Reduce<int>(IntAddition.AddInstance, ListModule.Map<FSharpList<Instruction>, int>(InstructionCounter.LengthInstance, patternsCode));
+        short totalPatternSize = (short)ListModule.Reduce<int>(IntAddition.AddInstance, ListModule.Map<FSharpList<Instruction>, int>(InstructionCounter.LengthInstance, patternsCode));
         // Fold seed: instruction list starts empty, the jump distance starts at total clause size
         // plus one per clause boundary (12 + 2 = 14 for three clauses), and the clause countdown
         // starts at clause count minus one.
         Tuple<FSharpList<Instruction>, short, int> matchValue_28 = ListModule.Fold<FSharpList<Instruction>, Tuple<FSharpList<Instruction>, short, int>>(
             JumpPatchAccumulator.JumpPatchInstance,
-            new Tuple<FSharpList<Instruction>, short, int>(FSharpList<Instruction>.Empty, (short)(longestPatternSize + ((short)jumpAhead)), jumpAhead), patternsCode);
+            new Tuple<FSharpList<Instruction>, short, int>(FSharpList<Instruction>.Empty, (short)(totalPatternSize + ((short)jumpAhead)), jumpAhead), patternsCode);
         FSharpList<Instruction> cases = matchValue_28.Item1;
         // The store must precede all clause code because each clause reads resVar.
         FSharpList<Instruction> storeResultCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(conditionCode, FSharpList<Instruction>.Cons(getStoreOperation(resVar), FSharpList<Instruction>.Empty));

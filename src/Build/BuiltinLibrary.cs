@@ -31,7 +31,7 @@ namespace Build
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly TraitTy IteratorTrait;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly DynamicType IterableType;
+        internal static readonly DynamicType IteratorType;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly TraitTy IterableTrait;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -356,8 +356,8 @@ namespace Build
             // Generic over one constrained type parameter. next takes no arguments and returns
             // Bool; current takes none and returns the generic T.
             IteratorTrait = new TraitTy(FSharpList<ConstrainedType>.Cons(AnyTypeParameter, FSharpList<ConstrainedType>.Empty), FSharpList<RecordMemberType>.Cons(new RecordMemberType("next", DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, FSharpList<DynamicType>.Empty, DynamicType.Bool, false)), false, true), FSharpList<RecordMemberType>.Cons(new RecordMemberType("current", DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, FSharpList<DynamicType>.Empty, DynamicType.NewGeneric("T"), false)), false, true), FSharpList<RecordMemberType>.Empty)), "core::Iterator");
-            IterableType = DynamicType.NewTrait(IteratorTrait);
-            IterableTrait = new TraitTy(FSharpList<ConstrainedType>.Cons(AnyTypeParameter, FSharpList<ConstrainedType>.Empty), FSharpList<RecordMemberType>.Cons(new RecordMemberType("iterator", DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, FSharpList<DynamicType>.Empty, IterableType, false)), false, true), FSharpList<RecordMemberType>.Empty), "core::Iterable");
+            IteratorType = DynamicType.NewTrait(IteratorTrait);
+            IterableTrait = new TraitTy(FSharpList<ConstrainedType>.Cons(AnyTypeParameter, FSharpList<ConstrainedType>.Empty), FSharpList<RecordMemberType>.Cons(new RecordMemberType("iterator", DynamicType.NewFunc(new FunType(FSharpList<ConstrainedType>.Empty, FSharpList<DynamicType>.Empty, IteratorType, false)), false, true), FSharpList<RecordMemberType>.Empty), "core::Iterable");
             // Index has no type parameters: an Int32 value and an isStart flag.
             IndexRecord = new RecordTy(FSharpList<ConstrainedType>.Empty, FSharpList<RecordMemberType>.Cons(new RecordMemberType("value", DynamicType.Int32, false, false), FSharpList<RecordMemberType>.Cons(new RecordMemberType("isStart", DynamicType.Bool, false, false), FSharpList<RecordMemberType>.Empty)), "core::Index");
             IndexRecordType = DynamicType.NewRecord(IndexRecord);
@@ -390,7 +390,7 @@ namespace Build
             // union's members therefore do not depend on the order of the list it is built from.
             IndexUnionType = DynamicType.NewUnionType(new FSharpSet<DynamicType>(IndexTypes));
             DyModuleTypeMember iterableTypeMember = new DyModuleTypeMember("Iterable", DynamicType.NewTrait(IterableTrait), true, StlSourcePos);
-            IteratorTypeMember = new DyModuleTypeMember("Iterator", IterableType, true, StlSourcePos);
+            IteratorTypeMember = new DyModuleTypeMember("Iterator", IteratorType, true, StlSourcePos);
             RangeIteratorTypeMember = new DyModuleTypeMember("RangeIterator", DynamicType.NewRecord(RangeIteratorRecord), true, StlSourcePos);
             RangeTypeMember = new DyModuleTypeMember("Range", RangeRecordType, true, StlSourcePos);
             IndexTypeMember = new DyModuleTypeMember("Index", IndexRecordType, true, StlSourcePos);
