@@ -194,8 +194,8 @@ namespace DyScriptCompiler
             var varsWithindex = folderState.Item3;
             var l = folderState.Item2.Item1;
             var ctx2 = folderState.Item1;
-            // The folder builds this list by prepending, so it is reversed here to restore
-            // declaration order.
+            // The folder appends the stores in name order; reversed, they store the last pushed
+            // value first, as the stack gives the values back.
             var l2 = ListModule.Reverse(recList);
             // One Pop is emitted per entry in varsWithindex, placed between the initializer code
             // and the reversed list.

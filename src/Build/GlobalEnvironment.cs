@@ -5,8 +5,8 @@ namespace Build;
 internal static class GlobalEnvironment
 {
     /// <summary>
-    /// Shared starting context: empty variable and type maps, no current function, empty file name,
-    /// position and identifier numbering starting at 1.
+    /// Shared starting context: empty variable and type maps, no type context, an empty name
+    /// context, and the lambda, anonymous-record and temporary-variable counters starting at 1.
     /// </summary>
     internal static readonly DyScriptCompiler.Environment.Env DefaultEnvironment =
         new DyScriptCompiler.Environment.Env(
