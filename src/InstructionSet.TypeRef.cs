@@ -1,5 +1,6 @@
 // InstructionSet.TypeRef: the two-case type reference that TypeEmitToken.TypeRef (five cases) repeats in
-// full. Kept in the repo out of the build (see README); moved here whole from InstructionSet.2.cs and .3.cs.
+// full. Kept in the repo out of the build (see README); moved here whole from InstructionSet.EqualityAndByteId.cs
+// and InstructionSet.Instruction.cs.
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -399,7 +400,7 @@ namespace DyScriptCompiler
             }
         }
 
-  // From InstructionSet.2.cs:
+  // From InstructionSet.EqualityAndByteId.cs:
   [global::System.Serializable]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
