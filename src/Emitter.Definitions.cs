@@ -247,10 +247,10 @@ public static partial class Emitter
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
                     FieldLayoutFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
-                    ListModule.Filter<Types.RecordMemberType>(RecordFieldFilter.UnflaggedMemberFilterInstance, record.members));
+                    ListModule.Filter<Types.RecordMemberType>(RecordFieldFilter.Instance, record.members));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(
                     new RecordMethodMapper(record),
-                    ListModule.Filter<Types.RecordMemberType>(RecordMethodFilter.FlaggedMemberFilterInstance, record.members));
+                    ListModule.Filter<Types.RecordMemberType>(RecordMethodFilter.Instance, record.members));
                 // The four flags distinguish the kind of type; records set the first, traits the
                 // third and enums the second.
                 EmitType emitType = new EmitType(n, record.qualifiedName, layout.Item1, methods, true, false, false, false, FSharpList<ConstSection>.Empty);
@@ -264,10 +264,10 @@ public static partial class Emitter
                 Tuple<FSharpList<LayoutEntry>, byte> layout = ListModule.Fold<Types.RecordMemberType, Tuple<FSharpList<LayoutEntry>, byte>>(
                     FieldLayoutFolder.LayoutStepFactoryInstance,
                     Tuple.Create(FSharpList<LayoutEntry>.Empty, (byte)0),
-                    ListModule.Filter<Types.RecordMemberType>(TraitFieldFilter.UnflaggedMemberSelectorInstance, trait.MemberTypes));
+                    ListModule.Filter<Types.RecordMemberType>(TraitFieldFilter.Instance, trait.MemberTypes));
                 FSharpList<MethodEntry> methods = ListModule.Map<Types.RecordMemberType, MethodEntry>(
                     TraitMethodMapper.UnnamedMethodEntryMapperInstance,
-                    ListModule.Filter<Types.RecordMemberType>(TraitMethodFilter.FlaggedMemberSelectorInstance, trait.MemberTypes));
+                    ListModule.Filter<Types.RecordMemberType>(TraitMethodFilter.Instance, trait.MemberTypes));
                 EmitType emitType = new EmitType(n, trait.TraitName, layout.Item1, methods, false, false, true, false, FSharpList<ConstSection>.Empty);
                 return Tuple.Create(
                     new EmitContext(ctxt.VarEnvironment, ctxt.TypeEnvironment.Add(trait.TraitName, emitType), ctxt.localVarCount),

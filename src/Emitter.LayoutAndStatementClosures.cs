@@ -28,7 +28,7 @@ public static partial class Emitter
         {
             return !f.isMethodFlag;
         }
-        internal static readonly Emitter.RecordFieldFilter UnflaggedMemberFilterInstance = new Emitter.RecordFieldFilter();
+        internal static readonly Emitter.RecordFieldFilter Instance = new Emitter.RecordFieldFilter();
     }
 
         
@@ -67,7 +67,7 @@ public static partial class Emitter
         {
             return f.isMethodFlag;
         }
-        internal static readonly Emitter.RecordMethodFilter FlaggedMemberFilterInstance = new Emitter.RecordMethodFilter();
+        internal static readonly Emitter.RecordMethodFilter Instance = new Emitter.RecordMethodFilter();
     }
 
         
@@ -137,7 +137,7 @@ public static partial class Emitter
         {
             return !f.isMethodFlag;
         }
-        internal static readonly Emitter.TraitFieldFilter UnflaggedMemberSelectorInstance = new Emitter.TraitFieldFilter();
+        internal static readonly Emitter.TraitFieldFilter Instance = new Emitter.TraitFieldFilter();
     }
 
         
@@ -173,7 +173,7 @@ public static partial class Emitter
         {
             return f.isMethodFlag;
         }
-        internal static readonly Emitter.TraitMethodFilter FlaggedMemberSelectorInstance = new Emitter.TraitMethodFilter();
+        internal static readonly Emitter.TraitMethodFilter Instance = new Emitter.TraitMethodFilter();
     }
 
     /// <summary>

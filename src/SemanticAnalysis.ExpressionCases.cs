@@ -147,7 +147,7 @@ public static partial class SemanticAnalysis {
         FSharpMap<string,SemTree.Expression> fieldExprs = ListModule.Fold<Tuple<string,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>>,FSharpMap<string,SemTree.Expression>>(ExpressionMapAdder.SharedMapAdder, MapModule.Empty<string,SemTree.Expression>(), semanted);
         // Only members passing the predicate count as fields. Their types are what the literal is
         // checked against, including for missing fields.
-        FSharpList<Types.RecordMemberType> fieldMembers = ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.UnflaggedMemberFilterInstance, rty.memberList);
+        FSharpList<Types.RecordMemberType> fieldMembers = ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.Instance, rty.memberList);
         FSharpMap<string,Types.DynamicType> fieldTypes = ListModule.Fold<Types.RecordMemberType,FSharpMap<string,Types.DynamicType>>(RecordMemberTypeMapAdder.SharedTypeMapAdder, MapModule.Empty<string,Types.DynamicType>(), fieldMembers);
         // Each supplied expression is paired with its declared type, or None when the field is
         // unknown. That None triggers the not-found error.

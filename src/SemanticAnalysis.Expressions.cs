@@ -1436,7 +1436,7 @@ namespace DyScriptCompiler
 				var impliedSubexpressions = MapModule.OfList(
 					ListModule.Map<Types.RecordMemberType, Tuple<string, Types.DynamicType>>(
 						RecordMemberToPair.RecordMemberToTupleInstance,
-						ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.UnflaggedMemberFilterInstance, recordTy.members)));
+						ListModule.Filter<Types.RecordMemberType>(RecordMemberFilter.Instance, recordTy.members)));
 
 				// The record's members are brought into the env before the entries are analysed,
 				// so the entries are analysed in that env.

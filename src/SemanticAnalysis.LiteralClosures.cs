@@ -356,7 +356,7 @@ public static partial class SemanticAnalysis
       return !x.isMethod;
     }
 
-    internal static readonly RecordMemberFilter UnflaggedMemberFilterInstance = new RecordMemberFilter();
+    internal static readonly RecordMemberFilter Instance = new RecordMemberFilter();
   }
 
   [Serializable]
