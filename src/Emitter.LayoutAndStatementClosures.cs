@@ -326,11 +326,10 @@ public static partial class Emitter
     internal class EmitExprFolder: FSharpFunc<Tuple<ListInst, Emitter.EmitContext>, FSharpFunc<SemTree.Expression, Tuple<ListInst, Emitter.EmitContext>>>
     {
         [DebuggerNonUserCode]
-        internal EmitExprFolder(FSharpList<DyModule> modules, FSharpRef<int> uniqueVarCounter, Emitter.EmitContext ctxt)
+        internal EmitExprFolder(FSharpList<DyModule> modules, FSharpRef<int> uniqueVarCounter)
         {
             this.modules = modules;
             this.uniqueVarCounter = uniqueVarCounter;
-            this.ctxt = ctxt;
         }
         public override FSharpFunc<SemTree.Expression, Tuple<ListInst, Emitter.EmitContext>> Invoke(Tuple<ListInst, Emitter.EmitContext> tupledArg)
         {
@@ -340,7 +339,6 @@ public static partial class Emitter
         }
         public FSharpList<DyModule> modules;
         public FSharpRef<int> uniqueVarCounter;
-        public Emitter.EmitContext ctxt;
     }
 
     /// <summary>

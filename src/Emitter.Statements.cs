@@ -144,7 +144,7 @@ namespace DyScriptCompiler
                     var list1 = tupledArg3.item;
                     // Every returned expression is emitted in list order, so all its values are on
                     // the stack before Ret.
-                    var tupledArg4 = ListModule.Fold(new EmitExprFolder(modules, uniqueVarCounter, ctxt), new Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>(FSharpList<InstructionSet.Instruction>.Empty, ctxt), list1);
+                    var tupledArg4 = ListModule.Fold(new EmitExprFolder(modules, uniqueVarCounter), new Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>(FSharpList<InstructionSet.Instruction>.Empty, ctxt), list1);
                     var l3 = tupledArg4.Item1;
                     var ctx3 = tupledArg4.Item2;
                     return new Tuple<FSharpList<InstructionSet.Instruction>, EmitContext>(FSharpOperators.op_Append(l3, FSharpList<InstructionSet.Instruction>.Cons(InstructionSet.Instruction.Ret, FSharpList<InstructionSet.Instruction>.Empty)), ctx3);

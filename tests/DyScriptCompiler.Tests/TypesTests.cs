@@ -28,8 +28,8 @@ namespace DyScriptCompiler.Tests
       Assert.False(assignable(DynamicType.String, DynamicType.Null));
       Assert.True(assignable(Union(DynamicType.Int32, DynamicType.String), DynamicType.String));
       Assert.False(assignable(Union(DynamicType.Int32, DynamicType.String), DynamicType.Bool));
-      var ints = Union(Union(DynamicType.Int32, DynamicType.String), Union(DynamicType.Bool, DynamicType.Real32), DynamicType.Real64);
-      Assert.False(assignable(ints, Union(Union(DynamicType.Int32, DynamicType.Bool), Union(DynamicType.String, DynamicType.Int64), DynamicType.Real64)));
+      var nested = Union(Union(DynamicType.Int32, DynamicType.String), Union(DynamicType.Bool, DynamicType.Real32), DynamicType.Real64);
+      Assert.False(assignable(nested, Union(Union(DynamicType.Int32, DynamicType.Bool), Union(DynamicType.String, DynamicType.Int64), DynamicType.Real64)));
     }
 
     [Fact]
