@@ -198,10 +198,13 @@ public static partial class Emitter
             ContextVar varRef = matchValue_7.Item2;
             EmitContext ectxt2 = matchValue_7.Item1;
             FSharpList<Instruction> initCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(getStoreOperation(varRef), FSharpList<Instruction>.Empty));
-            // With a binding, the value is computed once to store into the new local, and
-            // isTypeCheckCode then recomputes it (in the non-folded branch it starts with
-            // checkedValueCode again), so the expression's code appears twice and its side effects
-            // run twice.
+            // With a binding, the value is computed once to store into the new local; the
+            // non-folded test (longer than the value's code) then reads that local, so the
+            // expression's side effects run once.
+            if (isTypeCheckCode.Length > checkedValueCode.Length)
+            {
+                isTypeCheckCode = FSharpList<Instruction>.Cons(getLoadOperation(varRef), FSharpList<Instruction>.Cons(Instruction.NewIsInstOf(TypeEmitToken.typeReffromType(t)), FSharpList<Instruction>.Empty));
+            }
             return new Tuple<FSharpList<Instruction>, EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<Instruction>(initCode, isTypeCheckCode), ectxt2, 1);
         }
 

@@ -91,7 +91,6 @@ public static partial class Emitter
 
         public bool Equals(EmitType obj, IEqualityComparer comp)
         {
-            // EmitTypesEqual leaves Name out; see its summary.
             return obj != null && Emitter.EmitTypesEqual(this, obj, comp, null);
         }
 

@@ -156,13 +156,15 @@ namespace DyScriptCompiler {
     }
 
     /// <summary>
-    /// Structural equality that uses the given comparer for the nested lists. Name is not compared
-    /// here, so two types that differ only by Name are equal under this method even though
-    /// CompareEmitTypes orders them apart.
+    /// Structural equality that uses the given comparer for the nested lists, over the same
+    /// members as GenericEmitTypesEqual, the hash and the ordering.
     /// </summary>
     internal static bool EmitTypesEqual(DyScriptCompiler.Emitter.EmitType @this, DyScriptCompiler.Emitter.EmitType obj, IEqualityComparer comp, Unit unitVar) {
       // The cheap string and flag checks come before the list walks wherever possible, so a
       // mismatch is found early.
+      if (!string.Equals(@this.Name, obj.Name)) {
+        return false;
+      }
       if (!string.Equals(@this.LinkedName, obj.LinkedName)) {
         return false;
       }

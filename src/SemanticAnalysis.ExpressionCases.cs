@@ -173,8 +173,8 @@ public static partial class SemanticAnalysis {
         }
         FSharpList<Tuple<string,SemTree.Expression>> fieldList = MapModule.Fold<string,SemTree.Expression,FSharpList<Tuple<string,SemTree.Expression>>>(AppendEntryFolder.Instance, FSharpList<Tuple<string,SemTree.Expression>>.Empty, fieldExprs);
         SemTree.Expression recordLiteral = new SemTree.Expression(SemTree.Expr.NewRecordLiteral(rty, fieldList), ty, expr.SourcePosition);
-        // A valid literal reports no hoisted functions or errors and leaves the environment
-        // unchanged.
-        return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(recordLiteral), FSharpList<SemTree.Function>.Empty, FSharpList<string>.Empty, env);
+        // A valid literal reports its initializers' hoisted functions and errors and leaves the
+        // environment unchanged.
+        return new Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>(FSharpOption<SemTree.Expression>.Some(recordLiteral), ListModule.Collect(FuncConvert.FromFunc((Tuple<string,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>> it) => it.Item2.Item2), semanted), ListModule.Collect(FuncConvert.FromFunc((Tuple<string,Tuple<FSharpOption<SemTree.Expression>,FSharpList<SemTree.Function>,FSharpList<string>,Environment.Env>> it) => it.Item2.Item3), semanted), env);
     }
 }

@@ -461,8 +461,13 @@ namespace DyScriptCompiler
 
 				// The rhs is analysed in the env returned for the lhs, so a variable bound while
 				// analysing the lhs (for example by a not-null test under saveNull) is visible in
-				// the rhs.
-				var tmp2 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, rhs, env1, saveNull);
+				// the rhs. Under || the rhs runs only when the lhs is false, and the result can be
+				// true while either side is false, so a narrowing from either side reaches neither
+				// the rhs nor the returned env; only the counters carry on.
+				Environment.Env withoutNarrowing(Environment.Env e) {
+					return new Environment.Env(env.EnvVarTable, e.TypeTable, e.typeContext, e.nameContext, e.lambdaCounter, e.anonymousRecordCounter, e.tempVarCounter);
+				}
+				var tmp2 = AnalyzeExpression(modulesByName, introduceDynamicVar, dynamicTypes, warnings, rhs, op.IsLOr ? withoutNarrowing(env1) : env1, saveNull);
 				var out2 = tmp2.Item1;
 				var ll2  = tmp2.Item2;
 				var el2  = tmp2.Item3;
@@ -635,7 +640,7 @@ namespace DyScriptCompiler
 					var rangeType = MapModule.Find("Range", CORE_MODULE.types).ty;
 					var indexRecord = Types.toRecordType(indexType);
 					var rangeRecord = Types.toRecordType(rangeType);
-					var isStart = new SemTree.Expression(SemTree.Expr.NewBoolean(true), Types.DynamicType.Int32, expr.pos);
+					var isStart = new SemTree.Expression(SemTree.Expr.NewBoolean(true), Types.DynamicType.Bool, expr.pos);
 
 					SemTree.Expression toIndex(SemTree.Expression value) {
 						return new SemTree.Expression(
@@ -685,7 +690,7 @@ namespace DyScriptCompiler
 						FSharpOption<SemTree.Expression>.Some(new SemTree.Expression(SemTree.Expr.NewBinaryOperation(evaluatedExpr1, op, evaluatedExpr2), retType, expr.pos)),
 						ListModule.Append(ll1, ll2),
 						ListModule.Append(el1, el2),
-						env2
+						op.IsLOr ? withoutNarrowing(env2) : env2
 					);
 				}
 
@@ -1032,10 +1037,10 @@ namespace DyScriptCompiler
 				var err_acc1 = tmp_tmp1.Item3;
 				var env2 = tmp_tmp1.Item4;
 
-				// A failed index returns the incoming env and only the collection's helper
-				// functions and errors.
+				// A failed index returns the incoming env with the helper functions and errors of
+				// both the collection and the index.
 				if (index_opt == null) {
-					return Tuple.Create((FSharpOption<SemTree.Expression>)null, preludeFunctions, errs, env);
+					return Tuple.Create((FSharpOption<SemTree.Expression>)null, ListModule.Append(preludeFunctions, preludeFunctions1), ListModule.Append(errs, err_acc1), env);
 				}
 
 				var evaluatedIndex = index_opt.Value;
@@ -1176,7 +1181,7 @@ namespace DyScriptCompiler
 				  SemTree.Expr.NewRecordLiteral(rec, ListModule.Map(FuncConvert.FromFunc((Tuple<string, AnalysisResult> it) => Tuple.Create(it.Item1, it.Item2.Item1.Value)), out_value_a)),
 				  Types.DynamicType.NewRecord(rec),
 				  expr.pos
-				)), ListModule.Empty<SemTree.Function>(), ListModule.Empty<string>(), env
+				)), ListModule.Collect(FuncConvert.FromFunc((Tuple<string, AnalysisResult> it) => it.Item2.Item2), out_value_a), ListModule.Collect(FuncConvert.FromFunc((Tuple<string, AnalysisResult> it) => it.Item2.Item3), out_value_a), env
 				);
 			} else if (syntax.IsIsTypeOf) {
 				// The tested type is resolved after the operand is analysed, using the operand's

@@ -90,6 +90,20 @@ namespace DyScriptCompiler.Tests
     }
 
     [Fact]
+    public void ATypeTestWithABindingComputesItsValueOnce()
+    {
+      var main = Emit("type U = int | string;\nfun f(): U { return 3; }\nif (f() is int as n) { println(str(n)); }\n").Functions.Single(f => f.name == "module_e@main");
+      Assert.Single(main.code, i => i.IsCall);
+    }
+
+    [Fact]
+    public void LambdasInRecordFieldsAreEmitted()
+    {
+      var functions = Emit("record P { n: int; }\nfun apply(f: (int) -> int, x: int): int { return f(x); }\nfun g(): int { let a = { n: apply(fun (x: int): int { return x; }, 1) }; let p: P = P { n: apply(fun (x: int): int { return x; }, 2) }; return a.n + p.n; }\n").Functions;
+      Assert.Equal(2, functions.Count(f => f.name.Contains("_lambda@")));
+    }
+
+    [Fact]
     public void AListLiteralLongerThanItsCountByteIsRefused()
     {
       var source = "let xs: List<int> = [" + string.Join(", ", Enumerable.Range(0, 128)) + "];";

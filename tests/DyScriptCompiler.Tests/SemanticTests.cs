@@ -45,6 +45,8 @@ println(classify(""aaa"") + str(sign(-4)) + str(twice(2)) + who.name);");
     [InlineData("let b: int = 1 + nope;", "Variable nope not found")]
     [InlineData("let c: int = when (1) { 1 -> nope, _ -> 2 };", "Variable nope not found")]
     [InlineData("let d: int = when (1) { n if nope > 0 -> 1, _ -> 2 };", "Variable nope not found")]
+    [InlineData("let l: List<int> = [1]; let e: int = l[nope];", "Variable nope not found")]
+    [InlineData("record P { x: int; } fun f(p: P?, b: bool): int { if (p != null || b) { let y: int = p.x; } return 0; }", "Cannot access member 'x' of nullable type 'main::P'. Use the null-safe access operator (?.) to safely access nullable fields.")]
     public void ErrorsComeBackAsSemanticErrors(string source, string message)
     {
       Assert.Equal(message, Check(source).ErrorValue.Single().message);
