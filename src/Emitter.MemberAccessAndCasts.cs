@@ -199,11 +199,11 @@ public static partial class Emitter
             EmitContext ectxt2 = matchValue_7.Item1;
             FSharpList<Instruction> initCode = Microsoft.FSharp.Core.Operators.op_Append<Instruction>(checkedValueCode, FSharpList<Instruction>.Cons(getStoreOperation(varRef), FSharpList<Instruction>.Empty));
             // With a binding, the value is computed once to store into the new local; the
-            // non-folded test (longer than the value's code) then reads that local, so the
-            // expression's side effects run once.
+            // non-folded test (longer than the value's code) keeps its IsInstOf but reads that
+            // local, so the expression's side effects run once.
             if (isTypeCheckCode.Length > checkedValueCode.Length)
             {
-                isTypeCheckCode = FSharpList<Instruction>.Cons(getLoadOperation(varRef), FSharpList<Instruction>.Cons(Instruction.NewIsInstOf(TypeEmitToken.typeReffromType(t)), FSharpList<Instruction>.Empty));
+                isTypeCheckCode = FSharpList<Instruction>.Cons(getLoadOperation(varRef), FSharpList<Instruction>.Cons(ListModule.Last(isTypeCheckCode), FSharpList<Instruction>.Empty));
             }
             return new Tuple<FSharpList<Instruction>, EmitContext, int>(Microsoft.FSharp.Core.Operators.op_Append<Instruction>(initCode, isTypeCheckCode), ectxt2, 1);
         }
